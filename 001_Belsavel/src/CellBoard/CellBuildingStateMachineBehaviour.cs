@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Belsavel.CellBoard
+{
+	public class CellBuildingStateMachineBehaviour : StateMachineBehaviour
+	{
+		public CellBuildingBehaviour BuildingBehaviour { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace Belsavel.CellBoard
+{
+	public class SharedBoard : Board<ICellMessage, SharedBoard>
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Belsavel.Core.Initialization;
+
+namespace Belsavel.Core
+{
+	public class GUIUtils
+	{
+		public GUIUtils()
+		{
+		}
+
+		public static void ScaleGUIMatrixWithReferenceResolution(Vector2 referenceResolution)
+		{
+			float hmultiplier = (float)Screen.width / referenceResolution.x;
+			float vmultiplier = (float)Screen.height / referenceResolution.y;
+			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, 
+				new Vector3(hmultiplier, vmultiplier, 1));
+		}
+	}
+}

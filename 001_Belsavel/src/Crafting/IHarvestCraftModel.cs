@@ -1,0 +1,11 @@
+using Belsavel.ErrorHandling;
+
+namespace Belsavel.Crafting {
+
+	public interface IHarvestCraftModel : IErrorTracker {
+
+		bool HarvestCraft();
+
+	}
+
+}

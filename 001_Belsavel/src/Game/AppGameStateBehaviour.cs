@@ -1,0 +1,10 @@
+namespace Belsavel.Game
+{
+using Belsavel.Puzzle;
+using UnityEngine;
+
+public abstract class AppGameStateBehaviour : PuzzleGameStateMachineBehaviour
+{
+    public AppGameController AppGameController { get { return GameControllerAsType<AppGameController>(); } }
+}
+}

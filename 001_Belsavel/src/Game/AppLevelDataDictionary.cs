@@ -1,0 +1,30 @@
+using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.Protobuf;
+using Belsavel.Levels;
+using S8Protobuf;
+using Patterns.ChangeEvents;
+
+namespace Belsavel.Game
+{
+	public class AppLevelDataDictionary:GameContextModel<LevelDataDictionaryMessage, AppLevelDataDictionary>
+	{
+		public AppLevelDataDictionary()
+		{
+		}
+
+		public AppLevelDataMessage this[int levelId]
+		{
+			get 
+			{
+				object result;
+				((ProtobufDictionary<int, object>)Data.LevelDataDictionary).data.TryGetValue(levelId, out result);
+				return (AppLevelDataMessage)result;
+			}
+			set 
+			{
+				((ProtobufDictionary<int, object>)Data.LevelDataDictionary).data.Update(levelId, value);
+			}
+		}
+	}
+}

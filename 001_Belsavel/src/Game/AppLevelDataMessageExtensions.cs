@@ -1,0 +1,13 @@
+using Belsavel.Puzzle;
+
+namespace Belsavel.Game
+{
+	public static class AppLevelDataMessageExtensions
+	{
+		// --------------------------------------------------------------------------------
+
+		public static WinConditionRecipe MakeWinCondition(this AppLevelDataMessage appLevelDataMessage, IPuzzleBoard board) {
+			return new WinConditionRecipe(appLevelDataMessage, (AppPuzzleBoard)board);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Belsavel.Levels;
+namespace Belsavel.Game 
+{
+    public class AppLevelProgressFactory : ILevelProgressFactory
+    {
+        public ILevelProgressMessage MakeLevelProgress()
+        {
+            return new AppLevelProgressMessage();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Belsavel.Core.GameContext;
+using Belsavel.Quests;
+using Belsavel.UI;
+using Belsavel.UI.Snapshotter;
+using UnityEngine;
+using Belsavel.Initializables;
+using Belsavel.UserExperience;
+using Belsavel.Core;
+using Belsavel.Puzzle;
+
+namespace Belsavel.Game.UI
+{
+  public class QuestCellViewConfig 
+  {
+    public CollectionBookController controller;
+    public IQuest quest;
+    public string questDescription;
+    public int questLevelId;
+    public int questWorldId;
+    public int rewardQuantity;
+    public string crossPromoIconURL;
+    public bool shouldSlideOut;
+    public bool disableGoButton;
+  }
+}  

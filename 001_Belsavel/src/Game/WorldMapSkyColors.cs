@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Belsavel.Game
+{
+	public class WorldMapSkyColors : MonoBehaviour
+	{
+		public Color topSkyColor;
+
+		public Color bottomGroundColor;
+	}
+}

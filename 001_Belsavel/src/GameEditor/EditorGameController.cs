@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Belsavel.GameEditor {
+	public class EditorGameController : Game.AppGameController {
+		public Text gameStatus;
+	}
+}

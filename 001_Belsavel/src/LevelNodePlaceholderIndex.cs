@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelNodePlaceholderIndex : MonoBehaviour
+{
+	public int levelId;
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Belsavel.Core;
+using Belsavel.Core.Data;
+using Belsavel.SharedBoard;
+
+namespace Belsavel.OrderBoard
+{
+	public class ActiveOrders<T> : IEnumerable<KeyValuePair<string, T>> where T : IOrder
+	{
+		protected Dictionary<string, T> _activeOrdersMap = new Dictionary<string, T>();
+		
+		public ActiveOrders()
+		{
+		}
+		
+		/// <summary>
+		/// Builds orders from a saved message; a null message gives an empty map.
+		/// </summary>
+		public ActiveOrders( ActiveOrdersDictionaryMessage dictionaryMessage )
+		{
+			_activeOrdersMap = new Dictionary<string, T>();
+			
+			if( dictionaryMessage == null ) 
+			{
+				return ;
+			}
+			
+			foreach( var keyValuePair in dictionaryMessage.data ) 
+			{
+				var key = keyValuePair.Key;
+				var orderMessage = keyValuePair.Value;
+				
+				T order;
+				try 
+				{
+					order = (T)OrderFactory.MakeOrder( orderMessage );
+				}
+				catch( InvalidCastException ) 
+				{
+					// The first order that cannot be cast to T stops loading, so it and every
+					// later entry are dropped, not just the bad one.
+					break ;
+				}
+				
+				_activeOrdersMap[key] = order;
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator ()
+		{
+			return GetEnumerator();
+		}
+
+		public IEnumerator<KeyValuePair<string, T>> GetEnumerator ()
+		{
+			return _activeOrdersMap.GetEnumerator();
+		}
+		
+		public T GetOrderForKey( string key )
+		{
+			// Returns default(T), null for reference types, when the key is absent.
+			return _activeOrdersMap.GetValueOrDefault<string, T>( key );
+		}
+		
+		public bool HasOrderForKey( string key )
+		{
+			return _activeOrdersMap.ContainsKey( key );
+		}
+		
+		/// <summary>
+		/// Adds or overwrites the order under the key.
+		/// </summary>
+		public void SetOrderForKey( string key, T order )
+		{
+			_activeOrdersMap[key] = order;
+		}
+		
+		public void RemoveOrderForKey( string key )
+		{
+			_activeOrdersMap.Remove( key );
+		}
+	}
+}

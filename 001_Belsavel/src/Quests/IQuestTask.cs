@@ -1,0 +1,42 @@
+using Belsavel.Core.GameContext;
+
+namespace Belsavel.Quests
+{
+	public interface IQuestTask
+	{
+		// Properties
+		int QuestId { get; }
+		/// <summary>
+		/// Tasks are addressed by index within their quest.
+		/// </summary>
+		int TaskIndex { get; }
+		int SkipCost { get; }
+		bool IsCrossPromoQuestTask { get; }
+		bool ActionButtonShouldDismissQuestView { get; }
+		
+		// Methods
+		bool IsComplete();
+		/// <summary>
+		/// Progress and target come as double or int forms.
+		/// </summary>
+		double GetProgress();
+		double GetTarget();
+		int GetProgressAsInt();
+		int GetTargetAsInt();
+		QuestTaskType GetTaskType();
+		void Start();
+		void Stop();
+		bool ShouldSendChangeEventOnProgress();
+		
+		QuestTaskMessage GetData();
+		
+		void SyncProgress();
+		bool Skip();
+
+		/// <summary>
+		/// Updates progress and completes the task when needed.
+		/// </summary>
+		void UpdateProgressAndCompleteIfNeeded();
+		bool UpdateProgress();
+	}
+}

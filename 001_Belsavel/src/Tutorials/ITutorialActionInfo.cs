@@ -1,0 +1,10 @@
+namespace Belsavel.Tutorials
+{
+	public interface ITutorialActionInfo
+	{
+		/// <summary>
+		/// Loads the info from its message.
+		/// </summary>
+		void LoadFromMessage(TutorialActionMessage message);
+	}
+}

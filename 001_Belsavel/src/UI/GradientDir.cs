@@ -1,0 +1,13 @@
+namespace Belsavel.UI
+{
+	public enum GradientDir
+	{
+		/// <summary>
+		/// Direction of the gradient.
+		/// </summary>
+		Vertical,
+		Horizontal,
+		DiagonalLeftToRight,
+		DiagonalRightToLeft
+	}
+}

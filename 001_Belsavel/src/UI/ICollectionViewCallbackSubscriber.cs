@@ -1,0 +1,10 @@
+namespace Belsavel.UI
+{
+	public interface ICollectionViewCallbackSubscriber
+	{	
+		/// <summary>
+		/// Called once layout is complete.
+		/// </summary>
+		void OnCollectionLayoutComplete( ICollectionView collectionView );
+	}
+}
