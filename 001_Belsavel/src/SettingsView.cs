@@ -2,13 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Belsavel.Game;
-using Belsavel.Game.VSP;
 using Belsavel.UI;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Social;
 using Belsavel.Audio;
-using Belsavel.Utility;
 using Belsavel.Core.Initialization;
 
 public class SettingsView : MonoBehaviour 

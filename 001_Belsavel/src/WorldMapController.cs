@@ -9,7 +9,6 @@ namespace Belsavel
         using Belsavel.Audio;
         using Belsavel.Core;
         using Belsavel.Core.GameContext;
-        using Belsavel.Core.UI;
         using Belsavel.Game.LimitedTimeEvents;
         using Belsavel.Gate;
         using Belsavel.LimitedTimeEvents;

@@ -1,6 +1,5 @@
 using Belsavel.Core.Protobuf;
 using ProtoBuf;
-using Belsavel.Core.IAP;
 
 
 namespace Belsavel.Game

@@ -2,9 +2,6 @@ using System;
 
 using Belsavel.Core.Protobuf;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.GameModel;
-using Belsavel.Core.Appearance;
-using Belsavel.EntityComponentSystem.Model;
 
 using ProtoBuf;
 /*

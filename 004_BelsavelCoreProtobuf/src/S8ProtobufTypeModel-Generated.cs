@@ -260,7 +260,7 @@ namespace Belsavel.Core.Protobuf
             // << 3) | varint) followed by 0x00. A negative id is sign-extended to a ten-byte
             // varint.
             var currentSubTypeValue = value.id;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue, writer);
             var currentSubTypeValue_2 = value.bundleName;
             // A null bundleName is omitted entirely, so the reader leaves bundleName at whatever
@@ -278,7 +278,7 @@ namespace Belsavel.Core.Protobuf
                 // nothing, which the reader cannot tell apart from null.
                 for (int i = 0; i < currentSubTypeValue_3.Length; i++)
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                     ProtoWriter.WriteInt32(currentSubTypeValue_3[i], writer);
                 }
             }
@@ -345,7 +345,7 @@ namespace Belsavel.Core.Protobuf
 							// HasSubValue reports whether varints remain before the block's length
 							// is used up.
 							SubItemToken token = ProtoReader.StartSubItem(proto); 
-							while (ProtoReader.HasSubValue(WireType.Varint, proto)) 
+							while (ProtoReader.HasSubValue(WireType.Variant, proto)) 
 							{ 
 								list.Add(proto.ReadInt32()); 
 							} 
@@ -406,13 +406,13 @@ namespace Belsavel.Core.Protobuf
             // craftQueueId, craftId and slotIndex are written unconditionally, zeros included, as
             // plain int32 varints.
             var currentSubTypeValue_2 = value.craftQueueId;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_2, writer);
             var currentSubTypeValue_3 = value.craftId;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_3, writer);
             var currentSubTypeValue_4 = value.slotIndex;
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_4, writer);
         }
 
@@ -496,7 +496,7 @@ namespace Belsavel.Core.Protobuf
         {
             if (value.GetType() != typeof(Belsavel.Items.EntityMessage)) { S8ProtobufTypeModel.ThrowUnexpectedSubtype(typeof(Belsavel.Items.EntityMessage), value.GetType()); }
             var currentSubTypeValue = value.entityId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue, writer);
             // A null archetypePrefabName is left out of the output.
             var currentSubTypeValue_2 = value.archetypePrefabName;
@@ -618,19 +618,19 @@ namespace Belsavel.Core.Protobuf
             // code is always written. A negative code takes the ten-byte sign-extended varint
             // form.
             var currentSubTypeValue_2 = value.code;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_2, writer);
             var currentSubTypeValue_3 = value.errorType;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
-            // The wire numbers are fixed per member: Fatal is 0, Transient is 1 and ConfigWide is
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+            // The wire numbers are fixed per member: UnknownResponse is 0, HTTPError is 1 and CallResultError is
             // 2. Any other enum value, such as one cast from an int, makes ThrowEnumException
             // raise an error. The field header has already been written by then, but no value has.
             // The Read side must use the same table.
             switch (currentSubTypeValue_3)
             {
-                case Belsavel.Core.API.ErrorMessage.ErrorType.Fatal: ProtoWriter.WriteInt32(0, writer); break;
-                case Belsavel.Core.API.ErrorMessage.ErrorType.Transient: ProtoWriter.WriteInt32(1, writer); break;
-                case Belsavel.Core.API.ErrorMessage.ErrorType.ConfigWide: ProtoWriter.WriteInt32(2, writer); break;
+                case Belsavel.Core.API.ErrorMessage.ErrorType.UnknownResponse: ProtoWriter.WriteInt32(0, writer); break;
+                case Belsavel.Core.API.ErrorMessage.ErrorType.HTTPError: ProtoWriter.WriteInt32(1, writer); break;
+                case Belsavel.Core.API.ErrorMessage.ErrorType.CallResultError: ProtoWriter.WriteInt32(2, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, currentSubTypeValue_3); break;
             }
         }
@@ -678,9 +678,9 @@ namespace Belsavel.Core.Protobuf
                         // value such as 5 throws instead of producing an undefined enum value.
                         switch (rawValue)
                         {
-                            case 0: result = Belsavel.Core.API.ErrorMessage.ErrorType.Fatal; break;
-                            case 1: result = Belsavel.Core.API.ErrorMessage.ErrorType.Transient; break;
-                            case 2: result = Belsavel.Core.API.ErrorMessage.ErrorType.ConfigWide; break;
+                            case 0: result = Belsavel.Core.API.ErrorMessage.ErrorType.UnknownResponse; break;
+                            case 1: result = Belsavel.Core.API.ErrorMessage.ErrorType.HTTPError; break;
+                            case 2: result = Belsavel.Core.API.ErrorMessage.ErrorType.CallResultError; break;
                             default: proto.ThrowEnumException(typeof(Belsavel.Core.API.ErrorMessage.ErrorType), rawValue); break;
                         }
                         value.errorType = result;
@@ -722,12 +722,12 @@ namespace Belsavel.Core.Protobuf
                 ProtoWriter.EndSubItem(token, writer);
             }
             var currentSubTypeValue_2 = value.eventId;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_2, writer);
             // eventState is written as a raw int32 with no mapping or validation, so any integer
             // passes through unchanged. This differs from errorType.
             var currentSubTypeValue_3 = value.eventState;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_3, writer);
         }
 
@@ -812,10 +812,10 @@ namespace Belsavel.Core.Protobuf
             }
             // eventId and taskIndex are written unconditionally as int32 varints, zeros included.
             var currentSubTypeValue_2 = value.eventId;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_2, writer);
             var currentSubTypeValue_3 = value.taskIndex;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(currentSubTypeValue_3, writer);
         }
     }

@@ -13,11 +13,11 @@ namespace Belsavel.Core.Protobuf
         /// key.
         /// </summary>
         private static void Write(global::Belsavel.Game.OwnedBabiesMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>) value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>) value).BeforeProtbufSerialize();
             // Only the exact type is accepted. A derived type would lose its extra data under this
             // layout, so it throws instead.
             if ((object) ((object) value).GetType() != (object) typeof (global::Belsavel.Game.OwnedBabiesMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof (global::Belsavel.Game.OwnedBabiesMessage), ((object) value).GetType());
-            int[] keys = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>) value).keys;
+            int[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>) value).keys;
             // A null keys array writes no field 1 at all, and the reader then leaves its keys
             // untouched.
             if (keys != null) foreach (int key in keys) {
@@ -26,7 +26,7 @@ namespace Belsavel.Core.Protobuf
                 // 64 bits. For example, -1 takes 10 bytes while 1 takes one.
                 ProtoBuf.ProtoWriter.WriteInt32(key, writer);
             }
-            global::Belsavel.Game.UserBabyMessage[] values = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>) value).values;
+            global::Belsavel.Game.UserBabyMessage[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>) value).values;
             if (values != null) foreach (global::Belsavel.Game.UserBabyMessage item in values) {
                 // Null items are not written, since a sub-message cannot be encoded for null.
                 if (item == null) continue;
@@ -85,7 +85,7 @@ namespace Belsavel.Core.Protobuf
                     // Each run of field 1 replaces the keys rather than appending to them. If
                     // field 1 appears again after another field, only the last run is kept.
                     if(result != null) {
-                        ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).keys = result;
+                        ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).keys = result;
                     }
                 } else {
                     // Unknown fields still create the instance, so the result never depends on
@@ -119,7 +119,7 @@ namespace Belsavel.Core.Protobuf
                         list.CopyTo(array, 0);
                         var result = array;
                         if(result != null) {
-                            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).values = result;
+                            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).values = result;
                         }
                     }
                 }
@@ -131,7 +131,7 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoReader.NoteObject(created, reader);
                 value = created;
             }
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).AfterProtobufDeserialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).AfterProtobufDeserialize();
             return value;
         }
 
@@ -140,14 +140,14 @@ namespace Belsavel.Core.Protobuf
         /// with the hooks and exact type check applied the same way.
         /// </summary>
         private static void Write(global::Belsavel.Game.UnlockedBabiesMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).BeforeProtbufSerialize();
             if((object)((object)value).GetType() != (object)typeof(global::Belsavel.Game.UnlockedBabiesMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.UnlockedBabiesMessage), ((object)value).GetType());
-            int[] keys = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).keys;
+            int[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).keys;
             if(keys != null) foreach(int key in keys) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(key, writer);
             }
-            global::Belsavel.Game.UserBabyMessage[] values = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).values;
+            global::Belsavel.Game.UserBabyMessage[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).values;
             if(values != null) foreach(global::Belsavel.Game.UserBabyMessage item in values) {
                 if(item == null) continue;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, writer);
@@ -187,7 +187,7 @@ namespace Belsavel.Core.Protobuf
                     list.CopyTo(array, 0);
                     var result = array;
                     if(result != null) {
-                        ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).keys = result;
+                        ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).keys = result;
                     }
                 } else {
                     if(field != 2) {
@@ -215,7 +215,7 @@ namespace Belsavel.Core.Protobuf
                         list.CopyTo(array, 0);
                         var result = array;
                         if(result != null) {
-                            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).values = result;
+                            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).values = result;
                         }
                     }
                 }
@@ -225,7 +225,7 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoReader.NoteObject(created, reader);
                 value = created;
             }
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).AfterProtobufDeserialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.UserBabyMessage>)value).AfterProtobufDeserialize();
             return value;
         }
         
@@ -234,14 +234,14 @@ namespace Belsavel.Core.Protobuf
         /// unpacked.
         /// </summary>
         private static void Write(global::Belsavel.Game.WorldsMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).BeforeProtbufSerialize();
             if ((object) ((object) value).GetType() != (object) typeof (global::Belsavel.Game.WorldsMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof (global::Belsavel.Game.WorldsMessage), ((object) value).GetType());
-            int[] keys = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>) value).keys;
+            int[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>) value).keys;
             if (keys != null) foreach (int key in keys) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(key, writer);
             }
-            global::Belsavel.Game.MetaWorldMessage[] values = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>) value).values;
+            global::Belsavel.Game.MetaWorldMessage[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>) value).values;
             if (values != null) foreach (global::Belsavel.Game.MetaWorldMessage item in values) {
                 if (item == null) continue;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, writer);
@@ -281,7 +281,7 @@ namespace Belsavel.Core.Protobuf
                     list.CopyTo(array, 0);
                     var result = array;
                     if(result != null) {
-                        ((global::ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).keys = result;
+                        ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).keys = result;
                     }
                 } else {
                     if(field != 2) {
@@ -309,7 +309,7 @@ namespace Belsavel.Core.Protobuf
                         list.CopyTo(array, 0);
                         var result = array;
                         if(result != null) {
-                            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).values = result;
+                            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).values = result;
                         }
                     }
                 }
@@ -319,7 +319,7 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoReader.NoteObject(created, reader);
                 value = created;
             }
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).AfterProtobufDeserialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.MetaWorldMessage>)value).AfterProtobufDeserialize();
             return value;
         }
         
@@ -329,9 +329,9 @@ namespace Belsavel.Core.Protobuf
         /// collections.
         /// </summary>
         private static void Write(global::Belsavel.Game.GlassDescriptorToIntDictionaryMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>) value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>) value).BeforeProtbufSerialize();
             if ((object) ((object) value).GetType() != (object) typeof (global::Belsavel.Game.GlassDescriptorToIntDictionaryMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof (global::Belsavel.Game.GlassDescriptorToIntDictionaryMessage), ((object) value).GetType());
-            global::Belsavel.Game.GlassDescriptorMessage[] keys = ((global::ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>) value).keys;
+            global::Belsavel.Game.GlassDescriptorMessage[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>) value).keys;
             if (keys != null) foreach (global::Belsavel.Game.GlassDescriptorMessage key in keys) {
                 // Null descriptor keys are not written.
                 if (key == null) continue;
@@ -340,7 +340,7 @@ namespace Belsavel.Core.Protobuf
                 Write(key, writer);
                 ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
-            int[] values = ((global::ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>) value).values;
+            int[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>) value).values;
             if (values != null) foreach (int item in values) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(item, writer);
@@ -372,7 +372,7 @@ namespace Belsavel.Core.Protobuf
                     list.CopyTo(array, 0);
                     var result = array;
                     if(result != null) {
-                        ((global::ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>)value).keys = result;
+                        ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>)value).keys = result;
                     }
                 } else {
                     if(field != 2) {
@@ -407,7 +407,7 @@ namespace Belsavel.Core.Protobuf
                         list.CopyTo(array, 0);
                         var result = array;
                         if(result != null) {
-                            ((global::ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>)value).values = result;
+                            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>)value).values = result;
                         }
                     }
                 }
@@ -417,7 +417,7 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoReader.NoteObject(created, reader);
                 value = created;
             }
-            ((global::ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>)value).AfterProtobufDeserialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.GlassDescriptorMessage, Int32>)value).AfterProtobufDeserialize();
             return value;
         }
         
@@ -426,9 +426,9 @@ namespace Belsavel.Core.Protobuf
         /// the descriptor collection.
         /// </summary>
         private static void Write(global::Belsavel.Game.RecipeAmountToIntDictionaryMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>) value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>) value).BeforeProtbufSerialize();
             if ((object) ((object) value).GetType() != (object) typeof (global::Belsavel.Game.RecipeAmountToIntDictionaryMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof (global::Belsavel.Game.RecipeAmountToIntDictionaryMessage), ((object) value).GetType());
-            global::Belsavel.Game.RecipeAmountMessage[] keys = ((global::ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>) value).keys;
+            global::Belsavel.Game.RecipeAmountMessage[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>) value).keys;
             if (keys != null) foreach (global::Belsavel.Game.RecipeAmountMessage key in keys) {
                 if (key == null) continue;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
@@ -436,7 +436,7 @@ namespace Belsavel.Core.Protobuf
                 Write(key, writer);
                 ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
-            int[] values = ((global::ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>) value).values;
+            int[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>) value).values;
             if (values != null) foreach (int item in values) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(item, writer);
@@ -468,7 +468,7 @@ namespace Belsavel.Core.Protobuf
                     list.CopyTo(array, 0);
                     var result = array;
                     if(result != null) {
-                        ((global::ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>)value).keys = result;
+                        ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>)value).keys = result;
                     }
                 } else {
                     if(field != 2) {
@@ -501,7 +501,7 @@ namespace Belsavel.Core.Protobuf
                         list.CopyTo(array, 0);
                         var result = array;
                         if(result != null) {
-                            ((global::ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>)value).values = result;
+                            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>)value).values = result;
                         }
                     }
                 }
@@ -511,7 +511,7 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoReader.NoteObject(created, reader);
                 value = created;
             }
-            ((global::ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>)value).AfterProtobufDeserialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.RecipeAmountMessage, Int32>)value).AfterProtobufDeserialize();
             return value;
         }
         
@@ -520,9 +520,9 @@ namespace Belsavel.Core.Protobuf
         /// type.
         /// </summary>
         private static void Write(global::Belsavel.Game.TileAttributeDictionaryMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>) value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>) value).BeforeProtbufSerialize();
             if ((object) ((object) value).GetType() != (object) typeof (global::Belsavel.Game.TileAttributeDictionaryMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof (global::Belsavel.Game.TileAttributeDictionaryMessage), ((object) value).GetType());
-            global::Belsavel.Game.AppTileMessage[] keys = ((global::ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>) value).keys;
+            global::Belsavel.Game.AppTileMessage[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>) value).keys;
             if (keys != null) foreach (global::Belsavel.Game.AppTileMessage key in keys) {
                 if (key == null) continue;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
@@ -530,7 +530,7 @@ namespace Belsavel.Core.Protobuf
                 Write(key, writer);
                 ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
-            global::Belsavel.Game.TileAttributeMessage[] values = ((global::ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>) value).values;
+            global::Belsavel.Game.TileAttributeMessage[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>) value).values;
             if (values != null) foreach (global::Belsavel.Game.TileAttributeMessage item in values) {
                 if (item == null) continue;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, writer);
@@ -565,7 +565,7 @@ namespace Belsavel.Core.Protobuf
                     list.CopyTo(array, 0);
                     var result = array;
                     if(result != null) {
-                        ((global::ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>)value).keys = result;
+                        ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>)value).keys = result;
                     }
                 } else {
                     if(field != 2) {
@@ -593,7 +593,7 @@ namespace Belsavel.Core.Protobuf
                         list.CopyTo(array, 0);
                         var result = array;
                         if(result != null) {
-                            ((global::ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>)value).values = result;
+                            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>)value).values = result;
                         }
                     }
                 }
@@ -603,7 +603,7 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoReader.NoteObject(created, reader);
                 value = created;
             }
-            ((global::ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>)value).AfterProtobufDeserialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<global::Belsavel.Game.AppTileMessage, global::Belsavel.Game.TileAttributeMessage>)value).AfterProtobufDeserialize();
             return value;
         }
         
@@ -612,16 +612,16 @@ namespace Belsavel.Core.Protobuf
         /// type check as the other collections.
         /// </summary>
         private static void Write(global::Belsavel.Game.WorldMapVignetteDictionaryMessage value, ProtoWriter writer) {
-            ((global::ProtobufDictionary<Int32, global::Belsavel.Game.WorldMapVignetteMessage>) value).BeforeProtbufSerialize();
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.WorldMapVignetteMessage>) value).BeforeProtbufSerialize();
             if ((object) ((object) value).GetType() != (object) typeof (global::Belsavel.Game.WorldMapVignetteDictionaryMessage)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof (global::Belsavel.Game.WorldMapVignetteDictionaryMessage), ((object) value).GetType());
             // Keys are written as individual varints, matching what the int-keyed readers accept
             // in unpacked form.
-            int[] keys = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.WorldMapVignetteMessage>) value).keys;
+            int[] keys = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.WorldMapVignetteMessage>) value).keys;
             if (keys != null) foreach (int key in keys) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 ProtoBuf.ProtoWriter.WriteInt32(key, writer);
             }
-            global::Belsavel.Game.WorldMapVignetteMessage[] values = ((global::ProtobufDictionary<Int32, global::Belsavel.Game.WorldMapVignetteMessage>) value).values;
+            global::Belsavel.Game.WorldMapVignetteMessage[] values = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<Int32, global::Belsavel.Game.WorldMapVignetteMessage>) value).values;
             if (values != null) foreach (global::Belsavel.Game.WorldMapVignetteMessage item in values) {
                 if (item == null) continue;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, writer);

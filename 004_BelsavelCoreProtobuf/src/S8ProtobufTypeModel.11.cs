@@ -106,7 +106,7 @@ namespace Belsavel.Core.Protobuf
 						SubItemToken token2 = ProtoReader.StartSubItem(protoReader);
 						// Null is passed so that each vignette is built as a new object rather
 						// than merged into an existing one.
-						WorldMapVignetteMessage item = Read(null, protoReader);
+						WorldMapVignetteMessage item = Read((WorldMapVignetteMessage)null, protoReader);
 						ProtoReader.EndSubItem(token2, protoReader);
 						list.Add(item);
 					}
@@ -209,7 +209,7 @@ namespace Belsavel.Core.Protobuf
 						SubItemToken token = ProtoReader.StartSubItem(protoReader);
 						// Each gate is read with null and therefore built as a new object. The
 						// list reader never merges into existing elements.
-						AppGateMessage item = Read(null, protoReader);
+						AppGateMessage item = Read((AppGateMessage)null, protoReader);
 						ProtoReader.EndSubItem(token, protoReader);
 						list.Add(item);
 					}
@@ -298,7 +298,7 @@ namespace Belsavel.Core.Protobuf
 					{
 						List<SpecialWorldEventMessage> list = lst;
 						SubItemToken token = ProtoReader.StartSubItem(protoReader);
-						SpecialWorldEventMessage item = Read(null, protoReader);
+						SpecialWorldEventMessage item = Read((SpecialWorldEventMessage)null, protoReader);
 						ProtoReader.EndSubItem(token, protoReader);
 						list.Add(item);
 					}
@@ -844,17 +844,17 @@ namespace Belsavel.Core.Protobuf
 			ProtoWriter.WriteInt32(itemId, dest);
 			WallOrientation orientation = value.orientation;
 			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
-			// The wire number comes from this switch, not from the enum's underlying value: Left
-			// is 0, Right is 1, Back is 2. The matching reader has to map these same numbers back.
+			// The wire number comes from this switch and equals the enum's value: NONE is 0, X is
+			// 1, Z is 2. The matching reader has to map these same numbers back.
 			switch (orientation)
 			{
-			case WallOrientation.Left:
+			case WallOrientation.NONE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
-			case WallOrientation.Right:
+			case WallOrientation.X:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
-			case WallOrientation.Back:
+			case WallOrientation.Z:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
 			// Any other orientation value throws through ThrowEnumException. By then the field-5

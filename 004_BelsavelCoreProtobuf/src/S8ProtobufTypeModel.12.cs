@@ -272,26 +272,26 @@ namespace Belsavel.Core.Protobuf {
             // The header is emitted before the value is checked, so an undeclared enum value
             // throws after the tag for field 1 has already been written.
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-            // Each declared member is written as its own integer value; for example Release goes
+            // Each declared member is written as its own integer value; for example STAGING_QA goes
             // out as the varint 3, matching case 3 in the Read below.
             switch (local0) {
-                case Belsavel.Core.Initialization.BuildEnvironment.Development:
-                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.Development)), b);
+                case Belsavel.Core.Initialization.BuildEnvironment.LOCAL:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.LOCAL)), b);
                     break;
-                case Belsavel.Core.Initialization.BuildEnvironment.Demo:
-                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.Demo)), b);
+                case Belsavel.Core.Initialization.BuildEnvironment.DEV_QA:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.DEV_QA)), b);
                     break;
-                case Belsavel.Core.Initialization.BuildEnvironment.QA:
-                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.QA)), b);
+                case Belsavel.Core.Initialization.BuildEnvironment.WORKING_QA:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.WORKING_QA)), b);
                     break;
-                case Belsavel.Core.Initialization.BuildEnvironment.Release:
-                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.Release)), b);
+                case Belsavel.Core.Initialization.BuildEnvironment.STAGING_QA:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.STAGING_QA)), b);
                     break;
-                case Belsavel.Core.Initialization.BuildEnvironment.Production:
-                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.Production)), b);
+                case Belsavel.Core.Initialization.BuildEnvironment.EXTERNAL_QA:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.EXTERNAL_QA)), b);
                     break;
-                case Belsavel.Core.Initialization.BuildEnvironment.Custom:
-                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.Custom)), b);
+                case Belsavel.Core.Initialization.BuildEnvironment.PROD:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.PROD)), b);
                     break;
                 default:
                     // Any value outside the six declared members, for example one produced by
@@ -332,26 +332,26 @@ namespace Belsavel.Core.Protobuf {
                         }
                         int local3 = b.ReadInt32();
                         // The mapping mirrors the Write switch: for example a wire value of 4
-                        // becomes Production, 5 becomes Custom, and 6 or any negative number
+                        // becomes EXTERNAL_QA, 5 becomes PROD, and 6 or any negative number
                         // throws through ThrowEnumException.
                         switch (local3) {
                             case 0:
-                                local0 = Belsavel.Core.Initialization.BuildEnvironment.Development;
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.LOCAL;
                                 break;
                             case 1:
-                                local0 = Belsavel.Core.Initialization.BuildEnvironment.Demo;
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.DEV_QA;
                                 break;
                             case 2:
-                                local0 = Belsavel.Core.Initialization.BuildEnvironment.QA;
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.WORKING_QA;
                                 break;
                             case 3:
-                                local0 = Belsavel.Core.Initialization.BuildEnvironment.Release;
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.STAGING_QA;
                                 break;
                             case 4:
-                                local0 = Belsavel.Core.Initialization.BuildEnvironment.Production;
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.EXTERNAL_QA;
                                 break;
                             case 5:
-                                local0 = Belsavel.Core.Initialization.BuildEnvironment.Custom;
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.PROD;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(Belsavel.Core.Initialization.BuildEnvironment), local3);

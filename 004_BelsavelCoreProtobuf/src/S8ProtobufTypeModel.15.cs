@@ -12,32 +12,9 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-using Belsavel.AbstractTrackIt.Messages;
-using Belsavel.AmazonAds.Models;
 using Belsavel.BundlePacks;
-using Belsavel.Cards;
-using Belsavel.City.Buildings;
 using Belsavel.Core.ChangeEvents;
-using Belsavel.Core.Models;
 using Belsavel.DisplayNotice;
-using Belsavel.Environments.Entities.Serializable;
-using Belsavel.Environments.Maps.Serializable;
-using Belsavel.Environments.Ponds.Serializable;
-using Belsavel.Environments.Worlds.Serializable;
-using Belsavel.Events.Serializable;
-using Belsavel.Experiments;
-using Belsavel.Friends.Component.Neighbors;
-using Belsavel.Gifts;
-using Belsavel.Instantiables;
-using Belsavel.Messaging.Serializable;
-using Belsavel.News;
-using Belsavel.Patches;
-using Belsavel.Quests.Criteria;
-using Belsavel.Resource;
-using Belsavel.Routines;
-using Belsavel.Tracking.Models;
-using Belsavel.Tutorial;
-using Belsavel.UserMessages;
 
 namespace Belsavel.Core.Protobuf
 {
@@ -164,7 +141,7 @@ namespace Belsavel.Core.Protobuf
                             SubItemToken tk = ProtoReader.StartSubItem(source);
                             // Every element is read from null, so each entry is a new
                             // BundlePackContentMessage and never merges into an earlier one.
-                            BundlePackContentMessage __belsavel_value = Read(null, source);
+                            BundlePackContentMessage __belsavel_value = Read((BundlePackContentMessage)null, source);
                             ProtoReader.EndSubItem(tk, source);
                             __belsavel_list.Add(__belsavel_value);
                         } while (source.TryReadFieldHeader(ft));

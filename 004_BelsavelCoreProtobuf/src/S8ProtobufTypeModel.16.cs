@@ -1186,5 +1186,48 @@ namespace Belsavel.Core.Protobuf
                 }
             }
         }
+
+        private static global::Belsavel.Core.ChangeEvents.ChangeEventMessageList Read(global::Belsavel.Core.ChangeEvents.ChangeEventMessageList obj, global::ProtoBuf.ProtoReader source) {
+            int num;
+            while (((num = source.ReadFieldHeader()) > 0)) {
+                switch (num) {
+                    case 1: {
+                        if ((obj == null)) {
+                            global::Belsavel.Core.ChangeEvents.ChangeEventMessageList created1 = new global::Belsavel.Core.ChangeEvents.ChangeEventMessageList();
+                            global::ProtoBuf.ProtoReader.NoteObject(created1, source);
+                            obj = created1;
+                        }
+                        global::System.Collections.Generic.List<global::Belsavel.Core.Protobuf.SelfDescribingProtobufMessage> list2 = new global::System.Collections.Generic.List<global::Belsavel.Core.Protobuf.SelfDescribingProtobufMessage>();
+                        int field3 = source.FieldNumber;
+                        do {
+                            global::ProtoBuf.SubItemToken token5 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+                            global::Belsavel.Core.Protobuf.SelfDescribingProtobufMessage value4 = Read(((global::Belsavel.Core.Protobuf.SelfDescribingProtobufMessage)(null)), source);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token5, source);
+                            list2.Add(value4);
+                        }
+                        while (source.TryReadFieldHeader(field3));
+                        global::Belsavel.Core.Protobuf.SelfDescribingProtobufMessage[] array6 = new global::Belsavel.Core.Protobuf.SelfDescribingProtobufMessage[list2.Count];
+                        list2.CopyTo(array6, 0);
+                        obj.changeEvents = array6;
+                        break;
+                    }
+                    default: {
+                        if ((obj == null)) {
+                            global::Belsavel.Core.ChangeEvents.ChangeEventMessageList created7 = new global::Belsavel.Core.ChangeEvents.ChangeEventMessageList();
+                            global::ProtoBuf.ProtoReader.NoteObject(created7, source);
+                            obj = created7;
+                        }
+                        source.SkipField();
+                        break;
+                    }
+                }
+            }
+            if ((obj == null)) {
+                global::Belsavel.Core.ChangeEvents.ChangeEventMessageList created8 = new global::Belsavel.Core.ChangeEvents.ChangeEventMessageList();
+                global::ProtoBuf.ProtoReader.NoteObject(created8, source);
+                obj = created8;
+            }
+            return obj;
+        }
     }
 }

@@ -167,6 +167,34 @@ namespace Belsavel.Core.Protobuf
             return obj;
         }
 
+        private static void Write(global::Belsavel.Currency.CostMessage obj, global::ProtoBuf.ProtoWriter dest) {
+            if ((obj.GetType() != typeof(global::Belsavel.Currency.CostMessage))) {
+                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Currency.CostMessage), obj.GetType());
+            }
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+            global::ProtoBuf.ProtoWriter.WriteInt32(obj.coinCost, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
+            global::ProtoBuf.ProtoWriter.WriteInt32(obj.favorCost, dest);
+            global::Belsavel.Items.ItemPartMessage[] local1 = obj.items;
+            if ((local1 != null)) {
+                foreach (global::Belsavel.Items.ItemPartMessage item2 in local1) {
+                    if ((item2 != null)) {
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
+                        global::ProtoBuf.SubItemToken token3 = global::ProtoBuf.ProtoWriter.StartSubItem(item2, dest);
+                        Write(item2, dest);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token3, dest);
+                    }
+                }
+            }
+            global::Belsavel.Currency.GameCurrencyAmountGroupMessage local4 = obj.currencyAmountGroup;
+            if ((local4 != null)) {
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
+                global::ProtoBuf.SubItemToken token5 = global::ProtoBuf.ProtoWriter.StartSubItem(local4, dest);
+                Write(local4, dest);
+                global::ProtoBuf.ProtoWriter.EndSubItem(token5, dest);
+            }
+        }
+
         /// <summary>
         /// Serialises a CraftMessage as fields 1 to 17 in order. obj must not be null, because
         /// GetType is called on it before anything else.
@@ -185,7 +213,7 @@ namespace Belsavel.Core.Protobuf
             // encoded CraftMessage therefore carries fields 1 and 6 to 15, and only
             // reference-typed members are optional.
             int craftId = obj.craftId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(craftId, writer);
             global::Belsavel.Crafting.CraftProductMessage product = obj.product;
             // A null product is left out entirely. On reading, the target's product then stays as
@@ -247,38 +275,38 @@ namespace Belsavel.Core.Protobuf
             // Fields 6 to 10 are plain int varints written back to back. Their numbers must stay
             // in step with the branches of the CraftMessage Read below.
             int minLevel = obj.minLevel;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(minLevel, writer);
             int maturity = obj.maturity;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(maturity, writer);
             int fertilizeCost = obj.fertilizeCost;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(fertilizeCost, writer);
             int cost = obj.cost;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(cost, writer);
             int favorCost = obj.favorCost;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(favorCost, writer);
             // The two release times are longs written with WriteInt64, so values beyond the int
             // range keep all their bits. They are plain varints rather than zigzag, so a negative
             // value costs ten bytes.
             long releaseStartTime = obj.releaseStartTime;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(releaseStartTime, writer);
             long releaseEndTime = obj.releaseEndTime;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt64(releaseEndTime, writer);
             // Booleans travel as varints holding 0 or 1 and are read back with ReadBoolean.
             bool isLimitedTimeCraft = obj.isLimitedTimeCraft;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(isLimitedTimeCraft, writer);
             int minVisibleLevel = obj.minVisibleLevel;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(minVisibleLevel, writer);
             bool lockedByTask = obj.lockedByTask;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(lockedByTask, writer);
             // Fields 16 and 17 both carry a GameCurrencyAmountGroupMessage. Only the field number
             // tells Read which member receives the group, so the two numbers must not be swapped.
@@ -625,10 +653,10 @@ namespace Belsavel.Core.Protobuf
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Crafting.CraftPartMessage), type);
             }
             int itemId = obj.itemId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(itemId, writer);
             int quantity = obj.quantity;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(quantity, writer);
         }
 
@@ -695,13 +723,13 @@ namespace Belsavel.Core.Protobuf
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Crafting.CraftProductMessage), type);
             }
             int itemId = obj.itemId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(itemId, writer);
             int quantity = obj.quantity;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(quantity, writer);
             int xp = obj.xp;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(xp, writer);
         }
 
@@ -790,10 +818,10 @@ namespace Belsavel.Core.Protobuf
                 ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
             int dailyBonusCount = obj.dailyBonusCount;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(dailyBonusCount, writer);
             int bonusAmount = obj.bonusAmount;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(bonusAmount, writer);
         }
 
@@ -951,7 +979,7 @@ namespace Belsavel.Core.Protobuf
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.DecorationNodes.DecorationNodeMessage), type);
             }
             int nodeId = obj.nodeId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(nodeId, writer);
             string prefabName = obj.prefabName;
             if (prefabName == null)

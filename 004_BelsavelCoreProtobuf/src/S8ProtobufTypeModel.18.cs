@@ -9,10 +9,10 @@ namespace Belsavel.Core.Protobuf {
       if((object)((object)value).GetType() != (object)typeof(global::Belsavel.DecorationNodes.DecorationNodeTypeEntryMessage))
         ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.DecorationNodes.DecorationNodeTypeEntryMessage), ((object)value).GetType());
       int nodeId = value.nodeId;
-      ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(nodeId, writer);
       uint weight = value.weight;
-      ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteUInt32(weight, writer);
     }
 
@@ -189,16 +189,16 @@ namespace Belsavel.Core.Protobuf {
       }
 
       int averageFrameRate = value.averageFrameRate;
-      ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(averageFrameRate, writer);
       int frameRateDeviation = value.frameRateDeviation;
-      ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(frameRateDeviation, writer);
       int zoomLevel = value.zoomLevel;
-      ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(zoomLevel, writer);
       int numberOfSamples = value.numberOfSamples;
-      ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(numberOfSamples, writer);
     }
 
@@ -288,10 +288,10 @@ namespace Belsavel.Core.Protobuf {
       }
 
       int itemId = value.itemId;
-      ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(itemId, writer);
       int quantity = value.quantity;
-      ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(quantity, writer);
     }
 
@@ -369,7 +369,7 @@ namespace Belsavel.Core.Protobuf {
         ProtoWriter.WriteString(icon, writer);
       }
       int flags = value.flags;
-      ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(flags, writer);
     }
 
@@ -511,7 +511,7 @@ namespace Belsavel.Core.Protobuf {
         ProtoWriter.WriteString(dynamicType, writer);
       }
       int itemId = value.itemId;
-      ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(itemId, writer);
       string backgroundImageUrl;
       if((backgroundImageUrl = value.backgroundImageUrl) != null) {
@@ -549,19 +549,19 @@ namespace Belsavel.Core.Protobuf {
         ProtoWriter.WriteString(secondAction, writer);
       }
       int timer = value.timer;
-      ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(timer, writer);
       int expireTime = value.expireTime;
-      ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(expireTime, writer);
       int startTime = value.startTime;
-      ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(startTime, writer);
       int endTime = value.endTime;
-      ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(endTime, writer);
       int salePrice = value.salePrice;
-      ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, writer);
       ProtoWriter.WriteInt32(salePrice, writer);
       string sideImageUrl;
       if((sideImageUrl = value.sideImageUrl) != null) {

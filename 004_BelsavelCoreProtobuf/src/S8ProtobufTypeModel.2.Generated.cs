@@ -540,13 +540,13 @@ namespace Belsavel.Core.Protobuf
                 // instead of sending a number the reader would reject.
                 switch (valueLocal)
                 {
-                    case Belsavel.Game.ConveyorBeltType.ScoreMultipliers: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltType.PowerupGenerators: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltType.Timers: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltType.BombShrinking: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltType.ConveyorSpeedup: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltType.BossStars: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltType.ItemSprinkler: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.None: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.Type1: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.Type2: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.Type3: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.Type4: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.Type5: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltType.Type6: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
                     default: ProtoBuf.ProtoWriter.ThrowEnumException(w, valueLocal); break;
                 }
             }
@@ -599,13 +599,13 @@ namespace Belsavel.Core.Protobuf
                             // the read throw instead of storing an undefined enum value.
                             switch (num2)
                             {
-                                case (int)Belsavel.Game.ConveyorBeltType.ScoreMultipliers: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.ScoreMultipliers; break;
-                                case (int)Belsavel.Game.ConveyorBeltType.PowerupGenerators: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.PowerupGenerators; break;
-                                case (int)Belsavel.Game.ConveyorBeltType.Timers: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Timers; break;
-                                case (int)Belsavel.Game.ConveyorBeltType.BombShrinking: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.BombShrinking; break;
-                                case (int)Belsavel.Game.ConveyorBeltType.ConveyorSpeedup: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.ConveyorSpeedup; break;
-                                case (int)Belsavel.Game.ConveyorBeltType.BossStars: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.BossStars; break;
-                                case (int)Belsavel.Game.ConveyorBeltType.ItemSprinkler: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.ItemSprinkler; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.None: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.None; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.Type1: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Type1; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.Type2: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Type2; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.Type3: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Type3; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.Type4: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Type4; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.Type5: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Type5; break;
+                                case (int)Belsavel.Game.ConveyorBeltType.Type6: instance.conveyorBeltType = Belsavel.Game.ConveyorBeltType.Type6; break;
                                 default: r.ThrowEnumException(typeof(Belsavel.Game.ConveyorBeltType), num2); break;
                             }
                         }
@@ -702,11 +702,11 @@ namespace Belsavel.Core.Protobuf
                     case Belsavel.Game.ConveyorBeltDirection.DownLeft: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
                     case Belsavel.Game.ConveyorBeltDirection.Left: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
                     case Belsavel.Game.ConveyorBeltDirection.UpLeft: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltDirection.UpUp: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltDirection.UpDownRight: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltDirection.RightRight: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltDirection.RightDownLeft: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
-                    case Belsavel.Game.ConveyorBeltDirection.DownDown: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltDirection.None: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltDirection.LeftUp: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltDirection.LeftDown: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltDirection.RightUp: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
+                    case Belsavel.Game.ConveyorBeltDirection.RightDown: ProtoBuf.ProtoWriter.WriteInt32((int)valueLocal, w); break;
                     default: ProtoBuf.ProtoWriter.ThrowEnumException(w, valueLocal); break;
                 }
             }
@@ -768,11 +768,11 @@ namespace Belsavel.Core.Protobuf
                                 case (int)Belsavel.Game.ConveyorBeltDirection.DownLeft: instance.direction = Belsavel.Game.ConveyorBeltDirection.DownLeft; break;
                                 case (int)Belsavel.Game.ConveyorBeltDirection.Left: instance.direction = Belsavel.Game.ConveyorBeltDirection.Left; break;
                                 case (int)Belsavel.Game.ConveyorBeltDirection.UpLeft: instance.direction = Belsavel.Game.ConveyorBeltDirection.UpLeft; break;
-                                case (int)Belsavel.Game.ConveyorBeltDirection.UpUp: instance.direction = Belsavel.Game.ConveyorBeltDirection.UpUp; break;
-                                case (int)Belsavel.Game.ConveyorBeltDirection.UpDownRight: instance.direction = Belsavel.Game.ConveyorBeltDirection.UpDownRight; break;
-                                case (int)Belsavel.Game.ConveyorBeltDirection.RightRight: instance.direction = Belsavel.Game.ConveyorBeltDirection.RightRight; break;
-                                case (int)Belsavel.Game.ConveyorBeltDirection.RightDownLeft: instance.direction = Belsavel.Game.ConveyorBeltDirection.RightDownLeft; break;
-                                case (int)Belsavel.Game.ConveyorBeltDirection.DownDown: instance.direction = Belsavel.Game.ConveyorBeltDirection.DownDown; break;
+                                case (int)Belsavel.Game.ConveyorBeltDirection.None: instance.direction = Belsavel.Game.ConveyorBeltDirection.None; break;
+                                case (int)Belsavel.Game.ConveyorBeltDirection.LeftUp: instance.direction = Belsavel.Game.ConveyorBeltDirection.LeftUp; break;
+                                case (int)Belsavel.Game.ConveyorBeltDirection.LeftDown: instance.direction = Belsavel.Game.ConveyorBeltDirection.LeftDown; break;
+                                case (int)Belsavel.Game.ConveyorBeltDirection.RightUp: instance.direction = Belsavel.Game.ConveyorBeltDirection.RightUp; break;
+                                case (int)Belsavel.Game.ConveyorBeltDirection.RightDown: instance.direction = Belsavel.Game.ConveyorBeltDirection.RightDown; break;
                                 default: r.ThrowEnumException(typeof(Belsavel.Game.ConveyorBeltDirection), num2); break;
                             }
                         }

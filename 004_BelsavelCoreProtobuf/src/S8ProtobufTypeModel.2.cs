@@ -118,6 +118,33 @@ namespace Belsavel.Core.Protobuf {
             // sees both arrays complete, or as the constructor left them when a field was absent.
             return message;
         }
+
+        private static void Write(global::Belsavel.Core.Initialization.PrefabPreloadMapMessage obj, global::ProtoBuf.ProtoWriter dest) {
+            ((global::Belsavel.Core.Protobuf.ProtobufDictionary<string, global::Belsavel.Core.Initialization.PrefabPreloadInfoMessage>)(obj)).BeforeProtbufSerialize();
+            if ((obj.GetType() != typeof(global::Belsavel.Core.Initialization.PrefabPreloadMapMessage))) {
+                global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Core.Initialization.PrefabPreloadMapMessage), obj.GetType());
+            }
+            string[] local1 = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<string, global::Belsavel.Core.Initialization.PrefabPreloadInfoMessage>)(obj)).keys;
+            if ((local1 != null)) {
+                foreach (string item2 in local1) {
+                    if ((item2 != null)) {
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
+                        global::ProtoBuf.ProtoWriter.WriteString(item2, dest);
+                    }
+                }
+            }
+            global::Belsavel.Core.Initialization.PrefabPreloadInfoMessage[] local3 = ((global::Belsavel.Core.Protobuf.ProtobufDictionary<string, global::Belsavel.Core.Initialization.PrefabPreloadInfoMessage>)(obj)).values;
+            if ((local3 != null)) {
+                foreach (global::Belsavel.Core.Initialization.PrefabPreloadInfoMessage item4 in local3) {
+                    if ((item4 != null)) {
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, dest);
+                        global::ProtoBuf.SubItemToken token5 = global::ProtoBuf.ProtoWriter.StartSubItem(item4, dest);
+                        Write(item4, dest);
+                        global::ProtoBuf.ProtoWriter.EndSubItem(token5, dest);
+                    }
+                }
+            }
+        }
         
         /// <summary>
         /// Writes a SharedQuestProgressMapMessage as int keys under field 1 and

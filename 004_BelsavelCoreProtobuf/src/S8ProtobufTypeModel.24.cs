@@ -200,10 +200,10 @@ namespace Belsavel.Core.Protobuf
         /// becomes header, 3, header, 7. A null array and an empty array both write no bytes at
         /// all.
         /// </summary>
-        private static void Write(global::IntArrayMessage instance, global::ProtoBuf.ProtoWriter dest)
+        private static void Write(global::Belsavel.Core.Protobuf.IntArrayMessage instance, global::ProtoBuf.ProtoWriter dest)
         {
             var type = instance.GetType();
-            if (type != typeof(global::IntArrayMessage)) pb::Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::IntArrayMessage), type);
+            if (type != typeof(global::Belsavel.Core.Protobuf.IntArrayMessage)) pb::Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Core.Protobuf.IntArrayMessage), type);
             
             var field_data = instance.data;
             if (field_data != null)
@@ -219,7 +219,7 @@ namespace Belsavel.Core.Protobuf
         /// Reads an IntArrayMessage, appending every decoded integer to any array already held in
         /// data.
         /// </summary>
-        private static global::IntArrayMessage Read(global::IntArrayMessage instance, global::ProtoBuf.ProtoReader source)
+        private static global::Belsavel.Core.Protobuf.IntArrayMessage Read(global::Belsavel.Core.Protobuf.IntArrayMessage instance, global::ProtoBuf.ProtoReader source)
         {
             int fieldNumber;
             while ((fieldNumber = source.ReadFieldHeader()) > 0)
@@ -228,7 +228,7 @@ namespace Belsavel.Core.Protobuf
                 {
                     case 1:
                         {
-                            if (instance == null) { instance = new global::IntArrayMessage(); pb::ProtoReader.NoteObject(instance, source); }
+                            if (instance == null) { instance = new global::Belsavel.Core.Protobuf.IntArrayMessage(); pb::ProtoReader.NoteObject(instance, source); }
                             var oldValue = instance.data;
                             int[] newValue;
                         global::System.Collections.Generic.List<int> service = new global::System.Collections.Generic.List<int>();
@@ -274,12 +274,12 @@ namespace Belsavel.Core.Protobuf
                         }
                         break;
                     default:
-        if (instance == null) { instance = new global::IntArrayMessage(); pb::ProtoReader.NoteObject(instance, source); }
+        if (instance == null) { instance = new global::Belsavel.Core.Protobuf.IntArrayMessage(); pb::ProtoReader.NoteObject(instance, source); }
                         source.SkipField();
                         break;
                 }
             }
-            if (instance == null) { instance = new global::IntArrayMessage(); pb::ProtoReader.NoteObject(instance, source); }
+            if (instance == null) { instance = new global::Belsavel.Core.Protobuf.IntArrayMessage(); pb::ProtoReader.NoteObject(instance, source); }
             return instance;
         }
         /// <summary>

@@ -523,6 +523,74 @@ namespace Belsavel.Core.Protobuf {
         }
       }
     }
+
+    private static global::Belsavel.Loot.LootEntryMessage Read(global::Belsavel.Loot.LootEntryMessage obj, global::ProtoBuf.ProtoReader source) {
+      int num;
+      while (((num = source.ReadFieldHeader()) > 0)) {
+        switch (num) {
+          case 1: {
+            if ((obj == null)) {
+              global::Belsavel.Loot.LootEntryMessage created1 = new global::Belsavel.Loot.LootEntryMessage();
+              global::ProtoBuf.ProtoReader.NoteObject(created1, source);
+              obj = created1;
+            }
+            obj.entryKey = source.ReadString();
+            break;
+          }
+          case 2: {
+            if ((obj == null)) {
+              global::Belsavel.Loot.LootEntryMessage created2 = new global::Belsavel.Loot.LootEntryMessage();
+              global::ProtoBuf.ProtoReader.NoteObject(created2, source);
+              obj = created2;
+            }
+            obj.minLevel = source.ReadInt32();
+            break;
+          }
+          case 3: {
+            if ((obj == null)) {
+              global::Belsavel.Loot.LootEntryMessage created3 = new global::Belsavel.Loot.LootEntryMessage();
+              global::ProtoBuf.ProtoReader.NoteObject(created3, source);
+              obj = created3;
+            }
+            obj.maxLevel = source.ReadInt32();
+            break;
+          }
+          case 4: {
+            if ((obj == null)) {
+              global::Belsavel.Loot.LootEntryMessage created4 = new global::Belsavel.Loot.LootEntryMessage();
+              global::ProtoBuf.ProtoReader.NoteObject(created4, source);
+              obj = created4;
+            }
+            global::System.Collections.Generic.List<string> list5 = new global::System.Collections.Generic.List<string>();
+            int field6 = source.FieldNumber;
+            do {
+              string value7 = source.ReadString();
+              list5.Add(value7);
+            }
+            while (source.TryReadFieldHeader(field6));
+            string[] array8 = new string[list5.Count];
+            list5.CopyTo(array8, 0);
+            obj.lootPoolKeys = array8;
+            break;
+          }
+          default: {
+            if ((obj == null)) {
+              global::Belsavel.Loot.LootEntryMessage created9 = new global::Belsavel.Loot.LootEntryMessage();
+              global::ProtoBuf.ProtoReader.NoteObject(created9, source);
+              obj = created9;
+            }
+            source.SkipField();
+            break;
+          }
+        }
+      }
+      if ((obj == null)) {
+        global::Belsavel.Loot.LootEntryMessage created10 = new global::Belsavel.Loot.LootEntryMessage();
+        global::ProtoBuf.ProtoReader.NoteObject(created10, source);
+        obj = created10;
+      }
+      return obj;
+    }
   }
 }
 

@@ -137,6 +137,40 @@ namespace Belsavel.Core.Protobuf {
             return instance;
         }
 
+		private static void Write(global::Belsavel.OrderBoard.ChangeEvents.OrderBoardCompletePartialOrderChangeEventMessage obj, global::ProtoBuf.ProtoWriter dest) {
+			if ((obj.GetType() != typeof(global::Belsavel.OrderBoard.ChangeEvents.OrderBoardCompletePartialOrderChangeEventMessage))) {
+				global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.OrderBoard.ChangeEvents.OrderBoardCompletePartialOrderChangeEventMessage), obj.GetType());
+			}
+			global::Belsavel.Core.ChangeEvents.ChangeEventMessage local1 = obj.ChangeEventMessage;
+			if ((local1 != null)) {
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
+				global::ProtoBuf.SubItemToken token2 = global::ProtoBuf.ProtoWriter.StartSubItem(local1, dest);
+				Write(local1, dest);
+				global::ProtoBuf.ProtoWriter.EndSubItem(token2, dest);
+			}
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
+			global::ProtoBuf.ProtoWriter.WriteInt32(obj.slotId, dest);
+			string local3 = obj.nextTicketId;
+			if ((local3 != null)) {
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, dest);
+				global::ProtoBuf.ProtoWriter.WriteString(local3, dest);
+			}
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
+			global::ProtoBuf.ProtoWriter.WriteInt32(obj.favorAmount, dest);
+			global::Belsavel.Core.Protobuf.IntToIntDictionaryMessage local4 = obj.lootDropIds;
+			if ((local4 != null)) {
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, dest);
+				global::ProtoBuf.SubItemToken token5 = global::ProtoBuf.ProtoWriter.StartSubItem(local4, dest);
+				Write(local4, dest);
+				global::ProtoBuf.ProtoWriter.EndSubItem(token5, dest);
+			}
+			string local6 = obj.hash;
+			if ((local6 != null)) {
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.String, dest);
+				global::ProtoBuf.ProtoWriter.WriteString(local6, dest);
+			}
+		}
+
 
 		/// <summary>
 		/// Writes a discard-ticket event as field 1 for the base change event, field 2 for the slot

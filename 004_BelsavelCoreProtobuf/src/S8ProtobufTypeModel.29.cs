@@ -603,13 +603,13 @@ namespace Belsavel.Core.Protobuf
                             switch (__sgen_enumValue)
                             {
                                 case 0:
-                                    instance.orientation = global::Belsavel.CellBoard.WallOrientation.Horizontal;
+                                    instance.orientation = global::Belsavel.CellBoard.WallOrientation.NONE;
                                     break;
                                 case 1:
-                                    instance.orientation = global::Belsavel.CellBoard.WallOrientation.LeftDiagonal;
+                                    instance.orientation = global::Belsavel.CellBoard.WallOrientation.X;
                                     break;
                                 case 2:
-                                    instance.orientation = global::Belsavel.CellBoard.WallOrientation.RightDiagonal;
+                                    instance.orientation = global::Belsavel.CellBoard.WallOrientation.Z;
                                     break;
                                 default:
                                     // Any other number, e.g. 3, throws instead of storing an
@@ -670,20 +670,20 @@ namespace Belsavel.Core.Protobuf
             }
             {
                 // The enum is written through a switch instead of its underlying value, so
-                // Horizontal, LeftDiagonal and RightDiagonal always become 0, 1 and 2.
+                // NONE, X and Z always become 0, 1 and 2.
                 global::Belsavel.CellBoard.WallOrientation __sgen_value = instance.orientation;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 // The field-5 header is already written before this switch, so when the default
                 // case throws, the output already holds a header with no value.
                 switch (__sgen_value)
                 {
-                    case global::Belsavel.CellBoard.WallOrientation.Horizontal:
+                    case global::Belsavel.CellBoard.WallOrientation.NONE:
                         ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::Belsavel.CellBoard.WallOrientation.LeftDiagonal:
+                    case global::Belsavel.CellBoard.WallOrientation.X:
                         ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::Belsavel.CellBoard.WallOrientation.RightDiagonal:
+                    case global::Belsavel.CellBoard.WallOrientation.Z:
                         ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
                     default:

@@ -101,7 +101,7 @@ namespace Belsavel.Core.Protobuf {
 							SubItemToken tok0 = ProtoReader.StartSubItem(b);
 							// Passing null makes each entry a fresh object, so incoming entries
 							// are never merged into existing ones.
-							Belsavel.Core.Initialization.PreloadedPrefabEntryMessage newValue1 = Read(null, b);
+							Belsavel.Core.Initialization.PreloadedPrefabEntryMessage newValue1 = Read((Belsavel.Core.Initialization.PreloadedPrefabEntryMessage)null, b);
 							ProtoReader.EndSubItem(tok0, b);
 							newValue0.Add(newValue1);
 						}
@@ -746,7 +746,7 @@ namespace Belsavel.Core.Protobuf {
 						do
 						{
 							SubItemToken tok0 = ProtoReader.StartSubItem(b);
-							Belsavel.Ads.PromotionAdDialogItemMessage newValue1 = Read(null, b);
+							Belsavel.Ads.PromotionAdDialogItemMessage newValue1 = Read((Belsavel.Ads.PromotionAdDialogItemMessage)null, b);
 							ProtoReader.EndSubItem(tok0, b);
 							newValue0.Add(newValue1);
 						}

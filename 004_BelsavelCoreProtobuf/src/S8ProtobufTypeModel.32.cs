@@ -495,5 +495,513 @@ namespace Belsavel.Core.Protobuf
 				global::ProtoBuf.ProtoWriter.EndSubItem(val, writer);
 			}
 		}
+
+		private static global::Belsavel.Core.GameContext.QuestMessage Read(global::Belsavel.Core.GameContext.QuestMessage obj, global::ProtoBuf.ProtoReader source) {
+			int num;
+			while (((num = source.ReadFieldHeader()) > 0)) {
+				switch (num) {
+					case 1: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created1 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created1, source);
+							obj = created1;
+						}
+						obj.questId = source.ReadInt32();
+						break;
+					}
+					case 2: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created2 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created2, source);
+							obj = created2;
+						}
+						obj.title = source.ReadString();
+						break;
+					}
+					case 3: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created3 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created3, source);
+							obj = created3;
+						}
+						global::System.Collections.Generic.List<int> list4 = new global::System.Collections.Generic.List<int>();
+						if ((source.WireType == global::ProtoBuf.WireType.String)) {
+							global::ProtoBuf.SubItemToken token6 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source)) {
+								list4.Add(source.ReadInt32());
+							}
+							global::ProtoBuf.ProtoReader.EndSubItem(token6, source);
+						}
+						else {
+							int field5 = source.FieldNumber;
+							do {
+								list4.Add(source.ReadInt32());
+							}
+							while (source.TryReadFieldHeader(field5));
+						}
+						int[] array7 = new int[list4.Count];
+						list4.CopyTo(array7, 0);
+						obj.parentIds = array7;
+						break;
+					}
+					case 4: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created8 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created8, source);
+							obj = created8;
+						}
+						global::System.Collections.Generic.List<int> list9 = new global::System.Collections.Generic.List<int>();
+						if ((source.WireType == global::ProtoBuf.WireType.String)) {
+							global::ProtoBuf.SubItemToken token11 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source)) {
+								list9.Add(source.ReadInt32());
+							}
+							global::ProtoBuf.ProtoReader.EndSubItem(token11, source);
+						}
+						else {
+							int field10 = source.FieldNumber;
+							do {
+								list9.Add(source.ReadInt32());
+							}
+							while (source.TryReadFieldHeader(field10));
+						}
+						int[] array12 = new int[list9.Count];
+						list9.CopyTo(array12, 0);
+						obj.orParentIds = array12;
+						break;
+					}
+					case 5: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created13 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created13, source);
+							obj = created13;
+						}
+						obj.customType = source.ReadInt32();
+						break;
+					}
+					case 6: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created14 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created14, source);
+							obj = created14;
+						}
+						obj.chainName = source.ReadString();
+						break;
+					}
+					case 7: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created15 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created15, source);
+							obj = created15;
+						}
+						obj.displayPriority = source.ReadInt32();
+						break;
+					}
+					case 8: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created16 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created16, source);
+							obj = created16;
+						}
+						obj.externalPriority = source.ReadInt32();
+						break;
+					}
+					case 9: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created17 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created17, source);
+							obj = created17;
+						}
+						obj.expirationRewardFavorCost = source.ReadInt32();
+						break;
+					}
+					case 10: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created18 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created18, source);
+							obj = created18;
+						}
+						obj.expirationTime = source.ReadInt64();
+						break;
+					}
+					case 11: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created19 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created19, source);
+							obj = created19;
+						}
+						obj.icon = source.ReadString();
+						break;
+					}
+					case 12: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created20 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created20, source);
+							obj = created20;
+						}
+						obj.guideId = source.ReadInt32();
+						break;
+					}
+					case 13: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created21 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created21, source);
+							obj = created21;
+						}
+						obj.maxLevel = source.ReadInt16();
+						break;
+					}
+					case 14: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created22 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created22, source);
+							obj = created22;
+						}
+						obj.minLevel = source.ReadInt16();
+						break;
+					}
+					case 15: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created23 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created23, source);
+							obj = created23;
+						}
+						obj.minRating = source.ReadInt16();
+						break;
+					}
+					case 16: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created24 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created24, source);
+							obj = created24;
+						}
+						obj.releaseTime = source.ReadInt64();
+						break;
+					}
+					case 17: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created25 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created25, source);
+							obj = created25;
+						}
+						obj.rewardCash = source.ReadInt32();
+						break;
+					}
+					case 18: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created26 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created26, source);
+							obj = created26;
+						}
+						obj.rewardSecondary = source.ReadInt32();
+						break;
+					}
+					case 19: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created27 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created27, source);
+							obj = created27;
+						}
+						obj.rewardExperience = source.ReadInt32();
+						break;
+					}
+					case 20: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created28 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created28, source);
+							obj = created28;
+						}
+						obj.rewardFavorPoints = source.ReadInt32();
+						break;
+					}
+					case 21: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created29 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created29, source);
+							obj = created29;
+						}
+						obj.rewardFood = source.ReadInt32();
+						break;
+					}
+					case 22: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created30 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created30, source);
+							obj = created30;
+						}
+						obj.rewardStars = source.ReadInt16();
+						break;
+					}
+					case 23: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created31 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created31, source);
+							obj = created31;
+						}
+						obj.rewardEnergy = source.ReadInt16();
+						break;
+					}
+					case 24: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created32 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created32, source);
+							obj = created32;
+						}
+						obj.rewardItemId = source.ReadInt32();
+						break;
+					}
+					case 25: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created33 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created33, source);
+							obj = created33;
+						}
+						obj.rewardImageName = source.ReadString();
+						break;
+					}
+					case 26: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created34 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created34, source);
+							obj = created34;
+						}
+						obj.rewardHidden = source.ReadBoolean();
+						break;
+					}
+					case 27: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created35 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created35, source);
+							obj = created35;
+						}
+						obj.rewardItemQuantity = source.ReadInt32();
+						break;
+					}
+					case 28: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created36 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created36, source);
+							obj = created36;
+						}
+						obj.rewardUnlockItemId = source.ReadInt32();
+						break;
+					}
+					case 29: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created37 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created37, source);
+							obj = created37;
+						}
+						obj.rewardUnlockCraftId = source.ReadInt32();
+						break;
+					}
+					case 30: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created38 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created38, source);
+							obj = created38;
+						}
+						obj.rewardUnlockExpansionId = source.ReadInt32();
+						break;
+					}
+					case 31: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created39 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created39, source);
+							obj = created39;
+						}
+						obj.rewardAction = source.ReadString();
+						break;
+					}
+					case 32: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created40 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created40, source);
+							obj = created40;
+						}
+						global::System.Collections.Generic.List<global::Belsavel.Core.GameContext.QuestTaskMessage> list41 = new global::System.Collections.Generic.List<global::Belsavel.Core.GameContext.QuestTaskMessage>();
+						int field42 = source.FieldNumber;
+						do {
+							global::ProtoBuf.SubItemToken token44 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							global::Belsavel.Core.GameContext.QuestTaskMessage value43 = Read(((global::Belsavel.Core.GameContext.QuestTaskMessage)(null)), source);
+							global::ProtoBuf.ProtoReader.EndSubItem(token44, source);
+							list41.Add(value43);
+						}
+						while (source.TryReadFieldHeader(field42));
+						global::Belsavel.Core.GameContext.QuestTaskMessage[] array45 = new global::Belsavel.Core.GameContext.QuestTaskMessage[list41.Count];
+						list41.CopyTo(array45, 0);
+						obj.tasks = array45;
+						break;
+					}
+					case 33: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created46 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created46, source);
+							obj = created46;
+						}
+						obj.timeLimit = source.ReadInt32();
+						break;
+					}
+					case 34: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created47 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created47, source);
+							obj = created47;
+						}
+						global::ProtoBuf.SubItemToken token49 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::DetailsViewMessage value48 = Read(obj.detailsView, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token49, source);
+						if ((value48 != null)) {
+							obj.detailsView = value48;
+						}
+						break;
+					}
+					case 35: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created50 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created50, source);
+							obj = created50;
+						}
+						global::ProtoBuf.SubItemToken token52 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::RewardViewMessage value51 = Read(obj.rewardView, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token52, source);
+						if ((value51 != null)) {
+							obj.rewardView = value51;
+						}
+						break;
+					}
+					case 36: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created53 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created53, source);
+							obj = created53;
+						}
+						global::ProtoBuf.SubItemToken token55 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::IntroViewMessage value54 = Read(obj.introView, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token55, source);
+						if ((value54 != null)) {
+							obj.introView = value54;
+						}
+						break;
+					}
+					case 37: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created56 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created56, source);
+							obj = created56;
+						}
+						global::ProtoBuf.SubItemToken token58 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::ExpirationViewMessage value57 = Read(obj.expirationView, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token58, source);
+						if ((value57 != null)) {
+							obj.expirationView = value57;
+						}
+						break;
+					}
+					case 38: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created59 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created59, source);
+							obj = created59;
+						}
+						global::System.Collections.Generic.List<global::IllustrationViewMessage> list60 = new global::System.Collections.Generic.List<global::IllustrationViewMessage>();
+						int field61 = source.FieldNumber;
+						do {
+							global::ProtoBuf.SubItemToken token63 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							global::IllustrationViewMessage value62 = Read(((global::IllustrationViewMessage)(null)), source);
+							global::ProtoBuf.ProtoReader.EndSubItem(token63, source);
+							list60.Add(value62);
+						}
+						while (source.TryReadFieldHeader(field61));
+						global::IllustrationViewMessage[] array64 = new global::IllustrationViewMessage[list60.Count];
+						list60.CopyTo(array64, 0);
+						obj.illustrationViews = array64;
+						break;
+					}
+					case 39: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created65 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created65, source);
+							obj = created65;
+						}
+						global::System.Collections.Generic.List<int> list66 = new global::System.Collections.Generic.List<int>();
+						if ((source.WireType == global::ProtoBuf.WireType.String)) {
+							global::ProtoBuf.SubItemToken token68 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+							while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source)) {
+								list66.Add(source.ReadInt32());
+							}
+							global::ProtoBuf.ProtoReader.EndSubItem(token68, source);
+						}
+						else {
+							int field67 = source.FieldNumber;
+							do {
+								list66.Add(source.ReadInt32());
+							}
+							while (source.TryReadFieldHeader(field67));
+						}
+						int[] array69 = new int[list66.Count];
+						list66.CopyTo(array69, 0);
+						obj.childIds = array69;
+						break;
+					}
+					case 40: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created70 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created70, source);
+							obj = created70;
+						}
+						obj.flags = source.ReadInt32();
+						break;
+					}
+					case 41: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created71 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created71, source);
+							obj = created71;
+						}
+						obj.mutuallyExclusiveGroupId = source.ReadInt32();
+						break;
+					}
+					case 42: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created72 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created72, source);
+							obj = created72;
+						}
+						obj.achievementId = source.ReadString();
+						break;
+					}
+					case 43: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created73 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created73, source);
+							obj = created73;
+						}
+						global::ProtoBuf.SubItemToken token75 = global::ProtoBuf.ProtoReader.StartSubItem(source);
+						global::Belsavel.Currency.GameCurrencyAmountGroupMessage value74 = Read(obj.rewardCurrencyGroup, source);
+						global::ProtoBuf.ProtoReader.EndSubItem(token75, source);
+						if ((value74 != null)) {
+							obj.rewardCurrencyGroup = value74;
+						}
+						break;
+					}
+					default: {
+						if ((obj == null)) {
+							global::Belsavel.Core.GameContext.QuestMessage created76 = new global::Belsavel.Core.GameContext.QuestMessage();
+							global::ProtoBuf.ProtoReader.NoteObject(created76, source);
+							obj = created76;
+						}
+						source.SkipField();
+						break;
+					}
+				}
+			}
+			if ((obj == null)) {
+				global::Belsavel.Core.GameContext.QuestMessage created77 = new global::Belsavel.Core.GameContext.QuestMessage();
+				global::ProtoBuf.ProtoReader.NoteObject(created77, source);
+				obj = created77;
+			}
+			return obj;
+		}
 	}
 }

@@ -646,77 +646,77 @@ namespace Belsavel.Core.Protobuf {
             // membership test: only values that match a listed member reach the stream.
             switch (value0)
             {
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.STORM_CASH:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.STORM_CASH, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_NONE:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_NONE, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.EXPERIENCE_POINTS:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.EXPERIENCE_POINTS, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_EXPAND_BOARD:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_EXPAND_BOARD, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.COASTERBUCKS:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.COASTERBUCKS, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_SPEND_CASH:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_SPEND_CASH, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.ENERGY:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ENERGY, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_FERTILIZER:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_FERTILIZER, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.WOODZ:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.WOODZ, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_FERTILIZE_ALL:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_FERTILIZE_ALL, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.GEMZ:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.GEMZ, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_CRATE:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_CRATE, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.MONEY_CARD:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.MONEY_CARD, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_GATHER_HELPER:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_GATHER_HELPER, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.GEMZ_CARD:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.GEMZ_CARD, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_REFILL_ENERGY:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_REFILL_ENERGY, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.MYSTERY_CARD_CARD:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.MYSTERY_CARD_CARD, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_TOOL:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_TOOL, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.WATER:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.WATER, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_AVATAR_ITEM:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_AVATAR_ITEM, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.LOSE:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.LOSE, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_CITIZEN:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_CITIZEN, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.ENERGY_MAX_INCREASE:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ENERGY_MAX_INCREASE, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_MILESTONE_STAR:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_MILESTONE_STAR, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.CHIPS:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.CHIPS, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_AFFECT_STAT:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_AFFECT_STAT, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.PLASMA:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.PLASMA, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_PACK:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_PACK, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.CASH:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.CASH, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_PACK_ENERGY:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_PACK_ENERGY, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.PLASMA_CARD:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.PLASMA_CARD, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_GIFT_FAVOR:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_GIFT_FAVOR, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.REINDEER_PLANES:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.REINDEER_PLANES, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_SPEND_FOOD:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_SPEND_FOOD, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.MAX_REINDEER_PLANES:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.MAX_REINDEER_PLANES, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_CASH:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_CASH, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.HEALTH:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.HEALTH, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_ENERGY:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_ENERGY, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.REINDEER_FOOD:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.REINDEER_FOOD, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_UNIQUE_BUNDLE_ITEM:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_UNIQUE_BUNDLE_ITEM, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.SANTASBAGVALUE:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.SANTASBAGVALUE, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FOOD:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FOOD, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.ELVES_SATISFACTION:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ELVES_SATISFACTION, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FAVOR:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FAVOR, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.SC_COASTERBUCKS:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.SC_COASTERBUCKS, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_ITEM:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_ITEM, dest);
                     break;
-                case Belsavel.Items.RewardItemMessage.ItemRewardType.PATIENCE:
-                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.PATIENCE, dest);
+                case Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_EXP:
+                    ProtoWriter.WriteInt32((int)Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_EXP, dest);
                     break;
                 // Any other value, such as a number cast to ItemRewardType that names no listed
                 // member, ends serialization through ThrowEnumException.

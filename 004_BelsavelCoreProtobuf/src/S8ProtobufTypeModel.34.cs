@@ -41,13 +41,13 @@ namespace Belsavel.Core.Protobuf {
             ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(name.itemId, writer);
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
-            // Orientation goes out as a fixed number rather than the enum's own value: Left is 0,
-            // Right is 1 and RightTall is 2. Read uses the same table, so both must change
+            // Orientation goes out as a fixed number equal to the enum's own value: NONE is 0,
+            // X is 1 and Z is 2. Read uses the same table, so both must change
             // together.
             switch (name.orientation) {
-                case Belsavel.CellBoard.WallOrientation.Left: ProtoWriter.WriteInt32(0, writer); break;
-                case Belsavel.CellBoard.WallOrientation.Right: ProtoWriter.WriteInt32(1, writer); break;
-                case Belsavel.CellBoard.WallOrientation.RightTall: ProtoWriter.WriteInt32(2, writer); break;
+                case Belsavel.CellBoard.WallOrientation.NONE: ProtoWriter.WriteInt32(0, writer); break;
+                case Belsavel.CellBoard.WallOrientation.X: ProtoWriter.WriteInt32(1, writer); break;
+                case Belsavel.CellBoard.WallOrientation.Z: ProtoWriter.WriteInt32(2, writer); break;
                 // Any other orientation value, such as an out-of-range cast, throws, and nothing
                 // is written after the field 5 header.
                 default: ProtoWriter.ThrowEnumException(writer, name.orientation); break;
@@ -99,12 +99,12 @@ namespace Belsavel.Core.Protobuf {
                         if (name == null)
                             ProtoReader.NoteObject(name = new Belsavel.Core.ChangeEvents.SellWallDecoChangeEventMessage(), reader);
                         // The reverse of the orientation table in Write: for example, 2 read from
-                        // the stream becomes RightTall.
+                        // the stream becomes Z.
                         value = reader.ReadInt32();
                         switch (value) {
-                            case 0: name.orientation = Belsavel.CellBoard.WallOrientation.Left; break;
-                            case 1: name.orientation = Belsavel.CellBoard.WallOrientation.Right; break;
-                            case 2: name.orientation = Belsavel.CellBoard.WallOrientation.RightTall; break;
+                            case 0: name.orientation = Belsavel.CellBoard.WallOrientation.NONE; break;
+                            case 1: name.orientation = Belsavel.CellBoard.WallOrientation.X; break;
+                            case 2: name.orientation = Belsavel.CellBoard.WallOrientation.Z; break;
                             // A value outside 0 to 2 throws. For example, 3 aborts the whole read
                             // instead of being skipped like an unknown field.
                             default: reader.ThrowEnumException(typeof(Belsavel.CellBoard.WallOrientation), value); break;

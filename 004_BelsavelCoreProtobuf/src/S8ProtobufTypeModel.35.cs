@@ -143,15 +143,15 @@ namespace Belsavel.Core.Protobuf {
 			}
 			ProtoWriter.WriteFieldHeader(28, WireType.Variant, dest);
 			// The enum is mapped explicitly to wire values 0 to 3 rather than cast. For example,
-			// VeryHigh is written as 3. Any value outside the four named cases, such as an integer
+			// High is written as 3. Any value outside the four named cases, such as an integer
 			// cast to AssetQuality, reaches the default branch and throws after header 28 has
 			// already been written.
 			switch(obj.deviceTier) {
 				default: ProtoWriter.ThrowEnumException(dest, obj.deviceTier); break;
-				case global::AssetQuality.Low: ProtoWriter.WriteInt32((int)0, dest); break;
-				case global::AssetQuality.Medium: ProtoWriter.WriteInt32((int)1, dest); break;
-				case global::AssetQuality.High: ProtoWriter.WriteInt32((int)2, dest); break;
-				case global::AssetQuality.VeryHigh: ProtoWriter.WriteInt32((int)3, dest); break;
+				case global::AssetQuality.None: ProtoWriter.WriteInt32((int)0, dest); break;
+				case global::AssetQuality.Low: ProtoWriter.WriteInt32((int)1, dest); break;
+				case global::AssetQuality.Medium: ProtoWriter.WriteInt32((int)2, dest); break;
+				case global::AssetQuality.High: ProtoWriter.WriteInt32((int)3, dest); break;
 			}
 			ProtoWriter.WriteFieldHeader(29, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(obj.targetFrameRate, dest);

@@ -21,7 +21,7 @@ namespace Belsavel.Core.Protobuf
         private static SharedConstantsMessage Read(SharedConstantsMessage value, ProtoReader reader)
         {
             // Declared outside the loop so the enum switch for field 28 can assign it. If the
-            // reader ever returns after a failed enum, the default value, Low, is what would be
+            // reader ever returns after a failed enum, the default value, None, is what would be
             // stored.
             global::AssetQuality tier = default(global::AssetQuality);
             // ReadFieldHeader returns 0 at the end of the message or sub-item, which ends the
@@ -464,19 +464,19 @@ namespace Belsavel.Core.Protobuf
                     switch (tierValue)
                     {
                         case 0:
-                            tier = global::AssetQuality.Low;
+                            tier = global::AssetQuality.None;
                             break;
 
                         case 1:
-                            tier = global::AssetQuality.Medium;
+                            tier = global::AssetQuality.Low;
                             break;
 
                         case 2:
-                            tier = global::AssetQuality.High;
+                            tier = global::AssetQuality.Medium;
                             break;
 
                         case 3:
-                            tier = global::AssetQuality.Ultra;
+                            tier = global::AssetQuality.High;
                             break;
 
                         default:

@@ -104,7 +104,7 @@ namespace Belsavel.Core.Protobuf
 					do
 					{
 						SubItemToken token2 = ProtoReader.StartSubItem(b);
-						EndGameBundleInfoMessage item = S8ProtobufTypeModel.Read(null, b);
+						EndGameBundleInfoMessage item = S8ProtobufTypeModel.Read((EndGameBundleInfoMessage)null, b);
 						ProtoReader.EndSubItem(token2, b);
 						list2.Add(item);
 					}
@@ -460,7 +460,7 @@ namespace Belsavel.Core.Protobuf
 					do
 					{
 						SubItemToken token = ProtoReader.StartSubItem(b);
-						FacebookFriendPlayingGameMessage item = S8ProtobufTypeModel.Read(null, b);
+						FacebookFriendPlayingGameMessage item = S8ProtobufTypeModel.Read((FacebookFriendPlayingGameMessage)null, b);
 						ProtoReader.EndSubItem(token, b);
 						list2.Add(item);
 					}

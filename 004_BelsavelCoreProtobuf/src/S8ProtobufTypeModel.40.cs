@@ -64,20 +64,20 @@ namespace Belsavel.Core.Protobuf
             }
             {
                 // The orientation is mapped case by case rather than cast, so the wire numbers 0,
-                // 1 and 2 are fixed by this switch and not by the enum's underlying values.
+                // 1 and 2 are fixed by this switch; they equal the enum's underlying values.
                 Belsavel.CellBoard.WallOrientation val = obj.orientation;
                 // The header goes out before the value is checked, so an unknown orientation
-                // throws after field 5's header is already in the output. For kWallOrientationLeft
+                // throws after field 5's header is already in the output. For Z
                 // the bytes are header 40 (5 << 3) and value 2.
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
                 switch (val) {
-                    case Belsavel.CellBoard.WallOrientation.kWallOrientationNone:
+                    case Belsavel.CellBoard.WallOrientation.NONE:
                         ProtoWriter.WriteInt32(((int)0), dest);
                         break;
-                    case Belsavel.CellBoard.WallOrientation.kWallOrientationRight:
+                    case Belsavel.CellBoard.WallOrientation.X:
                         ProtoWriter.WriteInt32(((int)1), dest);
                         break;
-                    case Belsavel.CellBoard.WallOrientation.kWallOrientationLeft:
+                    case Belsavel.CellBoard.WallOrientation.Z:
                         ProtoWriter.WriteInt32(((int)2), dest);
                         break;
                     default:
@@ -165,9 +165,9 @@ namespace Belsavel.Core.Protobuf
                         // Only 0, 1 and 2 are accepted; any other number, such as 3, throws
                         // instead of being stored.
                         switch (val) {
-                            case 0: tmp2 = Belsavel.CellBoard.WallOrientation.kWallOrientationNone; break;
-                            case 1: tmp2 = Belsavel.CellBoard.WallOrientation.kWallOrientationRight; break;
-                            case 2: tmp2 = Belsavel.CellBoard.WallOrientation.kWallOrientationLeft; break;
+                            case 0: tmp2 = Belsavel.CellBoard.WallOrientation.NONE; break;
+                            case 1: tmp2 = Belsavel.CellBoard.WallOrientation.X; break;
+                            case 2: tmp2 = Belsavel.CellBoard.WallOrientation.Z; break;
                             default: source.ThrowEnumException(typeof(Belsavel.CellBoard.WallOrientation), val); break;
                         }
                         Belsavel.CellBoard.WallOrientation tmp3 = tmp2;

@@ -239,15 +239,15 @@ namespace Belsavel.Core.Protobuf
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             switch (orientation)
             {
-                case Belsavel.CellBoard.WallOrientation.WallOrientationNorth:
+                case Belsavel.CellBoard.WallOrientation.NONE:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
 
-                case Belsavel.CellBoard.WallOrientation.WallOrientationEast:
+                case Belsavel.CellBoard.WallOrientation.X:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
 
-                case Belsavel.CellBoard.WallOrientation.WallOrientationSouth:
+                case Belsavel.CellBoard.WallOrientation.Z:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
                 default:
@@ -330,15 +330,15 @@ namespace Belsavel.Core.Protobuf
                     switch (value)
                     {
                         case 0:
-                            orientation = Belsavel.CellBoard.WallOrientation.WallOrientationNorth;
+                            orientation = Belsavel.CellBoard.WallOrientation.NONE;
                             break;
 
                         case 1:
-                            orientation = Belsavel.CellBoard.WallOrientation.WallOrientationEast;
+                            orientation = Belsavel.CellBoard.WallOrientation.X;
                             break;
 
                         case 2:
-                            orientation = Belsavel.CellBoard.WallOrientation.WallOrientationSouth;
+                            orientation = Belsavel.CellBoard.WallOrientation.Z;
                             break;
 
                         default:
@@ -770,6 +770,38 @@ namespace Belsavel.Core.Protobuf
             int nodeId = instance.nodeId;
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(nodeId, dest);
+        }
+
+        private static global::Belsavel.DecorationNodes.UserDefinedNodeMessage Read(global::Belsavel.DecorationNodes.UserDefinedNodeMessage obj, global::ProtoBuf.ProtoReader source) {
+            int num;
+            while (((num = source.ReadFieldHeader()) > 0)) {
+                switch (num) {
+                    case 1: {
+                        if ((obj == null)) {
+                            global::Belsavel.DecorationNodes.UserDefinedNodeMessage created1 = new global::Belsavel.DecorationNodes.UserDefinedNodeMessage();
+                            global::ProtoBuf.ProtoReader.NoteObject(created1, source);
+                            obj = created1;
+                        }
+                        obj.nodeId = source.ReadInt32();
+                        break;
+                    }
+                    default: {
+                        if ((obj == null)) {
+                            global::Belsavel.DecorationNodes.UserDefinedNodeMessage created2 = new global::Belsavel.DecorationNodes.UserDefinedNodeMessage();
+                            global::ProtoBuf.ProtoReader.NoteObject(created2, source);
+                            obj = created2;
+                        }
+                        source.SkipField();
+                        break;
+                    }
+                }
+            }
+            if ((obj == null)) {
+                global::Belsavel.DecorationNodes.UserDefinedNodeMessage created3 = new global::Belsavel.DecorationNodes.UserDefinedNodeMessage();
+                global::ProtoBuf.ProtoReader.NoteObject(created3, source);
+                obj = created3;
+            }
+            return obj;
         }
     }
 }

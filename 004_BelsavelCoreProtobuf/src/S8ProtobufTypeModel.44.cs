@@ -119,6 +119,27 @@ namespace Belsavel.Core.Protobuf
 			return obj;
 		}
 
+		private static void Write(global::Belsavel.CellBoard.WallMessage obj, global::ProtoBuf.ProtoWriter dest) {
+			if ((obj.GetType() != typeof(global::Belsavel.CellBoard.WallMessage))) {
+				global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.CellBoard.WallMessage), obj.GetType());
+			}
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+			global::ProtoBuf.ProtoWriter.WriteInt32(obj.itemId, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
+			global::ProtoBuf.ProtoWriter.WriteInt32(obj.x, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
+			global::ProtoBuf.ProtoWriter.WriteInt32(obj.z, dest);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
+			global::ProtoBuf.ProtoWriter.WriteInt32(obj.rotation, dest);
+			global::Belsavel.CellBoard.WallDecorationMessage local1 = obj.decoration;
+			if ((local1 != null)) {
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, dest);
+				global::ProtoBuf.SubItemToken token2 = global::ProtoBuf.ProtoWriter.StartSubItem(local1, dest);
+				Write(local1, dest);
+				global::ProtoBuf.ProtoWriter.EndSubItem(token2, dest);
+			}
+		}
+
 		/// <summary>
 		/// Writes each cached transaction as a repeated length-delimited field 1. A null list
 		/// writes nothing, and an empty list also writes nothing.
@@ -187,7 +208,7 @@ namespace Belsavel.Core.Protobuf
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 						// Each entry starts from null, so every element is a new
 						// CachedTransactionMessage rather than a merge into an earlier one.
-						Belsavel.Shop.CachedTransactionMessage item = Read(null, source);
+						Belsavel.Shop.CachedTransactionMessage item = Read((Belsavel.Shop.CachedTransactionMessage)null, source);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 						target.Add(item);
 					}
@@ -432,7 +453,7 @@ namespace Belsavel.Core.Protobuf
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
 						// Each slot is read into a new SingleOrderSlotMessage, because null is
 						// passed as the target.
-						Belsavel.OrderBoard.SingleOrderSlotMessage item = Read(null, source);
+						Belsavel.OrderBoard.SingleOrderSlotMessage item = Read((Belsavel.OrderBoard.SingleOrderSlotMessage)null, source);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 						target.Add(item);
 					}
@@ -546,7 +567,7 @@ namespace Belsavel.Core.Protobuf
 					{
 						System.Collections.Generic.List<Belsavel.OrderBoard.SingleOrderTicketMessage> target = tickets;
 						global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-						Belsavel.OrderBoard.SingleOrderTicketMessage item = Read(null, source);
+						Belsavel.OrderBoard.SingleOrderTicketMessage item = Read((Belsavel.OrderBoard.SingleOrderTicketMessage)null, source);
 						global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 						target.Add(item);
 					}
@@ -676,7 +697,7 @@ namespace Belsavel.Core.Protobuf
 						{
 							System.Collections.Generic.List<Belsavel.Shop.StoreProductMessage> target = list;
 							global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-							Belsavel.Shop.StoreProductMessage item = Read(null, source);
+							Belsavel.Shop.StoreProductMessage item = Read((Belsavel.Shop.StoreProductMessage)null, source);
 							global::ProtoBuf.ProtoReader.EndSubItem(token, source);
 							target.Add(item);
 						}

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Belsavel.Core.Protobuf 
 {
-	public sealed class S8ProtobufTypeModel : ProtoBuf.Meta.TypeModel
+	public sealed partial class S8ProtobufTypeModel : ProtoBuf.Meta.TypeModel
 	{
         /// <summary>
         /// Reads one purchase event from the current message or sub-item. Field numbers 1 to 5 must
@@ -150,10 +150,10 @@ namespace Belsavel.Core.Protobuf
                 // get its own case here.
                 switch(n)
                 {
-                case global::AssetQuality.Low: ProtoBuf.ProtoWriter.WriteInt32((int)0, b); break;
-case global::AssetQuality.Medium: ProtoBuf.ProtoWriter.WriteInt32((int)1, b); break;
-case global::AssetQuality.High: ProtoBuf.ProtoWriter.WriteInt32((int)2, b); break;
-case global::AssetQuality.UltraHigh: ProtoBuf.ProtoWriter.WriteInt32((int)3, b); break;
+                case global::AssetQuality.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, b); break;
+case global::AssetQuality.Low: ProtoBuf.ProtoWriter.WriteInt32((int)1, b); break;
+case global::AssetQuality.Medium: ProtoBuf.ProtoWriter.WriteInt32((int)2, b); break;
+case global::AssetQuality.High: ProtoBuf.ProtoWriter.WriteInt32((int)3, b); break;
 // Any value outside the four mapped members throws here instead of writing an undefined number.
 default: ProtoBuf.ProtoWriter.ThrowEnumException(b, n); break;
                 } }

@@ -165,12 +165,12 @@ namespace Belsavel.Core.Protobuf
 					if (value13 != 2)
 					{
 						if (value13 != 3) source.ThrowEnumException (typeof (global::AssetQuality), value13);
-						else enumtmp = global::AssetQuality.ASSET_QUALITY_ULTRA;
+						else enumtmp = global::AssetQuality.High;
 					}
-					else enumtmp = global::AssetQuality.ASSET_QUALITY_HIGH;
+					else enumtmp = global::AssetQuality.Medium;
 				}
-				else enumtmp = global::AssetQuality.ASSET_QUALITY_MED;
-			} else enumtmp = global::AssetQuality.ASSET_QUALITY_LOW;
+				else enumtmp = global::AssetQuality.Low;
+			} else enumtmp = global::AssetQuality.None;
 			instance.deviceTier = (enumtmp);
 			continue;
 			}

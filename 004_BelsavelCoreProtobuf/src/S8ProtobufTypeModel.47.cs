@@ -240,63 +240,63 @@ namespace Belsavel.Core.Protobuf
 			}
 			BonusType bonusType = message.bonusType;
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-			// BonusType values go on the wire as fixed numbers, not as the enum's own integer
+			// BonusType values go on the wire as fixed numbers, equal to the enum's own integer
 			// values. This mapping must match the one in Read case 2 number for number; for
-			// example, bonusMaxSpins is always written as 300 and read back from 300.
+			// example, BonusTypeExtraMoves is always written as 300 and read back from 300.
 			switch (bonusType)
 			{
-			case BonusType.bonusNoBoost:
+			case BonusType.BonusTypeNone:
 				ProtoWriter.WriteInt32(0, writer);
 				break;
-			case BonusType.bonusMaxSpins:
+			case BonusType.BonusTypeExtraMoves:
 				ProtoWriter.WriteInt32(300, writer);
 				break;
-			case BonusType.bonusRegenTime:
+			case BonusType.BonusTypeEnergy:
 				ProtoWriter.WriteInt32(31, writer);
 				break;
-			case BonusType.bonusSpinCoinMult:
+			case BonusType.BonusTypePreGameBomb:
 				ProtoWriter.WriteInt32(100, writer);
 				break;
-			case BonusType.bonusSpinBoostTime:
+			case BonusType.BonusTypePreGameCrossBlast:
 				ProtoWriter.WriteInt32(101, writer);
 				break;
-			case BonusType.bonusSpinBoostLength:
+			case BonusType.BonusTypePreGameRainbow:
 				ProtoWriter.WriteInt32(102, writer);
 				break;
-			case BonusType.bonusSpinGoldMult:
+			case BonusType.BonusTypeTileRemover:
 				ProtoWriter.WriteInt32(200, writer);
 				break;
-			case BonusType.bonusSpinAvatarMult:
+			case BonusType.BonusTypeCrossBlaster:
 				ProtoWriter.WriteInt32(201, writer);
 				break;
-			case BonusType.bonusSpinSuperAvatarMult:
+			case BonusType.BonusTypeTypeDestroyer:
 				ProtoWriter.WriteInt32(202, writer);
 				break;
-			case BonusType.bonusMonsterDamage:
+			case BonusType.BonusTypeGemKey:
 				ProtoWriter.WriteInt32(6, writer);
 				break;
-			case BonusType.bonusSpinRareMult:
+			case BonusType.BonusTypeGems:
 				ProtoWriter.WriteInt32(26, writer);
 				break;
-			case BonusType.bonusSpinTimeBonusLength:
+			case BonusType.BonusTypeInfiniteEnergy:
 				ProtoWriter.WriteInt32(35, writer);
 				break;
-			case BonusType.bonusSpinIngredientMult:
+			case BonusType.BonusTypeUnused:
 				ProtoWriter.WriteInt32(21, writer);
 				break;
-			case BonusType.bonusSpinRingMult:
+			case BonusType.BonusTypeUnused2:
 				ProtoWriter.WriteInt32(22, writer);
 				break;
-			case BonusType.bonusSpinDoublerMult:
+			case BonusType.BonusTypeUnused3:
 				ProtoWriter.WriteInt32(28, writer);
 				break;
-			case BonusType.bonusSpinUberRareMult:
+			case BonusType.BonusTypeUnused5:
 				ProtoWriter.WriteInt32(53, writer);
 				break;
-			case BonusType.bonusSpinSpecialMult:
+			case BonusType.BonusTypeUnused6:
 				ProtoWriter.WriteInt32(301, writer);
 				break;
-			case BonusType.bonusSpinExtraMult:
+			case BonusType.BonusTypeUnused7:
 				ProtoWriter.WriteInt32(302, writer);
 				break;
 			// An enum value with no wire number throws here, so adding a BonusType member needs a
@@ -375,58 +375,58 @@ namespace Belsavel.Core.Protobuf
 						reader.ThrowEnumException(typeof(BonusType), number);
 						break;
 					case 0:
-						bonusType = BonusType.bonusNoBoost;
+						bonusType = BonusType.BonusTypeNone;
 						break;
 					case 300:
-						bonusType = BonusType.bonusMaxSpins;
+						bonusType = BonusType.BonusTypeExtraMoves;
 						break;
 					case 31:
-						bonusType = BonusType.bonusRegenTime;
+						bonusType = BonusType.BonusTypeEnergy;
 						break;
 					case 100:
-						bonusType = BonusType.bonusSpinCoinMult;
+						bonusType = BonusType.BonusTypePreGameBomb;
 						break;
 					case 101:
-						bonusType = BonusType.bonusSpinBoostTime;
+						bonusType = BonusType.BonusTypePreGameCrossBlast;
 						break;
 					case 102:
-						bonusType = BonusType.bonusSpinBoostLength;
+						bonusType = BonusType.BonusTypePreGameRainbow;
 						break;
 					case 200:
-						bonusType = BonusType.bonusSpinGoldMult;
+						bonusType = BonusType.BonusTypeTileRemover;
 						break;
 					case 201:
-						bonusType = BonusType.bonusSpinAvatarMult;
+						bonusType = BonusType.BonusTypeCrossBlaster;
 						break;
 					case 202:
-						bonusType = BonusType.bonusSpinSuperAvatarMult;
+						bonusType = BonusType.BonusTypeTypeDestroyer;
 						break;
 					case 6:
-						bonusType = BonusType.bonusMonsterDamage;
+						bonusType = BonusType.BonusTypeGemKey;
 						break;
 					case 26:
-						bonusType = BonusType.bonusSpinRareMult;
+						bonusType = BonusType.BonusTypeGems;
 						break;
 					case 35:
-						bonusType = BonusType.bonusSpinTimeBonusLength;
+						bonusType = BonusType.BonusTypeInfiniteEnergy;
 						break;
 					case 21:
-						bonusType = BonusType.bonusSpinIngredientMult;
+						bonusType = BonusType.BonusTypeUnused;
 						break;
 					case 22:
-						bonusType = BonusType.bonusSpinRingMult;
+						bonusType = BonusType.BonusTypeUnused2;
 						break;
 					case 28:
-						bonusType = BonusType.bonusSpinDoublerMult;
+						bonusType = BonusType.BonusTypeUnused3;
 						break;
 					case 53:
-						bonusType = BonusType.bonusSpinUberRareMult;
+						bonusType = BonusType.BonusTypeUnused5;
 						break;
 					case 301:
-						bonusType = BonusType.bonusSpinSpecialMult;
+						bonusType = BonusType.BonusTypeUnused6;
 						break;
 					case 302:
-						bonusType = BonusType.bonusSpinExtraMult;
+						bonusType = BonusType.BonusTypeUnused7;
 						break;
 					}
 					message.bonusType = bonusType;

@@ -684,23 +684,23 @@ namespace Belsavel.Core.Protobuf {
             // is thrown after the header is already in the output, so the output must be
             // discarded.
             ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-            // Wire numbers are fixed explicitly per member, from GOAL = 0 to RANKED_VS = 4.
+            // Wire numbers are fixed explicitly per member, from Sequential = 0 to Orangutan = 4.
             // Reordering or renumbering the C# enum does not change the wire format, but a newly
             // added member must get a case here.
             switch  (levelType)  {
-                case global::Belsavel.Game.LevelType.GOAL:
+                case global::Belsavel.Game.LevelType.Sequential:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
-                case global::Belsavel.Game.LevelType.SIEGE:
+                case global::Belsavel.Game.LevelType.Wave:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
-                case global::Belsavel.Game.LevelType.FREEPLAY:
+                case global::Belsavel.Game.LevelType.Sleepy:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
-                case global::Belsavel.Game.LevelType.RANKED:
+                case global::Belsavel.Game.LevelType.Mining:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
-                case global::Belsavel.Game.LevelType.RANKED_VS:
+                case global::Belsavel.Game.LevelType.Orangutan:
                     ProtoWriter.WriteInt32(4, dest);
                     break;
                 default:

@@ -35,11 +35,11 @@ namespace Belsavel.Core.Protobuf {
 						// read on the other.
 						int levelTypeValue = source.ReadInt32();
 						switch (levelTypeValue) {
-							case 0: Levelvalue = global::Belsavel.Game.LevelType.BUCKET; break;
-							case 1: Levelvalue = global::Belsavel.Game.LevelType.PURITY; break;
-							case 2: Levelvalue = global::Belsavel.Game.LevelType.SCORE; break;
-							case 3: Levelvalue = global::Belsavel.Game.LevelType.SPEED; break;
-							case 4: Levelvalue = global::Belsavel.Game.LevelType.STACKING; break;
+							case 0: Levelvalue = global::Belsavel.Game.LevelType.Sequential; break;
+							case 1: Levelvalue = global::Belsavel.Game.LevelType.Wave; break;
+							case 2: Levelvalue = global::Belsavel.Game.LevelType.Sleepy; break;
+							case 3: Levelvalue = global::Belsavel.Game.LevelType.Mining; break;
+							case 4: Levelvalue = global::Belsavel.Game.LevelType.Orangutan; break;
 							// ThrowEnumException does not return, so Levelvalue is never assigned
 							// an unmapped value.
 							default: source.ThrowEnumException(typeof(global::Belsavel.Game.LevelType), levelTypeValue); break;
@@ -176,14 +176,14 @@ namespace Belsavel.Core.Protobuf {
 			global::Belsavel.Game.LocalNotificationType NotificationTypevalue = instance.notificationType;
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 
-			// The enum-to-number mapping must match the reader's switch exactly: ENERGY is 0,
-			// ENERGY_FULL is 1 and GENERIC is 2. Any other value throws, after the field header
+			// The enum-to-number mapping must match the reader's switch exactly: None is 0,
+			// EnergyRefilled is 1 and Lapsed is 2. Any other value throws, after the field header
 			// has already been written to dest.
 			switch (NotificationTypevalue) {
 				 
-				case global::Belsavel.Game.LocalNotificationType.ENERGY:  ProtoWriter.WriteInt32(0, dest); break;
-				case global::Belsavel.Game.LocalNotificationType.ENERGY_FULL:  ProtoWriter.WriteInt32(1, dest); break;
-				case global::Belsavel.Game.LocalNotificationType.GENERIC:  ProtoWriter.WriteInt32(2, dest); break;
+				case global::Belsavel.Game.LocalNotificationType.None:  ProtoWriter.WriteInt32(0, dest); break;
+				case global::Belsavel.Game.LocalNotificationType.EnergyRefilled:  ProtoWriter.WriteInt32(1, dest); break;
+				case global::Belsavel.Game.LocalNotificationType.Lapsed:  ProtoWriter.WriteInt32(2, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, (object)NotificationTypevalue); break;
 			}
 			int interval = instance.interval;
@@ -233,9 +233,9 @@ namespace Belsavel.Core.Protobuf {
 						}
 						int notificationTypeValue = source.ReadInt32();
 						switch (notificationTypeValue) {
-							case 0: NotificationTypevalue = global::Belsavel.Game.LocalNotificationType.ENERGY; break;
-							case 1: NotificationTypevalue = global::Belsavel.Game.LocalNotificationType.ENERGY_FULL; break;
-							case 2: NotificationTypevalue = global::Belsavel.Game.LocalNotificationType.GENERIC; break;
+							case 0: NotificationTypevalue = global::Belsavel.Game.LocalNotificationType.None; break;
+							case 1: NotificationTypevalue = global::Belsavel.Game.LocalNotificationType.EnergyRefilled; break;
+							case 2: NotificationTypevalue = global::Belsavel.Game.LocalNotificationType.Lapsed; break;
 							default: source.ThrowEnumException(typeof(global::Belsavel.Game.LocalNotificationType), notificationTypeValue); break;
 						}
 						instance.notificationType = NotificationTypevalue;

@@ -16,12 +16,12 @@ namespace Belsavel.Core.Protobuf {
                 // always gets an explicit value for the id. A negative int32 still round-trips,
                 // but as a varint it takes ten bytes.
                 var tmp = obj.id;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.levelId;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             // A null string is left off the wire entirely. On reading, the target member then
@@ -88,42 +88,42 @@ namespace Belsavel.Core.Protobuf {
                             // A null result is ignored so that an existing value on a reused
                             // object is not wiped.
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.text = tmp;
+                            if (tmp != null) obj.text = tmp;
                         }
                         continue;
                     case 4:
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaNarrativeMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.narrativeBackground = tmp;
+                            if (tmp != null) obj.narrativeBackground = tmp;
                         }
                         continue;
                     case 5:
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaNarrativeMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.narrativeForegroundLeft = tmp;
+                            if (tmp != null) obj.narrativeForegroundLeft = tmp;
                         }
                         continue;
                     case 6:
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaNarrativeMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.narrativeForegroundRight = tmp;
+                            if (tmp != null) obj.narrativeForegroundRight = tmp;
                         }
                         continue;
                     case 7:
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaNarrativeMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.babyLeft = tmp;
+                            if (tmp != null) obj.babyLeft = tmp;
                         }
                         continue;
                     case 8:
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaNarrativeMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.babyRight = tmp;
+                            if (tmp != null) obj.babyRight = tmp;
                         }
                         continue;
                     // Unknown field numbers, such as those written by a newer schema, are skipped
@@ -149,7 +149,7 @@ namespace Belsavel.Core.Protobuf {
             if(obj.GetType() != typeof(global::Belsavel.Game.MetaWorldMessage)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.MetaWorldMessage), obj.GetType());
             {
                 var tmp = obj.id;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if(obj.worldName is object) {
@@ -168,7 +168,7 @@ namespace Belsavel.Core.Protobuf {
                 var tmp = obj.levels;
                 foreach (var val in tmp)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, dest);
                 }
             }
@@ -189,14 +189,14 @@ namespace Belsavel.Core.Protobuf {
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaWorldMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.worldName = tmp;
+                            if (tmp != null) obj.worldName = tmp;
                         }
                         continue;
                     case 3:
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.MetaWorldMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.minimapIcon = tmp;
+                            if (tmp != null) obj.minimapIcon = tmp;
                         }
                         continue;
                     // Repeated field 4 is appended to the existing array instead of replacing it.
@@ -215,7 +215,7 @@ namespace Belsavel.Core.Protobuf {
                                 // HasSubValue stops exactly at its end. EndSubItem then checks
                                 // that the whole block was consumed.
                                 var token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source)) newVal.Add(source.ReadInt32());
+                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source)) newVal.Add(source.ReadInt32());
                                 global::ProtoBuf.ProtoReader.EndSubItem(token, source);
                             }
                             else
@@ -256,52 +256,52 @@ namespace Belsavel.Core.Protobuf {
             if(obj.GetType() != typeof(global::Belsavel.Game.RecipeAmountMessage)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Belsavel.Game.RecipeAmountMessage), obj.GetType());
             {
                 var tmp = obj.recipeType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.index;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.recipeStateSet;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.recipeState;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.babyId;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.amount;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.waveId;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.backupRecipeType;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.backupAmount;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.plate;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
         }
@@ -398,7 +398,7 @@ namespace Belsavel.Core.Protobuf {
                         if (obj is null) global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Belsavel.Game.SocialPlatformMessage(), source);
                         {
                             var tmp = source.ReadString();
-                            if (tmp is not null) obj.globalLeaderboardId = tmp;
+                            if (tmp != null) obj.globalLeaderboardId = tmp;
                         }
                         continue;
                     case 2:
@@ -416,7 +416,7 @@ namespace Belsavel.Core.Protobuf {
                             // The assignment keeps the current reference when the nested reader
                             // returns null. When it returns the same instance that was passed in,
                             // this rewrite has no effect.
-                            if (obj2 is not null) obj.worldLeaderboardIds = obj2;
+                            if (obj2 != null) obj.worldLeaderboardIds = obj2;
                         }
                         continue;
                     default:
@@ -462,27 +462,27 @@ namespace Belsavel.Core.Protobuf {
                 // These int32 settings are written even when they are zero, so a reader can never
                 // tell an explicit zero from a default.
                 var tmp = obj.minSecondsToDisplayEvent;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.dialogPopupCooldown;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.almostExpiredThreshold;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.secondsForOfflineSuccess;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             {
                 var tmp = obj.eventPostExpiredThreshold;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if(obj.eventExpiredLong is object) {
@@ -557,7 +557,7 @@ namespace Belsavel.Core.Protobuf {
             }
             {
                 var tmp = obj.favorRewards;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp, dest);
             }
             if(obj.eventConnectToGainPrizeImage is object) {
@@ -613,7 +613,7 @@ namespace Belsavel.Core.Protobuf {
             {
                 // Booleans go out as varint 0 or 1 and are always written, including false.
                 var tmp = obj.isIconAnimated;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(33, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(33, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
             }
             if(obj.exitIconImage is object) {
@@ -623,7 +623,7 @@ namespace Belsavel.Core.Protobuf {
             }
             {
                 var tmp = obj.isExitIconAnimated;
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(35, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(35, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp, dest);
             }
             if(obj.exitIconPrefabName is object) {

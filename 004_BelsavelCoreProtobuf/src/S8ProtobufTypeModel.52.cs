@@ -2,8 +2,6 @@ using System;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System.Collections.Generic;
-using srpc = Belsavel.Protobuf.Rpc;
-using S8App = Belsavel.Protobuf.Application;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.Game.LimitedTimeEvents;
 using Belsavel.Game;
@@ -72,17 +70,17 @@ namespace Belsavel.Core.Protobuf
 							// replacing them.
 							if(oldInstance == null)
 								oldInstance = new List<Belsavel.Game.LimitedTimeEvents.SpecialWorldEventTaskMessage>();
-							int fieldNumber2;
+							int fieldNumber2 = reader.FieldNumber;
 							do
 							{
 								SubItemToken subToken = ProtoReader.StartSubItem(reader);
 								// Each task is read into a fresh object (null seed), so tasks are
 								// never merged into existing entries. Every occurrence on the wire
 								// adds one element, duplicates included.
-								Belsavel.Game.LimitedTimeEvents.SpecialWorldEventTaskMessage newInstance = S8ProtobufTypeModel.Read(null, reader);
+								Belsavel.Game.LimitedTimeEvents.SpecialWorldEventTaskMessage newInstance = S8ProtobufTypeModel.Read((Belsavel.Game.LimitedTimeEvents.SpecialWorldEventTaskMessage)null, reader);
 								ProtoReader.EndSubItem(subToken, reader);
 								oldInstance.Add(newInstance);
-							} while(reader.TryReadFieldHeader(fieldNumber2=reader.FieldNumber));
+							} while(reader.TryReadFieldHeader(fieldNumber2));
 							// When the list read into is the one already on the instance, the
 							// items were appended in place, so the property is not assigned again.
 							// A new list is only assigned when the field was null before this

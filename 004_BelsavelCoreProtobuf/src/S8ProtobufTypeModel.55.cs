@@ -810,16 +810,16 @@ namespace Belsavel.Core.Protobuf
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch (contentType)
 			{
-			case global::Belsavel.Game.TutorialContentType.Text:
+			case global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageDisplay:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
-			case global::Belsavel.Game.TutorialContentType.Image:
+			case global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageSequence:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
-			case global::Belsavel.Game.TutorialContentType.ImageWithText:
+			case global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageSlideshow:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
-			case global::Belsavel.Game.TutorialContentType.Video:
+			case global::Belsavel.Game.TutorialContentType.TutorialContentTypeVideo:
 				ProtoWriter.WriteInt32(3, dest);
 				break;
 			default:

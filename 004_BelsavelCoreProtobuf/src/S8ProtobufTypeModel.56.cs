@@ -221,7 +221,7 @@ namespace Belsavel.Core.Protobuf
 				{
 					// The header is written before the value check. An invalid element therefore
 					// throws after a partial field header is already in the output.
-					ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+					ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 					if (componentType == (Belsavel.Game.TutorialComponentType)0) {
 						ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 					}
@@ -339,7 +339,7 @@ namespace Belsavel.Core.Protobuf
 						// its length runs out, and EndSubItem must be called to return the reader
 						// to the enclosing message.
 						ProtoBuf.SubItemToken packedToken = ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, reader)) {
+						while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, reader)) {
 							int value = reader.ReadInt32();
 							if (value == 0) {
 								componentType = (Belsavel.Game.TutorialComponentType)0;
@@ -466,7 +466,7 @@ namespace Belsavel.Core.Protobuf
 			Belsavel.Game.TutorialHighlightType highlightType = message.highlightType;
 			// The highlight type is always written, even when it is 0, so a spotlight is never
 			// encoded as an empty sub-message.
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 			if (highlightType == (Belsavel.Game.TutorialHighlightType)0) {
 				ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 			}
@@ -619,28 +619,28 @@ namespace Belsavel.Core.Protobuf
 			// Tooltip field numbers start at 1 for portraitX and run through 9 for text. In the
 			// dialog message the same coordinates use 2 through 9 and text uses 10, so the two
 			// layouts are not interchangeable.
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(portraitX, writer);
 			int portraitY = message.portraitY;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(portraitY, writer);
 			int retinaPortraitX = message.retinaPortraitX;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(retinaPortraitX, writer);
 			int retinaPortraitY = message.retinaPortraitY;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(retinaPortraitY, writer);
 			int tabletLandscapeX = message.tabletLandscapeX;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(tabletLandscapeX, writer);
 			int tabletLandscapeY = message.tabletLandscapeY;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(tabletLandscapeY, writer);
 			int tabletPortraitX = message.tabletPortraitX;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(tabletPortraitX, writer);
 			int tabletPortraitY = message.tabletPortraitY;
-			ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
 			ProtoBuf.ProtoWriter.WriteInt32(tabletPortraitY, writer);
 			// Text is optional on the wire. When it is null the field is omitted, and a reader
 			// merging into an existing tooltip keeps that tooltip's previous text.

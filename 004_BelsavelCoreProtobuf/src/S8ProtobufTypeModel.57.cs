@@ -128,6 +128,7 @@ namespace Belsavel.Core.Protobuf
                         preGameSteps = new global::System.Collections.Generic.List<global::Belsavel.Game.TutorialStepMessage>();
                     }
                     int fieldNumber;
+                    fieldNumber = reader.FieldNumber;
                     do
                     {
                         global::System.Collections.Generic.List<global::Belsavel.Game.TutorialStepMessage> list = preGameSteps;
@@ -138,7 +139,6 @@ namespace Belsavel.Core.Protobuf
                         Belsavel.Game.TutorialStepMessage current = Read((Belsavel.Game.TutorialStepMessage)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         list.Add(current);
-                        fieldNumber = reader.FieldNumber;
                     } while (reader.TryReadFieldHeader(fieldNumber));
                     // Identity check on the list. If the existing list was reused, the items were
                     // appended in place and nothing is reassigned. If a fresh list had to be
@@ -164,6 +164,7 @@ namespace Belsavel.Core.Protobuf
                         inGameSteps = new global::System.Collections.Generic.List<global::Belsavel.Game.TutorialStepMessage>();
                     }
                     int fieldNumber;
+                    fieldNumber = reader.FieldNumber;
                     do
                     {
                         global::System.Collections.Generic.List<global::Belsavel.Game.TutorialStepMessage> list2 = inGameSteps;
@@ -171,7 +172,6 @@ namespace Belsavel.Core.Protobuf
                         Belsavel.Game.TutorialStepMessage current = Read((Belsavel.Game.TutorialStepMessage)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         list2.Add(current);
-                        fieldNumber = reader.FieldNumber;
                     } while (reader.TryReadFieldHeader(fieldNumber));
                     inGameSteps2 = ((inGameSteps2 == inGameSteps) ? null : inGameSteps);
                     if (inGameSteps2 != null)
@@ -194,6 +194,7 @@ namespace Belsavel.Core.Protobuf
                         postGameSteps = new global::System.Collections.Generic.List<global::Belsavel.Game.TutorialStepMessage>();
                     }
                     int fieldNumber;
+                    fieldNumber = reader.FieldNumber;
                     do
                     {
                         global::System.Collections.Generic.List<global::Belsavel.Game.TutorialStepMessage> list3 = postGameSteps;
@@ -201,7 +202,6 @@ namespace Belsavel.Core.Protobuf
                         Belsavel.Game.TutorialStepMessage current = Read((Belsavel.Game.TutorialStepMessage)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         list3.Add(current);
-                        fieldNumber = reader.FieldNumber;
                     } while (reader.TryReadFieldHeader(fieldNumber));
                     postGameSteps2 = ((postGameSteps2 == postGameSteps) ? null : postGameSteps);
                     if (postGameSteps2 != null)
@@ -475,6 +475,7 @@ namespace Belsavel.Core.Protobuf
                             slotsToHighlight = new global::System.Collections.Generic.List<global::Belsavel.Puzzle.TileSlotMessage>();
                         }
                         int fieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
                             global::System.Collections.Generic.List<global::Belsavel.Puzzle.TileSlotMessage> list = slotsToHighlight;
@@ -484,7 +485,6 @@ namespace Belsavel.Core.Protobuf
                             Belsavel.Puzzle.TileSlotMessage current = Read((Belsavel.Puzzle.TileSlotMessage)null, reader);
                             ProtoBuf.ProtoReader.EndSubItem(token3, reader);
                             list.Add(current);
-                            fieldNumber = reader.FieldNumber;
                         } while (reader.TryReadFieldHeader(fieldNumber));
                         slotsToHighlight2 = ((slotsToHighlight2 == slotsToHighlight) ? null : slotsToHighlight);
                         if (slotsToHighlight2 != null)
@@ -815,6 +815,7 @@ namespace Belsavel.Core.Protobuf
                         scripts = new global::System.Collections.Generic.List<global::Belsavel.Game.WorldMapVignetteScriptMessage>();
                     }
                     int fieldNumber;
+                    fieldNumber = reader.FieldNumber;
                     do
                     {
                         global::System.Collections.Generic.List<global::Belsavel.Game.WorldMapVignetteScriptMessage> list2 = scripts;
@@ -822,7 +823,6 @@ namespace Belsavel.Core.Protobuf
                         Belsavel.Game.WorldMapVignetteScriptMessage current = Read((Belsavel.Game.WorldMapVignetteScriptMessage)null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
                         list2.Add(current);
-                        fieldNumber = reader.FieldNumber;
                     } while (reader.TryReadFieldHeader(fieldNumber));
                     scripts2 = ((scripts2 == scripts) ? null : scripts);
                     if (scripts2 != null)

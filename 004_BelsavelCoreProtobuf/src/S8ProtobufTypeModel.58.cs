@@ -98,7 +98,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.CellBoard.WallOrientation value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.CellBoard.WallOrientation)0:
@@ -150,7 +150,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Core.Initialization.BuildEnvironment value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Core.Initialization.BuildEnvironment)0:
@@ -213,7 +213,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Core.API.ErrorMessage.ErrorType value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Core.API.ErrorMessage.ErrorType)0:
@@ -258,7 +258,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Items.RewardItemMessage.ItemRewardType value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Items.RewardItemMessage.ItemRewardType)0:
@@ -433,7 +433,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(global::AssetQuality value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (global::AssetQuality)0:
@@ -483,7 +483,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Core.Direction value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Core.Direction)0:
@@ -533,7 +533,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Core.Anchor value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Core.Anchor)0:
@@ -615,7 +615,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Game.BonusType value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Game.BonusType)0:
@@ -755,7 +755,7 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         private static void Write(Belsavel.Game.ConveyorBeltType value, ProtoBuf.ProtoWriter dest)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
                 case (Belsavel.Game.ConveyorBeltType)0:

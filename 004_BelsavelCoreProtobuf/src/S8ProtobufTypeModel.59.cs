@@ -15,63 +15,63 @@ namespace Belsavel.Core.Protobuf
         /// <summary>
         /// The wire numbers 0 to 12 follow the order of the checks here and must stay the same as
         /// those in the matching Read; renumbering one side alone makes stored data decode as a
-        /// different direction. For example, East is written as 5 and 5 is read back as East.
+        /// different direction. For example, UpRight is written as 5 and 5 is read back as UpRight.
         /// </summary>
         static void Write(global::Belsavel.Game.ConveyorBeltDirection obj, ProtoBuf.ProtoWriter writer)
         {
             // The header is written before the value is checked, so an unsupported value throws
             // after field 1 has already been started on the writer, and the output up to that
             // point should not be used.
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.BuildingCorner) {
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.None) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerLeft) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.Up) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerTop) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.Right) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerRight) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.Down) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerBottom) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.Left) {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.East) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.UpRight) {
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.NorthEast) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.UpLeft) {
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.North) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.DownRight) {
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.NorthWest) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.DownLeft) {
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.West) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.LeftUp) {
                 ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.SouthWest) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.LeftDown) {
                 ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.South) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.RightUp) {
                 ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.ConveyorBeltDirection.SouthEast) {
+            if (obj == global::Belsavel.Game.ConveyorBeltDirection.RightDown) {
                 ProtoBuf.ProtoWriter.WriteInt32(12, writer);
                 return;
             }
@@ -91,55 +91,55 @@ namespace Belsavel.Core.Protobuf
             // the enum's own underlying values.
             var num = reader.ReadInt32();
             if (num == 0) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.BuildingCorner;
+                result = global::Belsavel.Game.ConveyorBeltDirection.None;
                 return result;
             }
             if (num == 1) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerLeft;
+                result = global::Belsavel.Game.ConveyorBeltDirection.Up;
                 return result;
             }
             if (num == 2) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerTop;
+                result = global::Belsavel.Game.ConveyorBeltDirection.Right;
                 return result;
             }
             if (num == 3) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerRight;
+                result = global::Belsavel.Game.ConveyorBeltDirection.Down;
                 return result;
             }
             if (num == 4) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.BuildingCornerBottom;
+                result = global::Belsavel.Game.ConveyorBeltDirection.Left;
                 return result;
             }
             if (num == 5) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.East;
+                result = global::Belsavel.Game.ConveyorBeltDirection.UpRight;
                 return result;
             }
             if (num == 6) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.NorthEast;
+                result = global::Belsavel.Game.ConveyorBeltDirection.UpLeft;
                 return result;
             }
             if (num == 7) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.North;
+                result = global::Belsavel.Game.ConveyorBeltDirection.DownRight;
                 return result;
             }
             if (num == 8) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.NorthWest;
+                result = global::Belsavel.Game.ConveyorBeltDirection.DownLeft;
                 return result;
             }
             if (num == 9) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.West;
+                result = global::Belsavel.Game.ConveyorBeltDirection.LeftUp;
                 return result;
             }
             if (num == 10) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.SouthWest;
+                result = global::Belsavel.Game.ConveyorBeltDirection.LeftDown;
                 return result;
             }
             if (num == 11) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.South;
+                result = global::Belsavel.Game.ConveyorBeltDirection.RightUp;
                 return result;
             }
             if (num == 12) {
-                result = global::Belsavel.Game.ConveyorBeltDirection.SouthEast;
+                result = global::Belsavel.Game.ConveyorBeltDirection.RightDown;
                 return result;
             }
             // Any number outside 0 to 12 ends up here, so data written with a wider numbering is
@@ -149,29 +149,28 @@ namespace Belsavel.Core.Protobuf
         }
 
         /// <summary>
-        /// LevelType is written as 0 to 4 in the order listed; the number in a member name such as
-        /// ExperienceLevelType_25 has nothing to do with its wire value, which is 2.
+        /// LevelType is written as 0 to 4 in the order listed; Sleepy, for example, is 2.
         /// </summary>
         static void Write(global::Belsavel.Game.LevelType obj, ProtoBuf.ProtoWriter writer)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
-            if (obj == global::Belsavel.Game.LevelType.Level) {
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+            if (obj == global::Belsavel.Game.LevelType.Sequential) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.LevelType.ExperienceLevelType_10) {
+            if (obj == global::Belsavel.Game.LevelType.Wave) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.LevelType.ExperienceLevelType_25) {
+            if (obj == global::Belsavel.Game.LevelType.Sleepy) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.LevelType.ExperienceLevelType_50) {
+            if (obj == global::Belsavel.Game.LevelType.Mining) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.LevelType.ExperienceLevelType_100) {
+            if (obj == global::Belsavel.Game.LevelType.Orangutan) {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 return;
             }
@@ -187,23 +186,23 @@ namespace Belsavel.Core.Protobuf
             var result = default(global::Belsavel.Game.LevelType);
             var num = reader.ReadInt32();
             if (num == 0) {
-                result = global::Belsavel.Game.LevelType.Level;
+                result = global::Belsavel.Game.LevelType.Sequential;
                 return result;
             }
             if (num == 1) {
-                result = global::Belsavel.Game.LevelType.ExperienceLevelType_10;
+                result = global::Belsavel.Game.LevelType.Wave;
                 return result;
             }
             if (num == 2) {
-                result = global::Belsavel.Game.LevelType.ExperienceLevelType_25;
+                result = global::Belsavel.Game.LevelType.Sleepy;
                 return result;
             }
             if (num == 3) {
-                result = global::Belsavel.Game.LevelType.ExperienceLevelType_50;
+                result = global::Belsavel.Game.LevelType.Mining;
                 return result;
             }
             if (num == 4) {
-                result = global::Belsavel.Game.LevelType.ExperienceLevelType_100;
+                result = global::Belsavel.Game.LevelType.Orangutan;
                 return result;
             }
             // Reached for any LevelType number outside 0 to 4.
@@ -217,16 +216,16 @@ namespace Belsavel.Core.Protobuf
         /// </summary>
         static void Write(global::Belsavel.Game.LocalNotificationType obj, ProtoBuf.ProtoWriter writer)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
-            if (obj == global::Belsavel.Game.LocalNotificationType.Energy) {
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+            if (obj == global::Belsavel.Game.LocalNotificationType.None) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.LocalNotificationType.FreeEnergy) {
+            if (obj == global::Belsavel.Game.LocalNotificationType.EnergyRefilled) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.LocalNotificationType.FuelDepotUpgrade) {
+            if (obj == global::Belsavel.Game.LocalNotificationType.Lapsed) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 return;
             }
@@ -242,15 +241,15 @@ namespace Belsavel.Core.Protobuf
             var result = default(global::Belsavel.Game.LocalNotificationType);
             var num = reader.ReadInt32();
             if (num == 0) {
-                result = global::Belsavel.Game.LocalNotificationType.Energy;
+                result = global::Belsavel.Game.LocalNotificationType.None;
                 return result;
             }
             if (num == 1) {
-                result = global::Belsavel.Game.LocalNotificationType.FreeEnergy;
+                result = global::Belsavel.Game.LocalNotificationType.EnergyRefilled;
                 return result;
             }
             if (num == 2) {
-                result = global::Belsavel.Game.LocalNotificationType.FuelDepotUpgrade;
+                result = global::Belsavel.Game.LocalNotificationType.Lapsed;
                 return result;
             }
             reader.ThrowEnumException(typeof(global::Belsavel.Game.LocalNotificationType), num);
@@ -258,25 +257,25 @@ namespace Belsavel.Core.Protobuf
         }
 
         /// <summary>
-        /// TutorialContentType uses 0 to 3, with Rules as 0, so a zero on the wire always means
-        /// Rules.
+        /// TutorialContentType uses 0 to 3, with TutorialContentTypeImageDisplay as 0, so a zero on
+        /// the wire always means TutorialContentTypeImageDisplay.
         /// </summary>
         static void Write(global::Belsavel.Game.TutorialContentType obj, ProtoBuf.ProtoWriter writer)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
-            if (obj == global::Belsavel.Game.TutorialContentType.Rules) {
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+            if (obj == global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageDisplay) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialContentType.ComponentIntro) {
+            if (obj == global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageSequence) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialContentType.OfferIntro) {
+            if (obj == global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageSlideshow) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialContentType.Dialog) {
+            if (obj == global::Belsavel.Game.TutorialContentType.TutorialContentTypeVideo) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 return;
             }
@@ -292,19 +291,19 @@ namespace Belsavel.Core.Protobuf
             var result = default(global::Belsavel.Game.TutorialContentType);
             var num = reader.ReadInt32();
             if (num == 0) {
-                result = global::Belsavel.Game.TutorialContentType.Rules;
+                result = global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageDisplay;
                 return result;
             }
             if (num == 1) {
-                result = global::Belsavel.Game.TutorialContentType.ComponentIntro;
+                result = global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageSequence;
                 return result;
             }
             if (num == 2) {
-                result = global::Belsavel.Game.TutorialContentType.OfferIntro;
+                result = global::Belsavel.Game.TutorialContentType.TutorialContentTypeImageSlideshow;
                 return result;
             }
             if (num == 3) {
-                result = global::Belsavel.Game.TutorialContentType.Dialog;
+                result = global::Belsavel.Game.TutorialContentType.TutorialContentTypeVideo;
                 return result;
             }
             reader.ThrowEnumException(typeof(global::Belsavel.Game.TutorialContentType), num);
@@ -312,28 +311,28 @@ namespace Belsavel.Core.Protobuf
         }
 
         /// <summary>
-        /// TutorialComponentType uses 0 to 4 in the order listed, with General as 0.
+        /// TutorialComponentType uses 0 to 4 in the order listed, with None as 0.
         /// </summary>
         static void Write(global::Belsavel.Game.TutorialComponentType obj, ProtoBuf.ProtoWriter writer)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
-            if (obj == global::Belsavel.Game.TutorialComponentType.General) {
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+            if (obj == global::Belsavel.Game.TutorialComponentType.None) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialComponentType.Shortcuts) {
+            if (obj == global::Belsavel.Game.TutorialComponentType.Arrow) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialComponentType.Socio) {
+            if (obj == global::Belsavel.Game.TutorialComponentType.Tooltip) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialComponentType.Shop) {
+            if (obj == global::Belsavel.Game.TutorialComponentType.Dialog) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialComponentType.Contests) {
+            if (obj == global::Belsavel.Game.TutorialComponentType.Spotlight) {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 return;
             }
@@ -348,23 +347,23 @@ namespace Belsavel.Core.Protobuf
             var result = default(global::Belsavel.Game.TutorialComponentType);
             var num = reader.ReadInt32();
             if (num == 0) {
-                result = global::Belsavel.Game.TutorialComponentType.General;
+                result = global::Belsavel.Game.TutorialComponentType.None;
                 return result;
             }
             if (num == 1) {
-                result = global::Belsavel.Game.TutorialComponentType.Shortcuts;
+                result = global::Belsavel.Game.TutorialComponentType.Arrow;
                 return result;
             }
             if (num == 2) {
-                result = global::Belsavel.Game.TutorialComponentType.Socio;
+                result = global::Belsavel.Game.TutorialComponentType.Tooltip;
                 return result;
             }
             if (num == 3) {
-                result = global::Belsavel.Game.TutorialComponentType.Shop;
+                result = global::Belsavel.Game.TutorialComponentType.Dialog;
                 return result;
             }
             if (num == 4) {
-                result = global::Belsavel.Game.TutorialComponentType.Contests;
+                result = global::Belsavel.Game.TutorialComponentType.Spotlight;
                 return result;
             }
             reader.ThrowEnumException(typeof(global::Belsavel.Game.TutorialComponentType), num);
@@ -372,76 +371,72 @@ namespace Belsavel.Core.Protobuf
         }
 
         /// <summary>
-        /// TutorialHighlightType uses 0 to 15. The directional arrows come in two groups,
-        /// ArrowBottom to ArrowRight at 4 to 7 and NoIconArrowBottom to NoIconArrowRight at 12 to
-        /// 15, with the same order inside each group, so a NoIcon variant is its plain arrow's
-        /// number plus 8 (ArrowLeft 6 and NoIconArrowLeft 14). That holds only while both groups
-        /// keep this order.
+        /// TutorialHighlightType uses 0 to 15, each member written as its own value.
         /// </summary>
         static void Write(global::Belsavel.Game.TutorialHighlightType obj, ProtoBuf.ProtoWriter writer)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
-            if (obj == global::Belsavel.Game.TutorialHighlightType.Arrow) {
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeNone) {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.SmallHighlight) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeResource) {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.LargeHighlight) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeGameHudBaby1) {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.Line) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeGameHudBaby2) {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.ArrowBottom) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeGameHudBaby3) {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.ArrowTop) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeEnergy) {
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.ArrowLeft) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeFavor) {
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.ArrowRight) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeRecipesLeft) {
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.CircleArrowClockwise) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeFullScreen) {
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.CircleArrowAnticlockwise) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypePowerUp1) {
                 ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.NoIcon) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypePowerUp2) {
                 ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.NoIconArrow) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypePowerUp3) {
                 ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.NoIconArrowBottom) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeLevelCompleteRewards) {
                 ProtoBuf.ProtoWriter.WriteInt32(12, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.NoIconArrowTop) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeCollectionsButton) {
                 ProtoBuf.ProtoWriter.WriteInt32(13, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.NoIconArrowLeft) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeCandyBar) {
                 ProtoBuf.ProtoWriter.WriteInt32(14, writer);
                 return;
             }
-            if (obj == global::Belsavel.Game.TutorialHighlightType.NoIconArrowRight) {
+            if (obj == global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeFlyingGopher) {
                 ProtoBuf.ProtoWriter.WriteInt32(15, writer);
                 return;
             }
@@ -457,67 +452,67 @@ namespace Belsavel.Core.Protobuf
             var result = default(global::Belsavel.Game.TutorialHighlightType);
             var num = reader.ReadInt32();
             if (num == 0) {
-                result = global::Belsavel.Game.TutorialHighlightType.Arrow;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeNone;
                 return result;
             }
             if (num == 1) {
-                result = global::Belsavel.Game.TutorialHighlightType.SmallHighlight;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeResource;
                 return result;
             }
             if (num == 2) {
-                result = global::Belsavel.Game.TutorialHighlightType.LargeHighlight;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeGameHudBaby1;
                 return result;
             }
             if (num == 3) {
-                result = global::Belsavel.Game.TutorialHighlightType.Line;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeGameHudBaby2;
                 return result;
             }
             if (num == 4) {
-                result = global::Belsavel.Game.TutorialHighlightType.ArrowBottom;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeGameHudBaby3;
                 return result;
             }
             if (num == 5) {
-                result = global::Belsavel.Game.TutorialHighlightType.ArrowTop;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeEnergy;
                 return result;
             }
             if (num == 6) {
-                result = global::Belsavel.Game.TutorialHighlightType.ArrowLeft;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeFavor;
                 return result;
             }
             if (num == 7) {
-                result = global::Belsavel.Game.TutorialHighlightType.ArrowRight;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeRecipesLeft;
                 return result;
             }
             if (num == 8) {
-                result = global::Belsavel.Game.TutorialHighlightType.CircleArrowClockwise;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeFullScreen;
                 return result;
             }
             if (num == 9) {
-                result = global::Belsavel.Game.TutorialHighlightType.CircleArrowAnticlockwise;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypePowerUp1;
                 return result;
             }
             if (num == 10) {
-                result = global::Belsavel.Game.TutorialHighlightType.NoIcon;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypePowerUp2;
                 return result;
             }
             if (num == 11) {
-                result = global::Belsavel.Game.TutorialHighlightType.NoIconArrow;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypePowerUp3;
                 return result;
             }
             if (num == 12) {
-                result = global::Belsavel.Game.TutorialHighlightType.NoIconArrowBottom;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeLevelCompleteRewards;
                 return result;
             }
             if (num == 13) {
-                result = global::Belsavel.Game.TutorialHighlightType.NoIconArrowTop;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeCollectionsButton;
                 return result;
             }
             if (num == 14) {
-                result = global::Belsavel.Game.TutorialHighlightType.NoIconArrowLeft;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeCandyBar;
                 return result;
             }
             if (num == 15) {
-                result = global::Belsavel.Game.TutorialHighlightType.NoIconArrowRight;
+                result = global::Belsavel.Game.TutorialHighlightType.TutorialHighlightTypeFlyingGopher;
                 return result;
             }
             // Reached for any TutorialHighlightType number outside 0 to 15.

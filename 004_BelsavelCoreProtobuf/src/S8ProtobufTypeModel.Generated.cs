@@ -52,58 +52,58 @@ namespace Belsavel.Core.Protobuf
 						var _rewardType_by_val = source.ReadInt32();
 						// Wire numbers are mapped explicitly rather than cast, so 10, 11, anything
 						// above 25 and any negative number fall to the default branch. For
-						// example, a wire value of 12 becomes BATCH_PURCHASE_REWARD, while 10
+						// example, a wire value of 12 becomes ITEM_REWARD_TYPE_AFFECT_STAT, while 10
 						// throws.
 						switch (((int)_rewardType_by_val))
 						{
 							case 0 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.GENERIC; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_NONE; break;
 							case 1 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.PURCHASED_CASH_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_EXPAND_BOARD; break;
 							case 2 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.EARNED_CASH_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_SPEND_CASH; break;
 							case 3 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.COINS_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_FERTILIZER; break;
 							case 4 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.STATIC_CELL_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_FERTILIZE_ALL; break;
 							case 5 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.GENERATED_CELL_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_CRATE; break;
 							case 6 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ADSPACE_UNLOCKED_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_GATHER_HELPER; break;
 							case 7 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.CAR_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_REFILL_ENERGY; break;
 							case 8 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.CRAFT_LEVEL_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_TOOL; break;
 							case 9 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.STAT_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_AVATAR_ITEM; break;
 							case 12 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.BATCH_PURCHASE_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_AFFECT_STAT; break;
 							case 13 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.XP_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_PACK; break;
 							case 14 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.MATERIALS_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_GIFT_FAVOR; break;
 							case 15 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.REPUTATION_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_SPEND_FOOD; break;
 							case 16 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.LUCK_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_CASH; break;
 							case 17 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.HOSPITAL_HEAL_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_ENERGY; break;
 							case 18 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.XP_BONUS_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_UNIQUE_BUNDLE_ITEM; break;
 							case 19 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.COMBAT_REINFORCEMENTS_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FOOD; break;
 							case 20 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.NEW_GENERATED_CELL_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FAVOR; break;
 							case 21 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.VIRAL_COMBAT_REINFORCEMENTS_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_ITEM; break;
 							case 22 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.CHARACTER_XP_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_CITIZEN; break;
 							case 23 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ADOPT_FROM_WILD_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_PACK_ENERGY; break;
 							case 24 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.RELOCATE_PETS_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_MILESTONE_STAR; break;
 							case 25 :
-								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.INSTANT_QUEST_REWARD; break;
+								itemRewardType__ = global::Belsavel.Items.RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_EXP; break;
 							default :
 								// Throws on an unmapped number, so the assignment below is never
 								// reached with an unchecked value.

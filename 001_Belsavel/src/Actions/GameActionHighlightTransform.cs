@@ -8,7 +8,6 @@ using System;
 using UnityEngine;
 using Belsavel.Core;
 using Belsavel.InputHandling;
-using Belsavel.Core.AssetLoading;
 using Belsavel.CellBoard;
 
 namespace Belsavel.Actions

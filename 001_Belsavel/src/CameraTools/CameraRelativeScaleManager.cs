@@ -4,7 +4,7 @@ using System.Diagnostics;
 
 namespace Belsavel.CameraTools
 {
-    public class CameraRelativeScaleManager : Belsavel.Singleton<CameraRelativeScaleManager>
+    public class CameraRelativeScaleManager : Singleton<CameraRelativeScaleManager>
     {
         private const int kUpdateIntervalMs = 45;
         private HashSet<CameraRelativeScale> _scaleScripts;

@@ -48,7 +48,7 @@ namespace Belsavel.CameraTools
 		{
 			if( CameraOutOfBounds ) {
 				if ( _cameraExternallyMoved ) {
-					Vector3 correctedCameraPosition = _exitedCollider.ClosestPointOnObjectOrientedBoundsWithFixedY(_cameraTargetPosition);
+					Vector3 correctedCameraPosition = MathUtils.OutOfBoundsWithFixedY(_exitedCollider.gameObject, _cameraTargetPosition);
 					Vector3 moveFromActualTargetPositionToCorrectTo = _cameraTargetPosition - correctedCameraPosition;
 					
 					//Protect from NaN (float math is imprecise) when the value of moveFromActualTargetPositionToCorrectTo is very low!
@@ -91,7 +91,7 @@ namespace Belsavel.CameraTools
 		public override void HandleEndMovment()
 		{
 			if( CameraOutOfBounds ) {
-				_cameraTargetPosition = _exitedCollider.ClosestPointOnObjectOrientedBoundsWithFixedY(transform.position);
+				_cameraTargetPosition = MathUtils.OutOfBoundsWithFixedY(_exitedCollider.gameObject, transform.position);
 			}
 			_cameraExternallyMoved = false;
 		}

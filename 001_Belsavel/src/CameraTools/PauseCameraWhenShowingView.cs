@@ -6,7 +6,7 @@
 using UnityEngine;
 using Belsavel.Core;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 
 namespace Belsavel.CameraTools
 {

@@ -15,7 +15,6 @@ using UnityEngine;
 using Belsavel.Items;
 using Belsavel.Core.GameContext;
 using Belsavel.CellBoard;
-using Belsavel.Protobuf;
 using System.Linq;
 
 namespace Belsavel.CellBoard
@@ -162,7 +161,7 @@ namespace Belsavel.CellBoard
                 if (_cachedValidBoundingRects.IsEmpty()) {
                     // The first entry is always the board's own server rectangle converted to
                     // client coordinates, which is why BoundingRect can seed from index 0.
-                    var rect = CellBoardExtensions.ServerToClientIntRect(Data.ServerX,Data.ServerZ,Data.ServerWidth,Data.ServerHeight);
+                    var rect = BoardMessageExtensions.ServerToClientIntRect(Data.ServerX,Data.ServerZ,Data.ServerWidth,Data.ServerHeight);
                     _cachedValidBoundingRects.Add(rect);
 
                     // Expansions are read from the SharedBoard model instance, not through this

@@ -85,7 +85,7 @@ namespace Belsavel.CellBoard
 				
 				UserExpansionMessage userExpansion = Model.UserExpansion (baseExpansion.BaseExpansion.expansionId);
 				
-				if (userExpansion != null && userExpansion.ExpansionState == UserExpansionMessage.UserExpansionState.NotStarted) {
+				if (userExpansion != null && userExpansion.ExpansionState == UserExpansionMessage.UserExpansionState.NeedClick) {
 					// We need to hide expansions that are not started.
 					continue;
 				}

@@ -132,6 +132,7 @@ namespace Belsavel.CellBoard
                     IGridSlot gridSlot = slotsOccupiedByObject[i];
                     gridSlot.ObjectInSlot = null;
                 }
+                _objectsOnGrid.Remove(gridObject);
             }
         }
 

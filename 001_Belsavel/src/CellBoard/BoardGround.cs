@@ -8,8 +8,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using IGroundListener = global::IGroundListener;
-using IGroundDataSource = global::IGroundDataSource;
 
 namespace Belsavel.CellBoard
 {

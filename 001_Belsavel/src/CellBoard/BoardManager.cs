@@ -14,7 +14,7 @@ using UnityEngine;
 
 namespace Belsavel.CellBoard
 {
-    public class BoardManager : BoardFeature<BoardMessage, SharedBoard>, ICellDataSource, ICellListener, IProgressNotifier
+    public class BoardManager : BoardFeature, ICellDataSource, ICellListener, IProgressNotifier
     {
         public event Action<IProgressNotifier> ProgressUpdatedEvent = delegate(IProgressNotifier t){};
         public event Action<IProgressNotifier> ProgressCompleteEvent = delegate(IProgressNotifier t){};
@@ -460,7 +460,7 @@ namespace Belsavel.CellBoard
             }
 
             ICellBoardItemMessage cbim = itemsList[cell.ItemId];
-            CurrencyManager.Instance.AddCurrency(cbim.CellBoardItem.sellingPrice, CurrencyType.Gold);
+            CurrencyManager.Instance.AddCurrency(cbim.CellBoardItem.sellingPrice, CurrencyType.CASH);
 
             SellCellChangeEventMessage changeEvent = new SellCellChangeEventMessage(
                 cell.CellId
@@ -644,7 +644,7 @@ namespace Belsavel.CellBoard
             CellBoardItemList itemsList = GameContextModel<ItemDictionaryMessage, CellBoardItemList>.Instance;
             
             ICellBoardItemMessage cbim = itemsList[cell.ItemId];
-            CurrencyManager.Instance.AddCurrency(cbim.CellBoardItem.sellingPrice, CurrencyType.Gold);
+            CurrencyManager.Instance.AddCurrency(cbim.CellBoardItem.sellingPrice, CurrencyType.CASH);
             
             SellItemFromStorageChangeEventMessage changeEvent = new SellItemFromStorageChangeEventMessage(
                 cell.ItemId 

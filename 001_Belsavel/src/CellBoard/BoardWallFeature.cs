@@ -55,7 +55,7 @@ public class BoardWallFeature : BoardFeature, IWallDataSource, IWallDecoDataSour
 		{
 		if (wallDecoGrid == null)
 			{
-			wallDecoGrid = ComponentExtensions.GetOrAddComponent<WallDecoGrid>(this);
+			wallDecoGrid = GameObjectExtensions.GetOrAddComponent<WallDecoGrid>(this);
 			}
 		AttachToEvents();
 		}

@@ -262,7 +262,7 @@ namespace Belsavel.CellBoard
 			}
 
 			//Spend the currency
-			CurrencyManager.Instance.SpendCurrency( FertilizeCost, CurrencyType.Frest );
+			CurrencyManager.Instance.SpendCurrency( FertilizeCost, CurrencyType.FAVORPOINTS );
 
 			SendFertilizeChangeEvent();
 
@@ -277,12 +277,12 @@ namespace Belsavel.CellBoard
 
 		public int FertilizeCurrencyMissing
 		{
-			get { return CurrencyManager.Instance.CurrencyMissing( FertilizeCost, CurrencyType.Frest ); }
+			get { return CurrencyManager.Instance.CurrencyMissing( FertilizeCost, CurrencyType.FAVORPOINTS ); }
 		}
 
 		protected virtual bool CanFertilizeBuilding()
 		{
-			if ( !CurrencyManager.Instance.CheckIfUserCanAfford( FertilizeCost, CurrencyType.Frest ) )
+			if ( !CurrencyManager.Instance.CheckIfUserCanAfford( FertilizeCost, CurrencyType.FAVORPOINTS ) )
 			{
 				return false;
 			}

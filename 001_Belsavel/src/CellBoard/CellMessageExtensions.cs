@@ -1,16 +1,25 @@
 using System.Collections.Generic;
 using Belsavel.Core;
-using S8ProtobufSharedMessages;
 using UnityEngine;
 
 namespace Belsavel.CellBoard
 {
 	public static class BoardMessageExtensions
 	{
-		public static Vector3 GetPosition(this S8ProtobufSharedMessages.BoardMessage boardMessage)
+		public static Vector3 GetPosition(this BoardMessage boardMessage)
 		{
 			// The server stores a plane position with no height, so y is always 0 here.
 			return CellBoardExtensions.ServerToClientVector(boardMessage.x,0, boardMessage.z);
+		}
+
+		/// <summary>
+		/// The client rectangle of a server rectangle given by its corner and size.
+		/// </summary>
+		public static IntRect ServerToClientIntRect(int serverX, int serverZ, int serverWidth, int serverHeight)
+		{
+			Vector3 corner = CellBoardExtensions.ServerToClientVector(serverX, 0, serverZ);
+			Vector3 size = CellBoardExtensions.ServerToClientVector(serverWidth, 0, serverHeight);
+			return new IntRect(Mathf.RoundToInt(corner.x), Mathf.RoundToInt(corner.z), Mathf.RoundToInt(size.x), Mathf.RoundToInt(size.z));
 		}
 
 		public static Dictionary<ulong,ICellMessage> GetCellsAsDictionary (this BoardMessage boardMessage)

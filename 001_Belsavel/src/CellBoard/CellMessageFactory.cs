@@ -1,6 +1,4 @@
 using System;
-using S8ProtobufSharedMessages;
-using S8Protobuf;
 using Belsavel.Core;
 using UnityEngine;
 

@@ -21,7 +21,7 @@ namespace Belsavel.CellBoard
 		public static bool IsComplete( this UserExpansionMessage message )
 		{
 			return message.IsMature() && 
-					message.ExpansionState == UserExpansionMessage.UserExpansionState.COMPLETE;
+					message.ExpansionState == UserExpansionMessage.UserExpansionState.Complete;
 		}
 
 		public static void Fertilize( this UserExpansionMessage message )

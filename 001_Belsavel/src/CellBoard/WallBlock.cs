@@ -44,11 +44,11 @@ namespace Belsavel.CellBoard
 			{
 				if ( this.gameObject.transform.localRotation.eulerAngles.y == 0)
 				{
-					return WallOrientation.Horizontal;
+					return WallOrientation.X;
 				}
 				else
 				{
-					return WallOrientation.Vertical;
+					return WallOrientation.Z;
 				}
 			}
 		}
@@ -203,7 +203,7 @@ namespace Belsavel.CellBoard
 			inDecorBlock.SetWall( this );
 
 			float offset = 0;
-			if (Orientation == WallOrientation.Vertical)
+			if (Orientation == WallOrientation.Z)
 			{
 				offset = (1 - inDecorBlock.Size.y) / 2f;
 			} 

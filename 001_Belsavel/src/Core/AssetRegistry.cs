@@ -6,16 +6,12 @@
  */
 using UnityEngine;
 using Belsavel.Core.API;
-using Belsavel.Core.Client.Hotspot;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.AppConstants;
 using System.Collections.Generic;
 using System;
 using Belsavel.Puzzle;
-using Belsavel.Animation;
 using Belsavel.CellBoard;
-using Belsavel.Core.AssetLoading;
-using Data.Board;
 using Belsavel.UI;
 
 namespace Belsavel.Core

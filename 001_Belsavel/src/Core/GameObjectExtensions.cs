@@ -90,6 +90,16 @@ namespace Belsavel.Core
             return component != null ? component : gameObject.AddComponent<T>();
         }
 
+        public static T GetOrAddComponent<T>(this Component component) where T : Component
+        {
+            return component.gameObject.GetOrAddComponent<T>();
+        }
+
+        public static T GetRequiredComponent<T>(this Component component)
+        {
+            return component.gameObject.GetRequiredComponent<T>();
+        }
+
         /// <summary>
         /// Gets component by type, if one does not exists create one.
         /// useful for creating classes of certain types.

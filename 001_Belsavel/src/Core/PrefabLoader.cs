@@ -146,7 +146,7 @@ namespace Belsavel.Core
 		/// <param name="prefabName">Prefab name.</param>
 		/// <param name="callback">Callback Delegate.</param>
 		/// <param name="objectPoolPrefx">Object pool key prefix.</param>
-		public static IPrefabLoadRequest InstantiateOnObject( GameObject onObject, string prefabName, Action<GameObject> callback, string objectPoolPrefx = "" )
+		public static IPrefabLoadRequest InstantiateOnObject( GameObject onObject, string prefabName, Action<GameObject> callback = null, string objectPoolPrefx = "" )
 		{
 			if ( string.IsNullOrEmpty( prefabName ) || onObject == null )
 			{

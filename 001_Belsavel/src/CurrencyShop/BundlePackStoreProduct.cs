@@ -55,7 +55,7 @@ namespace Belsavel.CurrencyShop
 
         public CurrencyType RewardType
         {
-            get { return CurrencyType.Diamond; }
+            get { return CurrencyType.FAVORPOINTS; }
         }
 
         public int ItemId

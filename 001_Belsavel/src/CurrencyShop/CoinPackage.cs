@@ -63,7 +63,7 @@ namespace Belsavel.CurrencyShop
 
         public CurrencyType RewardType
         {
-            get { return CurrencyType.Coins; }
+            get { return CurrencyType.CASH; }
         }
 
         public int ItemId
@@ -103,15 +103,15 @@ namespace Belsavel.CurrencyShop
         {
             // If the player is short, no currency moves and no event is queued. Only errorCallback
             // runs, and cancelCallback is never called by this item.
-            if (!CurrencyManager.Instance.CheckIfUserCanAfford(Price, CurrencyType.Gems))
+            if (!CurrencyManager.Instance.CheckIfUserCanAfford(Price, CurrencyType.FAVORPOINTS))
             {
                 errorCallback(PurchaseErrorMsg);
                 return;
             }
             // Gems are taken before coins are added, and both happen before the event is queued,
             // so successCallback runs only after the balances have changed.
-            CurrencyManager.Instance.SpendCurrency(Price, CurrencyType.Gems);
-            CurrencyManager.Instance.AddCurrency(RewardAmount, CurrencyType.Coins);
+            CurrencyManager.Instance.SpendCurrency(Price, CurrencyType.FAVORPOINTS);
+            CurrencyManager.Instance.AddCurrency(RewardAmount, CurrencyType.CASH);
 
             BuyItemChangeEventMessage buyItemChangeEvent = new BuyItemChangeEventMessage(ItemId);
             ChangeEventController.Instance.AddChangeEvent(buyItemChangeEvent);

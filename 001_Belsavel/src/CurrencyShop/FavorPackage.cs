@@ -71,7 +71,7 @@ namespace Belsavel.CurrencyShop
 
         public CurrencyType RewardType
         {
-            get { return CurrencyType.Gems; }
+            get { return CurrencyType.FAVORPOINTS; }
         }
 
         public int ItemId

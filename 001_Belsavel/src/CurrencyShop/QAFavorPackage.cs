@@ -18,8 +18,11 @@ namespace Belsavel.CurrencyShop
 {
     public partial class QAFavorPackage : ICurrencyShopItem
     {
+        private string _productId;
+
         public QAFavorPackage(string productId)
         {
+            _productId = productId;
         }
 
         #region ICurrencyShopItem Accessors
@@ -52,7 +55,7 @@ namespace Belsavel.CurrencyShop
         
         public CurrencyType RewardType
         {
-            get { return CurrencyType.Gems; }
+            get { return CurrencyType.FAVORPOINTS; }
         }
 
         public int ItemId
@@ -87,5 +90,20 @@ namespace Belsavel.CurrencyShop
             get { return StoreProductType.FavorPackage; }
         }
         #endregion
+
+        /// <summary>
+        /// Buys the store product of the id given at construction, as the other packages do: the
+        /// store takes the payment, and an unknown product is an error.
+        /// </summary>
+        public void Purchase(System.Action<string> successCallback, System.Action<string> errorCallback, System.Action cancelCallback)
+        {
+            IStoreProduct storeProduct = StoreProductManager.Instance.ProductForProductId(_productId);
+            if (storeProduct == null)
+            {
+                errorCallback("Unknown product " + _productId);
+                return;
+            }
+            storeProduct.Purchase(() => successCallback(RewardAmount.ToString("n0")), errorCallback, cancelCallback);
+        }
     }
 }

@@ -51,7 +51,7 @@ namespace Belsavel.CurrencyShop
                 _storeProducts = new IStoreProduct[0];
                 return;
             }
-            else if (!AppConstants.SharedConstants.IsAvailable())
+            else if (!Belsavel.Core.AppConstants.SharedConstants.IsAvailable())
                 return;
 
             // While this is set, new requests only queue their callbacks instead of starting a

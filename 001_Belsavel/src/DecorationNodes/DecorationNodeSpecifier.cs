@@ -1,6 +1,4 @@
 using Belsavel.Core.Protobuf;
-using S8Protobuf;
-using S8ProtobufTypes;
 using UnityEngine;
 
 namespace Belsavel.DecorationNodes {

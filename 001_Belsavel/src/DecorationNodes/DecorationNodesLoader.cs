@@ -1,6 +1,4 @@
 using Belsavel.Core.Protobuf;
-using S8Protobuf;
-using S8ProtobufTypes;
 using Belsavel.Core;
 using Belsavel.Core.AppConstants;
 using System;

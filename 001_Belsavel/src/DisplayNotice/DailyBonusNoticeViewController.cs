@@ -1,9 +1,8 @@
 using UnityEngine;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using Belsavel.Core;
 using Belsavel.DisplayNotice.UI;
-using Belsavel.RewardToolKit;
 using Belsavel.Rewards;
 
 namespace Belsavel.DisplayNotice
@@ -96,7 +95,7 @@ namespace Belsavel.DisplayNotice
         {
             get
             {
-                return GameContextModel<AppConstants.ISharedConstants, AppConstants.SharedConstants>.Instance.MaxDailyBonusCount;
+                return GameContextModel<Belsavel.Core.AppConstants.ISharedConstants, Belsavel.Core.AppConstants.SharedConstants>.Instance.MaxDailyBonusCount;
             }
         }
         

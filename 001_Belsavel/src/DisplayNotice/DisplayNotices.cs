@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using S8Protobuf;
 
 namespace Belsavel.DisplayNotice
 {

@@ -1,6 +1,6 @@
 using System;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using Belsavel.Core;
 using Belsavel.DisplayNotice.UI;
 using Belsavel.QuestActions;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.QuestActions;

@@ -4,7 +4,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class CollectBabiesEvent : IMatchable, IKeyValueMatchableHolder
+	internal class CollectBabiesEvent : IMatchable, IKeyValueMatchableHolder, IEvent
 	{
 		static CollectBabiesEvent _sharedEvent = null;
 		List<KeyValueMatchable> _matchables = new List<KeyValueMatchable>();

@@ -4,7 +4,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class CompletePuzzleLevelEvent : IMatchable, IKeyValueMatchableHolder
+	internal class CompletePuzzleLevelEvent : IMatchable, IKeyValueMatchableHolder, IEvent
 	{
 		static CompletePuzzleLevelEvent _sharedEvent = null;
 		List<KeyValueMatchable> _matchables = new List<KeyValueMatchable>();

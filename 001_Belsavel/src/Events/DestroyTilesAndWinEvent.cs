@@ -4,7 +4,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class DestroyTilesAndWinEvent : IMatchable, IKeyValueMatchableHolder
+	internal class DestroyTilesAndWinEvent : IMatchable, IKeyValueMatchableHolder, IEvent
 	{
 		static DestroyTilesAndWinEvent _sharedEvent = null;
 		List<KeyValueMatchable> _matchables = new List<KeyValueMatchable>();

@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class ExpandBlockEvent : IItemMatchable
+	internal class ExpandBlockEvent : IItemMatchable, IEvent
 	{
 		static ExpandBlockEvent _sharedEvent = null;
 

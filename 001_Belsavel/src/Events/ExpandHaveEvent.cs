@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class ExpandHaveEvent : IItemMatchable
+	internal class ExpandHaveEvent : IItemMatchable, IEvent
 	{
 		static ExpandHaveEvent _sharedEvent = null;
 

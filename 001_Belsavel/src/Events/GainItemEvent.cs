@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	public class GainItemEvent : IItemMatchable
+	public class GainItemEvent : IItemMatchable, IEvent
 	{
 		static GainItemEvent _sharedEvent = null;
 

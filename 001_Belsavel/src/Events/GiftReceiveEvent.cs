@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class GiftReceiveEvent : IItemMatchable
+	internal class GiftReceiveEvent : IItemMatchable, IEvent
 	{
 		static GiftReceiveEvent _sharedEvent = null;
 

@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class GiftSendEvent : IItemMatchable
+	internal class GiftSendEvent : IItemMatchable, IEvent
 	{
 		static GiftSendEvent _sharedEvent = null;
 

@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class HarvestCraftEvent : IItemMatchable
+	internal class HarvestCraftEvent : IItemMatchable, IEvent
 	{
 		static HarvestCraftEvent _sharedEvent = null;
 

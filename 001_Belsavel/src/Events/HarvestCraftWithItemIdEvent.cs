@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class HarvestCraftWithItemIdEvent : IItemMatchable
+	internal class HarvestCraftWithItemIdEvent : IItemMatchable, IEvent
 	{
 		static HarvestCraftWithItemIdEvent _sharedEvent = null;
 

@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class HarvestGlobalCraftProductEvent : IItemMatchable
+	internal class HarvestGlobalCraftProductEvent : IItemMatchable, IEvent
 	{
 		static HarvestGlobalCraftProductEvent _sharedEvent = null;
 

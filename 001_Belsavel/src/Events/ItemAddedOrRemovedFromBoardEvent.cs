@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	public class ItemAddedOrRemovedFromBoardEvent : IItemMatchable
+	public class ItemAddedOrRemovedFromBoardEvent : IItemMatchable, IEvent
 	{
 		static ItemAddedOrRemovedFromBoardEvent _sharedEvent = null;
 

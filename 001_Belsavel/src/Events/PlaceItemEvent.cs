@@ -3,7 +3,7 @@ using Belsavel.Events;
 
 namespace Belsavel.Events
 {
-	internal class PlaceItemEvent : IItemMatchable
+	internal class PlaceItemEvent : IItemMatchable, IEvent
 	{
 		static PlaceItemEvent _sharedEvent = null;
 

@@ -6,7 +6,7 @@ namespace Belsavel.Game
 	public class AppBackgroundController : MonoBehaviour
 	{
 		private int _regionId = 0;
-		private LevelType _levelType = LevelType.Normal;
+		private LevelType _levelType = LevelType.Sequential;
 		private GameObject _backgroundObject;
 
 		[SerializeField]
@@ -21,7 +21,7 @@ namespace Belsavel.Game
 				_levelType = levelType;
 
 				string daynight = "day";
-				if (levelType == LevelType.Evil) {
+				if (levelType == LevelType.Sleepy) {
 					daynight = "night";
 				}
 

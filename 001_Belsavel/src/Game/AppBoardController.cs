@@ -2,14 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.Core;
-using Belsavel.Core.BitmapFont;
 using Belsavel.Core.Protobuf;
-using Belsavel.Game.GameBase;
-using Belsavel.Game.Podium;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 using UnityEngine;
-using S8.Core;
 
 namespace Belsavel.Game
 {
@@ -267,7 +263,7 @@ namespace Belsavel.Game
 
             TilePrimaryPropertyType[] tileTypes = new TilePrimaryPropertyType[]
             {
-                TilePrimaryPropertyType.BreakableSpill,
+                TilePrimaryPropertyType.BreakableSpillable,
                 TilePrimaryPropertyType.FallingObstacle,
                 TilePrimaryPropertyType.Morph
             };
@@ -278,7 +274,7 @@ namespace Belsavel.Game
             }
 
             // Orangutans
-            if (_gameController.PuzzleGame.GetLevelType() == LevelType.MONKEY_MARYLAND)
+            if (_gameController.PuzzleGame.GetLevelType() == LevelType.Orangutan)
             {
                 int numberOnScreen = NumberOfTilesOfTypeOnScreen(TilePrimaryPropertyType.BreakableOrangutan);
 
@@ -398,7 +394,7 @@ namespace Belsavel.Game
         //--------------------------------------------------
         public bool UpdateOrangutanStateFromCandyBars()
         {
-            if (_gameController.PuzzleGame.GetLevelType() != LevelType.MONKEY_MARYLAND)
+            if (_gameController.PuzzleGame.GetLevelType() != LevelType.Orangutan)
             {
                 return false;
             }
@@ -585,7 +581,7 @@ namespace Belsavel.Game
         }
 
         //--------------------------------------------------
-        public void AddRowSlotAnimationsForBlaster(int x, int y, List<ITileSlot> allSlots, bool addToBoardAnimations, float delay, Tile.Color tileColor, bool playCenterParticle, bool playCenterSquishParticle)
+        public void AddRowSlotAnimationsForBlaster(int x, int y, List<ITileSlot> allSlots, bool addToBoardAnimations, float delay, Tile.Color tileColor, bool playCenterParticle = true, bool playCenterSquishParticle = true)
         {
             TileSlot slot = _board.SlotAtPosition<TileSlot>(x, y);
 
@@ -611,7 +607,7 @@ namespace Belsavel.Game
         }
 
         //--------------------------------------------------
-        public void AddColumnSlotAnimationsForBlaster(int x, int y, List<ITileSlot> allSlots, bool addToBoardAnimations, float delay, Tile.Color tileColor, bool playCenterParticle, bool playCenterSquishParticle)
+        public void AddColumnSlotAnimationsForBlaster(int x, int y, List<ITileSlot> allSlots, bool addToBoardAnimations, float delay, Tile.Color tileColor, bool playCenterParticle = true, bool playCenterSquishParticle = true)
         {
             TileSlot slot = _board.SlotAtPosition<TileSlot>(x, y);
 

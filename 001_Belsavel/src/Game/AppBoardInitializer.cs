@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Driver.Utility;
 
 using Belsavel.Core.Protobuf;
 using Belsavel.Levels;
@@ -81,7 +80,7 @@ public class AppBoardInitializer : IBoardInitializer
 				}
 
 				Tile tile = slot.TileObject;
-				tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, animateWhenDone: true);
+				tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, createTileSpecificGameObject: true);
 			}
 		}
 
@@ -105,7 +104,7 @@ public class AppBoardInitializer : IBoardInitializer
 				continue;
 			}
 
-			tile.SetupTileObject(board.WorldPositionFromGamePosition(tileSlot.X, tileSlot.Y), tileSlot, animateWhenDone: true);
+			tile.SetupTileObject(board.WorldPositionFromGamePosition(tileSlot.X, tileSlot.Y), tileSlot, createTileSpecificGameObject: true);
 		}
 	}
 

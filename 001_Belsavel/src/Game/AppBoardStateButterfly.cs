@@ -177,11 +177,11 @@ namespace Belsavel.Game
 				{
 					continue;
 				}
-				if (current.properties.ContainsKey(TileSlotPropertyType.Chained))
+				if (current.properties.ContainsKey(TileSlotPropertyType.Chain))
 				{
 					continue;
 				}
-				if (current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Normal && current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Portal)
+				if (current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Colored && current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Special)
 				{
 					continue;
 				}
@@ -201,7 +201,7 @@ namespace Belsavel.Game
 					TileSlot tileSlot = Board.SlotAtPosition<TileSlot>(tile.SlotX, tile.SlotY);
 					if (tileSlot != null)
 					{
-						flag = tileSlot.properties.ContainsKey(TileSlotPropertyType.Chained);
+						flag = tileSlot.properties.ContainsKey(TileSlotPropertyType.Chain);
 					}
 				}
 				if (butterfly.removed || !butterfly.canMove || flag)

@@ -98,11 +98,11 @@ namespace Belsavel.Game
 				while (enumerator.MoveNext())
 				{
 					TileSlot current = enumerator.Current;
-					if (current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Normal)
+					if (current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Colored)
 					{
 						continue;
 					}
-					if (!current.properties.ContainsKey(TileSlotPropertyType.CoverAlwaysMatch) && !current.properties.ContainsKey(TileSlotPropertyType.Chained))
+					if (!current.properties.ContainsKey(TileSlotPropertyType.Trapped) && !current.properties.ContainsKey(TileSlotPropertyType.Chain))
 					{
 						list.Add(current);
 					}

@@ -50,7 +50,7 @@ namespace Belsavel.Game
                             TileSlot topInSlot = boardController.Board.SlotAtPosition<TileSlot>(slot.X, slot.Y - 1);
                             if (topInSlot != null && topInSlot.TileObject != null && !topInSlot.TileObject.CanFall()) {
                                 AppBoardControllerObject.levelState.postBlockedHoleSlots.Add(bottomOutSlot);
-                            } else if (slot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                            } else if (slot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                                 AppBoardControllerObject.levelState.postBlockedHoleSlots.Add(bottomOutSlot);
                             }
 
@@ -262,14 +262,14 @@ namespace Belsavel.Game
             // Check simple top and bottom walls
             if (slotA.Y < slotB.Y) {   
                 TileSlot topGapSlot = Board.SlotAtPosition<TileSlot>(slotA.X, slotA.Y + 1);
-                if (topGapSlot != null && topGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom) && slotB.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (topGapSlot != null && topGapSlot.properties.ContainsKey(TileSlotPropertyType.WallTop) && slotB.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
             }
 
             if (slotA.Y > slotB.Y) {   
                 TileSlot topGapSlot = Board.SlotAtPosition<TileSlot>(slotB.X, slotB.Y + 1);
-                if (topGapSlot != null && topGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom) && slotA.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (topGapSlot != null && topGapSlot.properties.ContainsKey(TileSlotPropertyType.WallTop) && slotA.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
             }
@@ -277,14 +277,14 @@ namespace Belsavel.Game
             // Check simple left and right walls
             if (slotA.X < slotB.X) {
                 TileSlot leftGapSlot = Board.SlotAtPosition<TileSlot>(slotB.X - 1, slotB.Y);
-                if (leftGapSlot != null && leftGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight) && slotA.properties.ContainsKey(TileSlotPropertyType.SolidRight)) {
+                if (leftGapSlot != null && leftGapSlot.properties.ContainsKey(TileSlotPropertyType.WallRight) && slotA.properties.ContainsKey(TileSlotPropertyType.WallRight)) {
                     return true;
                 }
             }
 
             if (slotA.X > slotB.X) {
                 TileSlot rightGapSlot = Board.SlotAtPosition<TileSlot>(slotA.X - 1, slotA.Y);
-                if (rightGapSlot != null && rightGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight) && slotB.properties.ContainsKey(TileSlotPropertyType.SolidRight)) {
+                if (rightGapSlot != null && rightGapSlot.properties.ContainsKey(TileSlotPropertyType.WallRight) && slotB.properties.ContainsKey(TileSlotPropertyType.WallRight)) {
                     return true;
                 }
             }
@@ -292,48 +292,48 @@ namespace Belsavel.Game
             // Diagonal checks
             if (slotA.X < slotB.X && slotA.Y < slotB.Y) {
                 TileSlot normalGapSlot = Board.SlotAtPosition<TileSlot>(slotA.X, slotA.Y + 1);
-                if (normalGapSlot != null && slotA.properties.ContainsKey(TileSlotPropertyType.SolidRight) && normalGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (normalGapSlot != null && slotA.properties.ContainsKey(TileSlotPropertyType.WallRight) && normalGapSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
 
                 TileSlot flippedGapSlot = Board.SlotAtPosition<TileSlot>(slotB.X - 1, slotB.Y);
-                if (flippedGapSlot != null && flippedGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight) && slotB.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (flippedGapSlot != null && flippedGapSlot.properties.ContainsKey(TileSlotPropertyType.WallRight) && slotB.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
             }
 
             if (slotA.X > slotB.X && slotA.Y < slotB.Y) {
-                if (slotB.properties.ContainsKey(TileSlotPropertyType.SolidRight) && slotB.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (slotB.properties.ContainsKey(TileSlotPropertyType.WallRight) && slotB.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
 
                 TileSlot upGapSlot = Board.SlotAtPosition<TileSlot>(slotA.X, slotA.Y + 1);
                 TileSlot norightGapSlot = Board.SlotAtPosition<TileSlot>(slotA.X - 1, slotA.Y);
-                if (norightGapSlot != null && upGapSlot != null && norightGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight) && upGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (norightGapSlot != null && upGapSlot != null && norightGapSlot.properties.ContainsKey(TileSlotPropertyType.WallRight) && upGapSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
             }
 
             if (slotA.X < slotB.X && slotA.Y > slotB.Y) {
-                if (slotA.properties.ContainsKey(TileSlotPropertyType.SolidRight) && slotA.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (slotA.properties.ContainsKey(TileSlotPropertyType.WallRight) && slotA.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
 
                 TileSlot upGapSlot = Board.SlotAtPosition<TileSlot>(slotB.X, slotB.Y + 1);
                 TileSlot norightGapSlot = Board.SlotAtPosition<TileSlot>(slotB.X - 1, slotB.Y);
-                if (norightGapSlot != null && upGapSlot != null && norightGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight) && upGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (norightGapSlot != null && upGapSlot != null && norightGapSlot.properties.ContainsKey(TileSlotPropertyType.WallRight) && upGapSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
             }
 
             if (slotA.X > slotB.X && slotA.Y > slotB.Y) {
                 TileSlot normalGapSlot = Board.SlotAtPosition<TileSlot>(slotB.X, slotB.Y + 1);
-                if (normalGapSlot != null && slotB.properties.ContainsKey(TileSlotPropertyType.SolidRight) && normalGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (normalGapSlot != null && slotB.properties.ContainsKey(TileSlotPropertyType.WallRight) && normalGapSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
 
                 TileSlot flippedGapSlot = Board.SlotAtPosition<TileSlot>(slotA.X - 1, slotA.Y);
-                if (flippedGapSlot != null && flippedGapSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight) && slotA.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+                if (flippedGapSlot != null && flippedGapSlot.properties.ContainsKey(TileSlotPropertyType.WallRight) && slotA.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                     return true;
                 }
             }
@@ -345,11 +345,11 @@ namespace Belsavel.Game
 		{
 			var logic = BoardAsType<PuzzleBoard>();
 
-			if (fromSlot != null && fromSlot.properties.ContainsKey(TileSlotPropertyType.RefillBlockSlot)) {
+			if (fromSlot != null && fromSlot.properties.ContainsKey(TileSlotPropertyType.Chain)) {
 				return false;
 			}
 
-			if (toSlot != null && toSlot.properties.ContainsKey(TileSlotPropertyType.RefillBlockSlot)) {
+			if (toSlot != null && toSlot.properties.ContainsKey(TileSlotPropertyType.Chain)) {
 				return false;
 			}
 
@@ -361,7 +361,7 @@ namespace Belsavel.Game
                 return false;
             }
 
-            if (fromSlot == null && toSlot.Y == logic.topVisibleRow && toSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+            if (fromSlot == null && toSlot.Y == logic.topVisibleRow && toSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                 return false;
             }
 
@@ -437,8 +437,8 @@ namespace Belsavel.Game
                 // if no next queued tile exists, generate one at random
                 AppTileMessage generatedTile = picker.NextFallingAppTileMessage(board);
                 return generatedTile;
-            } else if (nextTileDescriptor.primary.type == (int)AppCommonConstants.TileType.Special &&
-                       nextTileDescriptor.primary.special.tileColor == (int)AppCommonConstants.TileColor.None) {
+            } else if (nextTileDescriptor.primary.type == (int)TilePrimaryPropertyType.Special &&
+                       nextTileDescriptor.primary.special.tileColor == (int)Tile.Color.None) {
                 // queued tile has no color, generate one at random
                 AppTileMessage requestedColor = picker.NextFallingAppTileColoredMessage(board);
                 nextTileDescriptor.primary.special.tileColor = requestedColor.primary.colored.color;
@@ -598,7 +598,7 @@ namespace Belsavel.Game
             TileSlot leftSlot = Board.SlotAtPosition<TileSlot>(slot.X, slot.Y - 1);
             TileSlot toSlot = slot;
 			
-			if (toSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+			if (toSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                 return false;
             }
 
@@ -612,13 +612,13 @@ namespace Belsavel.Game
                 }
 				if (AppBoardControllerObject.levelState.entrances.Contains(leftSlot))
 				{
-					if (leftSlot.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+					if (leftSlot.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
 						TileSlot leftOfLeft = Board.SlotAtPosition<TileSlot>(leftSlot.X - 1, leftSlot.Y);
 						TileSlot rightOfLeft = Board.SlotAtPosition<TileSlot>(leftSlot.X + 1, leftSlot.Y);
-						if (leftOfLeft != null && leftOfLeft.properties.ContainsKey(TileSlotPropertyType.SolidBottom) && rightOfLeft != null && rightOfLeft.properties.ContainsKey(TileSlotPropertyType.SolidBottom)) {
+						if (leftOfLeft != null && leftOfLeft.properties.ContainsKey(TileSlotPropertyType.WallTop) && rightOfLeft != null && rightOfLeft.properties.ContainsKey(TileSlotPropertyType.WallTop)) {
                             return false;
                         }
-						if (leftOfLeft != null && leftOfLeft.properties.ContainsKey(TileSlotPropertyType.SolidRight) && leftSlot.properties.ContainsKey(TileSlotPropertyType.SolidRight)) {
+						if (leftOfLeft != null && leftOfLeft.properties.ContainsKey(TileSlotPropertyType.WallRight) && leftSlot.properties.ContainsKey(TileSlotPropertyType.WallRight)) {
                             return false;
                         }
                     }

@@ -56,7 +56,7 @@ namespace Belsavel.Game
 				TileSlot tileSlot = boardController.Board.SlotAtPosition<TileSlot>(i, j);
 				if (tileSlot == null || tileSlot.TileObject == null) { continue; }
 
-				if (tileSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.SpreadableType)
+				if (tileSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Spreadable)
 				{
 					TilePrimaryPropertySpreadable spreadable = tileSlot.TileObject.PrimaryPropertyForType<TilePrimaryPropertySpreadable>();
 

@@ -25,7 +25,7 @@ namespace Belsavel.Game
 				StateMachineUtils.TransitionToState(animator, AppBoardStateEndGameBonus.stateName);
 				return;
 			}
-			else if (Singleton<AppGameController>.Instance.PuzzleGame.GetLevelType() != LevelType.OrangutanLevelType)
+			else if (Singleton<AppGameController>.Instance.PuzzleGame.GetLevelType() != LevelType.Orangutan)
 			{
 				StateMachineUtils.TransitionToState(animator, AppBoardStateEndGameBonus.stateName);
 				return;

@@ -136,8 +136,8 @@ namespace Belsavel.Game
 							if (tileSlot.TileObject != null)
 							{
 								// check if we popped honey
-								if (tileSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.HoneyType &&
-									!tileSlot.HasProperty(TileSlotPropertyType.HoneyType))
+								if (tileSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.BreakableSpillable &&
+									!tileSlot.properties.ContainsKey(TileSlotPropertyType.Honey))
 								{
 									AppPuzzleBoard puzzleBoard = BoardAsType<AppPuzzleBoard>();
 
@@ -154,7 +154,7 @@ namespace Belsavel.Game
 											TileSlot adjacentSlot = puzzleBoard.SlotAtPosition<TileSlot>(tileSlot.X + x, tileSlot.Y + y);
 											if (adjacentSlot != null &&
 												adjacentSlot.IsNormalType() &&
-												!adjacentSlot.properties.ContainsKey(TileSlotPropertyType.CandyCageType))
+												!adjacentSlot.properties.ContainsKey(TileSlotPropertyType.Trapped))
 											{
 												_honeySlotsToUpdate.Add(adjacentSlot);
 											}
@@ -245,8 +245,8 @@ namespace Belsavel.Game
 				honeyProtobuf.count = 1;
 		
 				// create an clone so we can processes duplicate messages to get the count multiple times on the same slot
-				TileSlotProperty honeyProperty = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.HoneyType, honeyProtobuf);
-				tileSlot.AddProperty(TileSlotPropertyType.HoneyType, honeyProperty);
+				TileSlotProperty honeyProperty = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.Honey, honeyProtobuf);
+				tileSlot.AddProperty(TileSlotPropertyType.Honey, honeyProperty);
 			}
 		}
 
@@ -323,7 +323,7 @@ namespace Belsavel.Game
 				message.specialType = (int)special.specialTileType;
 
 				AppTileMessage tileProto = new AppTileMessage();
-				tileProto.primary.SetProperty(TilePrimaryPropertyType.SpecialType, message);
+				tileProto.primary.SetProperty(TilePrimaryPropertyType.Special, message);
 
 				// create a special tile in the slot
 				AppBoardControllerObject.Board.TileFactory.MakeFallingTileForSlot(tileProto, special.slot, AppBoardControllerObject.Board.WorldPositionFromGamePosition(special.slot.X, special.slot.Y), AppBoardControllerObject.Board);

@@ -118,7 +118,7 @@ namespace Belsavel.Game
         public bool TryToAddMatch(List<TileSlot> slots) {
             var tilePicker = (ColorPicker)AppBoardControllerObject.Board.TilePicker;
             for( int i = slots.Count - 1; i >= 0; i-- ) {
-                if( slots[i].TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Normal )
+                if( slots[i].TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Colored )
                     continue;
 
                 slots.RemoveAt(i);
@@ -129,7 +129,7 @@ namespace Belsavel.Game
             var enumerator = tilePicker.fallingProbabilities.Keys.GetEnumerator();
             while( enumerator.MoveNext() ) {
                 var message = enumerator.Current;
-                if( message.primary.type != (int)TilePrimaryPropertyType.Normal )
+                if( message.primary.type != (int)TilePrimaryPropertyType.Colored )
                     continue;
 
                 var colorProperty = (TilePrimaryPropertyColoredMessage)message.primary.Property;
@@ -336,7 +336,7 @@ namespace Belsavel.Game
                         colorProperty.color = (int)color;
 
                         var message = new AppTileMessage();
-                        message.primary.SetProperty(TilePrimaryPropertyType.Normal, colorProperty);
+                        message.primary.SetProperty(TilePrimaryPropertyType.Colored, colorProperty);
 
                         puzzleBoard.AddTileAtSlot((ITileSlot)currentSlot, message);
                         _tilesToRemove.Add(currentSlot, tile);

@@ -44,7 +44,7 @@ namespace Belsavel.Game
                 if( tileSlot.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Spreadable )
                     continue;
 
-                if( tileSlot.properties.ContainsKey(TileSlotPropertyType.Unspreadable) ) {
+                if( tileSlot.properties.ContainsKey(TileSlotPropertyType.Trapped) ) {
                     continue;
                 }
 

@@ -61,7 +61,7 @@ public class AppBoardStateSwapping: AppBoardStateBehaviour {
             } else {
                 String nextStateName = null;
                 var specialSwapType = _tileSlot1.SwapSpecialEffectWithSlot(_tileSlot2);
-                if (specialSwapType != SpecialSwapType.NONE) {
+                if (specialSwapType != SpecialSwapType.None) {
                     var specialSwap = SpecialSwapFactory.MakeSpecialSwap(specialSwapType);
                     if (specialSwap != null) {
                         AppBoardControllerObject.levelState.specialSwap = specialSwap;

@@ -3,7 +3,7 @@ using Belsavel.Core;
 using Belsavel.Core.SocialSignOn;
 using UnityEngine;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 
 namespace Belsavel.Game
 {

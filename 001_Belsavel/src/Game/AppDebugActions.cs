@@ -1,6 +1,5 @@
 using Belsavel.Core;
 using Belsavel.Core.API;
-using Belsavel.Fabric;
 using Belsavel.Game;
 using Belsavel.Levels;
 using UnityEngine;

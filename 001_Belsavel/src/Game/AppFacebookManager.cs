@@ -232,7 +232,7 @@ public class AppFacebookManager
       return;
     }
 
-    GameContextModel<IUserInfoMessage, EnergyManager>.Instance.AddToEnergy(item.baseItem.quantity * quantity);
+    GameContextModel<IUserInfoMessage, EnergyManager>.Instance.AddToEnergy(item.baseItem.quantity * quantity, false);
   }
 
   public string MyName()

@@ -5,6 +5,7 @@ using Belsavel.Energy;
 using Belsavel.Gate;
 using Belsavel.Game.Gate;
 using Belsavel.Game.LimitedTimeEvents;
+using Belsavel.LimitedTimeEvents;
 using Belsavel.Puzzle;
 using Belsavel.Quests;
 using Belsavel.Levels;
@@ -86,6 +87,7 @@ namespace Belsavel.Game
 			gateProgressModel.InitGameContextModel(gameContextController, "GateProgressList", CacheDataType.System);
 
 			AppLimitedTimeEventList.Instance.InitGameContextModel(gameContextController, "AppLimitedTimeEventList", CacheDataType.System, true);
+			LimitedTimeEventProgressDictionary.Instance.InitGameContextModel(gameContextController, "LimitedTimeEventProgressList", CacheDataType.User, true);
 			OutOfEnergyPromotions.Instance.InitGameContextModel(gameContextController, "OutOfEnergyPromoGameList", CacheDataType.System, true);
 		}
 	}

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Belsavel.UI;
 using Belsavel.Core;
-using Belsavel.CrossPromo;
 using Belsavel.Audio;
 using Belsavel.Puzzle;
 using Belsavel.Levels;
@@ -492,7 +491,7 @@ namespace Belsavel.Game
 
 		public float OrangutanCandyBarProgressValue()
 		{
-			int candyBarsOnScreen = _boardController.NumberOfTilesOfTypeOnScreen(TilePrimaryPropertyType.Orangutan);
+			int candyBarsOnScreen = _boardController.NumberOfTilesOfTypeOnScreen(TilePrimaryPropertyType.BreakableOrangutan);
 			int candyBarTotalForLevel = _game.levelData.appLevel.orangutanThreshold;
 			float value = Math.Min(1.0f, (float)candyBarsOnScreen / (float)candyBarTotalForLevel);
 			return value;
@@ -552,7 +551,7 @@ namespace Belsavel.Game
 		{
 			Vector3 slotPosition = slot.transform.position;
 			
-			IBoardAnimation thirstyAnimation = BoardAnimationThirsty.MakeObject(slotPosition, slot.properties.GetValueOrDefault<TileSlotPropertyType, TileSlotProperty>(TileSlotPropertyType.Thirsty));
+			IBoardAnimation thirstyAnimation = BoardAnimationThirsty.MakeObject(slotPosition, slot.properties.GetValueOrDefault<TileSlotPropertyType, TileSlotProperty>(TileSlotPropertyType.DropTarget));
 			_boardController.levelState.boardAnimations.Add(thirstyAnimation);
 			if(recipe != null)
 			{
@@ -863,10 +862,10 @@ namespace Belsavel.Game
 		{
 			switch(PuzzleGame.levelData.appLevel.goal.levelType)
 			{
-				case LevelType.BreakableOrangutan:
+				case LevelType.Sleepy:
 					AudioController.Instance.PlayBGMusic("bg_level_sleepy.wav", true, true);
 					break;
-				case LevelType.Digging:
+				case LevelType.Mining:
 					AudioController.Instance.PlayBGMusic("bg_level_digging.wav", true, true);
 					break;
 				default:

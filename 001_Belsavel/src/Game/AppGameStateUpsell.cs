@@ -10,7 +10,7 @@ public class AppGameStateUpsell : AppGameStateBehaviour
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         AppGameController.SetBoardEnabled(false);
-        AppGameController.ShowLevelCompletion(won: false, isNewHighScore: false, babyIdsUnlocked: null);
+        AppGameController.ShowLevelCompletion(wonNewLevel: false, newHighScore: false, babiesAcquired: null);
     }
 
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -4,17 +4,14 @@ using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
-using Belsavel.Core.SaveSystem;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Energy;
-using Belsavel.Fabric;
 using Belsavel.Game.Gate;
 using Belsavel.Game.LimitedTimeEvents;
 using Belsavel.Game.Quests;
 using Belsavel.Gate;
 using Belsavel.InputHandling;
 using Belsavel.LimitedTimeEvents;
-using Belsavel.Notifications;
 using Belsavel.Rewards;
 using Belsavel.S8Log;
 using Belsavel.Social;
@@ -74,7 +71,7 @@ namespace Belsavel.Game
 
     private void SetupS8LogTrackers()
     {
-      if (AppConfig.Instance.Environment == BuildEnvironment.ENV_PROD)
+      if (AppConfig.Instance.Environment == BuildEnvironment.PROD)
       {
         S8Logger.Instance.SetupWithEnvironment(Belsavel.S8Log.S8LogEnv.S8LogEnvProd);
       }

@@ -2,8 +2,6 @@ using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.Protobuf;
 using Belsavel.Levels;
-using S8Protobuf;
-using Patterns.ChangeEvents;
 
 namespace Belsavel.Game
 {

@@ -18,7 +18,7 @@ namespace Belsavel.Game
 					continue;
 				}
 
-				if(tileMessage.primary.type != (int)TileSlotPropertyType.TileSlotPropertyTypeVortex) {
+				if(tileMessage.primary.type != (int)TilePrimaryPropertyType.Vortex) {
 					continue;
 				}
 

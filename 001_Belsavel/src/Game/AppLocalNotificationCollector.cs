@@ -33,8 +33,8 @@ namespace Belsavel.Game
                 var timeToNotifySinceMidnight = 0;
                 switch (notificationMessage.notificationType)
                 {
-                    case LocalNotificationType.EnergyStatus:
-                        timeToNotifySinceMidnight = GameContextModel<UserInfoMessage, EnergyManager>.Instance.TimeUntilFullEnergy();
+                    case LocalNotificationType.EnergyRefilled:
+                        timeToNotifySinceMidnight = GameContextModel<Core.GameContext.IUserInfoMessage, EnergyManager>.Instance.TimeUntilFullEnergy();
                         break;
                     default:
                         timeToNotifySinceMidnight = notificationMessage.interval;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.PlayerData;
 using Belsavel.Game;
 
 namespace Belsavel.Game

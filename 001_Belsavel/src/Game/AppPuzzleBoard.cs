@@ -8,7 +8,6 @@ using Belsavel.Puzzle;
 
 using Belsavel.Core;
 using Belsavel.Audio;
-using Belsavel.Game.Common;
 using Belsavel.Levels;
 
 // Special namespace, for convenience sake.
@@ -30,7 +29,7 @@ namespace Belsavel.Game {
 					
 				SlotWithTileEnumerator<TileSlot> enumerator = SlotWithTileEnumerator<TileSlot>();
 				while (enumerator.MoveNext()) {
-					if (enumerator.Current.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.TilePrimaryPropertyTypeVortex) {
+					if (enumerator.Current.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Vortex) {
 						visibleVortices.Add(enumerator.Current.TileObject.PrimaryPropertyForType<TilePrimaryPropertyVortex>());
 					}
 				}
@@ -132,7 +131,7 @@ namespace Belsavel.Game {
 				diggingRope.gameObject.transform.position = new Vector3(pos.x, ropeY);
 			}
 
-			diggingRope.gameObject.SetActive(levelType == LevelType.LevelTypeMining);
+			diggingRope.gameObject.SetActive(levelType == LevelType.Mining);
 		}
 
 		//
@@ -325,10 +324,10 @@ namespace Belsavel.Game {
 				for (int j = 0; j < Slots.GetLength(1); j++) {
 					slot = (TileSlot)Slots[i, j];
 
-					if (!slot.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeChain))
+					if (!slot.properties.ContainsKey(TileSlotPropertyType.Chain))
 						continue;
 
-					TileSlotPropertyChain chain = slot.Property<TileSlotPropertyChain>(TileSlotPropertyType.TileSlotPropertyTypeChain);
+					TileSlotPropertyChain chain = slot.Property<TileSlotPropertyChain>(TileSlotPropertyType.Chain);
 					// Need to set the chain relative to the game board.
 					chain.x = slot.X;
 					chain.y = slot.Y;
@@ -464,7 +463,7 @@ namespace Belsavel.Game {
 						if (removedChainSlot != null) {
 							// This will remove the chain from the board and the board dictionary and 
 							// also start the chain's destroy animation.
-							removedChainSlot.RemoveProperty(TileSlotPropertyType.TileSlotPropertyTypeChain);
+							removedChainSlot.RemoveProperty(TileSlotPropertyType.Chain, GetComponent<AppBoardController>());
 						}
 					}
 
@@ -527,12 +526,12 @@ namespace Belsavel.Game {
 
 			// For each tile being matched, store its neighbors that weren't matched separately
 			// so that they can be popped after the match animation is complete.
-			foreach (PuzzleSlot slot in match.TileSlots) {
+			foreach (TileSlot slot in match.TileSlots) {
 				TileSlot matchedSlot = (TileSlot)slot;
 				for (int i = 0; i < matchedSlot.Neighbors.Count; i++) {
 					TileSlot neighbor = (TileSlot)matchedSlot.Neighbors[i];
 
-					if (match.TileSlots.Contains(neighbor) && !match.isSpecialSwap && neighbor.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.TilePrimaryPropertyTypeGingerbreadMan) {
+					if (match.TileSlots.Contains(neighbor) && !match.isSpecialSwap && neighbor.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Morph) {
 						// Don't add tiles already slated to be removed even if they can be.
 						continue;
 					}
@@ -568,8 +567,8 @@ namespace Belsavel.Game {
 
 					switch (recipeType) {
 					case Recipe.RecipeType.RecipeTypeMiningRecipe:
-						if (t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.TilePrimaryPropertyTypeBoulder ||
-						    t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.TilePrimaryPropertyTypeGemsWrapper)
+						if (t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.BreakableMiningRecipe ||
+						    t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.SuperBreakableMiningRecipe)
 							fulfilled++;
 						break;
 						
@@ -582,7 +581,7 @@ namespace Belsavel.Game {
 						break;
 
 					case Recipe.RecipeType.RecipeTypeOrangutanBreakable:
-						if (t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.TilePrimaryPropertyTypeOrangutan)
+						if (t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.BreakableOrangutan)
 							fulfilled++;
 						break;
 					}
@@ -601,7 +600,7 @@ namespace Belsavel.Game {
 				ITilePrimaryProperty pp = ir.Current.TileObject.PrimaryProperty;
 				var tpt = pp.PropertyType();
 				switch (tpt) {
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeAlarmClock:
+				case TilePrimaryPropertyType.Alarm:
 					var a = (TilePrimaryPropertyAlarm)pp;
 					_allAlarms.Add(a);
 					// An alarm might not be complete becasue it was woken up prematurely. I.e. it becomes complete without having tapped 3 times.
@@ -635,7 +634,7 @@ namespace Belsavel.Game {
 				ITilePrimaryProperty pp = ir.Current.TileObject.PrimaryProperty;
 				var type = pp.PropertyType();
 				switch (type) {
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeAlarmClock:
+				case TilePrimaryPropertyType.Alarm:
 					var alarm = (TilePrimaryPropertyAlarm)pp;
 					if (!alarm.IsComplete())
 						count++;
@@ -732,7 +731,7 @@ namespace Belsavel.Game {
 				for (int j = 0; j < gopherSlots.Count; j++) {
 					TileSlot thisSlot = gopherSlots[j];
 					if (thisSlot.Y == i) {
-						if (thisSlot.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.TilePrimaryPropertyTypeChain) {
+						if (thisSlot.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Special) {
 							slotsExceptChains.Add(thisSlot);
 						} else {
 							slotsForChains.Add(thisSlot);
@@ -790,7 +789,7 @@ namespace Belsavel.Game {
 				TileSlot slot = iter.Current;
 
 				// Look for delayed orangutan exit
-				if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.TilePrimaryPropertyTypeDelayedOrangutanExit) {
+				if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.BreakableOrangutan) {
 					matchedTiles.TileSlots.Add(slot);
 				}
 			}
@@ -833,8 +832,8 @@ namespace Belsavel.Game {
 				while (iter.MoveNext()) {
 					if (existingPreGameBoostSlots.Contains(iter.Current)) continue;
 					if (highlightedSlots.Contains(iter.Current)) continue;
-					if (iter.Current.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypePortal)) continue;
-					if (iter.Current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.TilePrimaryPropertyTypeDefault) continue;
+					if (iter.Current.properties.ContainsKey(TileSlotPropertyType.Chain)) continue;
+					if (iter.Current.TileObject.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Colored) continue;
 					candidateSlots.Add(iter.Current);
 				}
 
@@ -856,9 +855,9 @@ namespace Belsavel.Game {
 				if (s == null || !s.IsNormalType())
 					continue;
 				
-				TileSlotProperty tsp = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.TileSlotPropertyTypeExtendGrid, null);
+				TileSlotProperty tsp = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.DropTarget, null);
 				tsp.gameObject.transform.localPosition = new Vector3(0, -1);
-				s.AddProperty(TileSlotPropertyType.TileSlotPropertyTypeExtendGrid, tsp);
+				s.AddProperty(TileSlotPropertyType.DropTarget, tsp);
 			}
 		}
 
@@ -947,7 +946,7 @@ namespace Belsavel.Game {
 			for (int i = 0; i < Width; i++) {
 				for (int j = 0; j < Height; j++) {
 					TileSlot s = SlotAtPosition<TileSlot>(i, j);		
-					if (s.TileObject != null && s.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeButterfly)) {
+					if (s.TileObject != null && s.properties.ContainsKey(TileSlotPropertyType.Butterfly)) {
 						// Generate Butterfly
 						var butterfly = new Butterfly(s);
 						AddButterfly(butterfly);

@@ -125,7 +125,7 @@ public class AppPuzzleGame : MonoBehaviour, IPuzzleGame
     public void MakeMove()
     {
         _eligibleForNewSeed = true;
-        BoostController.Instance.ClearAllPreGameSelectedBoosts();
+        BoostController.Instance.ClearAllPreGameSelectedBoosts(true);
 
         if (movesLeft > 0)
         {

@@ -1,7 +1,6 @@
 using Belsavel.Social;
 using Belsavel.Core;
 using Belsavel.Core.AppConstants;
-using Belsavel.Utility;
 using Belsavel.Core.SocialSignOn;
 
 namespace Belsavel.Game

@@ -66,7 +66,7 @@ namespace Belsavel.Game
             case TilePrimaryPropertyType.BreakableMiningRecipe:
                 t.PrimaryProperty = new TilePrimaryPropertyBreakableMiningRecipe();
                 break;
-            case TilePrimaryPropertyType.BreakableSpill:
+            case TilePrimaryPropertyType.BreakableSpillable:
                 t.PrimaryProperty = new TilePrimaryPropertyBreakableSpillable();
                 break;
             case TilePrimaryPropertyType.Alarm:

@@ -281,7 +281,7 @@ namespace Belsavel.Game
                         break;
                     }
                 }
-            });
+            }, () => { });
         }
 
         public void TransitionToGame(int levelId, int worldId)
@@ -344,7 +344,7 @@ namespace Belsavel.Game
             }
             StateMachineUtils.TransitionToState(_animator, ApplicationStateBehaviourMap.stateName);
 
-            SocialPlatformUtils.Instance.Authenticate(isSilent: true);
+            SocialPlatformUtils.Instance.Authenticate(automatically: true);
         }
 
         public bool IsCurrentState(string stateName)
@@ -386,7 +386,7 @@ namespace Belsavel.Game
             asyncProcessor.Clear();
             SetGameActive(false);
             SetWorldMapActive(true);
-            _worldMapController.LoadLevel(Math.Min(_levelIdToOpen, GameContextModel<WorldsMessage, Worlds>.Instance.HighestLevelIdInWorlds(isUnlocked: true)), false, false, false);
+            _worldMapController.LoadLevel(Math.Min(_levelIdToOpen, GameContextModel<WorldsMessage, Worlds>.Instance.HighestLevelIdInWorlds(includeEventWorlds: true)), false, false, false);
             CheckLevelForPushNotificationPermissions(_worldMapController.GetLastUnlockedLevelId());
             OnApplicationDidEnterMap();
         }
@@ -400,7 +400,7 @@ namespace Belsavel.Game
 
             if (_levelIdToOpen > 0)
             {
-                _worldMapController.LoadLevel(Math.Min(_levelIdToOpen, GameContextModel<WorldsMessage, Worlds>.Instance.HighestLevelIdInWorlds(isUnlocked: true)), openDialog, true, ignoreCurrentLevelId);
+                _worldMapController.LoadLevel(Math.Min(_levelIdToOpen, GameContextModel<WorldsMessage, Worlds>.Instance.HighestLevelIdInWorlds(includeEventWorlds: true)), openDialog, true, ignoreCurrentLevelId);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Belsavel.Game
         {
             if (ShouldSaveMemory())
             {
-                ObjectPool.Instance.Clear(destroyPooledObjects: true);
+                ObjectPool.Instance.Clear(immediate: true);
                 MatchedTiles.Registry.ClearFromMemory();
                 GC.Collect();
             }

@@ -18,7 +18,7 @@ namespace Belsavel.Game
             if(applicationController._firstLoad)
             {
                 applicationController._firstLoad = false;
-                applicationController.SetupGame();
+                applicationController.SetupGame(false);
             }
             else
             {

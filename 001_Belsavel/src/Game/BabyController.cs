@@ -8,7 +8,6 @@ using UnityEngine;
 
 namespace Belsavel.Game
 {
-    using Belsavel.Core.Localization;
 
     public class BabyController : IS8MeshDelegate, IInitializable
     {
@@ -493,10 +492,10 @@ namespace Belsavel.Game
         public BabyController(Recipe recipe_)
         {
             recipe = recipe_;
-            BabiesMessage babies = GameContextModel<BabiesMessage, Babies>.Instance;
+            Babies babies = GameContextModel<BabiesMessage, Babies>.Instance;
             MetaBabyMessage baby = babies.BabyForBabyId(recipe.babyId);
             if (baby == null) return;
-            AppConstantsMessage appConstants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
+            AppConstants appConstants = GameContextModel<AppConstantsMessage, AppConstants>.Instance;
             AnimationsMessage animationsMessage = appConstants.Animations;
 
             if (baby.animationPrefix.Equals("baby_quad"))

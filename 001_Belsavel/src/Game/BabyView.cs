@@ -1,8 +1,6 @@
 using System;
 using Belsavel.Core;
 using Belsavel.Audio;
-using S8ProtobufAppMessages;
-using S8ProtobufSharedMessages;
 using TMPro;
 using UnityEngine;
 
@@ -534,9 +532,9 @@ namespace Belsavel.Game
 			{
 				string spriteName = null;
 
-				if(_controller.recipe.recipeType >= RecipeType.RecipeTypeBread && _controller.recipe.recipeType <= RecipeType.RecipeTypeHoney)
+				if(_controller.recipe.recipeType >= Recipe.RecipeType.RecipeTypeTile1 && _controller.recipe.recipeType <= Recipe.RecipeType.RecipeTypeTile6)
 				{
-					int gopherkidIndex = (int)(_controller.recipe.recipeType - RecipeType.RecipeTypeBread + 1);
+					int gopherkidIndex = (int)(_controller.recipe.recipeType - Recipe.RecipeType.RecipeTypeTile1 + 1);
 					spriteName = string.Format("gopherkid_x_{0}.png", gopherkidIndex);
 				}
 				else

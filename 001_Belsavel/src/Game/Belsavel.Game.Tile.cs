@@ -135,7 +135,7 @@ namespace Belsavel.Game
 		{
 			get
 			{
-				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.ColoredTile)
+				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Colored)
 				{
 					TilePrimaryPropertyColored tilePrimaryPropertyColored = this.PrimaryPropertyForType<TilePrimaryPropertyColored>();
 					return (Tile.Color)tilePrimaryPropertyColored.message.color;
@@ -543,7 +543,7 @@ namespace Belsavel.Game
 				}
 			}
 			this.AdjacentMatchColor = Tile.Color.None;
-			if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.SpreadableBreakable)
+			if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Spreadable)
 			{
 				boardController.levelState.removedSpreadableThisTurn = true;
 			}

@@ -162,7 +162,7 @@ namespace Belsavel.Game
 		{
 			yield return new WaitForSeconds(delay);
 
-			TileToPrefabMapMessage tilePrefabs = GameContextModel.Instance.TilePrefabs;
+			TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
 			obj.prefabName = null;
             obj.containerObj = GameObjectUtil.GetGameObject();
             // Parenting with worldPositionStays false keeps the container at its local position
@@ -237,7 +237,7 @@ namespace Belsavel.Game
 			{
 				// Loaded prefabs go back through PrefabLoader under the name they were loaded
 				// with, so the pool limits apply per prefab.
-				PrefabLoader.DestroyObject(this.blasterExplodeCenterParticlesObj, this.centerPrefabName, GameContextModel.Instance.ObjectPoolLimits);
+				PrefabLoader.DestroyObject(this.blasterExplodeCenterParticlesObj, this.centerPrefabName, GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
 				this.blasterExplodeCenterParticlesObj = null;
 			}
 
@@ -249,7 +249,7 @@ namespace Belsavel.Game
 
 			if (this.blasterExplodeArmParticlesObj != null)
 			{
-				PrefabLoader.DestroyObject(this.blasterExplodeArmParticlesObj, this.prefabName, GameContextModel.Instance.ObjectPoolLimits);
+				PrefabLoader.DestroyObject(this.blasterExplodeArmParticlesObj, this.prefabName, GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
 				this.blasterExplodeArmParticlesObj = null;
 			}
 
@@ -257,7 +257,7 @@ namespace Belsavel.Game
 
 			if (this.blasterCenterSquishParticlesObj != null)
 			{
-				PrefabLoader.DestroyObject(this.blasterCenterSquishParticlesObj, this.centerSquishPrefabName, GameContextModel.Instance.ObjectPoolLimits);
+				PrefabLoader.DestroyObject(this.blasterCenterSquishParticlesObj, this.centerSquishPrefabName, GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
 			}
 
 			if (this.blasterCenterSquishParticlesObjParent != null)

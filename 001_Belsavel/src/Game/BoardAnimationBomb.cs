@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Belsavel.Puzzle;
 using Belsavel.Core;
-using Belsavel.Core.Extensions;
 using Belsavel.Core.Utils;
 using Belsavel.Audio;
 
@@ -53,7 +52,7 @@ namespace Belsavel.Game
 		private static IEnumerator ShowBombAfterDelay(BoardAnimationBomb obj, TileSlot slot, float delay, float scale)
 		{
 			yield return new WaitForSeconds(delay);
-			TileToPrefabMapMessage tilePrefabs = GameContextModel.Instance.TilePrefabs;
+			TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
 			
 			// The explosion prefab is keyed by the tile colour's integer value.
 			obj.prefabName = AssetRegistry.Instance.GetAssetName("BOMB_EXPLODE_" + (int)obj.tileColor);
@@ -84,7 +83,7 @@ namespace Belsavel.Game
 
 		public void Destroy()
 		{
-			PrefabLoader.DestroyObject(this.prefabObj, this.prefabName, GameContextModel.Instance.ObjectPoolLimits);
+			PrefabLoader.DestroyObject(this.prefabObj, this.prefabName, GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
 		}
 	}
 }

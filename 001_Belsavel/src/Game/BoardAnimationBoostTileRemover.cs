@@ -6,7 +6,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.Core;
-using Belsavel.Core.Attributes;
 using Belsavel.Puzzle;
 using Belsavel.UI;
 using UnityEngine;

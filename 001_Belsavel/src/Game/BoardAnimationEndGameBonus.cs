@@ -79,7 +79,7 @@ namespace Belsavel.Game
 
 			// A type equal to None still flies but changes nothing, scores nothing and uses no
 			// move.
-			if ((NormalTileType)_specialTileType != NormalTileType.None)
+			if (_specialTileType != SpecialTileType.None)
 			{
 				TilePrimaryPropertySpecialMessage specialMessage = new TilePrimaryPropertySpecialMessage();
 				// The destination slot must still hold a tile when the flight ends; its colour is

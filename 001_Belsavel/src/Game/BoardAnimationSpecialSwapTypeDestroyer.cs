@@ -84,7 +84,7 @@ namespace Belsavel.Game
 
             string prefabName = AssetRegistry.Instance.GetAssetName("RAINBOW_DESTINATION_ACTIVATE");
             PrefabLoader.InstantiateOnObject(_destinationSlot.gameObject, prefabName, null); // for sfx
-            if (_specialTileType != SpecialTileType.TypeSpecularSpecial)
+            if (_specialTileType != SpecialTileType.None)
             {
                 TilePrimaryPropertySpecialMessage specialMessage = new TilePrimaryPropertySpecialMessage();
                 specialMessage.tileColor = (int)_destinationSlot.TileObject.TileColor;

@@ -161,7 +161,7 @@ namespace Belsavel.Game
         static void UpdateGameRecipe(Recipe recipe)
         {
             AppGameController.TriggerPuzzleGameUpdated();
-            recipe.CurrentRecipeState &= ~Recipe.RecipeState.Thirsty;
+            recipe.CurrentRecipeState &= ~Recipe.RecipeState.RecipeStateThirsty;
             recipe.pendingThirstyAnimation = false;
         }
 

@@ -171,25 +171,25 @@ namespace Belsavel.Game {
                 // Maps the bonus type to a boost class. Unsupported types return null before
                 // caching, so they are checked again on every later call.
                 switch (item.bonusType) {
-                case BonusType.InGame_AddMoves:               
+                case BonusType.BonusTypeExtraMoves:               
                     boost = new BoostExtraMoves();                            
                     break;
-                case BonusType.InGame_CrossBlast:
+                case BonusType.BonusTypeCrossBlaster:
                     boost = new BoostCrossBlaster();
                     break;
-                case BonusType.InGame_TypeDestroy:
+                case BonusType.BonusTypeTypeDestroyer:
                     boost = new BoostTypeDestroyer();
                     break;
-                case BonusType.InGame_TileRemove:
+                case BonusType.BonusTypeTileRemover:
                     boost = new BoostTileRemover();
                     break;
-                case BonusType.InGame_BombPack:
+                case BonusType.BonusTypePreGameBomb:
                     boost = new BoostPreGameBomb();
                     break;
-                case BonusType.InGame_CrossBlastPack:
+                case BonusType.BonusTypePreGameCrossBlast:
                     boost = new BoostPreGameCrossBlast();
                     break;
-                case BonusType.InGame_ColorBombPack:
+                case BonusType.BonusTypePreGameRainbow:
                     boost = new BoostPreGameRainbow();
                     break;
                 default:
@@ -376,7 +376,7 @@ namespace Belsavel.Game {
         private void AddOrApplyBoosts(IBoost boost, int quantity) {
             // Instant boosts are used immediately with no slot or board; all others are added as
             // owned.
-            if (boost.GetUseMethod() == BoostUseMethod.App_Instant) {
+            if (boost.GetUseMethod() == UseMethod.UseMethodInstant) {
                 AttemptToUseBoost(boost);
             }
             else {

@@ -12,7 +12,7 @@ using Belsavel.Game.Quests;
 using Belsavel.Game.UI;
 using Belsavel.Quests;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 
 namespace Belsavel.Game
 {

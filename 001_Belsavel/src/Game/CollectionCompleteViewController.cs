@@ -3,7 +3,7 @@ using Belsavel.Game.UI;
 using Belsavel.UI;
 using Belsavel.Core;
 using Belsavel.Quests;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using Belsavel.Social;
 
 namespace Belsavel.Game

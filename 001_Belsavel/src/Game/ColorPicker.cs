@@ -52,7 +52,7 @@ namespace Belsavel.Game
                 if (attributeMessage.numberOnBoardMax > 0)
                 {
                     //We have a valid number on board max setting, so this tile may requir special refill rules
-                    if (copyMessage.primary.type == (int)TilePrimaryPropertyType.Color)
+                    if (copyMessage.primary.type == (int)TilePrimaryPropertyType.Colored)
                     {
                         //It is a normal color tile with possilby multiple special refill rules, we need to group these by color
                         List<TileAttributeMessage> attributesForSimilarTiles = null;

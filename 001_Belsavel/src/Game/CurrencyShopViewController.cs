@@ -73,7 +73,7 @@ namespace Belsavel.Game
 		{
 			if (StoreProductManager.Instance.HasProducts())
 			{
-				ViewPresentationManager.Instance.PushUnique(controller.ShowView, type);
+				ViewPresentationManager.Instance.PushUnique<CurrencyShopViewController>(controller.ShowView, type);
 			}
 			else
 			{

@@ -48,7 +48,7 @@ namespace Belsavel.Game
 			StoreProductManager.Instance.RequestStoreProductList(productList => {
 				int packageDiff = Int32.MaxValue;
 				IStoreProduct selectedProduct = null;
-				int gems = CurrencyManager.Instance.CurrencyAmount(CurrencyType.Gem);
+				int gems = CurrencyManager.Instance.CurrencyAmount(CurrencyType.FAVORPOINTS);
 				int proposedAmount = requiredAmount - gems;
 				for (int i = 0; i < productList.Length; ++i)
 				{

@@ -1,9 +1,7 @@
 using UnityEngine;
 
 using Belsavel.Core;
-using Belsavel.Game.CurrencyStore;
 using Belsavel.S8Log;
-using Belsavel.Game.News;
 
 using Belsavel.UI;
 

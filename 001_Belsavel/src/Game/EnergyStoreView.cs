@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 
 using Belsavel.Core;
-using Belsavel.Game.EnergyStore;
 using Belsavel.Game;
 using Belsavel.Game.S8Log;
 

@@ -31,7 +31,7 @@ namespace Belsavel.Game
 
 		public static void Present(EnergyStoreViewController controller)
 		{
-			ViewPresentationManager.Instance.PushUnique(controller.ShowView, ViewPresentation.Immediate);
+			ViewPresentationManager.Instance.PushUnique<EnergyStoreViewController>(controller.ShowView, ViewPresentation.Immediate);
 		}
 
 		private void ShowView()

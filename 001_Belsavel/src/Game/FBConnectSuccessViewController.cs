@@ -2,7 +2,7 @@ using UnityEngine;
 using Belsavel.UI;
 using Belsavel.Core;
 using System.Collections.Generic;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 
 
 namespace Belsavel.Game

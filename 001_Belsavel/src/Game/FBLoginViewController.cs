@@ -1,7 +1,7 @@
 using UnityEngine;
 using Belsavel.UI;
 using System.Collections.Generic;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using Belsavel.Core;
 
 namespace Belsavel.Game

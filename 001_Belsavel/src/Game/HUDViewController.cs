@@ -5,9 +5,7 @@ using Belsavel.Game.UI;
 using Belsavel.UI;
 using Belsavel.Energy;
 using UnityEngine;
-using Belsavel.Move;
-using Belsavel.UI.Snapshotter;
-using Belsavel.Game.Shop;
+using static Belsavel.UI.Snapshotter;
 
 namespace Belsavel.Game {
 	public class HUDViewController {
@@ -68,7 +66,7 @@ namespace Belsavel.Game {
 				dialogPrefabName = "GemStoreDialog",
 				normalItemViewPrefabName = "CurrencyItemView",
 				saleItemViewPrefabName = "CurrencySaleItemView"
-			});
+			}, ViewPresentation.Immediate);
 		}
 			
 		public void ShowEnergyStore() {

@@ -5,7 +5,6 @@ using Belsavel.Core.ChangeEvents;
 
 using Belsavel.UI;
 
-using Belsavel.Animation;
 using Belsavel.Audio;
 using Belsavel.Currency;
 using Belsavel.Game.ChangeEvents;
@@ -34,7 +33,7 @@ namespace Belsavel.Game
 			if(item == null) return;
 			int totalCost = item.favorCost * quantity;
 			
-			if(!CurrencyManager.Instance.CheckIfUserCanAfford(totalCost, CurrencyType.Favor))
+			if(!CurrencyManager.Instance.CheckIfUserCanAfford(totalCost, CurrencyType.FAVORPOINTS))
 			{
 				CurrencyShopViewController.Present(new CurrencyShopViewController
 				                                   {
@@ -42,7 +41,7 @@ namespace Belsavel.Game
 														normalItemViewPrefabName = "CurrencyItemView",
 														saleItemViewPrefabName = "CurrencySaleItemView",
                                                         PostPurchaseSuccessAction = delegate {
-                                                            if( CurrencyManager.Instance.CheckIfUserCanAfford(totalCost, CurrencyType.Favor) ) {
+                                                            if( CurrencyManager.Instance.CheckIfUserCanAfford(totalCost, CurrencyType.FAVORPOINTS) ) {
                                                                 PurchaseSuccessful(totalCost, item.BaseItem.itemId, quantity, postPurchaseSuccessAction, endGameBundleId, levelId);
                                                             }
                                                             else if (postPurchaseCancelAction != null) {
@@ -61,7 +60,7 @@ namespace Belsavel.Game
 
 		private static void PurchaseSuccessful(int totalCost, int itemId, int quantity, Action postPurchaseSuccessAction, int endGameBundleId = -1, int levelId = 0)
 		{
-			CurrencyManager.Instance.SpendCurrency(totalCost, CurrencyType.Favor);
+			CurrencyManager.Instance.SpendCurrency(totalCost, CurrencyType.FAVORPOINTS);
 			AppBuyItemChangeEventMessage buyItemChangeEvent = new AppBuyItemChangeEventMessage();
 			buyItemChangeEvent.itemId = itemId;
 			buyItemChangeEvent.quantity = quantity;

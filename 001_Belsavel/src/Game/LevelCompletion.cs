@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Belsavel.UI;
 using Belsavel.Core;
 using Belsavel.Audio;
-using Analytic = Belsavel.TWF.Analytic;
-using Belsavel.TWF;
 
 namespace Belsavel.Game
 {

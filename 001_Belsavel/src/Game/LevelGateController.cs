@@ -1,7 +1,5 @@
-using Belsavel.Analytics;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.Level;
 using Belsavel.UI;
 using Belsavel.Game;
 using Belsavel.Game.UI;

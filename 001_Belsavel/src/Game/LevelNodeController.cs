@@ -37,11 +37,11 @@ namespace Belsavel.Game
         /// </summary>
         private static Dictionary<LevelType, string> _LEVEL_PREFAB_NAMES = new Dictionary<LevelType, string>()
         {
-            { LevelType.RECIPE, "WorldMapLevelNodeRecipe" },
-            { LevelType.ANCHOR, "WorldMapLevelNodeDigging" },
-            { LevelType.MONKEY, "WorldMapLevelNodeMonkey" },
-            { LevelType.SLEEPY, "WorldMapLevelNodeSleepy" },
-            { LevelType.WAVE, "WorldMapLevelNodeWaves" }
+            { LevelType.Sequential, "WorldMapLevelNodeRecipe" },
+            { LevelType.Mining, "WorldMapLevelNodeDigging" },
+            { LevelType.Orangutan, "WorldMapLevelNodeMonkey" },
+            { LevelType.Sleepy, "WorldMapLevelNodeSleepy" },
+            { LevelType.Wave, "WorldMapLevelNodeWaves" }
         };
 
         public LevelNodeController(int levelId, GameObject parentNode, WorldMapController worldMapController)
@@ -149,7 +149,7 @@ namespace Belsavel.Game
 
         private string GetPrefabName()
         {
-            string prefabName = _LEVEL_PREFAB_NAMES[LevelType.RECIPE];
+            string prefabName = _LEVEL_PREFAB_NAMES[LevelType.Sequential];
 
             AppLevelDataMessage levelDataMessage = this.LevelDataMessage;
 

@@ -5,6 +5,7 @@ using Belsavel.Core.GameContext;
 using Belsavel.Energy;
 using Belsavel.Levels;
 using Belsavel.UI;
+using Belsavel.Game.UI;
 using UnityEngine;
 
 namespace Belsavel.Game

@@ -1,6 +1,7 @@
 using System.Collections;
 using System;
 using Belsavel.UI;
+using Belsavel.Game.UI;
 using System.Collections.Generic;
 using Belsavel.Core.GameContext;
 using Belsavel.Core;

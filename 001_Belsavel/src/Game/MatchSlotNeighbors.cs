@@ -1,5 +1,4 @@
 using UnityEngine;
-using Belsavel.Debug;
 using System.Collections.Generic;
 
 namespace Belsavel.Game

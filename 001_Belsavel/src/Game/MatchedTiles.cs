@@ -84,7 +84,7 @@ namespace Belsavel.Game
 			}
 			this.affectedProperties.Clear ();
 			foreach (var p in other.affectedProperties) {
-				this.affectedProperties.Add(p);
+				this.affectedProperties.Add(p.Key, p.Value);
 			}
 			this.isSpecialSwap = other.isSpecialSwap;
 		}

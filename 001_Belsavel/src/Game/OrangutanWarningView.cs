@@ -1,7 +1,5 @@
 using Belsavel.Core;
 using UnityEngine;
-using Belsavel.Debug;
-using Belsavel.Puzzle;
 using Belsavel.Audio;
 
 namespace Belsavel.Game

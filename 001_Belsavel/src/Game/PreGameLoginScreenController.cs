@@ -32,7 +32,7 @@ namespace Belsavel.Game
             else if (!connectingToFacebook)
             {
                 CoroutineHelper.StartCoroutine(DeclineToConnectToFacebookWithDelay());
-                SocialPlatformUtils.Instance.Authenticate(isSilent: true);
+                SocialPlatformUtils.Instance.Authenticate(automatically: true);
                 currentView.transform.parent.gameObject.AddComponent<FadeOutAndSelfDestruct>();
             }
         }
@@ -66,7 +66,7 @@ namespace Belsavel.Game
             {
                 currentView.transform.parent.gameObject.AddComponent<FadeOutAndSelfDestruct>();
             }
-            SocialPlatformUtils.Instance.Authenticate(isSilent: true);
+            SocialPlatformUtils.Instance.Authenticate(automatically: true);
         }
     }
 }

@@ -1,4 +1,5 @@
 using Belsavel.UI;
+using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Social;

@@ -4,7 +4,7 @@ using Belsavel.Game.UI;
 using Belsavel.Quests;
 using Belsavel.Social;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using UnityEngine;
 using Belsavel.Game.Quests;
 using Belsavel.Core.GameContext;

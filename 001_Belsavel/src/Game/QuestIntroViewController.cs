@@ -1,7 +1,7 @@
 using Belsavel.Game.UI;
 using Belsavel.UI;
 using Belsavel.Core;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using System.Collections.Generic;
 using UnityEngine;
 using Belsavel.Game.Quests;

@@ -3,8 +3,6 @@ using Belsavel.Core;
 using Belsavel.Game.UI;
 using Belsavel.Quests;
 using Belsavel.UI;
-using Belsavel.UI.ScrollableSlider.Commands;
-using Belsavel.UI.Behaviors;
 using UnityEngine;
 using Belsavel.Game.Quests;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Belsavel.Core.Initialization;
 using Belsavel.Puzzle;
 
-using AssetTypes;
 
 namespace Belsavel.Game
 {
@@ -239,7 +238,7 @@ namespace Belsavel.Game
 						{
 							if (!thirsty)
 							{
-								babyController.babyView.SetRecipeBubbleHidden(true);
+								babyController.babyView.SetRecipeBubbleHidden(true, false);
 							}
 							babyController.babyView.Refresh();
 						}

@@ -44,7 +44,7 @@ namespace Belsavel.Game
 			babyIds = new List<int>();
 			SetupRecipeTypeToBabyIdMapForLevelData(message, levelData.levelData.pageId, levelData.appLevel.babyRareProbability, board);
 				
-			if (message.goal.levelType == LevelType.LevelTypeWave)
+			if (message.goal.levelType == LevelType.Wave)
 			{
 				_delegate = new WaveRecipeManagerDelegate();
 			}
@@ -83,7 +83,7 @@ namespace Belsavel.Game
 							gopherOriginalRecipe = new Recipe(recipeData.GetRecipeType(), 0, kvp.Value, Recipe.RecipeState.RecipeStateNone, recipeData.babyId, 1, Recipe.RecipeType.RecipeTypeNone,0,recipeData.plate, board);
 						}
 					}
-					else if (!recipeTypesForLevel.Contains(recipeData.GetRecipeType()) || recipeData.GetRecipeType() == Recipe.RecipeType.RecipeTypeCelebrity)
+					else if (!recipeTypesForLevel.Contains(recipeData.GetRecipeType()) || recipeData.GetRecipeType() == Recipe.RecipeType.RecipeTypeColoredAny)
 					{
 						recipeTypesForLevel.Add(recipeData.GetRecipeType());
 					}
@@ -94,7 +94,7 @@ namespace Belsavel.Game
 
 			if (babyRareProbability > 0)
 			{
-	            double randomNumberInRange = RandomNumberGenerator.Instance.NextDouble(0, 100);
+	            double randomNumberInRange = RandomNumberGenerator.Instance.NextDouble() * 100;
 				BabyManager.BabyFilter rareFilter = randomNumberInRange < babyRareProbability ? BabyManager.BabyFilter.BabyFilterYes : BabyManager.BabyFilter.BabyFilterNo;
 				if (rareFilter == BabyManager.BabyFilter.BabyFilterYes)
 				{

@@ -14,29 +14,30 @@ namespace Belsavel.Game
 			message.type = (int) propertyType;
 			switch ((TilePrimaryPropertyType) message.type)
 			{
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeColored:
+				case TilePrimaryPropertyType.Colored:
 					message.colored = otherMessage as TilePrimaryPropertyColoredMessage;
 					break;
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeSpecial:
+				case TilePrimaryPropertyType.Special:
 					message.special = otherMessage as TilePrimaryPropertySpecialMessage;
 					break;
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeBreakable:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeMiningRecipe:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeHoney:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeThirsty:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeDoom:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeSpreader:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeSuperLayeredBreakable:
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeOrangutanBreakable:
+				case TilePrimaryPropertyType.Breakable:
+				case TilePrimaryPropertyType.BreakableMiningRecipe:
+				case TilePrimaryPropertyType.BreakableSpillable:
+				case TilePrimaryPropertyType.BreakableMining:
+				case TilePrimaryPropertyType.Gopher:
+				case TilePrimaryPropertyType.SuperBreakableMining:
+				case TilePrimaryPropertyType.SuperBreakable:
+				case TilePrimaryPropertyType.BreakableOrangutan:
+				case TilePrimaryPropertyType.SuperBreakableMiningRecipe:
 					message.breakable = otherMessage as TilePrimaryPropertyBreakableMessage;
 					break;
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeAlarm:
+				case TilePrimaryPropertyType.Alarm:
 					message.alarm = otherMessage as TilePrimaryPropertyAlarmMessage;
 					break;
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeVortex:
+				case TilePrimaryPropertyType.Vortex:
 					message.vortex = otherMessage as TilePrimaryPropertyVortexMessage;
 					break;
-				case TilePrimaryPropertyType.TilePrimaryPropertyTypeMorph:
+				case TilePrimaryPropertyType.Morph:
 					message.morph = otherMessage as TilePrimaryPropertyMorphMessage;
 					break;
 			}
@@ -121,10 +122,22 @@ namespace Belsavel.Game
 
 	public static class TileSlotPropertyWallMessageExtensions
 	{
+		public const int PROPERTY_COUNT_0 = 0;
+		public const int PROPERTY_COUNT_1 = 1;
+		public const int PROPERTY_COUNT_2 = 2;
+		public const int PROPERTY_COUNT_3 = 3;
+
 		public static TileSlotPropertyType GetPropertyType(this TileSlotPropertyWallMessage message)
 		{
 			return (TileSlotPropertyType)message.type;
 		}
+	}
+
+	public static class TileSlotPropertyTrappedMessageExtensions
+	{
+		public const int PROPERTY_COUNT_0 = 0;
+		public const int PROPERTY_COUNT_1 = 1;
+		public const int PROPERTY_COUNT_2 = 2;
 	}
 
 	public static class TutorialActionMessageExtensions

@@ -58,8 +58,8 @@ namespace Belsavel.Game
           continue;
         }
 
-        if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Cake ||
-            slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.FixedSpuyero)
+        if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Breakable ||
+            slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
         {
           continue;
         }
@@ -73,7 +73,7 @@ namespace Belsavel.Game
         matchedTiles.TileSlots.Add(slot);
         matchedTiles.affectedProperties.Update(slot, affectedProperties);
 
-        if(slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.SpecialProperty) {
+        if(slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special) {
           TilePrimaryPropertySpecial specialProperty = slot.TileObject.PrimaryPropertyForType<TilePrimaryPropertySpecial>();
           if (specialProperty.specialTile.Type == SpecialTileType.Bomb)
           {

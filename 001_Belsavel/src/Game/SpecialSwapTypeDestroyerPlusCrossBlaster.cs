@@ -56,8 +56,8 @@ namespace Belsavel.Game
         {
           continue;
         }
-        if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Cake ||
-            slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.FixedSpuyero)
+        if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Breakable ||
+            slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
         {
           continue;
         }
@@ -70,7 +70,7 @@ namespace Belsavel.Game
         matchedTiles.affectedProperties.Update(slot, affectedProperties);
 
 
-        if(slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.SpecialProperty) {
+        if(slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special) {
           TilePrimaryPropertySpecial specialProperty = slot.TileObject.PrimaryPropertyForType<TilePrimaryPropertySpecial>();
           if (specialProperty.specialTile.Type == SpecialTileType.CrossBlaster)
           {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Belsavel.Puzzle;
+using Belsavel.Core;
 
 namespace Belsavel.Game
 {
@@ -34,7 +35,7 @@ public class SpecialSwapBombPlusColumnBlaster : ISpecialSwap
         }
 
         matchedTiles.activatingSpecial.specialSwapType = Type();
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = new List<ITileSlot>();
         for (int columnOffset = -1; columnOffset <= 1; ++columnOffset)
@@ -90,7 +91,7 @@ public class SpecialSwapBombPlusRowBlaster : ISpecialSwap
         }
 
         matchedTiles.activatingSpecial.specialSwapType = Type();
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = new List<ITileSlot>();
         for (int rowOffset = -1; rowOffset <= 1; ++rowOffset)
@@ -142,7 +143,7 @@ public class SpecialSwapCrossBlasterPlusBomb : ISpecialSwap
         }
 
         matchedTiles.activatingSpecial.specialTileType = SpecialTileType.CrossBlaster;
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = new List<ITileSlot>();
         boardController.AddRowSlotAnimationsForBlaster(originSlot.X, originSlot.Y - 1, affectedSlots, false, matchedTiles.RemovalDelay, true, true);
@@ -194,7 +195,7 @@ public class SpecialSwapCrossBlasterPlusColumnBlaster : ISpecialSwap
         matchedTiles.activatingSpecial.affectedColumns.Add(originSlot.X + 1);
         matchedTiles.activatingSpecial.affectedRows.Add(originSlot.Y);
         matchedTiles.activatingSpecial.specialTileType = SpecialTileType.CrossBlaster;
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = new List<ITileSlot>();
         boardController.AddRowSlotAnimationsForBlaster(originSlot.X, originSlot.Y, affectedSlots, false, matchedTiles.RemovalDelay, true, true);
@@ -242,7 +243,7 @@ public class SpecialSwapCrossBlasterPlusRowBlaster : ISpecialSwap
         matchedTiles.activatingSpecial.affectedRows.Add(originSlot.Y);
         matchedTiles.activatingSpecial.affectedRows.Add(originSlot.Y + 1);
         matchedTiles.activatingSpecial.specialTileType = SpecialTileType.CrossBlaster;
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = new List<ITileSlot>();
         boardController.AddRowSlotAnimationsForBlaster(originSlot.X, originSlot.Y, affectedSlots, false, matchedTiles.RemovalDelay, true, true);
@@ -473,8 +474,8 @@ public class SpecialSwapLineBlasterPlusTypeDestroyer : ISpecialSwap
             if (otherSlot.TileObject.TileColor != color)
                 continue;
 
-            if (otherSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Multi ||
-                otherSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.RewardRestriction)
+            if (otherSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Breakable ||
+                otherSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
                 continue;
 
             AffectedProperties effects = otherSlot.PropertiesAffectedBySpecialSwapType(Type());
@@ -545,7 +546,7 @@ public class SpecialSwapTwoBombs : ISpecialSwap
         }
 
         matchedTiles.activatingSpecial.specialSwapType = Type();
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         return matchedTiles;
     }
@@ -570,7 +571,7 @@ public class SpecialSwapTwoCrossBlasters : ISpecialSwap
         matchedTiles.activatingSpecial = new SpecialTileActivation();
         matchedTiles.activatingSpecial.origin = originSlot;
         matchedTiles.activatingSpecial.specialTileType = SpecialTileType.CrossBlaster;
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = ((PuzzleBoard) boardController.Board).SlotsInDiagonals(originSlot.X, originSlot.Y);
 
@@ -615,7 +616,7 @@ public class SpecialSwapTwoLineBlasters : ISpecialSwap
         matchedTiles.activatingSpecial.affectedColumns.Add(originSlot.X);
         matchedTiles.activatingSpecial.affectedRows.Add(originSlot.Y);
         matchedTiles.activatingSpecial.specialTileType = SpecialTileType.CrossBlaster;
-        matchedTiles.SetRemovalDelay(originSlot);
+        matchedTiles.SetRemovalDelay(originSlot, null);
 
         List<ITileSlot> affectedSlots = new List<ITileSlot>();
         boardController.AddRowSlotAnimationsForBlaster(originSlot.X, originSlot.Y, affectedSlots, false, matchedTiles.RemovalDelay, true, true);
@@ -739,8 +740,8 @@ public class SpecialSwapTypeDestroyer : ISpecialSwap
 
             switch (otherSlot.TileObject.PrimaryProperty.PropertyType())
             {
-            case TilePrimaryPropertyType.Multi:
-            case TilePrimaryPropertyType.RewardRestriction:
+            case TilePrimaryPropertyType.Breakable:
+            case TilePrimaryPropertyType.Morph:
                 continue;
             }
 

@@ -96,7 +96,7 @@ namespace Belsavel.Game
             matchedTiles.TileSlots.Add(neighbor);
 
             AppPuzzleBoard appBoard = boardController.Board as AppPuzzleBoard;
-            appBoard.DisplaceTiles(new UnityEngine.Vector2(neighbor.X, neighbor.Y), GameContextModel<Belsavel.Message.AppConstantsMessage, AppConstants>.Instance.BombDeformRadius, GameContextModel<Belsavel.Message.AppConstantsMessage, AppConstants>.Instance.BombDeformMagnitude);
+            appBoard.DisplaceTiles(new UnityEngine.Vector2(neighbor.X, neighbor.Y), GameContextModel<AppConstantsMessage, AppConstants>.Instance.BombDeformRadius, GameContextModel<AppConstantsMessage, AppConstants>.Instance.BombDeformMagnitude);
           }
         }
       }

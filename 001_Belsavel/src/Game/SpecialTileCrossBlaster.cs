@@ -102,7 +102,7 @@ namespace Belsavel.Game
         matchedTiles.affectedProperties.Update(affectedSlot, affectedProperties);
 
         AppPuzzleBoard board = boardController.Board as AppPuzzleBoard;
-        board.DisplaceTiles(new UnityEngine.Vector2(affectedSlot.X, affectedSlot.Y), GameContextModel<Belsavel.Message.AppConstantsMessage, AppConstants>.Instance.LineBlastDeformRadius, GameContextModel<Belsavel.Message.AppConstantsMessage, AppConstants>.Instance.DefaultDeformMagnitude);
+        board.DisplaceTiles(new UnityEngine.Vector2(affectedSlot.X, affectedSlot.Y), GameContextModel<AppConstantsMessage, AppConstants>.Instance.LineBlastDeformRadius, GameContextModel<AppConstantsMessage, AppConstants>.Instance.DefaultDeformMagnitude);
       }
 
       if (matchedTiles.TileSlots.Count > 0)

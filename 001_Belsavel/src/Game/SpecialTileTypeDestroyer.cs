@@ -95,9 +95,9 @@ namespace Belsavel.Game
           continue;
         }
 
-        if (affectedSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Cake ||
-          affectedSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.FixedSpuyero ||
-          affectedSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Frame)
+        if (affectedSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Breakable ||
+          affectedSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph ||
+          affectedSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special)
         {
           continue;
         }

@@ -2,19 +2,16 @@ using UnityEngine;
 
 namespace Belsavel.Game
 {
-  public class StateMachineUtils
+  public static class StateMachineUtils
   {
-    public StateMachineUtils()
-    {}
-
     #region Helper Functions
 
-    public static void TransitionToState(Animator animator, string nextState) {
+    public static void TransitionToState(this Animator animator, string nextState) {
       animator.SetTrigger(nextState);
     }
 
     // Returns true if the current state is the same as stateToCheck.
-    public static bool IsCurrentState(Animator animator, string stateToCheck)
+    public static bool IsCurrentState(this Animator animator, string stateToCheck)
     {
       if (animator == null)
       {

@@ -30,7 +30,7 @@ namespace Belsavel.Game
 
         public TilePrimaryPropertyType PropertyType()
         {
-            return TilePrimaryPropertyType.TilePrimaryPropertyTypeAlarm;
+            return TilePrimaryPropertyType.Alarm;
         }
 
         protected List<ParticleDescriptor> _removalParticles;
@@ -84,8 +84,8 @@ namespace Belsavel.Game
             gameObject = GameObjectUtil.GetGameObject();
             parent.tileBehaviour.AddChild(gameObject.transform, false);
 
-            TileToPrefabMapMessage tileToPrefabMapping = GameContext.Instance.TilePrefabs;
-            _prefabName = tileToPrefabMapping.propertyTiles[(int)PropertyType()];
+            TileToPrefabMapMessage tileToPrefabMapping = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
+            _prefabName = tileToPrefabMapping.propertyTiles.data[(int)PropertyType()];
 
             PrefabLoader.InstantiateOnObject(gameObject, _prefabName, delegate(GameObject loadedObject) 
             {
@@ -106,7 +106,7 @@ namespace Belsavel.Game
                 return;
             }
 
-            PrefabLoader.DestroyObject(_prefabGameObject, _prefabName, GameContext.Instance.ObjectPoolLimits);
+            PrefabLoader.DestroyObject(_prefabGameObject, _prefabName, GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
             _prefabGameObject = null;
 
             GameObjectUtil.DestroyOrAddToObjectPool(gameObject);
@@ -120,7 +120,7 @@ namespace Belsavel.Game
 
         public bool UpdateWithMatch(Tile t, MatchedTiles match, float delay)
         {
-            if (match != null && match.activatingSpecial != null && match.activatingSpecial.bonusType==BonusType.TypeDashClear) {
+            if (match != null && match.activatingSpecial != null && match.activatingSpecial.bonusType==BonusType.BonusTypeTileRemover) {
                 if (_currentValue==0) {
                     return false;
                 }

@@ -40,7 +40,7 @@ namespace Belsavel.Game
 
         public virtual TilePrimaryPropertyType PropertyType()
         {
-            return TilePrimaryPropertyType.TilePrimaryPropertyTypeBreakable;
+            return TilePrimaryPropertyType.Breakable;
         }
 
         protected List<ParticleDescriptor> _removalParticles;
@@ -89,8 +89,8 @@ namespace Belsavel.Game
             gameObject = GameObjectUtil.GetGameObject();
             parent.tileBehaviour.AddChild(gameObject.transform, false);
 
-            TileToPrefabMapMessage tileToPrefabMapping = GameContext.Instance.TilePrefabs;
-            _prefabName = tileToPrefabMapping.propertyTiles[(int)PropertyType()];
+            TileToPrefabMapMessage tileToPrefabMapping = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
+            _prefabName = tileToPrefabMapping.propertyTiles.data[(int)PropertyType()];
             
             PrefabLoader.InstantiateOnObject(gameObject, _prefabName, delegate(GameObject loadedObject) 
             {
@@ -111,7 +111,7 @@ namespace Belsavel.Game
                 return;
             }
 
-            PrefabLoader.DestroyObject(_prefabGameObject, _prefabName, GameContext.Instance.ObjectPoolLimits);
+            PrefabLoader.DestroyObject(_prefabGameObject, _prefabName, GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
             _prefabGameObject = null;
 
             GameObjectUtil.DestroyOrAddToObjectPool(gameObject);
@@ -139,7 +139,7 @@ namespace Belsavel.Game
             if (message.count == 0) {
                 return false;
             }
-            if (match != null && match.activatingSpecial != null && match.activatingSpecial.bonusType==BonusType.TypeDashClear) {
+            if (match != null && match.activatingSpecial != null && match.activatingSpecial.bonusType==BonusType.BonusTypeTileRemover) {
                 message.count = 1;
             }
             DecrementCount(delay);
@@ -209,7 +209,7 @@ namespace Belsavel.Game
             if (slot==null) {
                 return true;
             }
-            return message.color == (int)TileSlot.TileColor.TileColorAny || (int)slot.TileObject.TileColor == message.color;
+            return message.color == (int)Tile.Color.Any || (int)slot.TileObject.TileColor == message.color;
         }
 
         public bool AffectUnderlyingSlotOnMatch()

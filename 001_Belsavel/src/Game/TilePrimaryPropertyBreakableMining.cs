@@ -45,7 +45,7 @@ namespace Belsavel.Game
 
         public override TilePrimaryPropertyType PropertyType()
         {
-            return TilePrimaryPropertyType.TilePrimaryPropertyTypeBreakableMining;
+            return TilePrimaryPropertyType.BreakableMining;
         }
         
         public override string MeshNameForCount()

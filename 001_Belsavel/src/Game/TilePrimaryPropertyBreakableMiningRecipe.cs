@@ -31,7 +31,7 @@ namespace Belsavel.Game
         
         public override TilePrimaryPropertyType PropertyType()
         {
-            return TilePrimaryPropertyType.TilePrimaryPropertyTypeBreakableMiningWithRecipe;
+            return TilePrimaryPropertyType.BreakableMiningRecipe;
         }
         
         public override string MeshNameForCount()

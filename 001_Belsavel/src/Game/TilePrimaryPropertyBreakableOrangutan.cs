@@ -69,7 +69,7 @@ namespace Belsavel.Game
                 return false;
             }
             if (match!=null && match.activatingSpecial!=null) {
-                if (match.activatingSpecial.bonusType==BonusType.TypeDashClear || match.activatingSpecial.removedByOrangutan) {
+                if (match.activatingSpecial.bonusType==BonusType.BonusTypeTileRemover || match.activatingSpecial.removedByOrangutan) {
                     message.count = 1;
                     if (match.activatingSpecial.removedByOrangutan) {
                         _removedByOrangutan = true;
@@ -82,7 +82,7 @@ namespace Belsavel.Game
         
         public override TilePrimaryPropertyType PropertyType()
         {
-            return TilePrimaryPropertyType.TilePrimaryPropertyTypeBreakableOrangutan;
+            return TilePrimaryPropertyType.BreakableOrangutan;
         }
         
         public override string MeshNameForCount()

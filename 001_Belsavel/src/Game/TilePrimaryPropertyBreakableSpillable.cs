@@ -45,7 +45,7 @@ namespace Belsavel.Game
 
         public override TilePrimaryPropertyType PropertyType()
         {
-            return TilePrimaryPropertyType.TilePrimaryPropertyTypeBreakableSpillable;
+            return TilePrimaryPropertyType.BreakableSpillable;
         }
         
         public override string MeshNameForCount()

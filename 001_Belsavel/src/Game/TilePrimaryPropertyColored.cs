@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using S8.S8Protobuf;
 
 using Belsavel.Audio;
 using Belsavel.Core;

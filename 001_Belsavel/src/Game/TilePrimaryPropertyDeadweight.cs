@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using S8.S8Protobuf;
 using UnityEngine;
 
 using Belsavel.Audio;

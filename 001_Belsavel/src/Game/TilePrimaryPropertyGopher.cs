@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using S8.S8Protobuf;
 using Belsavel.Audio;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;

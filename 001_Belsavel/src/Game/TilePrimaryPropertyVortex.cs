@@ -79,7 +79,7 @@ namespace Belsavel.Game
                         // RecipeTypeTileObstacleVortex1 + 2, which relies on the colored recipe
                         // types being consecutive in the enum.
                         int color = message.color - 1;
-                        _consumableRecipeTypes.Add(Recipe.RecipeType.RecipeTypeTileObstacleVortex1 + color);
+                        _consumableRecipeTypes.Add(Recipe.RecipeType.RecipeTypeTile1 + color);
                     }
                     if (message.tileSlotPropertyType == (int)TileSlotPropertyType.Honey)
                     {
@@ -152,7 +152,7 @@ namespace Belsavel.Game
             // isBlastRemoval and fires no trigger. A fresh holder object is then taken from
             // GameObjectUtil and parented to the tile.
             gameObject = GameObjectUtil.GetGameObject();
-            parent.tileBehaviour.AddChild(gameObject.transform);
+            parent.tileBehaviour.AddChild(gameObject.transform, false);
 
             TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
 
@@ -293,7 +293,7 @@ namespace Belsavel.Game
             if (message.color != 0)
             {
                 int color = message.color - 1;
-                typesForQuestCounts.Add(Tile.TileType.TileTypeGopherObstacleVortex1 + color);
+                typesForQuestCounts.Add(Tile.TileType.TileTypeBreakableVortexMin + color);
             }
             
             if (message.tileSlotPropertyType == (int)TileSlotPropertyType.Honey)

@@ -3,13 +3,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using S8.Protobuf;
 
-using S8.Protobuf.Shared;
 
 using UnityEngine.SceneManagement;
 using Belsavel.Core;
-using Belsavel.Debug;
 using Belsavel.Puzzle;
 using UnityEngine.UI;
 
@@ -222,7 +219,7 @@ namespace Belsavel.Game
 				GameContextModel<AppConstantsMessage, AppConstants>.Instance.DefaultDeformMagnitude);
 			
 			tile.PrimaryProperty.DestroyGameObject(true, isRecipe, isBlastRemoval);
-			if (tile.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.PrimaryPropertyTypeVortex)
+			if (tile.PrimaryProperty.PropertyType() != TilePrimaryPropertyType.Vortex)
 			{	
 				tile.tileBehaviour.DestroyOrAddToObjectPool();
 			}
@@ -417,11 +414,11 @@ namespace Belsavel.Game
 				int yDiff = slot2.Y - slot1.Y;
 				if (yDiff == -1)
 				{
-					return slot1.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeWallTopSide);
+					return slot1.properties.ContainsKey(TileSlotPropertyType.WallTop);
 				}
 				else if (yDiff == 1)
 				{
-					return slot2.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeWallTopSide);
+					return slot2.properties.ContainsKey(TileSlotPropertyType.WallTop);
 				}
 			}
 			else if (slot1.Y == slot2.Y)
@@ -429,11 +426,11 @@ namespace Belsavel.Game
 				int xDiff = slot2.X - slot1.X;
 				if (xDiff == -1)
 				{
-					return slot2.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeWallLeftSide);
+					return slot2.properties.ContainsKey(TileSlotPropertyType.WallRight);
 				}
 				else if (xDiff == 1)
 				{
-					return slot1.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeWallLeftSide);
+					return slot1.properties.ContainsKey(TileSlotPropertyType.WallRight);
 				}
 			}
 			
@@ -526,16 +523,16 @@ namespace Belsavel.Game
 			var primaryType = TileObject.PrimaryProperty.PropertyType();
 			var otherPrimaryType = otherSlot.TileObject.PrimaryProperty.PropertyType();
 
-			if (primaryType != TilePrimaryPropertyType.PrimaryPropertyTypeCake &&
-				!(primaryType == TilePrimaryPropertyType.PrimaryPropertyTypeRecipeIngredient && TileObject.PrimaryProperty.CanBeRemoved()) &&
-				primaryType != TilePrimaryPropertyType.PrimaryPropertyTypeSpecial)
+			if (primaryType != TilePrimaryPropertyType.Colored &&
+				!(primaryType == TilePrimaryPropertyType.Morph && TileObject.PrimaryProperty.CanBeRemoved()) &&
+				primaryType != TilePrimaryPropertyType.Special)
 			{
 				return SpecialSwapType.None;
 			}
 			
-			if (otherPrimaryType != TilePrimaryPropertyType.PrimaryPropertyTypeCake &&
-				!(otherPrimaryType == TilePrimaryPropertyType.PrimaryPropertyTypeRecipeIngredient && otherSlot.TileObject.PrimaryProperty.CanBeRemoved()) &&
-				otherPrimaryType != TilePrimaryPropertyType.PrimaryPropertyTypeSpecial)
+			if (otherPrimaryType != TilePrimaryPropertyType.Colored &&
+				!(otherPrimaryType == TilePrimaryPropertyType.Morph && otherSlot.TileObject.PrimaryProperty.CanBeRemoved()) &&
+				otherPrimaryType != TilePrimaryPropertyType.Special)
 			{
 				return SpecialSwapType.None;
 			}
@@ -568,7 +565,7 @@ namespace Belsavel.Game
 		{
 			AffectedProperties affectedProperties = new AffectedProperties();
 
-			if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeGravestone))
+			if (properties.ContainsKey(TileSlotPropertyType.Chain))
 			{
 				return affectedProperties;
 			}
@@ -596,7 +593,7 @@ namespace Belsavel.Game
 			AffectedProperties affectedProperties = new AffectedProperties();
 			
 			
-			if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeGravestone))
+			if (properties.ContainsKey(TileSlotPropertyType.Chain))
 			{
 				return affectedProperties;
 			}
@@ -626,7 +623,7 @@ namespace Belsavel.Game
 				return false;
 			}
 			
-			if (!(TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeSpecial))
+			if (!(TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special))
 			{
 				return false;
 			}
@@ -663,8 +660,8 @@ namespace Belsavel.Game
 			{
 				foreach (var pair in properties)
 				{
-					if (pair.Value.PropertyType == TileSlotPropertyType.TileSlotPropertyTypeLock &&
-						TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeRecipeIngredient)
+					if (pair.Value.PropertyType == TileSlotPropertyType.Trapped &&
+						TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
 					{
 						return true;
 					}
@@ -695,12 +692,12 @@ namespace Belsavel.Game
 			{
 				foreach (var pair in properties)
 				{
-					if (TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeRecipeIngredient)
+					if (TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
 					{
 						continue;
 					}
 					
-					if (pair.Value.TileAffectedByAdjacentMatch() && pair.Key != TileSlotPropertyType.TileSlotPropertyTypeLock)
+					if (pair.Value.TileAffectedByAdjacentMatch() && pair.Key != TileSlotPropertyType.Trapped)
 					{
 						continue;
 					}
@@ -902,7 +899,7 @@ namespace Belsavel.Game
 			}
 
 			if (TileObject.PrimaryProperty != null &&
-				TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeFallingObstacle &&
+				TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.FallingObstacle &&
 			    Y < boardController.Board.Height - 1)
 			{
 				return;
@@ -913,7 +910,7 @@ namespace Belsavel.Game
 			MatchedTiles resultOfUpdateWithmatch = TileObject.UpdateWithMatches(boardController, _matchesThatAffectTile);
 
 			if (TileObject.PrimaryProperty != null &&
-				TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeGopher)
+				TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Gopher)
 			{
 				boardController.levelState.stunnedGopherThisTurn = true;
 			}
@@ -934,14 +931,14 @@ namespace Belsavel.Game
 
 			switch(TileObject.PrimaryProperty.PropertyType())
 			{
-				case TilePrimaryPropertyType.PrimaryPropertyTypeSpecial:
+				case TilePrimaryPropertyType.Special:
 					TilePrimaryPropertySpecial specialProperty = TileObject.PrimaryPropertyForType<TilePrimaryPropertySpecial>();
 					if (!specialProperty.specialTile.shouldNotApply && !specialProperty.specialTile.AutoActivate())
 					{
 						specialProperty.specialTile.Apply(this, boardController, resultOfUpdateWithmatch.activatingSpecial);
 					}
 					break;
-				case TilePrimaryPropertyType.PrimaryPropertyTypeVortex:
+				case TilePrimaryPropertyType.Vortex:
 					TilePrimaryPropertyVortex vortexProperty = TileObject.PrimaryPropertyForType<TilePrimaryPropertyVortex>();
 					for (var i = 0; i < vortexProperty.recipeIngredientsCollected.Count; ++i)
 					{
@@ -1014,7 +1011,7 @@ namespace Belsavel.Game
 			StartCoroutine(DestroyPropertyAfterDelay(property, isRecipe, delay));
 			
 			Tile.TileType tileType = property.TypeForQuestCounts();
-			if (tileType != Tile.TileType.TypeNone)
+			if (tileType != Tile.TileType.TileTypeNone)
 			{
 				int count = boardController.levelState.tileCounterCurrentMove.GetValueOrDefault(tileType);
 				boardController.levelState.tileCounterCurrentMove[tileType] = count + 1;
@@ -1110,19 +1107,19 @@ namespace Belsavel.Game
 		{
 			switch (bonusType)
 			{
-				case BonusType.BonusTypeColor:
+				case BonusType.BonusTypeTileRemover:
 					if (SlotType == TileSlot.Type.Blocked || 
 						SlotType == TileSlot.Type.Hole || 
 						SlotType == TileSlot.Type.Spawn)
 					{
 						return false;
 					}
-					if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeGravestone))
+					if (properties.ContainsKey(TileSlotPropertyType.Chain))
 					{
 						return false;
 					}
-					if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeBuilding) ||
-						properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeLock))
+					if (properties.ContainsKey(TileSlotPropertyType.Honey) ||
+						properties.ContainsKey(TileSlotPropertyType.Trapped))
 					{
 						return true;
 					}
@@ -1135,7 +1132,7 @@ namespace Belsavel.Game
 						return false;
 					}
 					break;
-				case BonusType.BonusTypeOrb:
+				case BonusType.BonusTypeTypeDestroyer:
 					if (TileObject == null)
 					{
 						return false;
@@ -1144,7 +1141,7 @@ namespace Belsavel.Game
 					{
 						return false;
 					}
-					if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeGravestone))
+					if (properties.ContainsKey(TileSlotPropertyType.Chain))
 					{
 						return false;
 					}
@@ -1152,7 +1149,7 @@ namespace Belsavel.Game
 					{
 						return false;
 					}
-					if (TileObject.TileColor == BasicTileColor.BasicTileColorNone)
+					if (TileObject.TileColor == Tile.Color.None)
 					{
 						return false;
 					}
@@ -1184,11 +1181,11 @@ namespace Belsavel.Game
 		
 		public bool HasCollectibleFallingObstacle()
 		{
-			if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeGravestone))
+			if (properties.ContainsKey(TileSlotPropertyType.Chain))
 			{
 				return false;
 			}
-			if (properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeCollector) && TileObject != null && TileObject.HasFallingObstaclePropertyType())
+			if (properties.ContainsKey(TileSlotPropertyType.DropTarget) && TileObject != null && TileObject.HasFallingObstaclePropertyType())
 			{
 				return true;
 			}
@@ -1215,8 +1212,8 @@ namespace Belsavel.Game
 		
 		public bool CanSpawnGopher()
 		{
-			if (TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeColor ||
-				TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.PrimaryPropertyTypeSpecial)
+			if (TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Colored ||
+				TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special)
 			{
 				return true;
 			}

@@ -44,7 +44,7 @@ namespace Belsavel.Game {
           this._blockedTileSlotPropertyTypes = new List<TileSlotPropertyType>();
           foreach(TileSlotPropertyType type in Enum.GetValues(typeof(TileSlotPropertyType))) {
             // Chain can't block any other chains
-            if(type == TileSlotPropertyType.TileSlotPropertyTypeChain) {
+            if(type == TileSlotPropertyType.Chain) {
               continue;
             }
             this._blockedTileSlotPropertyTypes.Add(type);
@@ -59,7 +59,7 @@ namespace Belsavel.Game {
 
     public override TileSlotPropertyType PropertyType {
       get {
-        return TileSlotPropertyType.TileSlotPropertyTypeChain;
+        return TileSlotPropertyType.Chain;
       }
     }
 
@@ -91,7 +91,7 @@ namespace Belsavel.Game {
       if(this.gameObject == null) {
         return;
       }
-      PrefabLoader.DestroyObject(this._prefabGameObject, "chain", GameContext.Instance.ObjectPoolLimits);
+      PrefabLoader.DestroyObject(this._prefabGameObject, "chain", GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
       GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
       if(shouldScore) {
         ScoreCalculator.TriggerScoreUpdatedForType(ScoreCalculator.ScoreType.PropertyRemoval);

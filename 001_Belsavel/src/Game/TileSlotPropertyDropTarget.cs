@@ -30,7 +30,7 @@ namespace Belsavel.Game
     
     public override TileSlotPropertyType PropertyType {
       get {
-        return TileSlotPropertyType.TileSlotPropertyTypeDropTarget;
+        return TileSlotPropertyType.DropTarget;
       }
     }
     
@@ -65,7 +65,7 @@ namespace Belsavel.Game
         return;
       }
 
-      PrefabLoader.DestroyObject(this._prefabGameObject, "drop_target", GameContext.Instance.ObjectPoolLimits);
+      PrefabLoader.DestroyObject(this._prefabGameObject, "drop_target", GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
       GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
       this.gameObject = null;
     }

@@ -10,26 +10,26 @@ namespace Belsavel.Game
     {
       TileSlotProperty tsp = null;
       switch(type) {
-      case TileSlotPropertyType.TileSlotPropertyTypeDropTarget:
+      case TileSlotPropertyType.DropTarget:
         tsp = new TileSlotPropertyDropTarget();
         break;
-      case TileSlotPropertyType.TileSlotPropertyTypeHoney:
+      case TileSlotPropertyType.Honey:
         tsp = new TileSlotPropertyHoney();
         break;
-      case TileSlotPropertyType.TileSlotPropertyTypeTrapped:
+      case TileSlotPropertyType.Trapped:
         tsp = new TileSlotPropertyTrapped();
         break;
-      case TileSlotPropertyType.TileSlotPropertyTypeButterfly:
+      case TileSlotPropertyType.Butterfly:
         tsp = new TileSlotPropertyButterfly();
         break;
-      case TileSlotPropertyType.TileSlotPropertyTypeWall:
-      case TileSlotPropertyType.TileSlotPropertyTypeBigWall:
+      case TileSlotPropertyType.WallRight:
+      case TileSlotPropertyType.WallTop:
         tsp = new TileSlotPropertyWall();
         break;
-      case TileSlotPropertyType.TileSlotPropertyTypeChain:
+      case TileSlotPropertyType.Chain:
         tsp = new TileSlotPropertyChain();
         break;
-      case TileSlotPropertyType.TileSlotPropertyTypePlate:
+      case TileSlotPropertyType.Plate:
         tsp = new TileSlotPropertyPlate();
         break;
       default:

@@ -54,7 +54,7 @@ namespace Belsavel.Game
 
     public override TileSlotPropertyType PropertyType {
       get {
-        return TileSlotPropertyType.TileSlotPropertyTypeHoney;
+        return TileSlotPropertyType.Honey;
       }
     }
 
@@ -92,19 +92,19 @@ namespace Belsavel.Game
         TilePrimaryPropertyType propertyType = slot.TileObject.PrimaryProperty.PropertyType();
         bool shouldNotUpdateDueToTileType = true;
         switch(propertyType) {
-        case TilePrimaryPropertyType.TilePrimaryPropertyTypeFilled:
-        case TilePrimaryPropertyType.TilePrimaryPropertyTypeFlower:
-        case TilePrimaryPropertyType.TilePrimaryPropertyTypePinata:
+        case TilePrimaryPropertyType.Colored:
+        case TilePrimaryPropertyType.Special:
+        case TilePrimaryPropertyType.Breakable:
           shouldNotUpdateDueToTileType = false;
           break;
-        case TilePrimaryPropertyType.TilePrimaryPropertyTypeMorph:
+        case TilePrimaryPropertyType.Morph:
           TilePrimaryPropertyMorph morphProperty = (TilePrimaryPropertyMorph)slot.TileObject.PrimaryProperty;
           var morphColor = (Tile.Color)morphProperty.message.color;
-          if(morphColor >= Tile.Color.TileColorCyan && morphColor <= Tile.Color.TileColor6) {
+          if(morphColor >= Tile.Color.Color1 && morphColor <= Tile.Color.Color6) {
             shouldNotUpdateDueToTileType = false;
           } else if(match.activatingSpecial != null) {
-            if(match.activatingSpecial.specialTileType != SpecialTileType.TypeClear
-            || match.activatingSpecial.specialSwapType != SpecialSwapType.TypeClear) {
+            if(match.activatingSpecial.specialTileType != SpecialTileType.None
+            || match.activatingSpecial.specialSwapType != SpecialSwapType.None) {
               shouldNotUpdateDueToTileType = false;
             }
           }
@@ -118,14 +118,14 @@ namespace Belsavel.Game
       } else {
         return false;
       }
-      if(slot.properties.ContainsKey(TileSlotPropertyType.TileSlotPropertyTypeTrapped)) {
+      if(slot.properties.ContainsKey(TileSlotPropertyType.Trapped)) {
         return false;
       }
 
       float delay = 0.0f;
       bool shouldUpdateMaterial = true;
       bool shouldPlayParticle = true;
-      if(match.activatingSpecial != null && match.activatingSpecial.bonusType == MatchBonusType.MatchBonusTypeCellReinforcement) {
+      if(match.activatingSpecial != null && match.activatingSpecial.bonusType == BonusType.BonusTypeTileRemover) {
         this.message.count = 1;
         shouldUpdateMaterial = false;
         shouldPlayParticle = false;
@@ -143,7 +143,7 @@ namespace Belsavel.Game
       if(this.gameObject == null) {
         return;
       }
-      PrefabLoader.DestroyObject(this._prefabGameObject, "honey_bg", GameContext.Instance.ObjectPoolLimits);
+      PrefabLoader.DestroyObject(this._prefabGameObject, "honey_bg", GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
       GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
       if(shouldScore) {
         ScoreCalculator.TriggerScoreUpdatedForType(ScoreCalculator.ScoreType.PropertyRemoval);

@@ -59,7 +59,7 @@ namespace Belsavel.Game
     
     public override TileSlotPropertyType PropertyType {
       get {
-        return TileSlotPropertyType.TileSlotPropertyTypePlate;
+        return TileSlotPropertyType.Plate;
       }
     }
     
@@ -96,7 +96,7 @@ namespace Belsavel.Game
       if(this.gameObject == null) {
         return;
       }
-      PrefabLoader.DestroyObject(this._prefabGameObject, "plate", GameContext.Instance.ObjectPoolLimits);
+      PrefabLoader.DestroyObject(this._prefabGameObject, "plate", GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
       GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
       if(shouldScore) {
         ScoreCalculator.TriggerScoreUpdatedForType(ScoreCalculator.ScoreType.PropertyRemoval);

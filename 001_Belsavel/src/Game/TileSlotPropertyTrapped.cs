@@ -37,7 +37,7 @@ namespace Belsavel.Game
 
 		public override TileSlotPropertyType PropertyType {
 			get {
-				return TileSlotPropertyType.TileSlotPropertyTypeTrapped;
+				return TileSlotPropertyType.Trapped;
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace Belsavel.Game
 				return;
 			}
 
-			PrefabLoader.DestroyObject(_prefabGameObject, "trapped", GameContext.Instance.ObjectPoolLimits);
+			PrefabLoader.DestroyObject(_prefabGameObject, "trapped", GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
 
 			GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
 

@@ -104,10 +104,10 @@ namespace Belsavel.Game
 						continue;
 					}
 
-					if(message.GetPropertyType() == TileSlotPropertyType.TileSlotPropertyTypeWallRight && matchSlot.X == slot.X + 1) {
+					if(message.GetPropertyType() == TileSlotPropertyType.WallRight && matchSlot.X == slot.X + 1) {
 						containsAdjacentMatch = true;
 						break;
-					} else if(message.GetPropertyType() == TileSlotPropertyType.TileSlotPropertyTypeWallTop && matchSlot.Y == slot.Y - 1) {
+					} else if(message.GetPropertyType() == TileSlotPropertyType.WallTop && matchSlot.Y == slot.Y - 1) {
 						containsAdjacentMatch = true;
 						break;
 					}
@@ -117,9 +117,9 @@ namespace Belsavel.Game
 					return false;
 				}
 			} else {
-				if(message.GetPropertyType() == TileSlotPropertyType.TileSlotPropertyTypeWallRight && !match.activatingSpecial.affectedRows.Contains(slot.Y)) {
+				if(message.GetPropertyType() == TileSlotPropertyType.WallRight && !match.activatingSpecial.affectedRows.Contains(slot.Y)) {
 					return false;
-				} else if(message.GetPropertyType() == TileSlotPropertyType.TileSlotPropertyTypeWallTop && !match.activatingSpecial.affectedColumns.Contains(slot.X)) {
+				} else if(message.GetPropertyType() == TileSlotPropertyType.WallTop && !match.activatingSpecial.affectedColumns.Contains(slot.X)) {
 					return false;
 				}
 			}
@@ -142,7 +142,7 @@ namespace Belsavel.Game
 				return;
 			}
 
-			PrefabLoader.DestroyObject(_prefabGameObject, "wall", GameContext.Instance.ObjectPoolLimits);
+			PrefabLoader.DestroyObject(_prefabGameObject, "wall", GameContextModel<AppConstantsMessage, AppConstants>.Instance.ObjectPoolLimits);
 			GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
 
 			if(shouldScore) {
@@ -191,13 +191,13 @@ namespace Belsavel.Game
 		}
 
 		public override bool TilesCanBeSwapped(Tile tile, Tile otherTile) {
-			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.TileSlotPropertyTypeWallRight) {
+			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.WallRight) {
 				if(tile.SlotY != otherTile.SlotY) {
 					return true;
 				} else if(tile.SlotX > otherTile.SlotX) {
 					return true;
 				}
-			} else if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.TileSlotPropertyTypeWallTop) {
+			} else if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.WallTop) {
 				if(tile.SlotX != otherTile.SlotX) {
 					return true;
 				} else if(tile.SlotY < otherTile.SlotY) {
@@ -217,7 +217,7 @@ namespace Belsavel.Game
 		}
 
 		public override void PlayRemovalParticles(GameObject parent) {
-			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.TileSlotPropertyTypeWallRight) {
+			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.WallRight) {
 				PrefabLoader.InstantiateOnObject(parent, "wall_frag_v");
 			} else {
 				PrefabLoader.InstantiateOnObject(parent, "wall_frag_h");
@@ -291,7 +291,7 @@ namespace Belsavel.Game
 		IEnumerator BreakWallWithDelay(float delay) {
 			yield return new WaitForSeconds(delay);
 
-			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.TileSlotPropertyTypeWallRight) {
+			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.WallRight) {
 				PrefabLoader.InstantiateOnObject(this.gameObject, "wall_frag_v_1st");
 			} else {
 				PrefabLoader.InstantiateOnObject(this.gameObject, "wall_frag_h_1st");
@@ -309,7 +309,7 @@ namespace Belsavel.Game
 				return;
 			}
 				
-			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.TileSlotPropertyTypeWallRight) {
+			if(message.GetPropertyType() == Belsavel.Game.TileSlotPropertyType.WallRight) {
 				switch(message.count) {
 					case TileSlotPropertyWallMessageExtensions.PROPERTY_COUNT_0:
 						this.Renderer.enabled = false;

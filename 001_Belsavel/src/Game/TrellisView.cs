@@ -73,7 +73,7 @@ public class TrellisView : MonoBehaviour, IS8MeshDelegate, IConfigurable<Trellis
     void LoadAsset()
     {
         TrellisPbinUtils.SetupFramesForKey(_currentState, out _trellisAnimation.startFrame, out _trellisAnimation.endFrame);
-        if (_currentState == TrellisState.CloseIdle || _currentState == TrellisState.Unknown)
+        if (_currentState == TrellisState.CloseIdle || _currentState == TrellisState.OpenIdle)
         {
             _trellisAnimation.numberOfPlays = 0;
             _trellisAnimation.loopedAnimation = true;
@@ -109,7 +109,7 @@ public class TrellisView : MonoBehaviour, IS8MeshDelegate, IConfigurable<Trellis
 
     public void OpenTrellis()
     {
-        if (_currentState == TrellisState.Opening || _currentState == TrellisState.Unknown)
+        if (_currentState == TrellisState.Opening || _currentState == TrellisState.OpenIdle)
         {
             return;
         }

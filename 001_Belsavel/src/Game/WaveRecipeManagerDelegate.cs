@@ -55,7 +55,7 @@ namespace Belsavel.Game
           hasAllRecipes = true;
         }
         else if ( hudRecipe.babyController.babyView != null ) {
-          hudRecipe.babyController.babyView.SetRecipeBubbleHidden(true);
+          hudRecipe.babyController.babyView.SetRecipeBubbleHidden(true, false);
         }
       }
       if ( hasAllRecipes ) {

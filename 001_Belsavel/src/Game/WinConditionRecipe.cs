@@ -55,7 +55,7 @@ namespace Belsavel.Game {
             nearestVortex,
             pendingRemoval.recipeIngredient,
             pendingRemoval.slot, delay,
-            numberOfTiles: 1, numberOfTilesInMatch: 1
+            width: 1, height: 1
           );
         }
         else if ( usefulCollection.recipes.ContainsKey(pendingRemoval.index) ) {
@@ -66,7 +66,7 @@ namespace Belsavel.Game {
           }
 
           var delay = collectedTile.removalDelay + collectedTile.index * 0.05f;
-          gameController.AddFlyingRecipeAmount(this, collectedTile, delay, numberOfTiles: 1, numberOfTilesInMatch: 1);
+          gameController.AddFlyingRecipeAmount(this, collectedTile, delay, width: 1, height: 1);
         }
         else if (pendingRemoval.recipeIngredient.FulfillsRecipe(Recipe.RecipeType.RecipeTypeOrangutanBreakable) 
                    && pendingRemoval.match != null 
@@ -80,7 +80,7 @@ namespace Belsavel.Game {
             start,
             BabyView.exitPosition,
             pendingRemoval.recipeIngredient.FlyingIngredientImage,
-            delayStartTime: 0f);
+            delay: 0f);
         }
       }
 

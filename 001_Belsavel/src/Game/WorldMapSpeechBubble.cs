@@ -60,7 +60,7 @@ namespace Belsavel.Game
 			// be used with a higher resolution).
 			// Reference to GameBoardView performs a similar trick for the counters.
 
-			if (GameContextModel<AppConstants.ISharedConstants, AppConstants.SharedConstants>.Instance.IsFontsDowngradeRequired)
+			if (GameContextModel<Belsavel.Core.AppConstants.ISharedConstants, Belsavel.Core.AppConstants.SharedConstants>.Instance.IsFontsDowngradeRequired)
 			{
 				_rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, _rectTransform.rect.width * 1.5f);
 				_rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, _rectTransform.rect.height * 1.5f);

@@ -11,7 +11,6 @@ using Belsavel.Puzzle;
 using Belsavel.UI;
 using Belsavel.UI;
 using Belsavel.Game;
-using Belsavel.Player;
 using Belsavel.Audio;
 
 namespace Belsavel.Game

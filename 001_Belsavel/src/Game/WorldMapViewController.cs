@@ -3,11 +3,7 @@ using UnityEngine;
 using Belsavel.UI;
 using Belsavel.CurrencyShop;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.AssetConfiguration;
-using Belsavel.InventoryShop;
-using Belsavel.Game.MedalTrophy;
 using Belsavel.Game.UI;
-using Belsavel.Game.Quest;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.Energy;
 using Belsavel.BundlePacks;
@@ -139,7 +135,7 @@ namespace Belsavel.Game
 		public void ShowMiniMapDialog()
 		{
 			var viewController = new MiniMapViewController(ApplicationController.Instance.WorldMapController);
-			MiniMapViewController.Present(viewController);
+			MiniMapViewController.Present(viewController, ViewPresentation.Immediate);
 		}
 
 		public void PressedFacebookButton()
@@ -149,13 +145,13 @@ namespace Belsavel.Game
 		
 		public void PressedInboxButton()
 		{
-			SocialDialogHelper.ShowDialogWithType(SocialDialogType.Inbox);
+			SocialDialogHelper.ShowDialogWithType(SocialDialogType.Inbox, ViewPresentation.Immediate);
 		}
 
 		public void PressedCollectionButton()
 		{
 			var viewController = new CollectionBookController(mapController.CurrentWorldId);
-			CollectionBookController.Present(viewController);
+			CollectionBookController.Present(viewController, ViewPresentation.Immediate);
 		}
 
 	    public GameObject QuestSliderHolder()

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZALVEVO;
 using Belsavel.Core;
 using Belsavel.Game;
-using Belsavel.Game.CollectionBook;
 using Belsavel.Game.LimitedTimeEvents;
-using Belsavel.Core.AssetConfiguration;
-using Belsavel.Core.Funzio;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 
@@ -74,7 +70,7 @@ namespace Belsavel.Game
 
 				// Don't count Limited Time Event Worlds towards this calculation, as this method currently relies on level id order 
 				// being the unlock order, and these worlds don't comply.
-				if (!includeEventWorlds && world.id.IsLimitedTimeEventWorld())
+				if (!includeEventWorlds && AppLimitedTimeEventUtil.IsLimitedTimeEventWorld(world.id))
 				{
 					continue;
 				}

@@ -28,3 +28,13 @@ namespace Belsavel.GameModes
 
     } // end IGameModeListener
 } // end Belsavel.GameModes
+
+namespace Belsavel.GameModes
+{
+    /// <summary>
+    /// A game mode listener meant for one game mode, so listeners can be picked by mode.
+    /// </summary>
+    public interface IGameModeListener<T> : IGameModeListener where T : GameMode
+    {
+    }
+}

@@ -5,8 +5,6 @@ using UnityEngine;
 
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Serialization;
-using Belsavel.Core.FiniteStateMachine;
 using Belsavel.Core.Protobuf;
 using Belsavel.Currency;
 
@@ -62,7 +60,7 @@ namespace Belsavel.Items
                 switch (rewardItem.rewardType)
                 {
                     case RewardItemMessage.ItemRewardType.CASH:
-                        RegisterCurrency(CurrencyType.Cash, cellBoardItem.BaseItem.itemId);
+                        RegisterCurrency(CurrencyType.CASH, cellBoardItem.BaseItem.itemId);
                         break;
                 }
             }
@@ -94,7 +92,7 @@ namespace Belsavel.Items
             {
                 return _itemIdToCurrencyTypeMap.GetValueOrDefault(itemId);
             }
-            return CurrencyType.Invalid;
+            return CurrencyType.NONE;
         }
 
         public List<ICellBoardItemMessage> GetCellBoardItemsWithEntity(int entityId)

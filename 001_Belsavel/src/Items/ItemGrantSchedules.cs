@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Serialization;
 using Belsavel.Core.Protobuf;
 using Belsavel.Core;
 

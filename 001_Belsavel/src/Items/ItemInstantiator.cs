@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Belsavel.Core;
-using Belsavel.Core.FiniteStateMachine;
 
 using System;
 using Belsavel.Core.Protobuf;

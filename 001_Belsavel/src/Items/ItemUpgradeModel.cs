@@ -23,7 +23,7 @@ namespace Belsavel.Items
                 _partsForUpgrade.AppendParts(_upgradedInventoryItem.CellBoardItem.parts);
                 if (_upgradedInventoryItem.CellBoardItem.cost > 0)
                 {
-                    _partsForUpgrade.AppendCurrencyPart(Currency.CurrencyType.Cash, _upgradedInventoryItem.CellBoardItem.cost);
+                    _partsForUpgrade.AppendCurrencyPart(Currency.CurrencyType.CASH, _upgradedInventoryItem.CellBoardItem.cost);
                 }
             }
         }
@@ -89,7 +89,7 @@ namespace Belsavel.Items
         public bool BuyAllParts()
         {
             int requiredFavor = BuyAllCost;
-            if (!Currency.CurrencyManager.Instance.CheckIfUserCanAfford(requiredFavor, Currency.CurrencyType.Favor))
+            if (!Currency.CurrencyManager.Instance.CheckIfUserCanAfford(requiredFavor, Currency.CurrencyType.FAVORPOINTS))
             {
                 return false;
             }
@@ -103,7 +103,7 @@ namespace Belsavel.Items
             Core.ChangeEvents.ChangeEventController.Instance.AddChangeEvent(changeEvent);
 
             PartsForUpgrade.GrantAll();
-            Currency.CurrencyManager.Instance.SpendCurrency(requiredFavor, Currency.CurrencyType.Favor);
+            Currency.CurrencyManager.Instance.SpendCurrency(requiredFavor, Currency.CurrencyType.FAVORPOINTS);
             UpgradeModelChanged(this);
             return true;
         }
@@ -112,7 +112,7 @@ namespace Belsavel.Items
         {
             get
             {
-                return Currency.CurrencyManager.Instance.CurrencyMissing(BuyAllCost, Currency.CurrencyType.Favor);
+                return Currency.CurrencyManager.Instance.CurrencyMissing(BuyAllCost, Currency.CurrencyType.FAVORPOINTS);
             }
         }
 

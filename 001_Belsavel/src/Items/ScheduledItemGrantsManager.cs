@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Belsavel.CellBoard;
 using Belsavel.Core.ChangeEvents;
-using Belsavel.Core.Dictionary;
 using Belsavel.Core.GameContext;
 using Belsavel.Items.ChangeEvents;
 using UnityEngine;

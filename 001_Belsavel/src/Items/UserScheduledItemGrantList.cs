@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Serialization;
 using Belsavel.Core.Protobuf;
 
 namespace Belsavel.Items

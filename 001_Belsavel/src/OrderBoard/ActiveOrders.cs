@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Core.Data;
-using Belsavel.SharedBoard;
 
 namespace Belsavel.OrderBoard
 {

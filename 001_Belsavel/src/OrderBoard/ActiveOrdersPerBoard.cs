@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.SharedBoard;
 using UnityEngine;
-using SharedMessages = Belsavel.SharedBoard.UnityCastleDataModels.ObjectCoreData;
 
 namespace Belsavel.OrderBoard
 {

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.Core;
-using Belsavel.Protobuf.Messages;
-using LogManager = Belsavel.Core.Tracking.Game.LogManager;
 using Belsavel.Core.GameContext;
 using System;
 using System.Runtime.CompilerServices;

@@ -1,8 +1,6 @@
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.SharedBoard;
-using SharedMessages = Belsavel.SharedBoard.UnityCastleDataModels.ObjectCoreData;
 
 namespace Belsavel.OrderBoard
 {

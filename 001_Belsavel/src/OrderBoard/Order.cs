@@ -1,11 +1,8 @@
-using Belsavel.Protobuf.Messages;
 using Belsavel.Items;
 using Belsavel.OrderBoard;
-using Com.Clash.Proto.Messages;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
 
-using ClashOrderBoardVariables = Com.Clash.Proto.Messages.OrderBoardVariables;
 
 using Belsavel.OrderEntityComponentSystem;
 

@@ -1,12 +1,9 @@
 using UnityEngine;
-using Belsavel.SharedBoard;
 using Belsavel.CellBoard;
 using ProtoBuf;
-using S8Notification;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.Items;
-using SharedMessages = Belsavel.SharedBoard.UnityCastleDataModels.ObjectCoreData;
 
 namespace Belsavel.OrderBoard
 {

@@ -1,4 +1,3 @@
-using Belsavel.Protobuf.Messages;
 
 namespace Belsavel.OrderBoard
 {

@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Belsavel.Board;
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Currency;
 using Belsavel.Items;
 using Belsavel.OrderEntityComponentSystem;
-using Belsavel.SharedBoard;
 using UnityEngine;
 
 namespace Belsavel.OrderBoard

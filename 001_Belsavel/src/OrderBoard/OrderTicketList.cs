@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belsavel.Core;
-using Belsavel.SharedBoard;
 
 namespace Belsavel.OrderBoard
 {

@@ -34,7 +34,7 @@ namespace Belsavel.PerformanceTracking
                     // persistent singleton, and you are switching scenes, then that means there's more than one performanc
                     // e tracker instance in that scene and you should fix
                     // (BUT DONT DESTROY BECAUSE SOMETHING ALWAYS RELIES ON FIRST ONE)
-                    DebugUtils.LogWarning("Already assigned PerfTracker, do not create a new one");
+                    Debug.LogWarning("Already assigned PerfTracker, do not create a new one");
                 }
                 _performanceTracker = value;
                 DontDestroyOnLoad(_performanceTracker);

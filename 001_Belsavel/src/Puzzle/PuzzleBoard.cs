@@ -380,5 +380,10 @@ namespace Belsavel.Puzzle
     }
 
     public T Current { get { return (T)_slots[_xPosition, _yPosition]; } }
+
+    public SlotWithTileEnumerator<T> GetEnumerator()
+    {
+      return this;
+    }
   }
 }

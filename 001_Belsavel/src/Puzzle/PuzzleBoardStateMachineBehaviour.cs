@@ -1,6 +1,5 @@
 namespace Belsavel.Puzzle
 {
-    using Belsavel.Star2.Puzzle;
     using UnityEngine;
 
     /// <summary>

@@ -12,18 +12,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Belsavel.Core;
-using Belsavel.Core.Extensions;
 
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.GoogleAnalytics;
-using Belsavel.Core.Logging;
 
 using Belsavel.Social;
-using Belsavel.Social.GiftingData;
 
 namespace Belsavel.Puzzle
 {

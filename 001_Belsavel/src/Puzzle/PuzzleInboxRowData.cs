@@ -4,9 +4,6 @@ namespace Belsavel.Puzzle
     using System.Collections.Generic;
     using Belsavel.Core;
     using Belsavel.Core.GameContext;
-    using Belsavel.Puzzle.Action;
-    using Belsavel.Puzzle.Proto;
-    using Belsavel.Proto;
     using Belsavel.Social;
     using Belsavel.UI;
     using UnityEngine;

@@ -13,11 +13,9 @@ using System;
 using UnityEngine;
 
 using Belsavel.Core;
-using Belsavel.Core.Extensions;
 using Belsavel.Core.GameContext;
 using Belsavel.Levels;
 using Belsavel.Gate;
-using Belsavel.Core.Logging;
 
 namespace Belsavel.Puzzle
 {

@@ -4,11 +4,6 @@ namespace Belsavel.Puzzle
     using Belsavel.Core;
     using Belsavel.Core.ChangeEvents;
     using Belsavel.Core.GameContext;
-    using Belsavel.Core.Iap;
-    using Belsavel.Core.UI;
-    using Belsavel.Proto;
-    using Belsavel.Puzzle.Action;
-    using Belsavel.Puzzle.Proto;
     using Belsavel.Social;
     using Belsavel.UI;
     using UnityEngine;

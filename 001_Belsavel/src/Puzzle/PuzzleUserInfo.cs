@@ -3,12 +3,7 @@ namespace Belsavel.Puzzle
     using Belsavel.Core;
     using Belsavel.Core.ChangeEvents;
     using Belsavel.Core.GameContext;
-    using Belsavel.Core.Iap;
-    using Belsavel.Proto;
-    using Belsavel.Puzzle.Action;
-    using Belsavel.Puzzle.Proto;
     using Belsavel.Social;
-    using Belsavel.Star2.Puzzle;
     using System.Collections.Generic;
 
     /// <summary>

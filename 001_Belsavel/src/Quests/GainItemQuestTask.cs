@@ -22,7 +22,7 @@ namespace Belsavel.Quests
 		List<IRequirementMatcher> ICraftQuestTask.Criteria { get { return Criteria; } }
 		
 		// ----------------------------------------------------------------------------
-		public GainItemQuestTask( GameContext.QuestTaskMessage message, IQuest quest) : base(message,quest)
+		public GainItemQuestTask( Core.GameContext.QuestTaskMessage message, IQuest quest) : base(message,quest)
 		{
 		}
 		

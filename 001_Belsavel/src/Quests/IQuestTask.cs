@@ -39,4 +39,15 @@ namespace Belsavel.Quests
 		void UpdateProgressAndCompleteIfNeeded();
 		bool UpdateProgress();
 	}
+
+	public static class IQuestTaskExtensions
+	{
+		/// <summary>
+		/// Identifies a task by its quest and its index in the quest.
+		/// </summary>
+		public static int GetTaskHashCode(this IQuestTask task)
+		{
+			return unchecked(task.QuestId * 397 ^ task.TaskIndex);
+		}
+	}
 }

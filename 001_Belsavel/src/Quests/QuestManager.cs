@@ -425,7 +425,7 @@ namespace Belsavel.Quests
                 // No expiration reward price is not a valid number.
                 return false;
 
-            if (!Currency.CurrencyManager.Instance.CheckIfUserCanAfford(rewardFavorCost, Currency.CurrencyType.Favor))
+            if (!Currency.CurrencyManager.Instance.CheckIfUserCanAfford(rewardFavorCost, Currency.CurrencyType.FAVORPOINTS))
             {
                 return false;
             }
@@ -452,7 +452,7 @@ namespace Belsavel.Quests
             {
                 rewardFavorCost = GetFinalChainExpirationRewardFavorCost(quest);
 
-                Currency.CurrencyManager.Instance.SpendCurrency(rewardFavorCost, Currency.CurrencyType.Favor);
+                Currency.CurrencyManager.Instance.SpendCurrency(rewardFavorCost, Currency.CurrencyType.FAVORPOINTS);
 
                 if (IsChainQuest(quest))
                 {

@@ -307,7 +307,7 @@ namespace Belsavel.Quests
         {
             // Currency is spent before anything else; if the quest has expired or the spend fails
             // nothing changes and false is returned.
-            if (!_quest.IsExpired && CurrencyManager.Instance.SpendCurrency(SkipCost, CurrencyType.Repp))
+            if (!_quest.IsExpired && CurrencyManager.Instance.SpendCurrency(SkipCost, CurrencyType.FAVORPOINTS))
             {
                 // SkipCost is read again here after the currency was spent; progress has not
                 // changed yet, so it gives the same amount that was charged.

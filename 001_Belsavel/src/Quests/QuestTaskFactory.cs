@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using System.Linq;
 using Belsavel.LorreNo;
 using Belsavel.Events;
 using Belsavel.Core;

@@ -2,7 +2,6 @@ using Belsavel.Events;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using UnityEngine;
 
 using Belsavel.LorreNo;

@@ -45,7 +45,7 @@ namespace Belsavel.Quests
             
             // The coins are deducted here, before progress is added; this handler both charges and
             // counts.
-            CurrencyManager.Instance.SpendCurrency(spendEvent.coinsSpent, CurrencyType.Coin);
+            CurrencyManager.Instance.SpendCurrency(spendEvent.coinsSpent, CurrencyType.CASH);
             
             // Progress is additive: spending 30 and then 20 gives 50.
             AddToProgress(spendEvent.coinsSpent);

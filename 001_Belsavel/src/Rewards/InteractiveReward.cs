@@ -4,7 +4,7 @@
  * set duration. Collecting asks the manager's position finder for the on-screen counter's rect,
  * and a copy of the pickup flies there. If no rect comes back, or pickups are hidden, the pickup
  * finishes at once. PRE_COLLECT rewards are credited in Show, and the shown counters are offset
- * until the pickup completes. POST_COLLECT rewards are credited only on completion. A static
+ * until the pickup completes. ON_COLLECT rewards are credited only on completion. A static
  * counter shared by all pickups hides their camera layer while it is above zero.
  */
 using System;
@@ -230,9 +230,9 @@ namespace Belsavel.Rewards
         /// </summary>
         static private void CollectionComplete(IReward reward, RewardApplyType rewardApplyType, Action completionCallback)
         {
-            // POST_COLLECT credits the reward here. PRE_COLLECT was already credited in Show, so
+            // ON_COLLECT credits the reward here. PRE_COLLECT was already credited in Show, so
             // it only removes the display offset. Any other apply type only runs the callback.
-            if (rewardApplyType == RewardApplyType.POST_COLLECT)
+            if (rewardApplyType == RewardApplyType.ON_COLLECT)
             {
                 reward.Apply();
             }

@@ -2,7 +2,6 @@
  * Defines the string names of the image sizes, and makes square the default.
  */
 using Belsavel.Core;
-using Belsavel.Utilities;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;

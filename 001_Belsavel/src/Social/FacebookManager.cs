@@ -10,7 +10,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Utilities;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
 using Belsavel.UI;

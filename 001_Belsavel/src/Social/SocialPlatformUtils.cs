@@ -10,8 +10,8 @@
 using System;
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Utilities;
 using Belsavel.Core.SocialSignOn;
+using Belsavel.S8Log;
 using Belsavel.Core.API;
 using Belsavel.Core.GameContext;
 using Belsavel.UI;
@@ -183,7 +183,7 @@ namespace Belsavel.Social
             if (wasAuthenticated) {
                 // The server sign-in runs asynchronously, and its result arrives in
                 // DidSignInToSocialPlatform.
-                SocialSignOnManager.Instance.SignInToNetwork(GetNetworkName(), GetNetworkId(), DidSignInToSocialPlatform);
+                SocialSignOnManager.Instance.SignInToNetwork(GetNetworkName(), GetNetworkId(), (success, response) => DidSignInToSocialPlatform(success, response, false));
             }
             else
             {

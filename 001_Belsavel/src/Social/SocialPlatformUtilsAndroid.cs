@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using Belsavel.Core;
-using Belsavel.Utilities;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;

@@ -8,7 +8,6 @@ using UnityEngine;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Items;
-using Belsavel.Utilities;
 
 namespace Belsavel.Summaries
 {    

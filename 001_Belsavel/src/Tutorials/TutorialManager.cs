@@ -270,7 +270,7 @@ namespace Belsavel.Tutorials {
 			public void UpdateTutorialProgress(int tutorialId, int stepId) {
 				UserTutorialProgressMessage progress = LoadById(tutorialId);
 				progress.stepId = stepId;
-				progress.State = TutorialProgressState.Progress;
+				progress.State = TutorialProgressState.Started;
 				SaveProgress(progress);
 
 				TutorialProgressUpdatedChangeEventMessage changeMessage = new TutorialProgressUpdatedChangeEventMessage(tutorialId, stepId);

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Belsavel.UI.Interfaces;
 using Belsavel.Core;
 
 
@@ -194,6 +193,40 @@ namespace Belsavel.UI
 					});
 			}
 
+		}
+
+
+		/// <summary>
+		/// Sets up again the element showing the given data index, if one is allocated.
+		/// </summary>
+		public void ReloadIndex(int index)
+		{
+			for( int i = 0; i < Content.childCount; ++i )
+			{
+				GameObject element = Content.GetChild(i).gameObject;
+				if( element.name == index.ToString() )
+				{
+					OnElementHide( index, element );
+					OnElementShow( index, element );
+				}
+			}
+		}
+
+
+		/// <summary>
+		/// Cleans up every allocated element; their names hold the data index they show.
+		/// </summary>
+		public void Cleanup()
+		{
+			for( int i = 0; i < Content.childCount; ++i )
+			{
+				GameObject element = Content.GetChild(i).gameObject;
+				int elementId;
+				if( int.TryParse( element.name, out elementId ) )
+				{
+					OnElementHide( elementId, element );
+				}
+			}
 		}
 
 

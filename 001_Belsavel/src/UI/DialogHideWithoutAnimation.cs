@@ -1,4 +1,3 @@
-using FormationArena.State;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Belsavel.UI.Interfaces;
 
 
 namespace Belsavel.UI

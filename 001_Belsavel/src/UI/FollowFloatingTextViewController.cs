@@ -6,7 +6,6 @@
  * reused view stops tracking this target.
  */
 using UnityEngine;
-using ZALVEVO.Internal.Infrastructure;
 using Belsavel.Core;
 
 namespace Belsavel.UI

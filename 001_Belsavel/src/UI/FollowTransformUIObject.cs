@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Belsavel.Core;
 
 namespace Belsavel.UI
 {

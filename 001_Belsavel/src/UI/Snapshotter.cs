@@ -9,7 +9,6 @@
 using System;
 using System.Collections.Generic;
 using Belsavel.Core;
-using S8Unity;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;

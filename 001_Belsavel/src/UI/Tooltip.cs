@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.InputHandling;
-using FormationArena.UI;
-using FormationArena;
 
 namespace Belsavel.UI
 {

@@ -344,6 +344,10 @@ namespace Belsavel.UI
         // Handles the process next coroutine
         IEnumerator ProcessNextAtEndOfFrame()
         {
+            // Yield before anything else: a coroutine runs synchronously up to its first yield, and
+            // finishing there would clear _processNextCoroutine before ProcessNext stores it.
+            yield return new WaitForEndOfFrame();
+
             // Wait if there are any child queued views pending processing
             while (this._queuedViewsPendingProcessing > 0)
             {

@@ -1,34 +1,17 @@
-using Belsavel.DisplayNotice;
-using Belsavel.Game;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
 namespace Belsavel.UI
 {
-  public static class ViewTypePriority
+  public static partial class ViewTypePriority
   {
     // _sharedPriorities must be initialized first in order to pick up all of the new priorities in DisplayNotice via reflection
-    private static Dictionary<Type, int> _appPriorities;
+    // The notice and app priorities are in ViewTypePriority.App.cs, beside the types they name.
     private static Dictionary<Type, int> _sharedPriorities;
     static ViewTypePriority()
     {
-      _sharedPriorities = new Dictionary<Type, int>
-      {
-        { typeof(INoticeViewController), 0 },
-      };
-
-      // Type of View => Priority
-      _appPriorities = new Dictionary<Type, int>
-      {
-        { typeof(LevelStartViewController), 1 },
-        { typeof(LevelCompletionViewController), 1 },
-        { typeof(Game.Gate.GateDialogViewController), 2 },
-        { typeof(Game.LimitedTimeEvents.AppLimitedTimeEventCompleteDialogViewController), 3 },
-        { typeof(Game.LimitedTimeEvents.AppLimitedTimeEventDialogViewController), 3 },
-        { typeof(Game.LimitedTimeEvents.AppLimitedTimeEventExpiredDialogViewController), 3 },
-        { typeof(Game.LimitedTimeEvents.AppLimitedTimeEventExpiringDialogViewController), 4 },
-      };
+      _sharedPriorities = new Dictionary<Type, int>();
 
       // Update sharedPriorities with Shared and New AppPriorities
       FieldInfo[] priorityFields = typeof(ViewTypePriority).GetFields(BindingFlags.Static | BindingFlags.NonPublic);

@@ -358,6 +358,7 @@ namespace Belsavel.Loot
 public interface ILootDropChangeEvent
 {
 	string LootHashPrefix();
+	string EventName();
 	Vector3 DropPosition();
 }
 }

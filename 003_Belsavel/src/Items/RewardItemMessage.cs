@@ -1,7 +1,6 @@
 using System;
 
 using Belsavel.Core.GameContext;
-using Belsavel.Core.GameModel;
 using Belsavel.Core.Protobuf;
 
 

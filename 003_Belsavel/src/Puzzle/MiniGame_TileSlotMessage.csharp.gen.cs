@@ -1,7 +1,6 @@
 using System;
 using Belsavel.Core.Protobuf;
 using ProtoBuf;
-using Belsavel.MiniGame;
 
 namespace Belsavel.Puzzle
 {

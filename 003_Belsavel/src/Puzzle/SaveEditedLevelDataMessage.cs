@@ -1,5 +1,6 @@
 using ProtoBuf;
 
+using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.Protobuf;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using ProtoBuf;
 
+using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.Protobuf;

@@ -7,7 +7,7 @@
  * cleanup happens when OnViewDismiss is called back.
  */
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using Belsavel.Core;
 using UnityEngine;
 

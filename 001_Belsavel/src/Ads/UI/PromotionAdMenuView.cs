@@ -1,7 +1,6 @@
 using UnityEngine;
 using Belsavel.UI;
 using Belsavel.Core;
-using Belsavel.Core.Controllers;
 
 namespace Belsavel.Ads.UI {
 	public class PromotionAdMenuView : PromotionAdsLauncher, IConfigurable<PromotionAdMenuViewController> {

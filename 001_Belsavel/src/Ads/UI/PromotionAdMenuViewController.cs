@@ -9,7 +9,7 @@
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -130,7 +130,7 @@ namespace Belsavel.BundlePacks.UI {
 		}
 		
 		private string FormatTime(int seconds) {
-			return AppStrings.Instance.StringForKey("BUNDLEPACKS:ENDS_IN", seconds.FormatInHMS());
+			return AppStrings.Instance.StringForKey("BUNDLEPACKS:ENDS_IN", TimeUtils.FormatInHMS(seconds));
 		}
 		
 		public void Purchase() {

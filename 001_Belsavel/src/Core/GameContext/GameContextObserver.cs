@@ -40,7 +40,7 @@ namespace Belsavel.Core.GameContext
             return propertyName;
         }
 
-        private void OnDestroy()
+        protected virtual void OnDestroy()
         {
             if (_unsubscriber != null)
             {

@@ -7,7 +7,6 @@ using Belsavel.S8Log;
 using Belsavel.Social;
 using Belsavel.PerformanceTracking;
 using Belsavel.Core.SocialSignOn;
-using Belsavel.Social.Analytics.Implementation;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Belsavel.Core.GameContext;
@@ -70,7 +69,7 @@ namespace Belsavel.Core.Initialization
                 return;
             }
 
-            GameContextModelLoader loader = GameContextModelLoaderFactory.GetGameContextModelLoader();
+            IGameContextModelLoader loader = GameContextModelLoaderFactory.GetGameContextModelLoader();
             loader.LoadModels(gcController);
 
             InitializableObjectManager.InstantiateAndInitializeObjects("Prefabs/Initialization/Managers/PreLoginInit", false, transform);

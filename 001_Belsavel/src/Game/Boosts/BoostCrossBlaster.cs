@@ -52,7 +52,7 @@ namespace Belsavel.Game.Boosts
                 removalDelay = BoardAnimationBoostCrossBlaster.animationDuration,
                 specialTileType = SpecialTileType.CrossBlaster,
                 origin = slot,
-                bonusType = BonusType.BonusTypeTransformBombGeneric,
+                bonusType = BonusType.BonusTypeCrossBlaster,
                 affectedRows = affectedRows,
                 affectedColumns = affectedColumns,
             };

@@ -33,7 +33,7 @@ namespace Belsavel.Game.Boosts
         private void ReplaceTilePrimaryProperty(Tile tileObject)
         {
             TilePrimaryPropertySpecialMessage tilePropMessage = new TilePrimaryPropertySpecialMessage();
-            tilePropMessage.specialType = (int)BoostType.BoostTypeBomb;
+            tilePropMessage.specialType = (int)SpecialTileType.Bomb;
             tilePropMessage.tileColor = (int)tileObject.TileColor;
             ITilePrimaryProperty tileProp = new TilePrimaryPropertySpecial();
             tileProp.SetupWithMessage(tilePropMessage);

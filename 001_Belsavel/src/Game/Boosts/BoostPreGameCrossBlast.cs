@@ -31,7 +31,7 @@ namespace Belsavel.Game.Boosts
         private void ReplaceTilePrimaryProperty(Tile tileObject)
         {
             TilePrimaryPropertySpecialMessage tilePropMessage = new TilePrimaryPropertySpecialMessage();
-            tilePropMessage.specialType = (int)BoostType.BoostTypeCrossBlast;
+            tilePropMessage.specialType = (int)SpecialTileType.CrossBlaster;
             tilePropMessage.tileColor = (int)tileObject.TileColor;
             ITilePrimaryProperty tileProp = new TilePrimaryPropertySpecial();
             tileProp.SetupWithMessage(tilePropMessage);

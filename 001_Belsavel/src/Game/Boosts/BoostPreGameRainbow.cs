@@ -33,7 +33,7 @@ namespace Belsavel.Game.Boosts
         private void ReplaceTilePrimaryProperty(Tile tileObject)
         {
             TilePrimaryPropertySpecialMessage tilePropMessage = new TilePrimaryPropertySpecialMessage();
-            tilePropMessage.specialType = (int)BoostType.BoostTypeRainbow;
+            tilePropMessage.specialType = (int)SpecialTileType.TypeDestroyer;
             ITilePrimaryProperty tileProp = new TilePrimaryPropertySpecial();
             tileProp.SetupWithMessage(tilePropMessage);
             tileObject.PrimaryProperty = tileProp;

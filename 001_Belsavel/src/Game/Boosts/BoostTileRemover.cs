@@ -29,7 +29,7 @@ namespace Belsavel.Game.Boosts
                 return false;
             }
 
-            if (!slot.AffectedByBoost(BonusType.BonusTypeTransformBombRBC))
+            if (!slot.AffectedByBoost(BonusType.BonusTypeTileRemover))
             {
                 return false;
             }
@@ -41,15 +41,15 @@ namespace Belsavel.Game.Boosts
             {
                 removalDelay = BoardAnimationBoostTileRemover.animationDuration,
                 origin = slot,
-                bonusType = BonusType.BonusTypeTransformBombRBC,
+                bonusType = BonusType.BonusTypeTileRemover,
             };
 
 
             switch (slot.TileObject.PrimaryProperty.PropertyType())
             {
-                case TilePrimaryPropertyType.BlockTile:
-                case TilePrimaryPropertyType.LimitedTile:
-                case TilePrimaryPropertyType.MatchableTileTraveling:
+                case TilePrimaryPropertyType.Colored:
+                case TilePrimaryPropertyType.Special:
+                case TilePrimaryPropertyType.Morph:
                     for (int i = 0; i < slot.Neighbors.Count; ++i)
                     {
                         var slotToCheck = (TileSlot)slot.Neighbors[i];
@@ -62,7 +62,7 @@ namespace Belsavel.Game.Boosts
                             matchedTiles.adjacentMatchSlots.Add(slotToCheck);
                             // update the tile property
                             if (slotToCheck.TileObject != null &&
-                                slotToCheck.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.MatchableTileTraveling)
+                                slotToCheck.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
                             {
                                 slotToCheck.TileObject.AdjacentMatchColor = slot.TileObject.TileColor;
                             }

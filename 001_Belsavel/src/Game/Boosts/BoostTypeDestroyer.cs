@@ -32,7 +32,7 @@ namespace Belsavel.Game.Boosts
                 return false;
             }
 
-            if (!slot.AffectedByBoost(BonusType.BonusTypeTransformBombPRO))
+            if (!slot.AffectedByBoost(BonusType.BonusTypeTypeDestroyer))
             {
                 return false;
             }
@@ -50,8 +50,8 @@ namespace Belsavel.Game.Boosts
                 {
                     switch (currentSlot.TileObject.PrimaryProperty.PropertyType())
                     {
-                        case TilePrimaryPropertyType.SpecialTile:
-                        case TilePrimaryPropertyType.IngredientTile:
+                        case TilePrimaryPropertyType.Special:
+                        case TilePrimaryPropertyType.Morph:
                             continue;
                     }
                     var affectedProperties = currentSlot.PropertiesAffectedBySpecialTileType(SpecialTileType.TypeDestroyer);

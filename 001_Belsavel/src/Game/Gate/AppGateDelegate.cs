@@ -78,7 +78,7 @@ public class AppGateDelegate : GateDelegate
 			return wmc.MapIsActive
 				&& wmc.Interactable
 				&& !wmc.IsLoadingMap()
-				&& (currentState == WorldMapState.WorldMapStateIdle || currentState == WorldMapState.WorldMapStateReachGate);
+				&& (currentState == WorldMapState.WorldMapStateNone || currentState == WorldMapState.WorldMapStateReachGate);
 		}
 
 		IEnumerator CanPassGateChecker()
@@ -91,7 +91,7 @@ public class AppGateDelegate : GateDelegate
 				if (IsPresentableState() && ! gateManager.HasPassedGate(nextGate) && gateManager.CanPassGate(nextGate))
 				{
 					var controller = new GateDialogViewController(nextGate.sourceId);
-					GateDialogViewController.Present(controller, UI.ViewPresentation.Background);
+					GateDialogViewController.Present(controller, Belsavel.UI.ViewPresentation.Background);
 				}
 				
 				yield return new WaitForSeconds(0.5f);

@@ -8,28 +8,28 @@ using Belsavel.Game.ChangeEvents;
 using Belsavel.Social;
 using Belsavel.Game.Gate;
 using Belsavel.Puzzle;
-using Belsavel.Localization;
 using UI = Belsavel.UI;
+using Belsavel.UI;
 namespace Belsavel.Game.Gate
 {
-	public class GateCompleteDialogViewController : UI.IViewEventSubscriber, UI.IViewDismissSubscriber
+	public class GateCompleteDialogViewController : Belsavel.UI.IViewEventSubscriber, Belsavel.UI.IViewDismissSubscriber
 	{
 		public delegate void GateCompleteDialogViewStatusDelegate();
 		public static event GateCompleteDialogViewStatusDelegate OnGateCompleteDialogViewDestroy = delegate() {};
 		
-		static public void Present(GateCompleteDialogViewController controller, UI.ViewPresentation type)
+		static public void Present(GateCompleteDialogViewController controller, Belsavel.UI.ViewPresentation type)
 		{	// Since this controller subscribes to FB login events, I don't want it to stick around in the presenter when it's
 			// not going to be shown....
-			Singleton<UI.ViewPresentationManager>.Instance.Push(controller.ShowView, type);
+			Singleton<Belsavel.UI.ViewPresentationManager>.Instance.Push(controller.ShowView, type);
 		}
 
 		void ShowView()
 		{
-			UI.Snapshotter.MainCanvasSnapshotter.PauseAndDisplay();
+			Belsavel.UI.Snapshotter.MainCanvasSnapshotter.PauseAndDisplay();
 
-			UI.ViewManagerRegistry.MainViewManager.Create<UI.Dialog>("ViralGateCompleted", delegate(UI.Dialog newView)
+			Belsavel.UI.ViewManagerRegistry.MainViewManager.Create<Belsavel.UI.Dialog>("ViralGateCompleted", delegate(Belsavel.UI.Dialog newView)
 			{
-				newView.GetOrAddComponent<UI.AndroidBackDefaultHideBehavior>();
+				newView.GetOrAddComponent<Belsavel.UI.AndroidBackDefaultHideBehavior>();
 				newView.GetOrAddComponent<SnapshotRemovalBehavior>();
 		        
 				//To receive FacebookLogin message
@@ -43,11 +43,11 @@ namespace Belsavel.Game.Gate
 		
 		public void OnViewDismiss(UnityEngine.GameObject view)
 		{
-			if (UI.ViewPresentationManager.Instance != null)
+			if (Belsavel.UI.ViewPresentationManager.Instance != null)
 			{
-				UI.ViewPresentationManager.Instance.Remove(ShowView);
+				Belsavel.UI.ViewPresentationManager.Instance.Remove(ShowView);
 			}
-			view.GetComponent<UI.Dialog>().UnsubscribeToViewEvents(this);
+			view.GetComponent<Belsavel.UI.Dialog>().UnsubscribeToViewEvents(this);
 			OnGateCompleteDialogViewDestroy();
 		}
 		#endregion

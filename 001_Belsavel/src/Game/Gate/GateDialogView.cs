@@ -19,10 +19,10 @@ namespace Belsavel.Game.Gate
 		const string kViewDetail = "ViralGate";
 
 		// Required Objects
-		[SerializeField] UI.FontController 			_favorAmountText;
-		[SerializeField] UI.FontController 			_timerText;
+		[SerializeField] Belsavel.UI.FontController 			_favorAmountText;
+		[SerializeField] Belsavel.UI.FontController 			_timerText;
 		[SerializeField] List<GateDialogPictureView>	friendsProfileItemsList;
-		[SerializeField] UI.FontController 			_unlockGemText;
+		[SerializeField] Belsavel.UI.FontController 			_unlockGemText;
 
 		// Member Variables
 		GateDialogViewController _controller;
@@ -41,7 +41,7 @@ namespace Belsavel.Game.Gate
 			
 		public void Hide()
 		{
-			var dialog = this.gameObject.GetComponent<UI.Dialog>();
+			var dialog = this.gameObject.GetComponent<Belsavel.UI.Dialog>();
 			dialog.Hide();
 
 			if (_timerRoutine != null)
@@ -147,7 +147,7 @@ namespace Belsavel.Game.Gate
 
 		void ShowInviteFriendsList()
 		{
-			SocialDialogHelper.ShowDialogWithType(SocialDialogType.ViralGateRequest, UI.ViewPresentation.Immediate);
+			SocialDialogHelper.ShowDialogWithType(SocialDialogType.ViralGateRequest, Belsavel.UI.ViewPresentation.Immediate);
 		}
 	
 		#endregion

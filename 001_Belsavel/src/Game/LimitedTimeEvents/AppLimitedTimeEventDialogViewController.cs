@@ -2,7 +2,7 @@ using Belsavel.Core;
 using Belsavel.Game.UI;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using UnityEngine;
 
 namespace Belsavel.Game.LimitedTimeEvents
@@ -38,7 +38,7 @@ namespace Belsavel.Game.LimitedTimeEvents
 		{
 			LimitedTimeEventsPresentViewAction<AppLimitedTimeEventDialogViewController> presentAction =
 					new LimitedTimeEventsPresentViewAction<AppLimitedTimeEventDialogViewController>(controller.ShowView);
-			if (type == ViewPresentation.Foreground)
+			if (type == ViewPresentation.Immediate)
 			{
 				controller._forceShow = true;
 			}
@@ -69,7 +69,7 @@ namespace Belsavel.Game.LimitedTimeEvents
 
 		public void OnViewShowEnd(GameObject view)
 		{
-			if (dialogState == LimitedTimeEventNoticeType.EventNoticeTypeIntroDialog)
+			if (dialogState == LimitedTimeEventNoticeType.EventNoticeTypeIntro)
 			{
 				LimitedTimeEventManager.Instance.OnEventIntroDialogSeen(_limitedTimeEvent);
 			}

@@ -2,7 +2,7 @@ using Belsavel.Core;
 using Belsavel.Game.UI;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using UnityEngine;
 
 namespace Belsavel.Game.LimitedTimeEvents

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Belsavel.Game.LimitedTimeEvents
 {
-	public class AppLimitedTimeEventList : GameContextModel<AppLimitedTimeEventListMessage>, ILimitedTimeEventList
+	public class AppLimitedTimeEventList : GameContextModel<AppLimitedTimeEventListMessage, AppLimitedTimeEventList>, ILimitedTimeEventList
 	{
 		Dictionary<int, SpecialWorldEvent> _eventDictionary = new Dictionary<int, SpecialWorldEvent>();
 

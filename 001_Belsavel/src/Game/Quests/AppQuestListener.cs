@@ -311,7 +311,7 @@ namespace Belsavel.Game.Quests
       if (GameContextModel<SocialPlatformMessage, SocialPlatform>.Instance.WorldLeaderboardIds != null) {
         string worldLeaderboardId = GameContextModel<SocialPlatformMessage, SocialPlatform>.Instance.WorldLeaderboardIds[worldId];
         if (worldLeaderboardId != null) {
-          Social.SocialPlatformUtils.Instance.ReportScore(starsOnWorld, worldLeaderboardId);
+          Social.SocialPlatformUtils.Instance.ReportScore(starsOnWorld, worldLeaderboardId, success => { });
         }
       }
       }
@@ -320,7 +320,7 @@ namespace Belsavel.Game.Quests
 
     public static void CompleteSocialPlatformAchievement(string achievementId) {
       if (achievementId != null) {
-        Social.SocialPlatformUtils.Instance.UnlockAchievement(achievementId);
+        Social.SocialPlatformUtils.Instance.UnlockAchievement(achievementId, success => { });
       }
     }
 

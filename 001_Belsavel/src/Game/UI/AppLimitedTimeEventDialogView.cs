@@ -2,7 +2,6 @@ using UnityEngine.UI;
 using Belsavel.Game.LimitedTimeEvents;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.Native;
 using Belsavel.UI;
 using UnityEngine;
 

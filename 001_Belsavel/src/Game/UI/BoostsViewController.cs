@@ -220,7 +220,7 @@ namespace Belsavel.Game.UI
                     {
                         continue;
                     }
-                    if(boost.Item.bonusType != MessageUserGame.BONUS_TYPE.BONUS_EXTRA_MOVES)
+                    if(boost.Item.bonusType != BonusType.BonusTypeExtraMoves)
                     {
                         continue;
                     }
@@ -518,11 +518,11 @@ namespace Belsavel.Game.UI
             Canvas canvas = this.boostsHolder.GetComponentInParent<Canvas>();
             switch (highlightType)
             {
-                case TutorialHighlightType.BOOST_HIGHLIGHT_0:
+                case TutorialHighlightType.TutorialHighlightTypePowerUp1:
                     return SpotlightFilterForBoostAtIndex(0, canvas.worldCamera);
-                case TutorialHighlightType.BOOST_HIGHLIGHT_1:
+                case TutorialHighlightType.TutorialHighlightTypePowerUp2:
                     return SpotlightFilterForBoostAtIndex(1, canvas.worldCamera);
-                case TutorialHighlightType.BOOST_HIGHLIGHT_2:
+                case TutorialHighlightType.TutorialHighlightTypePowerUp3:
                     return SpotlightFilterForBoostAtIndex(2, canvas.worldCamera);
                 default:
                     return null;

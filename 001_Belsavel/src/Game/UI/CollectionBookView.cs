@@ -9,6 +9,7 @@ using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
 using Belsavel.Quests;
+using Belsavel.Puzzle;
 using Belsavel.UI;
 using Belsavel.Game.LimitedTimeEvents;
 using Belsavel.Game.Quests;

@@ -1,4 +1,5 @@
 using Belsavel.Core;
+using Belsavel.Core.GameContext;
 using Belsavel.Game.UI;
 using Belsavel.Levels;
 using Belsavel.Puzzle;

@@ -75,13 +75,13 @@ namespace Belsavel.Game.UI
 					Belsavel.Items.IItemMessage item = GameContextModel<Belsavel.Items.ItemDictionaryMessage, Belsavel.Items.ItemList>.Instance.LoadById(bundlePackContent.itemId);
 					AppItemMessage appItem = (item as AppItemMessage);
 
-					if(appItem.bonusType == BonusType.GEM)
+					if(appItem.bonusType == BonusType.BonusTypeGems)
 					{
 						_bundlePackGemIcon.AsyncLoadSprite(item.BaseItem.icon);
 
 						_bundlePackGemText.text = string.Format("x{0}", bundlePackContent.quantity);
 					}
-					else if(appItem.bonusType == BonusType.LIVES)
+					else if(appItem.bonusType == BonusType.BonusTypeInfiniteEnergy)
 					{
 						_bundlePackLivesIcon.AsyncLoadSprite(item.BaseItem.icon);
 
@@ -166,7 +166,7 @@ namespace Belsavel.Game.UI
 					{
 						PostPurchaseSuccessAction();
 					}
-				}));
+				}), ViewPresentation.Immediate);
 			}
 		}
 

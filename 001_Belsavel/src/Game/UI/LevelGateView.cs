@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Belsavel.Core;
-using Belsavel.Level;
 using Belsavel.UI;
-using Belsavel.Core.Cache;
 using UnityEngine;
 using UnityEngine.UI;
 using Button = UnityEngine.UI.Button;

@@ -3,7 +3,6 @@ using System.Collections;
 using Belsavel.UI;
 using UnityEngine.UI;
 using System;
-using Belsavel.PushNotifications;
 using Belsavel.Items;
 using System.Collections.Generic;
 using Belsavel.Core;

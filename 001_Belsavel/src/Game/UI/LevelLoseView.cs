@@ -9,7 +9,6 @@ using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Levels;
 using Belsavel.UI;
-using Belsavel.ShareScreenShot;
 
 namespace Belsavel.Game.UI
 {

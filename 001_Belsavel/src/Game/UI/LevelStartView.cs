@@ -71,19 +71,19 @@ namespace Belsavel.Game.UI
         {
             string iconName = "dialog_level_select_character_";
             switch(levelType) {
-            case LevelType.LevelTypeDigging:
+            case LevelType.Mining:
                 iconName += "digging";
                 break;
-            case LevelType.LevelTypeOrangutan:
+            case LevelType.Orangutan:
                 iconName += "orangutan";
                 break;
-            case LevelType.LevelTypeRecipe:
+            case LevelType.Sequential:
                 iconName += "recipe";
                 break;
-            case LevelType.LevelTypeSleepyCat:
+            case LevelType.Sleepy:
                 iconName += "sleepy";
                 break;
-            case LevelType.LevelTypeWave:
+            case LevelType.Wave:
                 iconName += "wave";
                 break;
             default:

@@ -8,7 +8,6 @@ using Belsavel.Core;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.UI;
-using Belsavel.ShareScreenShot;
 
 namespace Belsavel.Game.UI
 {
@@ -274,7 +273,7 @@ namespace Belsavel.Game.UI
 
 			switch(highlightType)
 			{
-			case TutorialHighlightType.BABY_LIST:
+			case TutorialHighlightType.TutorialHighlightTypeLevelCompleteRewards:
 				{
 					// Calculate where the baby cell should be and apply that to the spotlight filter
 					RectTransform rectTransform = (RectTransform) _babyContentImage.transform;

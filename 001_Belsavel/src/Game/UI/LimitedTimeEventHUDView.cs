@@ -158,7 +158,7 @@ namespace Belsavel.Game.UI
 
 		void UpdateLTEButtonState()
 		{
-			if (_showState == LimitedTimeEventHUDState.Hidden)
+			if (_showState == LimitedTimeEventHUDState.None)
 			{
 				if (gameObject != null)
 				{

@@ -1,10 +1,8 @@
 using Belsavel.Core.GameContext;
 using Belsavel.Quests;
 using Belsavel.UI;
-using Belsavel.UI.Snapshotter;
+using static Belsavel.UI.Snapshotter;
 using UnityEngine;
-using Belsavel.Initializables;
-using Belsavel.UserExperience;
 using Belsavel.Core;
 using Belsavel.Puzzle;
 

@@ -1,5 +1,4 @@
 using Belsavel.UI;
-using Belsavel.UI.Behaviors;
 using Belsavel.Core.GameContext;
 using Belsavel.Core;
 using UnityEngine;

@@ -7,11 +7,9 @@ using Belsavel.Core;
 using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using Belsavel.Game.LimitedTimeEvents;
-using Belsavel.Game.ThankYouGifting;
 using Belsavel.Social;
 using Belsavel.UI;
 using UnityEngine;
-using Belsavel.Game.FlashSale;
 
 namespace Belsavel.Game.UI
 {
@@ -180,7 +178,7 @@ namespace Belsavel.Game.UI
 			Canvas baseCanvas = GetComponentInParent<Canvas>();
 			switch (highlightType)
 			{
-				case TutorialHighlightType.CollectionsButton:
+				case TutorialHighlightType.TutorialHighlightTypeCollectionsButton:
 					{
 						RectTransform rectTransform = _collectionsButton.transform as RectTransform;
 						Vector2 screenCenter = rectTransform.GetScreenCenter(baseCanvas.worldCamera);

@@ -1,6 +1,5 @@
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
-using Belsavel.Core.GameModel;
 
 using System.Collections.Generic;
 using ProtoBuf;

@@ -5,8 +5,6 @@ using ProtoBuf;
 
 using Belsavel.Core.Protobuf;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Appearance;
-using Belsavel.EntityComponentSystem.Model;
 
 using Belsavel.Currency;
 /*

@@ -4,9 +4,6 @@ using ProtoBuf;
 
 using Belsavel.Core.Protobuf;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.GameModel;
-using Belsavel.Core.Appearance;
-using Belsavel.EntityComponentSystem.Model;
 /*
  *  Class: QuestTaskMessage
  */

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Belsavel.Core.Protobuf;
-using Belsavel.Unity;
 using ProtoBuf;
 using Belsavel.Core.API;
 using UnityEngine;

@@ -28,5 +28,19 @@ namespace Belsavel.Core.Protobuf{
             this.messageType = message.GetSerializationKey();
             this.messageData = message.Serialize();
         }
+
+        /// <summary>
+        /// Deserializes messageData as the type messageType names; null when no assembly holds
+        /// that type.
+        /// </summary>
+        public ProtobufMessage GetContainedMessage() {
+            System.Type type = ResolveType(messageType);
+            if (type == null) {
+                return null;
+            }
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream(messageData)) {
+                return (ProtobufMessage)Model.Deserialize(stream, null, type);
+            }
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Shared = Belsavel.Core.SharedProtobufMessages;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;

@@ -7,7 +7,7 @@ namespace Belsavel.Core.Protobuf
 	/// Extension methods for pairs of IDictionary objects and KeyValuePairs.
 	/// These make it a bit easier to work with dictionaries in protobuf messages.
 	/// </summary>
-    static class S8DictionaryExtensions
+    public static class S8DictionaryExtensions
     {
         /// <summary>
         /// Adds the specified key/value pair to the dictionary

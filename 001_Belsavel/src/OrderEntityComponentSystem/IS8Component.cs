@@ -1,0 +1,9 @@
+namespace Belsavel.OrderEntityComponentSystem
+{
+	/// <summary>
+	/// A part of an S8 entity, looked up on the entity by its type.
+	/// </summary>
+	public interface IS8Component
+	{
+	}
+}

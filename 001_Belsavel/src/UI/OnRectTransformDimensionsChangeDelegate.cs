@@ -1,0 +1,7 @@
+namespace Belsavel.UI
+{
+	/// <summary>
+	/// Called when a RectTransformEventHandler's rect changes size.
+	/// </summary>
+	public delegate void OnRectTransformDimensionsChangeDelegate();
+}

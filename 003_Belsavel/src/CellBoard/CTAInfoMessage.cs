@@ -1,0 +1,10 @@
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.CellBoard
+{
+    [ProtoContractTemplate]
+    public class CTAInfoMessage : ProtobufDictionary<string, string>
+    {
+    }
+}

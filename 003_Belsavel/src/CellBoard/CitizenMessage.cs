@@ -1,0 +1,10 @@
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.CellBoard
+{
+    [ProtoContract]
+    public class CitizenMessage : ProtobufMessage
+    {
+    }
+}

@@ -1,0 +1,40 @@
+using ProtoBuf;
+using Belsavel.CellBoard;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.Core.ChangeEvents
+{
+    [ProtoContract]
+    public class MoveCellChangeEventMessage : ProtobufMessage, IChangeEvent, ICellChangeEvent, ISerializableByteArray
+    {
+        [ProtoMember(1, IsRequired = true)]
+        public CellChangeEventMessage cellChangeEventMessage;
+
+        [ProtoMember(2)]
+        public int targetX;
+
+        [ProtoMember(3)]
+        public int targetZ;
+
+        [ProtoMember(4)]
+        public int targetRotation;
+
+        public MoveCellChangeEventMessage()
+        {
+        }
+
+        public MoveCellChangeEventMessage(ulong cellId, int targetX, int targetZ) : this()
+        {
+            this.cellChangeEventMessage = new CellChangeEventMessage(cellId);
+            this.targetX = targetX;
+            this.targetZ = targetZ;
+        }
+
+        public CellChangeEventMessage CellChangeEventMessage { get { return cellChangeEventMessage; } }
+
+        /// <summary>
+        /// Throws while cellChangeEventMessage is null (the parameterless constructor leaves it null).
+        /// </summary>
+        public ChangeEventMessage ChangeEventMessage { get { return cellChangeEventMessage.ChangeEventMessage; } }
+    }
+}

@@ -1,0 +1,10 @@
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.Core.Initialization
+{
+    [ProtoContractTemplate]
+    public class PrefabPreloadMapMessage : ProtobufDictionary<string, PrefabPreloadInfoMessage>
+    {
+    }
+}

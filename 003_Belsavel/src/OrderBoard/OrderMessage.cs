@@ -1,0 +1,30 @@
+using ProtoBuf;
+using Belsavel.Core.Protobuf;
+
+namespace Belsavel.OrderBoard
+{
+    [ProtoContract]
+    public class OrderMessage : ProtobufMessage
+    {
+        [ProtoMember(1)]
+        public string hash;
+
+        [ProtoMember(2)]
+        public string nameLocalizationKey;
+
+        [ProtoMember(3)]
+        public Belsavel.Items.ItemQuantityMessage[] _itemRequirements;
+
+        [ProtoMember(4)]
+        public Belsavel.Items.ItemQuantityMessage[] _itemRewards;
+
+        [ProtoMember(5)]
+        public int cooldownDurationSeconds;
+
+        [ProtoMember(6)]
+        public int maturityDurationSeconds;
+
+        [ProtoMember(7)]
+        public long assignedTime;
+    }
+}

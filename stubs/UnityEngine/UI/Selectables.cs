@@ -1,0 +1,210 @@
+// Stand-in for the Unity engine: the UI controls (Selectable, Button, Toggle, InputField, Slider,
+// ScrollRect). They keep their state and call their events as the engine does; nothing is drawn.
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress, NintendoNetworkAccount, Social, Search }
+}
+
+namespace UnityEngine.UI
+{
+    [Serializable]
+    public struct SpriteState
+    {
+        public Sprite highlightedSprite { get; set; }
+        public Sprite pressedSprite { get; set; }
+        public Sprite disabledSprite { get; set; }
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        [SerializeField] private bool m_Interactable = true;
+        [SerializeField] private Graphic m_TargetGraphic;
+
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
+        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
+        public SpriteState spriteState { get; set; }
+
+        // Off when a CanvasGroup above says so, as in the engine.
+        public virtual bool IsInteractable()
+        {
+            if (!m_Interactable)
+                return false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled)
+                {
+                    if (!group.interactable)
+                        return false;
+                    if (group.ignoreParentGroups)
+                        break;
+                }
+            }
+            return true;
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable())
+                return;
+            m_OnClick.Invoke();
+        }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool> { }
+
+        [SerializeField] private bool m_IsOn;
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value)
+                    return;
+                m_IsOn = value;
+                onValueChanged.Invoke(m_IsOn);
+            }
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable())
+                return;
+            isOn = !isOn;
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
+
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string> { }
+
+        [Serializable]
+        public class OnChangeEvent : UnityEvent<string> { }
+
+        [SerializeField] protected string m_Text = string.Empty;
+
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public CharacterValidation characterValidation { get; set; }
+        public TouchScreenKeyboardType keyboardType { get; set; }
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                string newText = value ?? string.Empty;
+                if (m_Text == newText)
+                    return;
+                m_Text = newText;
+                onValueChanged.Invoke(m_Text);
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float> { }
+
+        [SerializeField] private float m_MinValue;
+        [SerializeField] private float m_MaxValue = 1f;
+        [SerializeField] protected float m_Value;
+
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+
+        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
+        public virtual float value { get { return m_Value; } set { Set(value); } }
+
+        // Kept between the ends; a change is reported to onValueChanged.
+        private void Set(float input)
+        {
+            float newValue = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
+            if (m_Value == newValue)
+                return;
+            m_Value = newValue;
+            onValueChanged.Invoke(newValue);
+        }
+    }
+
+    public class ScrollRect : UIBehaviour
+    {
+        [Serializable]
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+
+        [SerializeField] private RectTransform m_Content;
+        [SerializeField] private RectTransform m_Viewport;
+
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+
+        private RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : transform as RectTransform; } }
+
+        public float horizontalNormalizedPosition { get { return GetNormalizedPosition(0); } set { SetNormalizedPosition(value, 0); } }
+        public float verticalNormalizedPosition { get { return GetNormalizedPosition(1); } set { SetNormalizedPosition(value, 1); } }
+
+        // The content's bounds in the view's space.
+        private Bounds ContentBounds()
+        {
+            Vector3[] corners = new Vector3[4];
+            m_Content.GetWorldCorners(corners);
+            Bounds b = new Bounds(viewRect.InverseTransformPoint(corners[0]), Vector3.zero);
+            for (int i = 1; i < 4; i++)
+                b.Encapsulate(viewRect.InverseTransformPoint(corners[i]));
+            return b;
+        }
+
+        private Bounds ViewBounds() { Rect r = viewRect.rect; return new Bounds(r.center, r.size); }
+
+        private float GetNormalizedPosition(int axis)
+        {
+            if (m_Content == null)
+                return 0f;
+            Bounds content = ContentBounds(), view = ViewBounds();
+            if (content.size[axis] <= view.size[axis])
+                return view.min[axis] > content.min[axis] ? 1f : 0f;
+            return (view.min[axis] - content.min[axis]) / (content.size[axis] - view.size[axis]);
+        }
+
+        private void SetNormalizedPosition(float value, int axis)
+        {
+            if (m_Content == null)
+                return;
+            Bounds content = ContentBounds(), view = ViewBounds();
+            float hiddenLength = content.size[axis] - view.size[axis];
+            float contentMin = view.min[axis] - value * hiddenLength;
+            Vector3 localPosition = m_Content.localPosition;
+            float newLocalPosition = localPosition[axis] + contentMin - content.min[axis];
+            if (Mathf.Abs(localPosition[axis] - newLocalPosition) > 0.01f)
+            {
+                localPosition[axis] = newLocalPosition;
+                m_Content.localPosition = localPosition;
+                onValueChanged.Invoke(new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition));
+            }
+        }
+    }
+}
