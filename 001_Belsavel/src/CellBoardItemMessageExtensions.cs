@@ -28,42 +28,42 @@ public static class CellBoardItemMessageExtensions
 
 	public static bool IsLoot(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsLoot);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_LOOT);
 	}
 
 	public static void SetIsLoot(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsLoot, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_LOOT, value);
 	}
 
 	public static bool IsStorable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsStorable);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_STORABLE);
 	}
 
 	public static void SetIsStorable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsStorable, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_STORABLE, value);
 	}
 
 	public static bool IsNonSellable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsNonSellable);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONSELLABLE);
 	}
 
 	public static void SetIsNonSellable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsNonSellable, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONSELLABLE, value);
 	}
 
 	public static bool IsNonMovable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsNonMovable);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONMOVABLE);
 	}
 
 	public static void SetIsNonMovable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)CellBoardItemFlag.IsNonMovable, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONMOVABLE, value);
 	}
 
 	public static bool IsOnSale(this CellBoardItemMessage item)
@@ -83,22 +83,22 @@ public static class CellBoardItemMessageExtensions
 
 	public static bool IsLootCash(this CellBoardItemMessage item)
 	{
-		return item.rewardItem.rewardType == RewardItemMessage.ItemRewardType.Cash;
+		return item.rewardItem.rewardType == RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_CASH;
 	}
 
 	public static bool IsLootExp(this CellBoardItemMessage item)
 	{
-		return item.rewardItem.rewardType == RewardItemMessage.ItemRewardType.Exp;
+		return item.rewardItem.rewardType == RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_EXP;
 	}
 
 	public static bool IsLootFavor(this CellBoardItemMessage item)
 	{
-		return item.rewardItem.rewardType == RewardItemMessage.ItemRewardType.Gems;
+		return item.rewardItem.rewardType == RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_FAVOR;
 	}
 
 	public static bool IsCashItem(this CellBoardItemMessage item)
 	{
-		return item.GetLegacyCurrencyType() == CurrencyType.Cash;
+		return item.GetLegacyCurrencyType() == CurrencyType.CASH;
 	}
 
 	public static bool IsExpired(this CellBoardItemMessage item)
@@ -114,11 +114,11 @@ public static class CellBoardItemMessageExtensions
 	{
 		if (message.favorCost > 0)
 		{
-			return CurrencyType.Gems;
+			return CurrencyType.FAVORPOINTS;
 		}
 		else
 		{
-			return CurrencyType.Cash;
+			return CurrencyType.CASH;
 		}
 	}
 

@@ -622,8 +622,8 @@ namespace Belsavel.Core.Protobuf
             ProtoWriter.WriteInt32(currentSubTypeValue_2, writer);
             var currentSubTypeValue_3 = value.errorType;
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-            // The wire numbers are fixed per member: UnknownResponse is 0, HTTPError is 1 and CallResultError is
-            // 2. Any other enum value, such as one cast from an int, makes ThrowEnumException
+            // The wire numbers are fixed per member: UnknownResponse is 0, HTTPError is 1, CallResultError is
+            // 2 and SyncError is 3. Any other enum value, such as one cast from an int, makes ThrowEnumException
             // raise an error. The field header has already been written by then, but no value has.
             // The Read side must use the same table.
             switch (currentSubTypeValue_3)
@@ -631,6 +631,7 @@ namespace Belsavel.Core.Protobuf
                 case Belsavel.Core.API.ErrorMessage.ErrorType.UnknownResponse: ProtoWriter.WriteInt32(0, writer); break;
                 case Belsavel.Core.API.ErrorMessage.ErrorType.HTTPError: ProtoWriter.WriteInt32(1, writer); break;
                 case Belsavel.Core.API.ErrorMessage.ErrorType.CallResultError: ProtoWriter.WriteInt32(2, writer); break;
+                case Belsavel.Core.API.ErrorMessage.ErrorType.SyncError: ProtoWriter.WriteInt32(3, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, currentSubTypeValue_3); break;
             }
         }
@@ -674,13 +675,14 @@ namespace Belsavel.Core.Protobuf
                         // throws before the assignment.
                         var result = default(Belsavel.Core.API.ErrorMessage.ErrorType);
                         var rawValue = proto.ReadInt32();
-                        // The numbers 0, 1 and 2 map back to the same members the writer uses. A
+                        // The numbers 0 to 3 map back to the same members the writer uses. A
                         // value such as 5 throws instead of producing an undefined enum value.
                         switch (rawValue)
                         {
                             case 0: result = Belsavel.Core.API.ErrorMessage.ErrorType.UnknownResponse; break;
                             case 1: result = Belsavel.Core.API.ErrorMessage.ErrorType.HTTPError; break;
                             case 2: result = Belsavel.Core.API.ErrorMessage.ErrorType.CallResultError; break;
+                            case 3: result = Belsavel.Core.API.ErrorMessage.ErrorType.SyncError; break;
                             default: proto.ThrowEnumException(typeof(Belsavel.Core.API.ErrorMessage.ErrorType), rawValue); break;
                         }
                         value.errorType = result;

@@ -275,6 +275,9 @@ namespace Belsavel.Core.Protobuf {
             // Each declared member is written as its own integer value; for example STAGING_QA goes
             // out as the varint 3, matching case 3 in the Read below.
             switch (local0) {
+                case Belsavel.Core.Initialization.BuildEnvironment.INVALID:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.INVALID)), b);
+                    break;
                 case Belsavel.Core.Initialization.BuildEnvironment.LOCAL:
                     ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.LOCAL)), b);
                     break;
@@ -293,8 +296,11 @@ namespace Belsavel.Core.Protobuf {
                 case Belsavel.Core.Initialization.BuildEnvironment.PROD:
                     ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.PROD)), b);
                     break;
+                case Belsavel.Core.Initialization.BuildEnvironment.INTERNATIONAL:
+                    ProtoBuf.ProtoWriter.WriteInt32(((int)(Belsavel.Core.Initialization.BuildEnvironment.INTERNATIONAL)), b);
+                    break;
                 default:
-                    // Any value outside the six declared members, for example one produced by
+                    // Any value outside the declared members, for example one produced by
                     // casting an arbitrary int, throws instead of writing an unknown number.
                     ProtoBuf.ProtoWriter.ThrowEnumException(b, local0);
                     break;
@@ -314,7 +320,7 @@ namespace Belsavel.Core.Protobuf {
         }
         
         /// <summary>
-        /// Decodes an AppConfigFieldsMessage, mapping wire integers 0 to 5 back onto
+        /// Decodes an AppConfigFieldsMessage, mapping wire integers -1 to 6 back onto
         /// BuildEnvironment and reading fields 6 and 7 as strings.
         /// </summary>
         private static Belsavel.Core.Initialization.AppConfigFieldsMessage Read(Belsavel.Core.Initialization.AppConfigFieldsMessage a, ProtoBuf.ProtoReader b) {
@@ -332,9 +338,12 @@ namespace Belsavel.Core.Protobuf {
                         }
                         int local3 = b.ReadInt32();
                         // The mapping mirrors the Write switch: for example a wire value of 4
-                        // becomes EXTERNAL_QA, 5 becomes PROD, and 6 or any negative number
+                        // becomes EXTERNAL_QA, 5 becomes PROD, and 7 or a number below -1
                         // throws through ThrowEnumException.
                         switch (local3) {
+                            case -1:
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.INVALID;
+                                break;
                             case 0:
                                 local0 = Belsavel.Core.Initialization.BuildEnvironment.LOCAL;
                                 break;
@@ -352,6 +361,9 @@ namespace Belsavel.Core.Protobuf {
                                 break;
                             case 5:
                                 local0 = Belsavel.Core.Initialization.BuildEnvironment.PROD;
+                                break;
+                            case 6:
+                                local0 = Belsavel.Core.Initialization.BuildEnvironment.INTERNATIONAL;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(Belsavel.Core.Initialization.BuildEnvironment), local3);

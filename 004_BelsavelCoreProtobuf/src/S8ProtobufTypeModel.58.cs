@@ -145,7 +145,7 @@ namespace Belsavel.Core.Protobuf
         }
 
         /// <summary>
-        /// BuildEnvironment accepts exactly 0 to 5; adding a member means adding a case here and in
+        /// BuildEnvironment accepts exactly -1 to 6; adding a member means adding a case here and in
         /// the matching reader, or that value will throw on both sides.
         /// </summary>
         private static void Write(Belsavel.Core.Initialization.BuildEnvironment value, ProtoBuf.ProtoWriter dest)
@@ -153,6 +153,9 @@ namespace Belsavel.Core.Protobuf
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
+                case (Belsavel.Core.Initialization.BuildEnvironment)(-1):
+                    ProtoBuf.ProtoWriter.WriteInt32((int)(-1), dest);
+                    break;
                 case (Belsavel.Core.Initialization.BuildEnvironment)0:
                     ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                     break;
@@ -171,6 +174,9 @@ namespace Belsavel.Core.Protobuf
                 case (Belsavel.Core.Initialization.BuildEnvironment)5:
                     ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
                     break;
+                case (Belsavel.Core.Initialization.BuildEnvironment)6:
+                    ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
+                    break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
                     break;
@@ -182,6 +188,9 @@ namespace Belsavel.Core.Protobuf
             int __fieldValue = source.ReadInt32();
             switch (__fieldValue)
             {
+                case (int)(-1):
+                    result = (Belsavel.Core.Initialization.BuildEnvironment)(-1);
+                    break;
                 case (int)0:
                     result = (Belsavel.Core.Initialization.BuildEnvironment)0;
                     break;
@@ -200,6 +209,9 @@ namespace Belsavel.Core.Protobuf
                 case (int)5:
                     result = (Belsavel.Core.Initialization.BuildEnvironment)5;
                     break;
+                case (int)6:
+                    result = (Belsavel.Core.Initialization.BuildEnvironment)6;
+                    break;
                 default:
                     source.ThrowEnumException(typeof(Belsavel.Core.Initialization.BuildEnvironment), __fieldValue);
                     break;
@@ -208,7 +220,7 @@ namespace Belsavel.Core.Protobuf
         }
 
         /// <summary>
-        /// ErrorType has three accepted values, 0, 1 and 2; both directions must list the same set
+        /// ErrorType has four accepted values, 0 to 3; both directions must list the same set
         /// so that a written error can always be read back.
         /// </summary>
         private static void Write(Belsavel.Core.API.ErrorMessage.ErrorType value, ProtoBuf.ProtoWriter dest)
@@ -224,6 +236,9 @@ namespace Belsavel.Core.Protobuf
                     break;
                 case (Belsavel.Core.API.ErrorMessage.ErrorType)2:
                     ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                    break;
+                case (Belsavel.Core.API.ErrorMessage.ErrorType)3:
+                    ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                     break;
                 default:
                     ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
@@ -244,6 +259,9 @@ namespace Belsavel.Core.Protobuf
                     break;
                 case (int)2:
                     result = (Belsavel.Core.API.ErrorMessage.ErrorType)2;
+                    break;
+                case (int)3:
+                    result = (Belsavel.Core.API.ErrorMessage.ErrorType)3;
                     break;
                 default:
                     source.ThrowEnumException(typeof(Belsavel.Core.API.ErrorMessage.ErrorType), __fieldValue);

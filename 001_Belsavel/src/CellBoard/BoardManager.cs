@@ -129,7 +129,7 @@ namespace Belsavel.CellBoard
 			_totalCellsLoaded = 0;
 
             List<Cell> loadedCells = new List<Cell>();
-            foreach (var cellMessage in this.Model.Cells)
+            foreach (ICellMessage cellMessage in this.Model.Cells)
             {
                 var wrapper = this.InstantiateBoardElementForCell(cellMessage);
                 Cell cell = wrapper.GetComponent<Cell>();

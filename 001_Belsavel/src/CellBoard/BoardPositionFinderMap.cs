@@ -1,3 +1,4 @@
+using Belsavel.Core;
 using Belsavel.Core.AppConstants;
 using System;
 

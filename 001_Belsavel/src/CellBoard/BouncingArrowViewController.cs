@@ -85,7 +85,7 @@ namespace Belsavel.CellBoard
         case Direction.Right:
           view.transform.Rotate(new Vector3(0, 0, 180));
           break;
-        case Direction.Bot:
+        case Direction.Down:
           view.transform.Rotate(new Vector3(0, 0, 90));
           break;
         case Direction.Up:

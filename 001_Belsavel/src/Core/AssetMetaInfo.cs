@@ -30,7 +30,7 @@ namespace Belsavel.Core {
         public static class AssetMetaInfoExtensions {
             static string kStreamingAssetPathPrefix = "StreamingAssets:";
 
-            public static string GetAssetBundleLocation(string bundleLocation) {
+            public static string GetAssetBundleLocation(this string bundleLocation) {
                 if (bundleLocation.StartsWith(kStreamingAssetPathPrefix)) {
                     return BundleLocationAndroid(bundleLocation);
                 }

@@ -5,14 +5,14 @@ namespace Belsavel.Core
     /// </summary>
     public static class BitManipulationUtils
     {
-        public static bool GetBitValueForFlag(int flags, uint flag)
+        public static bool GetBitValueForFlag(this int flags, long flag)
         {
-            return ((uint)flags & flag) != 0;
+            return (flags & flag) != 0;
         }
 
-        public static int SetBitValueForFlag(int flags, uint flag, bool value)
+        public static int SetBitValueForFlag(this int flags, long flag, bool value)
         {
-            return value ? (int)((uint)flags | flag) : (int)((uint)flags & ~flag);
+            return (int)(value ? flags | flag : flags & ~flag);
         }
     }
 }

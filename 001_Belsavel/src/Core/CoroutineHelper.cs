@@ -14,6 +14,9 @@ namespace Belsavel.Core
         private bool _isRunning;
         private Action _onComplete;
 
+        // Raised when the coroutine ends; true when it was stopped.
+        public event Action<bool> CoroutineFinished = delegate {};
+
         public static new CoroutineHelper StartCoroutine(IEnumerator routine)
         {
             return StartCoroutine(routine, null);
@@ -54,6 +57,7 @@ namespace Belsavel.Core
             {
                 _onComplete();
             }
+            CoroutineFinished(false);
             Destroy(gameObject);
         }
 
@@ -64,8 +68,12 @@ namespace Belsavel.Core
 
         public void Stop()
         {
-            _isRunning = false;
             StopAllCoroutines();
+            if (_isRunning)
+            {
+                _isRunning = false;
+                CoroutineFinished(true);
+            }
             Destroy(gameObject);
         }
 

@@ -4,7 +4,8 @@ namespace Belsavel.Core
 {
     /// <summary>
     /// Dictionary helpers the app calls on its models' dictionaries. The Dictionary overloads are
-    /// picked before the framework's IReadOnlyDictionary.GetValueOrDefault.
+    /// picked before the framework's IReadOnlyDictionary.GetValueOrDefault and the message layer's
+    /// IDictionary helpers of the same names.
     /// </summary>
     public static class DictionaryExtensions
     {
@@ -12,6 +13,11 @@ namespace Belsavel.Core
         /// Adds the pair, or replaces the value of a key already present.
         /// </summary>
         public static void Update<K, V>(this IDictionary<K, V> dictionary, K key, V value)
+        {
+            dictionary[key] = value;
+        }
+
+        public static void Update<K, V>(this Dictionary<K, V> dictionary, K key, V value)
         {
             dictionary[key] = value;
         }
@@ -45,6 +51,11 @@ namespace Belsavel.Core
         }
 
         public static bool IsEmpty<K, V>(this IDictionary<K, V> dictionary)
+        {
+            return dictionary == null || dictionary.Count == 0;
+        }
+
+        public static bool IsEmpty<K, V>(this Dictionary<K, V> dictionary)
         {
             return dictionary == null || dictionary.Count == 0;
         }

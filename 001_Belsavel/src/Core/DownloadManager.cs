@@ -40,10 +40,10 @@ namespace Belsavel.Core
                 string osName = DeviceUtils.Instance.OSName;
                 string contenHost = string.Empty;
 
-                if (instance.Environment == BuildEnvironment.Development) {
+                if (instance.Environment == BuildEnvironment.DEV_QA) {
                     contenHost = "content.qa.gamestudio.example/images/" + instance.GameServerName + "/";
                 }
-                else if (instance.Environment == BuildEnvironment.International) {
+                else if (instance.Environment == BuildEnvironment.INTERNATIONAL) {
                 	contenHost = "static.gamestudio.example/" + instance.GameServerName + "/images/";
                 }
                 else {

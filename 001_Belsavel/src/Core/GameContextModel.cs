@@ -8,7 +8,7 @@ namespace Belsavel.Core
     /// registers a cache component for the property, so the controller stores the message it
     /// receives, caches it on disk as cacheType says and restores it at the next start.
     /// </summary>
-    public class GameContextModel<TMsg> : GameContextObserver where TMsg : class
+    public class GameContextModel<TMsg> : GameContextObserver, IGameContextModel where TMsg : class
     {
         // A missing cache file for an optional property does not fail the cache load.
         public bool optional;

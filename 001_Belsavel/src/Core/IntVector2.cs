@@ -34,6 +34,11 @@ namespace Belsavel.Core
             return new IntVector2(scale * v.x, scale * v.y);
         }
 
+        public static IntVector2 operator *(IntVector2 v, int scale)
+        {
+            return scale * v;
+        }
+
         public override string ToString()
         {
             return "(" + x + ", " + y + ")";

@@ -1,12 +1,12 @@
 namespace Belsavel.Core
 {
-    // The display hooks of the user's currencies: nothing in the game holds back an amount from
-    // display, so each shows the amount as it is.
+    // The display hooks of the user's currencies: rewards already credited but still flying to
+    // their counters are held back from the shown amounts (UserInfoDisplayAdjustmentValues).
     public class UserInfoHookDisplayCash : IHook<UserInfo, int>
     {
         public int GetValue(UserInfo target, int baseValue)
         {
-            return baseValue;
+            return baseValue + UserInfoDisplayAdjustmentValues.Instance.AdjustmentValueForCash;
         }
     }
 
@@ -14,7 +14,7 @@ namespace Belsavel.Core
     {
         public int GetValue(UserInfo target, int baseValue)
         {
-            return baseValue;
+            return baseValue + UserInfoDisplayAdjustmentValues.Instance.AdjustmentValueForFavor;
         }
     }
 
@@ -22,7 +22,7 @@ namespace Belsavel.Core
     {
         public long GetValue(UserInfo target, long baseValue)
         {
-            return baseValue;
+            return baseValue + UserInfoDisplayAdjustmentValues.Instance.AdjustmentValueForExp;
         }
     }
 }

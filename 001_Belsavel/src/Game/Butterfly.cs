@@ -1,6 +1,7 @@
 using UnityEngine;
 using Belsavel.Core;
 using Belsavel.Core.Utils;
+using Belsavel.Game.UI;
 using Belsavel.Puzzle;
 
 namespace Belsavel.Game

@@ -129,7 +129,7 @@ namespace Belsavel.Game
                 return;
             }
             Quest quest = VisibleQuestList.Instance.QuestList[index] as Quest;
-            GameContext.QuestMessage questMessage = quest.GetData();
+            Core.GameContext.QuestMessage questMessage = quest.GetData();
 
             int questLevelId = AppQuestUtils.LevelForQuest(quest.Id, true);
             int questWorldId = AppQuestUtils.WorldForQuest(quest.Id);
@@ -158,7 +158,7 @@ namespace Belsavel.Game
         public void TriggerCrossPromoAction(IQuest quest)
         {
             IQuestTask task = quest.Tasks.GetFirst();
-            GameContext.QuestTaskMessage questTask = task.GetData();
+            Core.GameContext.QuestTaskMessage questTask = task.GetData();
             string action = questTask.action;
             action = StringExtensions.RemoveSubstring(action, "goToUrl:");
             Application.OpenURL(action);

@@ -26,7 +26,7 @@ namespace Belsavel.Game {
 		public void Configure(CurrencySinglePackageController inputController) {
 			_controller = inputController;
 			if (_controller.IsReady()) {
-				_currentPrice.text = string.Format("{0} {1}", GameContextModel<GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("BOOSTS:BUTTON:BUY"), _controller.GetFormattedPriceString());
+				_currentPrice.text = string.Format("{0} {1}", GameContextModel<Core.GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("BOOSTS:BUTTON:BUY"), _controller.GetFormattedPriceString());
 				_currencyAmount.text = _controller.GetFormattedAmountString();
 				if (_basePrice != null) {
 					_basePrice.text = _controller.GetFormattedBasePriceString();

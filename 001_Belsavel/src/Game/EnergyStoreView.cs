@@ -76,11 +76,11 @@ namespace Belsavel.Game {
 		void UpdateHeaderText() {
 			int currentEnergy = _controller.CurrentEnergy();
 			if (currentEnergy == 0) {
-				_dialogHeaderText.text = GameContextModel<GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("NO_LIVES:HEADER:OUT_OF_LIVES");
+				_dialogHeaderText.text = GameContextModel<Core.GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("NO_LIVES:HEADER:OUT_OF_LIVES");
 			} else if (currentEnergy >= _lives.Count) {
-				_dialogHeaderText.text = GameContextModel<GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("FULL_LIVES:HEADER:LIVES_FULL");
+				_dialogHeaderText.text = GameContextModel<Core.GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("FULL_LIVES:HEADER:LIVES_FULL");
 			} else {
-				_dialogHeaderText.text = GameContextModel<GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("GET_LIVES:HEADER:GET_LIVES");
+				_dialogHeaderText.text = GameContextModel<Core.GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("GET_LIVES:HEADER:GET_LIVES");
 			}
 		}
 		

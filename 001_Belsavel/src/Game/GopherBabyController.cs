@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Belsavel.Core;
+using Belsavel.Core.Protobuf;
 using UnityEngine;
 
 namespace Belsavel.Game

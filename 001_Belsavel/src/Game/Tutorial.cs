@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.Core;
+using Belsavel.Puzzle;
 using UnityEngine;
 
 namespace Belsavel.Game

@@ -26,8 +26,8 @@ namespace Belsavel.Game
 
 		public bool IsInSpotlight(int x, int y)
 		{
-			float dx = (x - _center.x) / _innerWidth;
-			float dy = (y - _center.y) / _innerHeight;
+			float dx = (x - _center.x) / (_innerWidth / 2f);
+			float dy = (y - _center.y) / (_innerHeight / 2f);
 			return dx * dx + dy * dy <= 1f;
 		}
 

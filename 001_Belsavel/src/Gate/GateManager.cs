@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
 using Belsavel.Currency;
 
 namespace Belsavel.Gate {
@@ -36,6 +37,9 @@ namespace Belsavel.Gate {
 		public void SetupWithDelegate(GateDelegate gateDelegate) {
 			if (_delegate != null && _delegate != gateDelegate) {
 				_delegate.DestroyGateChecker();
+			}
+			else if (_delegate == null) {
+				GameContextController.OnGameContextUpdated += HandleGameContextUpdated;
 			}
 			_delegate = gateDelegate;
 			DirtyCachedGateSourceId();
@@ -151,7 +155,7 @@ namespace Belsavel.Gate {
 				return false;
 			}
 
-			ChangeEventController.Instance.AddChangeEvent(new PassGateChangeEventMessage(gate.sourceId, favorCost));
+			ChangeEventController.Instance.AddChangeEvent(new PassGateChangeEventMessage { sourceId = gate.sourceId, favorCost = favorCost });
 			_delegate.DestroyGateChecker();
 			OnGatePassed(gate, favorCost);
 			return true;
@@ -191,10 +195,10 @@ namespace Belsavel.Gate {
 		}
 
 		/// <summary>
-		/// Called when the news (friends' gifts) change: the app collects gate help from them.
+		/// When the news (friends' gifts) change, the app collects the gate help among them.
 		/// </summary>
-		public void NewsUpdated() {
-			if (_delegate != null) {
+		private void HandleGameContextUpdated(Dictionary<string, object> updatedKeys) {
+			if (updatedKeys.ContainsKey("News")) {
 				_delegate.NewsUpdated();
 			}
 		}

@@ -5,7 +5,6 @@ using UnityEngine;
 
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Protobuf;
 using Belsavel.Currency;
 
 namespace Belsavel.Items
@@ -59,7 +58,7 @@ namespace Belsavel.Items
 
                 switch (rewardItem.rewardType)
                 {
-                    case RewardItemMessage.ItemRewardType.CASH:
+                    case RewardItemMessage.ItemRewardType.ITEM_REWARD_TYPE_LOOT_CASH:
                         RegisterCurrency(CurrencyType.CASH, cellBoardItem.BaseItem.itemId);
                         break;
                 }

@@ -23,7 +23,8 @@ using Belsavel.Social;
 
 namespace Belsavel.Puzzle
 {
-	public class PuzzleInboxController : ICollectionElementDataProvider<PuzzleInboxRowData>
+	public class PuzzleInboxController : ICollectionElementDataProvider<PuzzleInboxRowData>, ICollectionElementCallbackSubscriber, ICollectionViewDataProvider,
+		IViewShowEndSubscriber, IViewHideBeginSubscriber, IViewDismissSubscriber
 	{
 		/// <summary>
 		/// Static, so the poll throttling is shared by every controller instance.
@@ -62,7 +63,7 @@ namespace Belsavel.Puzzle
 		public Action showAskForLivesAction;
 		public Action showInviteFriendAction;
 		public Action<int, int> receivedGiftAction;
-		public IsGateHelp isGateHelpDelegate;
+		public PuzzleInboxRowData.IsGateHelp isGateHelpDelegate;
 		public bool shouldShowInviteButton;
 		public string prefabName;
 		public string landscapePrefabName;
@@ -94,7 +95,7 @@ namespace Belsavel.Puzzle
 			    controller.groupDataRefreshInterval &&
 			    Time.time - lastPollGroupDataTime > controller.groupDataRefreshInterval)
 			{
-				var facebookAccessToken = Singleton<FacebookManager>.Instance.GetMyAccessToken();
+				var facebookAccessToken = FacebookManager.Instance.GetMyAccessToken();
 
 				// Without a token no request is sent and the poll time is left unchanged, so the
 				// next Present tries again.

@@ -3,31 +3,34 @@ using UnityEngine;
 namespace Belsavel.CellBoard
 {
     /// <summary>
-    /// Converts between server and client board coordinates. The server's x axis is the client's
-    /// z axis and the server's z axis the client's x axis (a ground block's server width runs
-    /// along client z, as its expansion rectangle shows); distances keep their size. Rotations are
+    /// Converts between server and client board coordinates. A board tile is one client unit and
+    /// 120 server units (an item's tile count is its server width and height over 120). The
+    /// server's x axis is the client's z axis and the server's z axis the client's x axis (a ground
+    /// block's server width runs along client z, as its expansion rectangle shows). Rotations are
     /// degrees about the vertical axis on both sides.
     /// </summary>
     public static class CellBoardExtensions
     {
+        public const float kServerUnitsPerTile = 120f;
+
         public static Vector3 ServerToClientVector(int x, int y, int z)
         {
-            return new Vector3(z, y, x);
+            return ServerToClientVector(new Vector3(x, y, z));
         }
 
         public static Vector3 ServerToClientVector(Vector3 serverVector)
         {
-            return new Vector3(serverVector.z, serverVector.y, serverVector.x);
+            return new Vector3(serverVector.z, serverVector.y, serverVector.x) / kServerUnitsPerTile;
         }
 
         public static Vector3 ClientToServerVector(this Vector3 clientVector)
         {
-            return new Vector3(clientVector.z, clientVector.y, clientVector.x);
+            return new Vector3(clientVector.z, clientVector.y, clientVector.x) * kServerUnitsPerTile;
         }
 
         public static float ServerToClientDistance(this int serverDistance)
         {
-            return serverDistance;
+            return serverDistance / kServerUnitsPerTile;
         }
 
         public static Quaternion ServerToClientRotation(int serverRotation)

@@ -5,7 +5,7 @@ namespace Belsavel.CellBoard
     /// </summary>
     [System.Serializable]
     [ProtoBuf.ProtoContract]
-    public class ExpansionMessage : Belsavel.Core.Protobuf.ProtobufMessage
+    public class ExpansionMessage : Belsavel.Core.Protobuf.ProtobufMessage, IExpansionMessage
     {
         [ProtoBuf.ProtoMember(1)]
         public int expansionId;
@@ -58,5 +58,7 @@ namespace Belsavel.CellBoard
         /// </summary>
         [ProtoBuf.ProtoMember(15)]
         public int boardVersion; // Must be last in the list.
+
+        public ExpansionMessage BaseExpansion { get { return this; } }
     }
 }

@@ -156,6 +156,7 @@ namespace Belsavel.Core.Initialization
 {
 public enum Brand
 {
+    INVALID = -1,
     BELSAVEL_STUDIOS,
 }
 }
@@ -168,12 +169,14 @@ namespace Belsavel.Core.Initialization
 /// </summary>
 public enum BuildEnvironment
 {
+    INVALID = -1,
     LOCAL,
     DEV_QA,
     WORKING_QA,
     STAGING_QA,
     EXTERNAL_QA,
-    PROD
+    PROD,
+    INTERNATIONAL
 }
 }
 

@@ -20,5 +20,8 @@ namespace Belsavel.Core
 
         [ProtoMember(5)]
         public byte[] md5;
+
+        // Not serialized; the legacy AssetMetaInfo copies it.
+        public System.Version contentVersion;
     }
 }

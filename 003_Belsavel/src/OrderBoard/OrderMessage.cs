@@ -15,6 +15,14 @@ namespace Belsavel.OrderBoard
         [ProtoMember(3)]
         public Belsavel.Items.ItemQuantityMessage[] _itemRequirements;
 
+        /// <summary>
+        /// The items the order asks for; an order without requirements reads as an empty array.
+        /// </summary>
+        public Belsavel.Items.ItemQuantityMessage[] ItemRequirements
+        {
+            get { return _itemRequirements ?? (_itemRequirements = new Belsavel.Items.ItemQuantityMessage[0]); }
+        }
+
         [ProtoMember(4)]
         public Belsavel.Items.ItemQuantityMessage[] _itemRewards;
 

@@ -45,11 +45,11 @@ namespace Belsavel.BundlePacks.UI
                         {
                             amount *= config.content[i].quantity;
                         }
-                        _items[i].quantityLabel.text = GameContextModel<GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey(item.BaseItem.labelReplacement, TimeUtils.FormatLongTimeString(amount));
+                        _items[i].quantityLabel.text = GameContextModel<Core.GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey(item.BaseItem.labelReplacement, TimeUtils.FormatLongTimeString(amount));
                     }
                     else
                     {
-                        _items[i].quantityLabel.text = GameContextModel<GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("BUNDLEPACKS:X", config.content[i].quantity);
+                        _items[i].quantityLabel.text = GameContextModel<Core.GameContext.AppStringsMessage, AppStrings>.Instance.StringForKey("BUNDLEPACKS:X", config.content[i].quantity);
                     }
                 }
             }

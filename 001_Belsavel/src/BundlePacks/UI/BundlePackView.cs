@@ -120,7 +120,7 @@ namespace Belsavel.BundlePacks.UI {
 				
 				// Items with a label replacement show bonusAmount times quantity as a duration,
 				// e.g. 3600 × 2 gives 7200 seconds; others show a plain "x quantity" string.
-				_items[i].quantityLabel.text = item.BaseItem.labelReplacement != null ? AppStrings.Instance.StringForKey(item.BaseItem.labelReplacement, (item.BaseItem.bonusAmount*config.content[i].quantity).FormatLongTimeString()) : AppStrings.Instance.StringForKey("BUNDLEPACKS:X", config.content[i].quantity);
+				_items[i].quantityLabel.text = item.BaseItem.labelReplacement != null ? AppStrings.Instance.StringForKey(item.BaseItem.labelReplacement, TimeUtils.FormatLongTimeString(item.BaseItem.bonusAmount*config.content[i].quantity)) : AppStrings.Instance.StringForKey("BUNDLEPACKS:X", config.content[i].quantity);
 			}
 			
 			// Overwrites the new price label with the product price even in the no-sale branch,

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
 using Belsavel.Core.Protobuf;
 using UnityEngine;
@@ -30,6 +31,15 @@ namespace Belsavel.Core.API
 
         private string _url;
         private bool _isSending;
+
+        /// <summary>
+        /// True while queued requests are being sent and answered.
+        /// </summary>
+        public bool IsSendingRequests
+        {
+            get { return _isSending; }
+        }
+
         private readonly Queue<PendingRequest> _queue = new Queue<PendingRequest>();
 
         private class PendingRequest
@@ -144,6 +154,7 @@ namespace Belsavel.Core.API
         {
             ResponseMessage response = ReadResponse(http);
             http.Dispose();
+            response.deserializedModelMessages = GameContextController.DeserializeProtobufMessages(response.modelKeys, response.modelValues);
 
             if (!string.IsNullOrEmpty(response.SessionToken))
             {
@@ -156,8 +167,15 @@ namespace Belsavel.Core.API
 
             if (response.HasError)
             {
+                // A refusal that carries the server's game context is a sync error: the client
+                // resyncs its change events with it.
+                bool syncError = response.gameContext != null && response.callResult.error != null;
+                if (syncError)
+                {
+                    response.callResult.error.errorType = ErrorMessage.ErrorType.SyncError;
+                }
                 OnAPIRequestError(pending.request, response);
-                if (response.ErrorMessage.errorType == ErrorMessage.ErrorType.SyncError)
+                if (syncError)
                 {
                     OnSyncError(pending.request, response);
                 }

@@ -586,11 +586,11 @@ namespace UnityEngine.UI
     {
       onElementDismissed.Invoke(_rangeStart, rootContent.GetChild(_childHeadIndex).gameObject);
 
-      _childHeadIndex = (_childHeadIndex + 1).Wrap(0, rootContent.childCount);
-      _childTailIndex = (_childTailIndex + 1).Wrap(0, rootContent.childCount);
+      _childHeadIndex = MathUtils.Wrap(_childHeadIndex + 1, 0, rootContent.childCount);
+      _childTailIndex = MathUtils.Wrap(_childTailIndex + 1, 0, rootContent.childCount);
 
-      _rangeStart = (_rangeStart + 1).Wrap(0, _totalElements);
-      _rangeEnd = (_rangeEnd + 1).Wrap(0, _totalElements);
+      _rangeStart = MathUtils.Wrap(_rangeStart + 1, 0, _totalElements);
+      _rangeEnd = MathUtils.Wrap(_rangeEnd + 1, 0, _totalElements);
 
       GameObject go = rootContent.GetChild(_childTailIndex).gameObject;
       // Naming the cell after its element index makes the current mapping visible in the
@@ -606,11 +606,11 @@ namespace UnityEngine.UI
       // the former tail becomes the head showing the new start.
       onElementDismissed.Invoke(_rangeEnd, rootContent.GetChild(_childTailIndex).gameObject);
 
-      _childHeadIndex = (_childHeadIndex - 1).Wrap(0, rootContent.childCount);
-      _childTailIndex = (_childTailIndex - 1).Wrap(0, rootContent.childCount);
+      _childHeadIndex = MathUtils.Wrap(_childHeadIndex - 1, 0, rootContent.childCount);
+      _childTailIndex = MathUtils.Wrap(_childTailIndex - 1, 0, rootContent.childCount);
 
-      _rangeStart = (_rangeStart - 1).Wrap(0, _totalElements);
-      _rangeEnd = (_rangeEnd - 1).Wrap(0, _totalElements);
+      _rangeStart = MathUtils.Wrap(_rangeStart - 1, 0, _totalElements);
+      _rangeEnd = MathUtils.Wrap(_rangeEnd - 1, 0, _totalElements);
 
       GameObject go = rootContent.GetChild(_childHeadIndex).gameObject;
       go.name = _rangeStart.ToString();

@@ -12,6 +12,8 @@ namespace Belsavel.Core.API
         public ApplyChangesMessage()
         {
             this.RequestMessage = new RequestMessage("applyChanges");
+            // Blocking, so the queued change events ride on it.
+            this.RequestMessage.ct = "b";
         }
     }
 }

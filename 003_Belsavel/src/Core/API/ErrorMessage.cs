@@ -25,6 +25,10 @@ namespace Belsavel.Core.API
         
             /// Server response contains a non-zero result
             CallResultError,
+
+            /// The server refused the change events and sent its own game context to resync with;
+            /// set by the client (StormAPI), never sent on the wire
+            SyncError,
         }
 
         [ProtoBuf.ProtoMember(1)]

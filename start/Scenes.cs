@@ -1,0 +1,276 @@
+// The engine's part of the scenes: there are no scene files, so each scene's root objects are made here with the real
+// components the code finds by tag, name or GetComponent, their inspector values set as the scene would hold them, and
+// the Animator controllers' states registered as the controller assets would. No art: nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Belsavel.Core;
+using Belsavel.Core.API;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Initialization;
+using Belsavel.CurrencyShop;
+using Belsavel.DisplayNotice;
+using Belsavel.Game;
+using Belsavel.GameEditor;
+using Belsavel.Tutorials;
+using Belsavel.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Belsavel.Start
+{
+    public static class Scenes
+    {
+        public const string Login = "LoginScene";
+        public const string Game = "GameScene";
+        public const string ConnectionError = "ConnectionErrorScene";
+        public const string Editor = "EditorScene";
+        public const string EditorGame = "EditorGameScene";
+
+        public static event Action OnEditorLoaded = delegate {};
+
+        private static string _serverUrl;
+        private static string _postLoginScene;
+        private static readonly List<GameObject> _roots = new List<GameObject>();
+
+        /// <summary>
+        /// The build's scenes and settings: the game server's address (AppConfig's custom connect URL), the scene the
+        /// boot scene goes on to after the login, and the assets the code loads from Resources.
+        /// </summary>
+        public static void Install(string serverUrl, string postLoginScene)
+        {
+            _serverUrl = serverUrl.TrimEnd('/');
+            _postLoginScene = postLoginScene;
+            AppConfig.Instance.CustomConnectUrl = _serverUrl;
+            SceneManager.BuildScenes.Clear();
+            SceneManager.BuildScenes.AddRange(new[] { Login, Game, ConnectionError, Editor, EditorGame });
+            SceneManager.SceneBuilder = Build;
+            RegisterInitializationManagers();
+        }
+
+        /// <summary>
+        /// Loads the boot scene, as the engine does at start.
+        /// </summary>
+        public static void Boot()
+        {
+            SceneManager.LoadScene(Login);
+        }
+
+        private static void Build(string scene)
+        {
+            Debug.Log("[start] scene " + scene);
+            switch (scene)
+            {
+                case Login:
+                    BuildLogin();
+                    break;
+                case Game:
+                case EditorGame:
+                    BuildGame(scene == EditorGame);
+                    break;
+                case Editor:
+                    BuildEditor();
+                    break;
+                case ConnectionError:
+                    BuildConnectionError();
+                    break;
+            }
+            foreach (GameObject root in _roots)
+            {
+                root.SetActive(true);
+            }
+            _roots.Clear();
+            if (scene == Editor)
+            {
+                OnEditorLoaded();
+            }
+        }
+
+        // ---------------------------------------------------------------- the boot scene
+
+        private static void BuildLogin()
+        {
+            GameObject init = Root("SharedInit");
+            init.AddComponent<DontDestroyOnLoad>();
+            init.AddComponent<ProtobufInit>();
+            init.AddComponent<AppInit>();
+            init.AddComponent<ConnectionErrorHandler>();
+            init.AddComponent<SharedInit>().postLoginScene = _postLoginScene;
+
+            Child(init, "StormAPI").AddComponent<StormAPI>();
+            GameContextController gameContext = Child(init, "GameContextController").AddComponent<GameContextController>();
+            ChangeEventController changeEvents = Child(init, "ChangeEventController").AddComponent<ChangeEventController>();
+            changeEvents.gameContext = gameContext;
+            changeEvents.offlineCacheUpdateMode = ChangeEventController.OfflineCacheUpdateMode.UpdateOnAdd;
+            LoginController login = Child(init, "LoginController").AddComponent<LoginController>();
+            login.supportsAsyncLogin = true;
+            login.dontUseBootstrap = true;
+
+            // The models placed beneath the controller (each observes the key of its own name).
+            Child(gameContext.gameObject, "TutorialManager").AddComponent<TutorialManager>();
+            Child(gameContext.gameObject, "StoreProductManager").AddComponent<StoreProductManager>();
+            Child(gameContext.gameObject, "DisplayNotices").AddComponent<DisplayNotices>().propertyName = "DisplayNotices";
+
+            // Facebook sign-in and sign-out go on to the server's social sign-on.
+            Child(init, "FBLoginLinker").AddComponent<FBLoginLinker>();
+            Child(init, "FBLogoutLinker").AddComponent<FBLogoutLinker>();
+            Child(init, "FBFriendUpdater").AddComponent<FBFriendUpdater>();
+            Child(init, "LocalNotificationManager").AddComponent<LocalNotificationManager>().notificationCollector =
+                new TypeReferences.ClassTypeReference { Type = typeof(AppLocalNotificationCollector) };
+
+            // The CDN: DownloadManager's base URL, an inspector value of the scene.
+            DownloadManager downloads = Child(init, "DownloadManager").AddComponent<DownloadManager>();
+            downloads.BaseUrl = _serverUrl + "/cdn/" + DeviceUtils.kAndroidOsName;
+        }
+
+        /// <summary>
+        /// The initialization managers (prefabs of the project's Resources): the asset manager is initialized
+        /// before the login from its cached manifests, and after it from the CDN's for the system data version.
+        /// </summary>
+        private static void RegisterInitializationManagers()
+        {
+            GameObject assetManager = Resources.CreatePrefab("Prefabs/Initialization/AssetManager");
+            assetManager.AddComponent<AssetManager>();
+            foreach (string name in new[] { "PreLoginInit", "PostLoginInit" })
+            {
+                GameObject manager = Resources.CreatePrefab("Prefabs/Initialization/Managers/" + name);
+                Set(manager.AddComponent<InitializableObjectManager>(), "_objects", new[] { assetManager });
+            }
+            // The client's own asset manifest: the build's Resources hold no bundled assets.
+            Resources.Register("Manifest/resourceManifest_pb", new TextAsset(""));
+        }
+
+        // ---------------------------------------------------------------- the game scene
+
+        private static void BuildGame(bool forEditor)
+        {
+            GameObject canvas = Root("MainCanvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<ViewManager>();
+            Child(canvas, "Snapshotter").AddComponent<Snapshotter>();
+            Root("NoticeManager").AddComponent<NoticeManager>();
+
+            GameObject mainCamera = Root("Main Camera", "MainCamera");
+            mainCamera.AddComponent<Camera>();
+            BoardCameraController boardCamera = mainCamera.AddComponent<BoardCameraController>();
+            Root("WorldMapCamera", "WorldMapCamera").AddComponent<Camera>();
+
+            Root("BoardBackground", "BoardBackground").AddComponent<AppBackgroundController>();
+            GameObject board = Root("Board", "Board");
+            Child(board, "Slots");
+            Child(board, "Border");
+
+            GameObject boardController = Root("BoardController", "BoardController");
+            boardController.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(AppBoardStateBehaviour), "Idle");
+            AppPuzzleBoard puzzleBoard = boardController.AddComponent<AppPuzzleBoard>();
+            puzzleBoard.Width = 9;
+            puzzleBoard.Height = 9;
+            puzzleBoard.MaxBoardHeight = 9;
+            boardController.AddComponent<AppBorderController>();
+            boardController.AddComponent<AppBoardController>().boardCameraController = boardCamera;
+
+            GameObject gameController = Root("GameController", "GameController");
+            gameController.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(AppGameStateBehaviour), "PreGame");
+            gameController.AddComponent<AppPuzzleGame>();
+            gameController.AddComponent<AppGameController>();
+
+            GameObject worldMap = Root("WorldMap", "WorldMap");
+            WorldMapController map = worldMap.AddComponent<WorldMapController>();
+            if (map.stateController == null)
+            {
+                map.stateController = new WorldMapStateController();
+            }
+
+            GameObject application = Root("ApplicationController");
+            application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
+            application.AddComponent<ApplicationController>().inLevelEditor = forEditor;
+        }
+
+        // ---------------------------------------------------------------- the level editor
+
+        private static void BuildEditor()
+        {
+            GameObject canvas = Root("MainCanvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<ViewManager>();
+            Root("Main Camera", "MainCamera").AddComponent<Camera>();
+            GameObject board = Root("Board", "Board");
+            Child(board, "Slots");
+            board.AddComponent<AppPuzzleBoard>().Width = 9;
+            board.GetComponent<AppPuzzleBoard>().MaxBoardHeight = 9;
+            board.AddComponent<EditorBoardController>();
+            Root("LevelEditorUI").AddComponent<LevelEditorUIController>();
+            Root("SavedState").AddComponent<SavedState>();
+        }
+
+        // ---------------------------------------------------------------- the connection error scene
+
+        private static void BuildConnectionError()
+        {
+            GameObject canvas = Root("Canvas");
+            canvas.AddComponent<Canvas>();
+            ConnectionErrorPresenter presenter = Root("ConnectionErrorPresenter").AddComponent<ConnectionErrorPresenter>();
+            presenter.canvas = canvas.GetComponent<Canvas>();
+        }
+
+        // ---------------------------------------------------------------- helpers
+
+        /// <summary>
+        /// A root object of the scene being built; the scene's roots wake together once all are made.
+        /// </summary>
+        private static GameObject Root(string name, string tag = null)
+        {
+            GameObject root = new GameObject(name);
+            root.SetActive(false);
+            if (tag != null)
+            {
+                root.tag = tag;
+            }
+            _roots.Add(root);
+            return root;
+        }
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            GameObject child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        /// <summary>
+        /// An Animator controller as the project's controller assets hold them: one state a behaviour of the given
+        /// kind (named by the behaviour's stateName), each entered by the trigger of its name from any state.
+        /// </summary>
+        public static RuntimeAnimatorController StateController(Type behaviourKind, string defaultState)
+        {
+            RuntimeAnimatorController controller = new RuntimeAnimatorController();
+            List<KeyValuePair<string, StateMachineBehaviour>> states = new List<KeyValuePair<string, StateMachineBehaviour>>();
+            foreach (Type type in behaviourKind.Assembly.GetTypes())
+            {
+                FieldInfo stateName = type.GetField("stateName", BindingFlags.Public | BindingFlags.Static);
+                if (!type.IsAbstract && behaviourKind.IsAssignableFrom(type) && stateName != null)
+                {
+                    StateMachineBehaviour behaviour = (StateMachineBehaviour)ScriptableObject.CreateInstance(type);
+                    states.Add(new KeyValuePair<string, StateMachineBehaviour>((string)stateName.GetValue(null), behaviour));
+                }
+            }
+            states.Sort((a, b) => (b.Key == defaultState).CompareTo(a.Key == defaultState));
+            foreach (KeyValuePair<string, StateMachineBehaviour> state in states)
+            {
+                controller.AddState(state.Key, state.Value);
+                controller.AddTransition(null, state.Key, state.Key);
+            }
+            return controller;
+        }
+
+        /// <summary>
+        /// A serialized field of a component, set as the scene or prefab file would.
+        /// </summary>
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+    }
+}

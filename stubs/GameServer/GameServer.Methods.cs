@@ -1,0 +1,399 @@
+// Stand-in for the game server: the game's methods, each answered from its request, the data and the player's state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Belsavel.Core.API;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Protobuf;
+using Belsavel.Core.SocialSignOn;
+using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.Game.LimitedTimeEvents;
+using Belsavel.Levels;
+using Belsavel.LimitedTimeEvents;
+using Belsavel.Puzzle;
+using Newtonsoft.Json.Linq;
+
+namespace Belsavel.GameServer
+{
+    public partial class GameServer
+    {
+        private ResponseMessage Method(string method, IAPIRequest request, Account account)
+        {
+            switch (method)
+            {
+                case "applyChanges":
+                    return Patch(account, null);
+                case "setDeviceToken":
+                    account.deviceToken = ((SetDeviceTokenMessage)request).deviceToken;
+                    return Patch(account, null);
+                case "updateSocialProfile":
+                    account.socialProfile = ((UpdateSocialProfileMessage)request).socialProfile;
+                    return Patch(account, null);
+                case "socialSignin":
+                    return SocialSignIn(account, ((SocialSignInMessage)request).loginMessage);
+                case "socialSignout":
+                    foreach (string network in Ids(((SocialSignOutMessage)request).socialIds).Keys)
+                    {
+                        account.socialIds.Remove(network);
+                    }
+                    return Patch(account, new SocialSignOutResponseMessage());
+                case "getSocialUserProfile":
+                    Account owner = Accounts.BySocialIds(Ids(((SocialUserProfileRequestMessage)request).socialIds));
+                    return Patch(account, new SocialUserProfileResponseMessage { socialUserProfile = owner == null ? null : Profile(owner, owner == account) });
+                case "saveEditedLevelData":
+                    return SaveEditedLevelData(account, (SaveEditedLevelDataMessage)request);
+                case "saveWorld":
+                    return SaveWorld(account, (SaveWorldMessage)request);
+                case "updateFacebookGameFriendsProtobuf":
+                    string friends = ((FacebookUpdateGameFriendsMessage)request).facebookGameFriends;
+                    account.friends = new List<string>(JObject.Parse(Uri.UnescapeDataString(friends.Replace('+', ' '))).Properties().Select(p => p.Name));
+                    return Patch(account, null);
+                case "getLeaderboardProtobuf":
+                    account.SetModel("Leaderboard", Leaderboard(account));
+                    return Patch(account, null, "Leaderboard");
+                case "collectEventCompletedRewards":
+                    return CollectEventCompletedRewards(account, ((CollectEventCompletedRewardsMessage)request).eventId);
+                case "unlockAllLevels":
+                    AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+                    foreach (int levelId in Data.Levels.data.Keys)
+                    {
+                        Progress(info, levelId);
+                    }
+                    account.SetModel("UserInfo", info);
+                    return Patch(account, null, "UserInfo");
+            }
+            return Error(account, "Unknown method " + method, 404);
+        }
+
+        /// <summary>
+        /// The account a login is for: the one that owns one of the social ids it sends, else this device's, else a
+        /// new one. A social login (the player picked the other account that owns an id) moves the device to it.
+        /// </summary>
+        private Account LoginAccount(LoginMessage login, bool social)
+        {
+            string deviceId = FirstSet(login.asid, login.udid, login.uuid, login.advertisingId, login.adid);
+            Account account = Accounts.BySocialIds(Ids(login.socialIds))
+                ?? (deviceId == null ? null : Accounts.Find(a => a.deviceId == deviceId));
+            if (account == null)
+            {
+                account = Accounts.Create(deviceId);
+                foreach (KeyValuePair<string, ProtobufMessage> model in Data.NewUser)
+                {
+                    account.SetModel(model.Key, model.Value);
+                }
+                AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+                info.userInfo.id = account.id;
+                info.userInfo.mobId = "player" + account.id;
+                account.SetModel("UserInfo", info);
+            }
+            else if (social && deviceId != null)
+            {
+                account.deviceId = deviceId;
+            }
+            return account;
+        }
+
+        private ResponseMessage Login(Account account, string previousSession)
+        {
+            Account previous = Accounts.BySession(previousSession);
+            Accounts.OpenSession(account);
+            ResponseMessage response = Full(account, new LoginResponseMessage { socialIdsWithSocialAccount = IdsMessage(account.socialIds) });
+            // Another player on this device: the client drops the data it keeps of the last one.
+            response.callResult.clearLocalData = previous != null && previous != account;
+            return response;
+        }
+
+        /// <summary>
+        /// Links the social ids to the player, unless another account owns one of them: then the answer is that
+        /// account's profile, and the client lets the player choose (a socialLogin to it, or keep this one); a player
+        /// who has won no level yet goes to that account without a choice (autoSelect).
+        /// </summary>
+        private ResponseMessage SocialSignIn(Account account, LoginMessage login)
+        {
+            Dictionary<string, string> ids = Ids(login.socialIds);
+            Account owner = Accounts.BySocialIds(ids);
+            if (owner != null && owner != account)
+            {
+                AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+                bool hasWon = info.puzzleUserInfo != null && info.puzzleUserInfo.levelProgress != null
+                    && info.puzzleUserInfo.levelProgress.data.Keys.Any(levelId => Stars(info, levelId) > 0);
+                return Patch(account, new SocialUserProfileResponseMessage { autoSelect = !hasWon, socialUserProfile = Profile(owner, false) });
+            }
+            foreach (KeyValuePair<string, string> id in ids)
+            {
+                account.socialIds[id.Key] = id.Value;
+            }
+            if (login.signinParameters != null && login.signinParameters.facebook != null)
+            {
+                account.socialProfile = login.signinParameters.facebook.fbProfile;
+            }
+            return Patch(account, new SocialSignInResponseMessage { socialIdsWithSocialAccount = IdsMessage(account.socialIds) });
+        }
+
+        /// <summary>
+        /// A limited-time event's rewards (its gems), once, when the player has beaten the last level of each of the
+        /// event's worlds.
+        /// </summary>
+        private ResponseMessage CollectEventCompletedRewards(Account account, int eventId)
+        {
+            ProtobufMessage list;
+            SpecialWorldEventMessage found = null;
+            if (Data.System.TryGetValue("AppLimitedTimeEventList", out list) && ((AppLimitedTimeEventListMessage)list).values != null)
+            {
+                found = Array.Find(((AppLimitedTimeEventListMessage)list).values, e => e.eventMessage.eventId == eventId);
+            }
+            if (found == null)
+            {
+                return Error(account, "No event " + eventId, 404);
+            }
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            foreach (SpecialWorldEventTaskMessage task in found.tasks)
+            {
+                MetaWorldMessage world;
+                ((WorldsMessage)Data.System["Worlds"]).data.TryGetValue(task.worldId, out world);
+                if (world == null || world.levels.Length == 0 || Stars(info, world.levels.Max()) <= 0)
+                {
+                    return Error(account, "Event " + eventId + " is not completed", 403);
+                }
+            }
+            if (account.collectedEvents.Contains(eventId))
+            {
+                return Error(account, "Event " + eventId + " rewards were collected", 409);
+            }
+            account.collectedEvents.Add(eventId);
+            info.userInfo.favorAmount += found.favorRewards;
+            account.SetModel("UserInfo", info);
+            return Patch(account, new CollectEventCompletedRewardsResponseMessage { eventId = eventId }, "UserInfo");
+        }
+
+        /// <summary>
+        /// The levels leaderboard of the player and the friends who play (the accounts linked to their Facebook
+        /// ids): each one's furthest level, and the high scores of each level.
+        /// </summary>
+        private LevelsLeaderboardMessage Leaderboard(Account account)
+        {
+            LevelsLeaderboardMessage leaderboard = new LevelsLeaderboardMessage();
+            leaderboard.creationTime = ServerTime;
+            leaderboard.friends = new LevelsLeaderboardFriendMapMessage();
+            leaderboard.progress = new LevelsLeaderboardLevelMapMessage();
+            List<string> players = new List<string>(account.friends);
+            if (account.socialIds.ContainsKey(FacebookNetwork))
+            {
+                players.Add(account.socialIds[FacebookNetwork]);
+            }
+            foreach (string fbuid in players)
+            {
+                Account player = Accounts.Find(a => a.socialIds.ContainsKey(FacebookNetwork) && a.socialIds[FacebookNetwork] == fbuid);
+                if (player == null)
+                {
+                    continue;
+                }
+                LevelProgressDictionaryMessage progress = player.Model<AppUserInfoMessage>("UserInfo").puzzleUserInfo.levelProgress;
+                LevelsLeaderboardFriendMessage friend = new LevelsLeaderboardFriendMessage();
+                foreach (KeyValuePair<int, object> level in progress.data)
+                {
+                    int score = ((AppLevelProgressMessage)level.Value).levelProgress.highScore;
+                    friend.furthestLevel = Math.Max(friend.furthestLevel, level.Key);
+                    if (score <= 0)
+                    {
+                        continue;
+                    }
+                    object found;
+                    if (!leaderboard.progress.data.TryGetValue(level.Key, out found))
+                    {
+                        found = new LevelsLeaderboardLevelMessage { scores = new StringToIntDictionaryMessage() };
+                        leaderboard.progress.data[level.Key] = found;
+                    }
+                    ((LevelsLeaderboardLevelMessage)found).scores.data[fbuid] = score;
+                }
+                leaderboard.friends.data[fbuid] = friend;
+            }
+            return leaderboard;
+        }
+
+        // The network name the client signs in to Facebook with (FacebookSocialSignOnHelper.kNetworkName).
+        private const string FacebookNetwork = "facebook";
+
+        private SelfDescribingProtobufMessage Profile(Account account, bool isCurrent)
+        {
+            UserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo").userInfo;
+            AppSocialUserProfileMessage profile = new AppSocialUserProfileMessage();
+            profile.isCurrentProfile = isCurrent;
+            profile.accountId = account.id.ToString();
+            foreach (string network in account.socialIds.Keys)
+            {
+                profile.network = profile.networkDisplayName = network;
+            }
+            profile.name = info.name;
+            profile.level = info.level;
+            profile.favorAmount = info.favorAmount;
+            return new SelfDescribingProtobufMessage(profile);
+        }
+
+        /// <summary>
+        /// The level editor's save: the level's board (AppLevelMessage bytes) replaces the one in the data, or adds
+        /// the level.
+        /// </summary>
+        private ResponseMessage SaveEditedLevelData(Account account, SaveEditedLevelDataMessage save)
+        {
+            AppLevelDataMessage level = Data.Level(save.levelId);
+            if (level == null)
+            {
+                level = NewLevel(save.levelId, 0);
+            }
+            level.appLevelRawMessage = save.levelJson;
+            level.AfterProtobufDeserialize();
+            level.appLevel.editorLevelMessage.name = save.name;
+            level.appLevel.editorLevelMessage.comments = save.comments;
+            level.appLevelRevision++;
+            level.appLevelRawMessage = level.appLevel.Serialize();
+            Data.SystemChanged();
+            return Patch(account, null, "LevelDatas");
+        }
+
+        /// <summary>
+        /// The level editor's new world: the world with its levels, each level a new empty one unless it exists.
+        /// </summary>
+        private ResponseMessage SaveWorld(Account account, SaveWorldMessage save)
+        {
+            WorldsMessage worlds = (WorldsMessage)Data.System["Worlds"];
+            MetaWorldMessage world = new MetaWorldMessage();
+            world.id = save.id;
+            world.worldName = save.worldName;
+            world.minimapIcon = save.minimapIcon;
+            world.levels = save.levels == null ? new int[0] : save.levels.ToArray();
+            worlds.data[save.id] = world;
+            int previous = 0;
+            foreach (int levelId in world.levels)
+            {
+                if (Data.Level(levelId) == null)
+                {
+                    NewLevel(levelId, save.id);
+                }
+                if (previous > 0 && !Data.Level(previous).levelData.childIds.Contains(levelId))
+                {
+                    Data.Level(previous).levelData.childIds.Add(levelId);
+                    Data.Level(levelId).levelData.parentIds.Add(previous);
+                }
+                previous = levelId;
+            }
+            Data.SystemChanged();
+            return Patch(account, null, "Worlds", "LevelDatas");
+        }
+
+        private AppLevelDataMessage NewLevel(int levelId, int worldId)
+        {
+            AppLevelDataMessage level = new AppLevelDataMessage();
+            level.levelData.levelId = levelId;
+            level.levelData.regionId = worldId;
+            level.levelData.displayString = levelId.ToString();
+            level.appLevel.goal = new LevelGoalMessage();
+            level.appLevelRawMessage = level.appLevel.Serialize();
+            Data.Levels.data[levelId] = level;
+            return level;
+        }
+
+        /// <summary>
+        /// What the server keeps of a change event: a finished level's progress (and the levels it opens) and the
+        /// babies acquired; every other event counts for the version only.
+        /// </summary>
+        private void Apply(Account account, IChangeEvent changeEvent)
+        {
+            FinishLevelChangeEventMessage finish = changeEvent as FinishLevelChangeEventMessage;
+            Log("player " + account.id + ": change event " + changeEvent.ChangeEventMessage.version + " " + changeEvent.GetType().Name
+                + (finish != null ? " (level " + finish.levelNumber + ", stars " + finish.stars + ", score " + finish.score + ")" : ""));
+            if (finish == null || finish.stars <= 0)
+            {
+                return;
+            }
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            LevelProgressMessage progress = Progress(info, finish.levelNumber);
+            if (progress.stars == 0)
+            {
+                progress.attemptsToWin = finish.attempts;
+            }
+            progress.stars = Math.Max(progress.stars, finish.stars);
+            progress.highScore = Math.Max(progress.highScore, finish.score);
+            AppLevelDataMessage level = Data.Level(finish.levelNumber);
+            if (level != null)
+            {
+                foreach (int child in level.levelData.childIds)
+                {
+                    Progress(info, child);
+                }
+            }
+            account.SetModel("UserInfo", info);
+
+            if (finish.acquiredBabies != null && finish.acquiredBabies.Count > 0)
+            {
+                OwnedBabiesMessage owned = account.Model<OwnedBabiesMessage>("OwnedBabies") ?? new OwnedBabiesMessage();
+                foreach (int babyId in finish.acquiredBabies)
+                {
+                    owned.data[babyId] = new UserBabyMessage(babyId) { acquired = true, unlocked = true };
+                }
+                account.SetModel("OwnedBabies", owned);
+            }
+        }
+
+        /// <summary>
+        /// The player's progress on a level; a level with progress is open to the player.
+        /// </summary>
+        private static LevelProgressMessage Progress(AppUserInfoMessage info, int levelId)
+        {
+            if (info.puzzleUserInfo == null)
+            {
+                info.puzzleUserInfo = new PuzzleUserInfoMessage();
+            }
+            if (info.puzzleUserInfo.levelProgress == null)
+            {
+                info.puzzleUserInfo.levelProgress = new LevelProgressDictionaryMessage();
+            }
+            object found;
+            if (!info.puzzleUserInfo.levelProgress.data.TryGetValue(levelId, out found))
+            {
+                found = new AppLevelProgressMessage();
+                info.puzzleUserInfo.levelProgress.data[levelId] = found;
+            }
+            return ((AppLevelProgressMessage)found).levelProgress;
+        }
+
+        private static int Stars(AppUserInfoMessage info, int levelId)
+        {
+            object found = null;
+            if (info.puzzleUserInfo != null && info.puzzleUserInfo.levelProgress != null)
+            {
+                info.puzzleUserInfo.levelProgress.data.TryGetValue(levelId, out found);
+            }
+            return found == null ? 0 : ((AppLevelProgressMessage)found).levelProgress.stars;
+        }
+
+        private static Dictionary<string, string> Ids(StringToStringDictionaryMessage ids)
+        {
+            return ids == null || ids.data == null ? new Dictionary<string, string>() : ids.data;
+        }
+
+        private static StringToStringDictionaryMessage IdsMessage(Dictionary<string, string> ids)
+        {
+            StringToStringDictionaryMessage message = new StringToStringDictionaryMessage();
+            foreach (KeyValuePair<string, string> id in ids)
+            {
+                message.data[id.Key] = id.Value;
+            }
+            return message;
+        }
+
+        private static string FirstSet(params string[] values)
+        {
+            foreach (string value in values)
+            {
+                if (!string.IsNullOrEmpty(value))
+                {
+                    return value;
+                }
+            }
+            return null;
+        }
+    }
+}
