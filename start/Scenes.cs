@@ -152,9 +152,16 @@ namespace Belsavel.Start
             Child(canvas, "Snapshotter").AddComponent<Snapshotter>();
             Root("NoticeManager").AddComponent<NoticeManager>();
 
-            GameObject mainCamera = Root("Main Camera", "MainCamera");
-            mainCamera.AddComponent<Camera>();
+            Root("HUDCanvas").AddComponent<ViewManager>();
+            GameObject mainCamera = Root("GameBoardCamera", "MainCamera");
+            Camera gameboardCamera = mainCamera.AddComponent<Camera>();
+            gameboardCamera.orthographic = true;
+            mainCamera.transform.position = new Vector3(0f, 0f, -10f);
             BoardCameraController boardCamera = mainCamera.AddComponent<BoardCameraController>();
+            Set(boardCamera, "_gameboardCamera", gameboardCamera);
+            // The board's effects fly between these cameras (CameraManager finds them by name).
+            Root("BoardForeground Camera").AddComponent<Camera>().orthographic = true;
+            Root("UI Camera").AddComponent<Camera>().orthographic = true;
             Root("WorldMapCamera", "WorldMapCamera").AddComponent<Camera>();
 
             Root("BoardBackground", "BoardBackground").AddComponent<AppBackgroundController>();
@@ -163,16 +170,22 @@ namespace Belsavel.Start
             Child(board, "Border");
 
             GameObject boardController = Root("BoardController", "BoardController");
-            boardController.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(AppBoardStateBehaviour), "Idle");
+            // The board waits in an empty state until a level is set up: TransitionToGame's "Reset" enters the initial
+            // scroll, AutoPlay's trigger the swap.
+            RuntimeAnimatorController boardStates = StateController(typeof(AppBoardStateBehaviour), null, forEditor);
+            boardStates.AddTransition(null, AppBoardStateInitialScroll.stateName, "Reset");
+            boardStates.AddTransition(null, AppBoardStateSwapping.stateName, AppBoardStateSwapping.autoPlayStateTrigger);
+            boardController.AddComponent<Animator>().runtimeAnimatorController = boardStates;
             AppPuzzleBoard puzzleBoard = boardController.AddComponent<AppPuzzleBoard>();
             puzzleBoard.Width = 9;
             puzzleBoard.Height = 9;
             puzzleBoard.MaxBoardHeight = 9;
+            puzzleBoard.diggingRope = Child(board, "DiggingRope");
             boardController.AddComponent<AppBorderController>();
             boardController.AddComponent<AppBoardController>().boardCameraController = boardCamera;
 
             GameObject gameController = Root("GameController", "GameController");
-            gameController.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(AppGameStateBehaviour), "PreGame");
+            gameController.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(AppGameStateBehaviour), "PreGame", forEditor);
             gameController.AddComponent<AppPuzzleGame>();
             gameController.AddComponent<AppGameController>();
 
@@ -241,20 +254,32 @@ namespace Belsavel.Start
 
         /// <summary>
         /// An Animator controller as the project's controller assets hold them: one state a behaviour of the given
-        /// kind (named by the behaviour's stateName), each entered by the trigger of its name from any state.
+        /// kind (named by the behaviour's stateName), each entered by the trigger of its name from any state. The
+        /// level editor's states stand in for the game's of the same name, in its play-test scene only. Without a
+        /// default state the controller starts in an empty one.
         /// </summary>
-        public static RuntimeAnimatorController StateController(Type behaviourKind, string defaultState)
+        public static RuntimeAnimatorController StateController(Type behaviourKind, string defaultState, bool forEditor = false)
         {
             RuntimeAnimatorController controller = new RuntimeAnimatorController();
-            List<KeyValuePair<string, StateMachineBehaviour>> states = new List<KeyValuePair<string, StateMachineBehaviour>>();
+            if (defaultState == null)
+            {
+                controller.AddState("Entry");
+            }
+            Dictionary<string, Type> kinds = new Dictionary<string, Type>();
             foreach (Type type in behaviourKind.Assembly.GetTypes())
             {
                 FieldInfo stateName = type.GetField("stateName", BindingFlags.Public | BindingFlags.Static);
-                if (!type.IsAbstract && behaviourKind.IsAssignableFrom(type) && stateName != null)
+                bool editorState = type.Namespace == typeof(EditorBoardController).Namespace;
+                if (!type.IsAbstract && behaviourKind.IsAssignableFrom(type) && stateName != null && (forEditor || !editorState)
+                    && (editorState || !kinds.ContainsKey((string)stateName.GetValue(null))))
                 {
-                    StateMachineBehaviour behaviour = (StateMachineBehaviour)ScriptableObject.CreateInstance(type);
-                    states.Add(new KeyValuePair<string, StateMachineBehaviour>((string)stateName.GetValue(null), behaviour));
+                    kinds[(string)stateName.GetValue(null)] = type;
                 }
+            }
+            List<KeyValuePair<string, StateMachineBehaviour>> states = new List<KeyValuePair<string, StateMachineBehaviour>>();
+            foreach (KeyValuePair<string, Type> kind in kinds)
+            {
+                states.Add(new KeyValuePair<string, StateMachineBehaviour>(kind.Key, (StateMachineBehaviour)ScriptableObject.CreateInstance(kind.Value)));
             }
             states.Sort((a, b) => (b.Key == defaultState).CompareTo(a.Key == defaultState));
             foreach (KeyValuePair<string, StateMachineBehaviour> state in states)

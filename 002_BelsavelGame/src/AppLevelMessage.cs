@@ -85,6 +85,7 @@ namespace Belsavel.Game
         {
             resourceAmount = other.resourceAmount;
             minMatches = other.minMatches;
+            maxMatches = other.maxMatches;
             // Null targetScores in the source keep the empty list created by this().
             if (other.targetScores != null)
             {
@@ -112,9 +113,23 @@ namespace Belsavel.Game
             {
                 chainLocks.Add(new ChainLockMessage(item));
             }
-            
-            // maxMatches, recipeProbabilities and entranceTileQueues are not copied and keep their
-            // defaults.
+
+            foreach(var item in other.entranceTileQueues)
+            {
+                AppEntranceTileQueuesMessage queue = new AppEntranceTileQueuesMessage() { x = item.x, y = item.y };
+                foreach(var tile in item.tileDescriptors)
+                {
+                    queue.tileDescriptors.Add(new AppTileMessage(tile));
+                }
+                entranceTileQueues.Add(queue);
+            }
+
+            if (other.recipeProbabilities != null)
+            {
+                recipeProbabilities = new StringToFloatDictionaryMessage();
+                recipeProbabilities.data = new Dictionary<string, float>(other.recipeProbabilities.data);
+            }
+
             babyRareProbability = other.babyRareProbability;
             goal = new LevelGoalMessage(other.goal);
             orangutanMaxPieces = other.orangutanMaxPieces;

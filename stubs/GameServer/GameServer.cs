@@ -157,8 +157,16 @@ namespace Belsavel.GameServer
         /// </summary>
         public ResponseMessage Call(string method, byte[] body)
         {
-            SelfDescribingProtobufMessage wrapped = ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(body);
-            IAPIRequest request = wrapped == null ? null : wrapped.GetContainedMessage() as IAPIRequest;
+            IAPIRequest request = null;
+            try
+            {
+                SelfDescribingProtobufMessage wrapped = ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(body);
+                request = wrapped == null ? null : wrapped.GetContainedMessage() as IAPIRequest;
+            }
+            catch (Exception e)
+            {
+                Log(method + ": unreadable request (" + e.Message + ")");
+            }
             if (request == null || request.RequestMessage == null)
             {
                 return Error(null, "Not a game request", 400);

@@ -28,7 +28,7 @@ namespace Belsavel.Core
         /// </summary>
         private int _targetFrameRateFromServer;
 		private int _targetFrameRateFromClient;
-        private AssetQuality _currentDeviceTier = AssetQuality.Tier3;
+        private AssetQuality _currentDeviceTier = AssetQuality.High;
         private static AssetRegistry _instance = null;
 
         private AssetRegistry(){}
@@ -85,8 +85,8 @@ namespace Belsavel.Core
 				return;
 			}
 
-            AssetQuality newQuality = AssetQuality.Tier3;
-            // Without shared constants, the previous server rate and Tier3 are used.
+            AssetQuality newQuality = AssetQuality.High;
+            // Without shared constants, the previous server rate and High are used.
             int targetFrameRate = _targetFrameRateFromServer;
             if (SharedConstants.IsAvailable())
             {
@@ -97,7 +97,7 @@ namespace Belsavel.Core
                 QualitySettings.antiAliasing = GameContextModel<ISharedConstants, SharedConstants>.Instance.AntiAliasing;
             }
 
-            // On a first call without constants, Tier3 and rate 0 match the initial field values,
+            // On a first call without constants, High and rate 0 match the initial field values,
             // so no frame rate is set.
             if (_currentDeviceTier.Equals(newQuality) && _targetFrameRateFromServer == targetFrameRate)
             {
@@ -112,17 +112,17 @@ namespace Belsavel.Core
                 _currentDeviceTier = newQuality;
             }
 
-            // Example: server rate 0 with Tier2 gives 30 fps; server rate 45 gives 45 whatever the
+            // Example: server rate 0 with Medium gives 30 fps; server rate 45 gives 45 whatever the
             // tier.
             if (_targetFrameRateFromServer > 0 )
             {
                 Application.targetFrameRate = _targetFrameRateFromServer;
             }
-            else if (_currentDeviceTier == AssetQuality.Tier1)
+            else if (_currentDeviceTier == AssetQuality.Low)
             {
                 Application.targetFrameRate = 30;
             }
-            else if (_currentDeviceTier == AssetQuality.Tier2)
+            else if (_currentDeviceTier == AssetQuality.Medium)
             {
                 Application.targetFrameRate = 30;
             }

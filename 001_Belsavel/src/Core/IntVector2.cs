@@ -38,10 +38,5 @@ namespace Belsavel.Core
         {
             return scale * v;
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
-        }
     }
 }

@@ -22,7 +22,7 @@ public class LevelEditorCameraMovement : MonoBehaviour
         switch (TouchInput.Phase)
         {
             case TouchPhase.Began:
-                if (Singleton<GameEditor.EditorBoardController>.Instance.editedLevel.goal.levelType == LevelType.BRAIN && !Singleton<GameEditor.EditorBoardController>.Instance.disabled) {
+                if (Singleton<GameEditor.EditorBoardController>.Instance.editedLevel.goal.levelType == LevelType.Mining && !Singleton<GameEditor.EditorBoardController>.Instance.disabled) {
                     if (TouchInput.IsTouching) {
                         var touchRay = Camera.main.ScreenPointToRay(TouchInput.TouchPosition);
                         RaycastHit hit;

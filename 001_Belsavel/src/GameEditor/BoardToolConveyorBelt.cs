@@ -58,7 +58,7 @@ namespace Belsavel.GameEditor
 			if (slot == null)
 				return false;
 			
-			if (slot.SlotType != PuzzleTileSlot.Type.Normal)
+			if (slot.SlotType != TileSlot.Type.Normal)
 				return false;
 			
 			foreach (var existingBelt in puzzleBoard.conveyorBelts.Values) {
@@ -78,7 +78,7 @@ namespace Belsavel.GameEditor
 			var message = new ConveyorBeltSectionMessage ();
 			message.x = slot.X;
 			message.y = slot.Y;
-			message.direction = ConveyorBeltDirection.South;
+			message.direction = ConveyorBeltDirection.Down;
 			var newSection = ConveyorBeltSection.MakeSection (
 				                 message,
 				                 conveyorBeltType,

@@ -17,7 +17,7 @@ namespace Belsavel.GameEditor
 		{
 			if (slot.TileObject != null)
 			{
-				if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.COLORED_TILE)
+				if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Colored)
 				{
 					if (slot.TileObject.TileColor == this.color)
 					{
@@ -32,13 +32,13 @@ namespace Belsavel.GameEditor
 			colorMessage.color = (int)this.color;
 
 			TilePrimaryPropertyMessage primaryMessage = new TilePrimaryPropertyMessage();
-			primaryMessage.SetProperty(TilePrimaryPropertyType.COLORED_TILE, colorMessage);
+			primaryMessage.SetProperty(TilePrimaryPropertyType.Colored, colorMessage);
 
 			AppTileMessage message = new AppTileMessage();
 			message.primary = primaryMessage;
 			
 			Tile tile = (Tile)(board.TileFactory.MakeTileForSlot(message, slot));
-			tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot);
+			tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, true);
 		}
 		
 		public void TouchUpOnSlot(EditorTileSlot slot, IPuzzleBoard board)

@@ -21,7 +21,7 @@ namespace Belsavel.GameEditor
 
             if (slot.TileObject != null)
             {
-                if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.ALARM)
+                if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Alarm)
                 {
                     alarmProp = slot.TileObject.PrimaryPropertyForType<TilePrimaryPropertyAlarm>();
                 }
@@ -51,10 +51,10 @@ namespace Belsavel.GameEditor
             message.maxValue = _maxValue;
 
             AppTileMessage tileMessage = new AppTileMessage();
-            tileMessage.primary.SetProperty(TilePrimaryPropertyType.ALARM, message);
+            tileMessage.primary.SetProperty(TilePrimaryPropertyType.Alarm, message);
             
             Tile tile = (Tile)(board.TileFactory.MakeTileForSlot(tileMessage, slot));
-            tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot);
+            tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, true);
         }
         
         public void TouchUpOnSlot(EditorTileSlot slot, IPuzzleBoard board)

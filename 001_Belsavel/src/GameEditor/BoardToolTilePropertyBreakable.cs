@@ -38,7 +38,7 @@ namespace Belsavel.GameEditor
                 message.primary.SetProperty((TilePrimaryPropertyType)_propertyType, breakableMessage);
 
                 Tile tile = (Tile)(board.TileFactory.MakeTileForSlot(message, slot));
-                tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot);
+                tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, true);
             }
             else
             {

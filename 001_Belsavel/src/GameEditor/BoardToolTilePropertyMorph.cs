@@ -17,7 +17,7 @@ namespace Belsavel.GameEditor
         {
             if (slot.TileObject != null)
             {
-                if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.MORPH)
+                if (slot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
                 {
                     if ((int)slot.TileObject.TileColor == _color)
                     {
@@ -32,10 +32,10 @@ namespace Belsavel.GameEditor
             morphMessage.color = _color;
 
             AppTileMessage message = new AppTileMessage();
-            message.primary.SetProperty(TilePrimaryPropertyType.MORPH, morphMessage);
+            message.primary.SetProperty(TilePrimaryPropertyType.Morph, morphMessage);
             
             Tile tile = (Tile)(board.TileFactory.MakeTileForSlot(message, slot));
-            tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot);
+            tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, true);
         }
         
         public void TouchUpOnSlot(EditorTileSlot slot, IPuzzleBoard board)

@@ -27,10 +27,10 @@ namespace Belsavel.GameEditor
             vortexMessage.tileSlotPropertyType = _tileSlotProperty;
             
             AppTileMessage message = new AppTileMessage();
-            message.primary.SetProperty(TilePrimaryPropertyType.VORTEX, vortexMessage);
+            message.primary.SetProperty(TilePrimaryPropertyType.Vortex, vortexMessage);
             
             Tile tile = (Tile)(board.TileFactory.MakeTileForSlot(message, slot));
-            tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot);
+            tile.SetupTileObject(board.WorldPositionFromGamePosition(slot.X, slot.Y), slot, true);
         }
         
         public void TouchUpOnSlot(EditorTileSlot slot, IPuzzleBoard board)

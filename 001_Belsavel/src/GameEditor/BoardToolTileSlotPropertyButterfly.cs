@@ -15,13 +15,13 @@ namespace Belsavel.GameEditor
         {
             TileSlotPropertyButterfly prop = null;
 
-            prop = slot.Property<TileSlotPropertyButterfly>(TileSlotPropertyType.BUTTERFLY);
+            prop = slot.Property<TileSlotPropertyButterfly>(TileSlotPropertyType.Butterfly);
             
             if (prop == null) 
             {
                 TileSlotPropertiesMessage message = new TileSlotPropertiesMessage();
-                TileSlotProperty sprop = EditorTileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.BUTTERFLY, message);
-                slot.AddProperty(TileSlotPropertyType.BUTTERFLY, sprop);
+                TileSlotProperty sprop = EditorTileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.Butterfly, message);
+                slot.AddProperty(TileSlotPropertyType.Butterfly, sprop);
             } 
         }
         

@@ -24,7 +24,7 @@ namespace Belsavel.GameEditor
             
             TileSlotPropertyChain prop = null;
 
-            var slotPropertyType = TileSlotPropertyType.CHAIN;
+            var slotPropertyType = TileSlotPropertyType.Chain;
             prop = slot.Property<TileSlotPropertyChain>(slotPropertyType);
             var regionToChainMap = appBoard.regionToChainMap;
             
@@ -54,7 +54,7 @@ namespace Belsavel.GameEditor
                     
                     if(prop.message.regions.Count == 0)
                     {
-                        slot.RemoveProperty(slotPropertyType);
+                        slot.RemoveProperty(slotPropertyType, null);
                     }
 
                     HashSet<TileSlotPropertyChain> chains;
@@ -82,14 +82,14 @@ namespace Belsavel.GameEditor
 
         public bool CanConnectToExistingChains(EditorTileSlot slot, IPuzzleBoard board)
         {
-            foreach(var neighbor in slot.Neighbors)
+            foreach(TileSlot neighbor in slot.Neighbors)
             {
-                if(!neighbor.properties.ContainsKey(TileSlotPropertyType.CHAIN))
+                if(!neighbor.properties.ContainsKey(TileSlotPropertyType.Chain))
                 {
                     continue;
                 }
                 
-                var neighborChain = neighbor.Property<TileSlotPropertyChain>(TileSlotPropertyType.CHAIN);
+                var neighborChain = neighbor.Property<TileSlotPropertyChain>(TileSlotPropertyType.Chain);
                 if(neighborChain.message.regions.Contains(world))
                 {
                     return true;

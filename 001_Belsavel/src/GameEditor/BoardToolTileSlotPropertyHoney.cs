@@ -15,15 +15,15 @@ namespace Belsavel.GameEditor
         {
             TileSlotPropertyHoney prop = null;
 
-            TileSlotPropertyType type = TileSlotPropertyType.HONEY;
+            TileSlotPropertyType type = TileSlotPropertyType.Honey;
             prop = slot.Property<TileSlotPropertyHoney>(type);
             
             if (prop == null) 
             {
                 TileSlotPropertyHoneyMessage message = new TileSlotPropertyHoneyMessage();
                 message.count = 1;
-                TileSlotProperty sprop = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.HONEY, message);
-                slot.AddProperty(TileSlotPropertyType.HONEY, sprop);
+                TileSlotProperty sprop = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.Honey, message);
+                slot.AddProperty(TileSlotPropertyType.Honey, sprop);
             } 
         }
         

@@ -17,7 +17,7 @@ namespace Belsavel.GameEditor
         {
             TileSlotPropertyPlate prop = null;
 
-            TileSlotPropertyType type = TileSlotPropertyType.PLATE;
+            TileSlotPropertyType type = TileSlotPropertyType.Plate;
             prop = slot.Property<TileSlotPropertyPlate>(type);
             
             if (prop != null) 
@@ -28,14 +28,14 @@ namespace Belsavel.GameEditor
                 }
                 else
                 {
-                    slot.RemoveProperty(type);
+                    slot.RemoveProperty(type, null);
                 }
             }
 
             TileSlotPropertyPlateMessage message = new TileSlotPropertyPlateMessage();
             message.count = _count;
-            TileSlotProperty sprop = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.PLATE, message);
-            slot.AddProperty(TileSlotPropertyType.PLATE, sprop);
+            TileSlotProperty sprop = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.Plate, message);
+            slot.AddProperty(TileSlotPropertyType.Plate, sprop);
         }
         
         public void TouchUpOnSlot(EditorTileSlot slot, IPuzzleBoard board)

@@ -15,15 +15,15 @@ namespace Belsavel.GameEditor
         {
             TileSlotPropertyTrapped prop = null;
 
-            TileSlotPropertyType type = TileSlotPropertyType.TRAPPED;
+            TileSlotPropertyType type = TileSlotPropertyType.Trapped;
             prop = slot.Property<TileSlotPropertyTrapped>(type);
             
             if (prop == null) 
             {
                 TileSlotPropertyTrappedMessage message = new TileSlotPropertyTrappedMessage();
                 message.count = 1;
-                TileSlotProperty sprop = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.TRAPPED, message);
-                slot.AddProperty(TileSlotPropertyType.TRAPPED, sprop);
+                TileSlotProperty sprop = TileSlotPropertyFactory.TileSlotPropertyForProtobufMessage(TileSlotPropertyType.Trapped, message);
+                slot.AddProperty(TileSlotPropertyType.Trapped, sprop);
             } 
             else 
             {

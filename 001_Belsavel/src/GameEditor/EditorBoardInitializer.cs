@@ -30,7 +30,7 @@ namespace Belsavel.GameEditor {
 						slot.DontFill = slotMessage.dontFill;
 					} else {
 						AppTileMessage tile = (AppTileMessage)slotMessage.tileSlot.tile;
-						if (tile != null && tile.primary.type != AppTileMessage.TileType.TILE_TYPE_NONE) {
+						if (tile != null && tile.primary.type != (int)TilePrimaryPropertyType.None) {
 							board.AddTileAtSlot(slot, tile);
 						}
 					}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Belsavel.Game;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game.UI;
-using Belsavel.Game.Tile;
 using Belsavel.Core;
 
 namespace Belsavel.GameEditor
@@ -51,7 +50,7 @@ namespace Belsavel.GameEditor
 						};
 						
 						TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.COLORED, tileColoredMessage);
+						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Colored, tileColoredMessage);
 						
 						AppTileMessage tileMessage = new AppTileMessage() 
 						{
@@ -69,7 +68,7 @@ namespace Belsavel.GameEditor
 						};
 						
 						TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.SPECIAL, tileSpecialMessage);
+						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Special, tileSpecialMessage);
 						
 						AppTileMessage tileMessage = new AppTileMessage() 
 						{
@@ -84,11 +83,11 @@ namespace Belsavel.GameEditor
 			TilePrimaryPropertySpecialMessage rainbowMessage = new TilePrimaryPropertySpecialMessage() 
 			{
 				tileColor = (int)Belsavel.Game.Tile.Color.None,
-				specialType = (int)SpecialTileType.Rainbow,
+				specialType = (int)SpecialTileType.TypeDestroyer,
 			};
 			
 			TilePrimaryPropertyMessage rainbowPropertyMessage = new TilePrimaryPropertyMessage();
-			rainbowPropertyMessage.SetProperty(TilePrimaryPropertyType.SPECIAL, rainbowMessage);
+			rainbowPropertyMessage.SetProperty(TilePrimaryPropertyType.Special, rainbowMessage);
 			
 			AppTileMessage rainbowTileMessage = new AppTileMessage() 
 			{
@@ -106,17 +105,17 @@ namespace Belsavel.GameEditor
 			
 			TilePrimaryPropertyType[] tilePropertyTypes = new TilePrimaryPropertyType[]
 			{
-				TilePrimaryPropertyType.ALARM,
-				TilePrimaryPropertyType.ICE_BLOCK,
-				TilePrimaryPropertyType.LEAF,
-				TilePrimaryPropertyType.CHOCOLATE,
-				TilePrimaryPropertyType.CHOCOLATE_POWER_UP,
-				TilePrimaryPropertyType.RABBIT,
-				TilePrimaryPropertyType.MUSHROOM1,
-				TilePrimaryPropertyType.MUSHROOM2,
-				TilePrimaryPropertyType.MUSHROOM3,
-				TilePrimaryPropertyType.BEEHIVE,
-				TilePrimaryPropertyType.ROCKET_SHIP,
+				TilePrimaryPropertyType.Alarm,
+				TilePrimaryPropertyType.Breakable,
+				TilePrimaryPropertyType.SuperBreakable,
+				TilePrimaryPropertyType.BreakableOrangutan,
+				TilePrimaryPropertyType.BreakableSpillable,
+				TilePrimaryPropertyType.Gopher,
+				TilePrimaryPropertyType.BreakableMining,
+				TilePrimaryPropertyType.BreakableMiningRecipe,
+				TilePrimaryPropertyType.SuperBreakableMining,
+				TilePrimaryPropertyType.FallingObstacle,
+				TilePrimaryPropertyType.Spreadable,
 			};
 			
 			foreach(var tilePropertyType in tilePropertyTypes)
@@ -125,14 +124,14 @@ namespace Belsavel.GameEditor
 				
 				switch(tilePropertyType)
 				{
-				case TilePrimaryPropertyType.ICE_BLOCK:
-				case TilePrimaryPropertyType.LEAF:
-				case TilePrimaryPropertyType.CHOCOLATE:
-				case TilePrimaryPropertyType.CHOCOLATE_POWER_UP:
-				case TilePrimaryPropertyType.MUSHROOM1:
-				case TilePrimaryPropertyType.MUSHROOM2:
-				case TilePrimaryPropertyType.MUSHROOM3:
-				case TilePrimaryPropertyType.RABBIT:
+				case TilePrimaryPropertyType.Breakable:
+				case TilePrimaryPropertyType.SuperBreakable:
+				case TilePrimaryPropertyType.BreakableOrangutan:
+				case TilePrimaryPropertyType.BreakableSpillable:
+				case TilePrimaryPropertyType.BreakableMining:
+				case TilePrimaryPropertyType.BreakableMiningRecipe:
+				case TilePrimaryPropertyType.SuperBreakableMining:
+				case TilePrimaryPropertyType.Gopher:
 				{
 					message = new TilePrimaryPropertyBreakableMessage()
 					{
@@ -142,7 +141,7 @@ namespace Belsavel.GameEditor
 					
 					break;
 				}
-				case TilePrimaryPropertyType.ALARM:
+				case TilePrimaryPropertyType.Alarm:
 				{					
 					message = new TilePrimaryPropertyAlarmMessage()
 					{
@@ -191,7 +190,7 @@ namespace Belsavel.GameEditor
 				};
 				
 				TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.MORPH, tilePrimaryPropertyMorphMessage);
+				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Morph, tilePrimaryPropertyMorphMessage);
 				
 				AppTileMessage tileMessage = new AppTileMessage() 
 				{
@@ -211,14 +210,14 @@ namespace Belsavel.GameEditor
 				
 				if(color == Belsavel.Game.Tile.Color.None) {
 					tilePrimaryPropertyVortexMessage.color = 0;
-					tilePrimaryPropertyVortexMessage.tileSlotPropertyType = (int)TileSlotPropertyType.PLAIN;
+					tilePrimaryPropertyVortexMessage.tileSlotPropertyType = (int)TileSlotPropertyType.None;
 				} else {
 					tilePrimaryPropertyVortexMessage.color = (int)color;
-					tilePrimaryPropertyVortexMessage.tileSlotPropertyType = (int)TileSlotPropertyType.COLORED;
+					tilePrimaryPropertyVortexMessage.tileSlotPropertyType = (int)TileSlotPropertyType.None;
 				}
 				
 				TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.VORTEX, tilePrimaryPropertyVortexMessage);
+				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Vortex, tilePrimaryPropertyVortexMessage);
 				
 				AppTileMessage tileMessage = new AppTileMessage() 
 				{
@@ -257,7 +256,7 @@ namespace Belsavel.GameEditor
 				};
 				
 				TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.COLORED, tileColoredMessage);
+				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Colored, tileColoredMessage);
 				
 				AppTileMessage tileMessage = new AppTileMessage() 
 				{
@@ -269,9 +268,9 @@ namespace Belsavel.GameEditor
 			
 			TilePrimaryPropertyType[] tilePropertyTypes = new TilePrimaryPropertyType[]
 			{
-				TilePrimaryPropertyType.BEEHIVE,
-				TilePrimaryPropertyType.ICE_BLOCK,
-				TilePrimaryPropertyType.RABBIT,
+				TilePrimaryPropertyType.FallingObstacle,
+				TilePrimaryPropertyType.Breakable,
+				TilePrimaryPropertyType.Gopher,
 			};
 			
 			foreach(var tilePropertyType in tilePropertyTypes)
@@ -280,8 +279,8 @@ namespace Belsavel.GameEditor
 				
 				switch(tilePropertyType)
 				{
-				case TilePrimaryPropertyType.ICE_BLOCK:
-				case TilePrimaryPropertyType.RABBIT:
+				case TilePrimaryPropertyType.Breakable:
+				case TilePrimaryPropertyType.Gopher:
 				{
 					message = new TilePrimaryPropertyBreakableMessage()
 					{
@@ -318,7 +317,7 @@ namespace Belsavel.GameEditor
 				};
 				
 				TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.MORPH, tilePrimaryPropertyMorphMessage);
+				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Morph, tilePrimaryPropertyMorphMessage);
 				
 				AppTileMessage tileMessage = new AppTileMessage() 
 				{
@@ -372,7 +371,7 @@ namespace Belsavel.GameEditor
 						};
 						
 						TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.COLORED, tileColoredMessage);
+						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Colored, tileColoredMessage);
 						
 						AppTileMessage tileMessage = new AppTileMessage() 
 						{
@@ -390,7 +389,7 @@ namespace Belsavel.GameEditor
 						};
 						
 						TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.SPECIAL, tileSpecialMessage);
+						tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Special, tileSpecialMessage);
 						
 						AppTileMessage tileMessage = new AppTileMessage() 
 						{
@@ -405,11 +404,11 @@ namespace Belsavel.GameEditor
 			TilePrimaryPropertySpecialMessage rainbowMessage = new TilePrimaryPropertySpecialMessage() 
 			{
 				tileColor = (int)Belsavel.Game.Tile.Color.None,
-				specialType = (int)SpecialTileType.Rainbow,
+				specialType = (int)SpecialTileType.TypeDestroyer,
 			};
 			
 			TilePrimaryPropertyMessage rainbowPropertyMessage = new TilePrimaryPropertyMessage();
-			rainbowPropertyMessage.SetProperty(TilePrimaryPropertyType.SPECIAL, rainbowMessage);
+			rainbowPropertyMessage.SetProperty(TilePrimaryPropertyType.Special, rainbowMessage);
 			
 			AppTileMessage rainbowTileMessage = new AppTileMessage() 
 			{
@@ -420,9 +419,9 @@ namespace Belsavel.GameEditor
 			
 			TilePrimaryPropertyType[] tilePropertyTypes = new TilePrimaryPropertyType[]
 			{
-				TilePrimaryPropertyType.BEEHIVE,
-				TilePrimaryPropertyType.ICE_BLOCK,
-				TilePrimaryPropertyType.RABBIT,
+				TilePrimaryPropertyType.FallingObstacle,
+				TilePrimaryPropertyType.Breakable,
+				TilePrimaryPropertyType.Gopher,
 			};
 			
 			foreach(var tilePropertyType in tilePropertyTypes)
@@ -431,8 +430,8 @@ namespace Belsavel.GameEditor
 				
 				switch(tilePropertyType)
 				{
-				case TilePrimaryPropertyType.ICE_BLOCK:
-				case TilePrimaryPropertyType.RABBIT:
+				case TilePrimaryPropertyType.Breakable:
+				case TilePrimaryPropertyType.Gopher:
 				{
 					message = new TilePrimaryPropertyBreakableMessage()
 					{
@@ -468,7 +467,7 @@ namespace Belsavel.GameEditor
 				};
 				
 				TilePrimaryPropertyMessage tilePrimaryPropertyMessage = new TilePrimaryPropertyMessage();
-				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.MORPH, tilePrimaryPropertyMorphMessage);
+				tilePrimaryPropertyMessage.SetProperty(TilePrimaryPropertyType.Morph, tilePrimaryPropertyMorphMessage);
 				
 				AppTileMessage tileMessage = new AppTileMessage() 
 				{

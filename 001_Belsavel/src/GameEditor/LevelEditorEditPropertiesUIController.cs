@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Belsavel.Game;
-using Belsavel.Game.Messages;
 using Belsavel.Core;
 using Belsavel.UI;
 

@@ -1,6 +1,5 @@
 using Belsavel.Core;
 using Belsavel.Game;
-using Belsavel.Game.Messages;
 using UnityEngine;
 using UnityEngine.UI;
 using Belsavel.UI;

@@ -158,7 +158,7 @@ namespace Belsavel.GameEditor
 
 			if (_waveInputField != null)
 			{
-				if (levelType == LevelType.LevelTypeWave)
+				if (levelType == LevelType.Wave)
 				{
 					_waveInputField.gameObject.SetActive(true);
 					_waveInputField.text = "0";
@@ -173,7 +173,7 @@ namespace Belsavel.GameEditor
 
 			if (_sleepyButton != null)
 			{
-				if (levelType == LevelType.LevelTypeSleepyTime)
+				if (levelType == LevelType.Sleepy)
 				{
 					_sleepyButton.gameObject.SetActive(true);
 					_sleepyButton.GetComponentInChildren<Text>().text = "No";
@@ -230,7 +230,7 @@ namespace Belsavel.GameEditor
 
 			if (_waveInputField != null)
 			{
-				if (levelType == LevelType.LevelTypeWave)
+				if (levelType == LevelType.Wave)
 				{
 					_waveInputField.gameObject.SetActive(true);
 					_waveInputField.text = recipeMessage.waveId.ToString();
@@ -245,7 +245,7 @@ namespace Belsavel.GameEditor
 
 			if (_sleepyButton != null)
 			{
-				if (levelType == LevelType.LevelTypeSleepyTime)
+				if (levelType == LevelType.Sleepy)
 				{
 					if (recipeMessage.HasStateSet(Recipe.RecipeStateSet.RecipeStateSetSleepy))
 					{
@@ -354,7 +354,7 @@ namespace Belsavel.GameEditor
 
 			if (_waveInputField != null)
 			{
-				if (levelType == LevelType.LevelTypeWave)
+				if (levelType == LevelType.Wave)
 				{
 					recipeMessage.waveId = Convert.ToInt32(_waveInputField.text);
 				}
@@ -362,7 +362,7 @@ namespace Belsavel.GameEditor
 
 			if (_sleepyButton != null)
 			{
-				if (levelType == LevelType.LevelTypeSleepyTime)
+				if (levelType == LevelType.Sleepy)
 				{
 					if (_sleepyButton.GetComponentInChildren<Text>().text != "No")
 					{
@@ -490,7 +490,7 @@ namespace Belsavel.GameEditor
 			LevelType levelType = Singleton<EditorBoardController>.Instance.editedLevel.goal.levelType;
 			RecipeAmountMessage recipeMessage = new RecipeAmountMessage();
 
-			if (levelType == LevelType.LevelTypeWave)
+			if (levelType == LevelType.Wave)
 			{
 				int waveId = Convert.ToInt32(_waveInputField.text);
 				int waveIndex = waveId - 1;

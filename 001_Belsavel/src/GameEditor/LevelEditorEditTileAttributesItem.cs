@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Belsavel.UI;
 using Belsavel.Core;
 using Belsavel.Game;
-using Belsavel.Game.Util;
 using Belsavel.Core.Protobuf;
 using UnityEngine.Events;
 

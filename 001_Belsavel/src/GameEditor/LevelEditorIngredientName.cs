@@ -135,19 +135,19 @@ namespace Belsavel.GameEditor {
       {
         case TilePrimaryPropertyType.Breakable:
           return "breakable1_texture.png";
-        case TilePrimaryPropertyType.Mining:
+        case TilePrimaryPropertyType.BreakableMining:
           return "breakable_mining1_texture.png";
-        case TilePrimaryPropertyType.MiningRecipe:
+        case TilePrimaryPropertyType.BreakableMiningRecipe:
           return "breakable_mining_recipe1_texture.png";
-        case TilePrimaryPropertyType.HoneyPot:
+        case TilePrimaryPropertyType.BreakableSpillable:
           return "honey_pot.png";
-        case TilePrimaryPropertyType.DynamicFixedMovement2:
+        case TilePrimaryPropertyType.BreakableOrangutan:
           return "editor_obstacle_49.png";
-        case TilePrimaryPropertyType.DynamicFixedMovement1:
+        case TilePrimaryPropertyType.SuperBreakableMining:
           return "editor_obstacle_38.png";
-        case TilePrimaryPropertyType.DynamicMovementSyncSwap:
+        case TilePrimaryPropertyType.SuperBreakable:
           return "editor_obstacle_43.png";
-        case TilePrimaryPropertyType.DynamicMovementAsyncSwap:
+        case TilePrimaryPropertyType.SuperBreakableMiningRecipe:
           return "editor_obstacle_46.png";
       }
       
@@ -212,14 +212,14 @@ namespace Belsavel.GameEditor {
           return IngredientImageMorph((Tile.Color)message.primary.morph.color);
         case TilePrimaryPropertyType.Vortex:
           return IngredientImageVortex((Tile.Color)message.primary.vortex.color);
-        case TilePrimaryPropertyType.Mining:
+        case TilePrimaryPropertyType.BreakableMining:
         case TilePrimaryPropertyType.Breakable:
-        case TilePrimaryPropertyType.HoneyPot:
-        case TilePrimaryPropertyType.MiningRecipe:
-        case TilePrimaryPropertyType.DynamicMovementAsyncSwap:
-        case TilePrimaryPropertyType.DynamicMovementSyncSwap:
-        case TilePrimaryPropertyType.DynamicFixedMovement1:
-        case TilePrimaryPropertyType.DynamicFixedMovement2:
+        case TilePrimaryPropertyType.BreakableSpillable:
+        case TilePrimaryPropertyType.BreakableMiningRecipe:
+        case TilePrimaryPropertyType.SuperBreakableMiningRecipe:
+        case TilePrimaryPropertyType.SuperBreakable:
+        case TilePrimaryPropertyType.SuperBreakableMining:
+        case TilePrimaryPropertyType.BreakableOrangutan:
           return IngredientImageBreakable((TilePrimaryPropertyType)message.primary.type);
         case TilePrimaryPropertyType.Alarm:
           return IngredientImageAlarm();
@@ -271,7 +271,7 @@ namespace Belsavel.GameEditor {
     {
       switch (slotPropertyType)
       {
-        case TileSlotPropertyType.WallLeft:
+        case TileSlotPropertyType.WallTop:
           return "editor_property_0.png";
         case TileSlotPropertyType.WallRight:
           return "editor_property_3.png";
@@ -284,7 +284,7 @@ namespace Belsavel.GameEditor {
     {
       switch (slotPropertyType)
       {
-        case TileSlotPropertyType.WallLeft:
+        case TileSlotPropertyType.WallTop:
         case TileSlotPropertyType.WallRight:
           return IngredientImageWall(slotPropertyType);
         case TileSlotPropertyType.Butterfly:

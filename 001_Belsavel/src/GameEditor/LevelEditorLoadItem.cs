@@ -34,11 +34,11 @@ namespace Belsavel.GameEditor {
       Color color = Color.green;
 
       switch (type) {
-        case LevelType.Map:                 color = Color.cyan; break;
-        case LevelType.Regular:             color = Color.green; break;
-        case LevelType.Bonus:               color = Color.yellow; break;
-        case LevelType.Tutorial:            color = Color.blue; break;
-        case LevelType.Replace:             color = Color.magenta; break;
+        case LevelType.Wave:                color = Color.cyan; break;
+        case LevelType.Sequential:          color = Color.green; break;
+        case LevelType.Sleepy:              color = Color.yellow; break;
+        case LevelType.Mining:              color = Color.blue; break;
+        case LevelType.Orangutan:           color = Color.magenta; break;
         default:                            color = Color.grey; break;
       }
 

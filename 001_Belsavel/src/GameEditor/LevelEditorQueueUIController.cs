@@ -133,7 +133,7 @@ namespace Belsavel.GameEditor
 
         private void shouldEnableValue()
         {
-            if (_currentAppTileMessage.primary.type == (int)TilePrimaryPropertyType.Counter)
+            if (_currentAppTileMessage.primary.type == (int)TilePrimaryPropertyType.Breakable)
             {
                 _valueLabel.gameObject.SetActive(true);
                 _valueInputField.gameObject.SetActive(true);
@@ -185,7 +185,7 @@ namespace Belsavel.GameEditor
 
         public void SetInput(InputField input)
         {
-            if (input == _valueInputField && _currentAppTileMessage.primary.type == (int)TilePrimaryPropertyType.Counter)
+            if (input == _valueInputField && _currentAppTileMessage.primary.type == (int)TilePrimaryPropertyType.Breakable)
             {
                 _currentAppTileMessage.primary.breakable.count = Convert.ToInt32(input.GetComponentInChildren<Text>().text);
             }

@@ -454,10 +454,10 @@ namespace Belsavel.GameEditor
                 IBoardTool tool;
                 switch ((TilePrimaryPropertyType)tileMessage.primary.type)
                 {
-                    case TilePrimaryPropertyType.Color:
+                    case TilePrimaryPropertyType.Colored:
                         tool = new BoardToolTileColoredTile((Tile.Color)tileMessage.primary.colored.color);
                         break;
-                    case TilePrimaryPropertyType.SpecialTile:
+                    case TilePrimaryPropertyType.Special:
                         tool = new BoardToolTileColoredSpecialTile((Tile.Color)tileMessage.primary.special.tileColor, (SpecialTileType)tileMessage.primary.special.specialType);
                         break;
                     default:
@@ -484,8 +484,8 @@ namespace Belsavel.GameEditor
 
             TileSlotPropertyType[] tilePropertyTypes = new TileSlotPropertyType[] {
                 TileSlotPropertyType.Trapped,
-                TileSlotPropertyType.WallGlassStrong,
-                TileSlotPropertyType.WallGlassWeak,
+                TileSlotPropertyType.WallRight,
+                TileSlotPropertyType.WallTop,
                 TileSlotPropertyType.Butterfly,
                 TileSlotPropertyType.Honey
             };
@@ -493,8 +493,8 @@ namespace Belsavel.GameEditor
             {
                 switch (tilePropertyType)
                 {
-                    case TileSlotPropertyType.WallGlassStrong:
-                    case TileSlotPropertyType.WallGlassWeak:
+                    case TileSlotPropertyType.WallRight:
+                    case TileSlotPropertyType.WallTop:
                         propertyTool = new BoardToolTileSlotPropertyWall(tilePropertyType);
                         break;
 
@@ -518,7 +518,7 @@ namespace Belsavel.GameEditor
 
             foreach (TileSlotPropertyPlate.PlateType plateType in Enum.GetValues(typeof(TileSlotPropertyPlate.PlateType)))
             {
-                AddPropertySwatch(new BoardToolTileSlotPropertyPlate((int)plateType), LevelEditorIngredientName.IngredientImagePlate(plateType));
+                AddPropertySwatch(new BoardToolTileSlotPropertyPlate((int)plateType + 1), LevelEditorIngredientName.IngredientImagePlate(plateType));
             }
         }
 
@@ -538,14 +538,14 @@ namespace Belsavel.GameEditor
                 IBoardTool tool;
                 switch ((TilePrimaryPropertyType)tileMessage.primary.type)
                 {
-                    case TilePrimaryPropertyType.Box:
-                    case TilePrimaryPropertyType.Bubble:
-                    case TilePrimaryPropertyType.Cocoon:
-                    case TilePrimaryPropertyType.Rescue:
-                    case TilePrimaryPropertyType.Generator:
-                    case TilePrimaryPropertyType.Plank:
-                    case TilePrimaryPropertyType.Platform:
-                    case TilePrimaryPropertyType.Monster:
+                    case TilePrimaryPropertyType.SuperBreakable:
+                    case TilePrimaryPropertyType.BreakableSpillable:
+                    case TilePrimaryPropertyType.BreakableMining:
+                    case TilePrimaryPropertyType.BreakableMiningRecipe:
+                    case TilePrimaryPropertyType.SuperBreakableMining:
+                    case TilePrimaryPropertyType.SuperBreakableMiningRecipe:
+                    case TilePrimaryPropertyType.BreakableOrangutan:
+                    case TilePrimaryPropertyType.Gopher:
                         tool = new BoardToolTilePropertyBreakable(tileMessage.primary.breakable.color, tileMessage.primary.type);
                         break;
                     case TilePrimaryPropertyType.Alarm:
@@ -557,10 +557,10 @@ namespace Belsavel.GameEditor
                     case TilePrimaryPropertyType.Vortex:
                         tool = new BoardToolTilePropertyVortex(tileMessage.primary.vortex.count, tileMessage.primary.vortex.color, tileMessage.primary.vortex.tileSlotPropertyType);
                         break;
-                    case TilePrimaryPropertyType.Counter:
+                    case TilePrimaryPropertyType.Breakable:
                         tool = new BoardToolTileAdd(tileMessage);
                         break;
-                    case TilePrimaryPropertyType.Tree:
+                    case TilePrimaryPropertyType.Spreadable:
                         tool = new BoardToolTileAdd(tileMessage);
                         break;
                     default:

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 using Belsavel.Core;
 using Belsavel.Core.API;
-using Belsavel.Core.Collections;
 using Belsavel.UI;
 using Belsavel.Game;
 using Belsavel.Puzzle;

@@ -7,7 +7,8 @@ namespace Belsavel.GameModes
     /// <summary>
     /// Holds the current game mode. Enabling another mode leaves the current one (will/did leave)
     /// and enters the new one with the given listeners (will/did enter); enabling the current mode
-    /// again re-enters it. Disabling the current mode returns to the initial mode.
+    /// again re-enters it (with the new listeners, if any are given). Disabling the current mode
+    /// returns to the initial mode.
     /// </summary>
     public class GameModeManager : Singleton<GameModeManager>
     {
@@ -43,7 +44,10 @@ namespace Belsavel.GameModes
         {
             if (_currentGameMode != null && _currentGameMode.GetType() == gameModeType)
             {
-                _currentGameMode.Subscribe(listeners);
+                if (listeners != null)
+                {
+                    _currentGameMode.Subscribe(listeners);
+                }
                 _currentGameMode.WillReenterGameMode();
                 _currentGameMode.DidReenterGameMode();
                 return _currentGameMode;

@@ -132,7 +132,7 @@ namespace Belsavel.Puzzle
 
 		/// <summary>
 		/// Walks the sorted ids and returns the last id before the first gap in numbering; for ids
-		/// 1, 2, 3, 10 the gap is found at 10 and 3 is returned.
+		/// 1, 2, 3, 10 the gap is found at 10 and 3 is returned; without a gap, the highest id.
 		/// </summary>
 		public int HighestRegularLevelId()
 		{
@@ -147,7 +147,7 @@ namespace Belsavel.Puzzle
 				}
 				padpos++;
 			}
-			return 1;
+			return levelIdList.Count > 0 ? levelIdList[padpos] : 1;
 		}
 
 		public void LevelHierarchy( out Dictionary<int, List<int>> pageRegionIds, out Dictionary<int, List<int>> regionLevelIds )

@@ -7,17 +7,15 @@ namespace Belsavel.Rewards
 {
     /// <summary>
     /// A reward of an amount of one of the user's values; Apply credits it locally (the change that
-    /// earned it tells the server).
+    /// earned it tells the server). It has no art of its own.
     /// </summary>
     public abstract class AmountReward : IReward
     {
         private readonly int _amount;
-        private readonly string _spriteName;
 
-        protected AmountReward(int amount, string spriteName)
+        protected AmountReward(int amount)
         {
             _amount = amount;
-            _spriteName = spriteName;
         }
 
         public abstract void Apply();
@@ -28,12 +26,12 @@ namespace Belsavel.Rewards
 
         public string DisplaySpriteName()
         {
-            return _spriteName;
+            return null;
         }
 
         public string DisplayInteractiveSpriteName()
         {
-            return _spriteName;
+            return null;
         }
 
         public string DisplayText()
@@ -59,7 +57,7 @@ namespace Belsavel.Rewards
 
     public class CashReward : AmountReward
     {
-        public CashReward(int amount) : base(amount, "reward_cash") { }
+        public CashReward(int amount) : base(amount) { }
 
         public override void Apply()
         {
@@ -69,7 +67,7 @@ namespace Belsavel.Rewards
 
     public class Cash2Reward : AmountReward
     {
-        public Cash2Reward(int amount) : base(amount, "reward_cash2") { }
+        public Cash2Reward(int amount) : base(amount) { }
 
         public override void Apply()
         {
@@ -79,7 +77,7 @@ namespace Belsavel.Rewards
 
     public class FavorReward : AmountReward
     {
-        public FavorReward(int amount) : base(amount, "reward_favor") { }
+        public FavorReward(int amount) : base(amount) { }
 
         public override void Apply()
         {
@@ -89,7 +87,7 @@ namespace Belsavel.Rewards
 
     public class ExperienceReward : AmountReward
     {
-        public ExperienceReward(int amount) : base(amount, "reward_experience") { }
+        public ExperienceReward(int amount) : base(amount) { }
 
         public override void Apply()
         {
@@ -99,7 +97,7 @@ namespace Belsavel.Rewards
 
     public class EnergyReward : AmountReward
     {
-        public EnergyReward(int amount) : base(amount, "reward_energy") { }
+        public EnergyReward(int amount) : base(amount) { }
 
         public override void Apply()
         {

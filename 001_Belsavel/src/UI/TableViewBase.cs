@@ -3,7 +3,8 @@
  * the other along the scroll axis inside the ScrollRect's content, which is sized to hold them all;
  * only the cells that overlap the viewport exist. A cell that scrolls out of view is stored in the
  * table's ElementRecycler under its name, where the data source finds it again through
- * GetReusableCell. Setting DataSource or clearing the table reloads it at the next LateUpdate.
+ * GetReusableCell. Setting DataSource or clearing the table (which destroys its cells) reloads it at
+ * the next LateUpdate.
  */
 using System.Collections.Generic;
 using Belsavel.Core;
@@ -84,11 +85,16 @@ namespace Belsavel.UI
 		}
 
 		/// <summary>
-		/// Stores every shown cell and reloads the table at the next LateUpdate.
+		/// Destroys every shown cell, so the data source builds them anew, and reloads the table at the
+		/// next LateUpdate.
 		/// </summary>
 		public void ClearTable()
 		{
-			RecycleAllCells();
+			foreach (GameObject cell in _visibleCells.Values)
+			{
+				Destroy(cell);
+			}
+			_visibleCells.Clear();
 			_requiresReload = true;
 		}
 

@@ -191,6 +191,22 @@ namespace UnityEngine
                     Notify(() => b.OnStateExit(this, last, 0));
         }
 
+        // The behaviours' copies go with the Animator, as the engine destroys them: OnDisable, then OnDestroy.
+        internal override void BeforeDestroy()
+        {
+            base.BeforeDestroy();
+            if (instances == null)
+                return;
+            foreach (List<StateMachineBehaviour> list in instances.Values)
+                foreach (StateMachineBehaviour b in list)
+                    foreach (string n in new[] { "OnDisable", "OnDestroy" })
+                    {
+                        System.Reflection.MethodInfo m = MonoBehaviour.FindMethod(b.GetType(), n, 0);
+                        if (m != null)
+                            Notify(() => m.Invoke(b, null));
+                    }
+        }
+
         void Notify(Action call)
         {
             try

@@ -198,6 +198,8 @@ namespace UnityEngine
             }
             if (!awoken)
             {
+                if (SceneManagement.SceneManager.Building > 0)
+                    return;
                 awoken = true;
                 PlayerLoop.Register(this);
                 Call("Awake");

@@ -26,6 +26,7 @@ namespace UnityEngine.SceneManagement
     {
         internal const int DontDestroyHandle = -1;
         internal static int ActiveHandle = 1;
+        internal static int Building;
         static int lastHandle = 1;
         static readonly Dictionary<int, string> loaded = new Dictionary<int, string> { { 1, "Main" }, { DontDestroyHandle, "DontDestroyOnLoad" } };
         static readonly List<KeyValuePair<AsyncOperation, Action>> pending = new List<KeyValuePair<AsyncOperation, Action>>();
@@ -99,10 +100,22 @@ namespace UnityEngine.SceneManagement
             int handle = ++lastHandle, previous = ActiveHandle;
             loaded[handle] = sceneName;
             ActiveHandle = handle;
-            if (SceneBuilder != null)
-                SceneBuilder(sceneName);
-            else
-                Debug.LogWarning("Scene '" + sceneName + "' loaded empty: no SceneBuilder is set.");
+            // As in the engine, the scene's objects wake once the whole scene is there (each finds the others).
+            Building++;
+            try
+            {
+                if (SceneBuilder != null)
+                    SceneBuilder(sceneName);
+                else
+                    Debug.LogWarning("Scene '" + sceneName + "' loaded empty: no SceneBuilder is set.");
+            }
+            finally
+            {
+                Building--;
+            }
+            foreach (GameObject go in GameObject.LiveObjects())
+                if (go.transform.parent == null && go.sceneHandle == handle)
+                    go.RefreshTree();
             if (mode == LoadSceneMode.Additive)
                 ActiveHandle = previous;
             Scene scene = SceneOf(handle);

@@ -64,7 +64,6 @@ namespace Belsavel.Core.Initialization
         public string CustomDeviceIdentifier
         {
             get { return _customFields != null ? _customFields.customDeviceIdentifier : null; }
-            set { CustomFields.customDeviceIdentifier = value; }
         }
 
         public string CustomConnectUrl

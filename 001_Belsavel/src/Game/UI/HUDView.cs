@@ -5,9 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.EventSystems;
+using System;
+using Belsavel.Rewards;
 
 namespace Belsavel.Game.UI {
-	public class HUDView : MonoBehaviour {
+	public class HUDView : MonoBehaviour, IInteractiveRewardPositionFinder {
 		
 		[SerializeField] private Button _energyButton;
 		[SerializeField] private Button _currencyButton;
@@ -43,6 +45,9 @@ namespace Belsavel.Game.UI {
 		}
 		
 		void OnDestroy() {
+			if (InteractiveRewardManager.IsInstantiated() && ReferenceEquals(InteractiveRewardManager.Instance.positionFinder, this)) {
+				InteractiveRewardManager.Instance.positionFinder = null;
+			}
 			if(_updateCoroutineHelper != null) {
 				_updateCoroutineHelper.Stop();
 				_updateCoroutineHelper = null;
@@ -56,6 +61,7 @@ namespace Belsavel.Game.UI {
 			UpdateTimerText();
 
 			_updateCoroutineHelper = CoroutineHelper.StartCoroutine(this.UpdateHUD());
+			InteractiveRewardManager.Instance.positionFinder = this;
 		}
 
 		private IEnumerator UpdateHUD() {
@@ -97,6 +103,22 @@ namespace Belsavel.Game.UI {
 		
 		public void OnEnergyButtonPressed() {
 			_controller.ShowEnergyStore();
+		}
+
+		/// <summary>
+		/// Rewards given in an area come up at its middle.
+		/// </summary>
+		public Vector3 PositionForReward(IReward reward, Rect rect) {
+			return rect.center;
+		}
+
+		/// <summary>
+		/// A collected reward flies to its HUD counter: energy to the energy counter, the rest to the
+		/// currency counter.
+		/// </summary>
+		public void FindTargetRectForReward(IReward reward, Action<Rect?> targetFoundCallback) {
+			RectTransform target = (RectTransform)(reward is EnergyReward ? _energyButton : _currencyButton).transform;
+			targetFoundCallback(new Rect(target.position, target.rect.size));
 		}
 	}
 }
