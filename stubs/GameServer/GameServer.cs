@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using Belsavel.Core.API;
@@ -160,8 +161,7 @@ namespace Belsavel.GameServer
             IAPIRequest request = null;
             try
             {
-                SelfDescribingProtobufMessage wrapped = ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(body);
-                request = wrapped == null ? null : wrapped.GetContainedMessage() as IAPIRequest;
+                request = ReadRequest(ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(body));
             }
             catch (Exception e)
             {
@@ -202,6 +202,24 @@ namespace Belsavel.GameServer
                 + (response.callResult.success ? "ok" : "error " + response.callResult.error.code + " " + response.callResult.error.message)
                 + (account != null ? ", changeEventVersion " + account.changeEventVersion : ""));
             return response;
+        }
+
+        /// <summary>
+        /// The request inside the wrapper. Some requests have no parameterless constructor (the client only writes
+        /// them, and the precompiled model creates none): they are read into an instance made without a constructor.
+        /// </summary>
+        private static IAPIRequest ReadRequest(SelfDescribingProtobufMessage wrapped)
+        {
+            Type type = wrapped == null ? null : GameData.ResolveMessageType(wrapped.messageType);
+            if (type == null)
+            {
+                return null;
+            }
+            object instance = type.GetConstructor(Type.EmptyTypes) == null ? RuntimeHelpers.GetUninitializedObject(type) : null;
+            using (MemoryStream stream = new MemoryStream(wrapped.messageData))
+            {
+                return ProtobufMessage.Model.Deserialize(stream, instance, type) as IAPIRequest;
+            }
         }
 
         /// <summary>

@@ -26,8 +26,8 @@ namespace Belsavel.Core.API
             /// Server response contains a non-zero result
             CallResultError,
 
-            /// The server refused the change events and sent its own game context to resync with;
-            /// set by the client (StormAPI), never sent on the wire
+            /// The server refused the change events and sent its own game context to resync with
+            /// (StormAPI also marks such a refusal so)
             SyncError,
         }
 
