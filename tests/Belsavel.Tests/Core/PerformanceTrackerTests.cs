@@ -1,0 +1,76 @@
+// C12: frame rate samples and load times sent with the next change events.
+using System;
+using System.Linq;
+using Belsavel.Core;
+using Belsavel.Core.API;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.PerformanceTracking;
+using Belsavel.PerformanceTracking.ChangeEvents;
+using Belsavel.Tutorials;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests.Core
+{
+    public class PerformanceTrackerTests : IDisposable
+    {
+        private readonly ChangeEventController _changeEvents;
+        private readonly PerformanceTracker _tracker;
+
+        public PerformanceTrackerTests()
+        {
+            PlayerLoop.Reset();
+            ProtobufInit.Initialize();
+            var context = new GameObject("GameContext").AddComponent<GameContextController>();
+            context.Init();
+            var changeEventsObject = new GameObject("ChangeEvents");
+            changeEventsObject.SetActive(false);
+            _changeEvents = changeEventsObject.AddComponent<ChangeEventController>();
+            _changeEvents.gameContext = context;
+            changeEventsObject.SetActive(true);
+            _tracker = new GameObject("PerformanceTracker").AddComponent<PerformanceTracker>();
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Reset();
+        }
+
+        // Queues a change event and lets a blocking request take the queue, as StormAPI does before each request.
+        private PerformanceTrackingChangeEventMessage SendChangeEvents()
+        {
+            _changeEvents.AddChangeEvent(new TutorialSkippedChangeEventMessage(1));
+            _changeEvents.PiggybackChangeEventsOntoRequestMessage(new GetNewsMessage());
+            return _changeEvents.PendingChangeEvents.OfType<PerformanceTrackingChangeEventMessage>().SingleOrDefault();
+        }
+
+        [Fact]
+        public void FrameRateAndLoadTimesGoOutWithTheNextChangeEvents()
+        {
+            _tracker.EnablePerformanceTracking(true);
+            Assert.True(_tracker.StartTrackingKey("LoadWorld"));
+            Assert.False(_tracker.StartTrackingKey("LoadWorld"));
+            PlayerLoop.RunFrames(90);
+            Assert.True(_tracker.EndTrackingKey("LoadWorld"));
+            Assert.False(_tracker.EndTrackingKey("LoadWorld"));
+
+            PerformanceTrackingChangeEventMessage sent = SendChangeEvents();
+
+            Assert.NotNull(sent);
+            Assert.InRange(sent.fpsSample.fpsAvg, 59f, 61f);
+            Assert.Equal(sent.fpsSample.fpsBuckets.Length, sent.fpsSample.fpsBucketCounts.Length);
+            Assert.Equal("LoadWorld", Assert.Single(sent.loadTimes).identifier);
+            Assert.False(_tracker.FPSServerTracker.HasData());
+        }
+
+        [Fact]
+        public void NothingIsSentWhileTrackingIsOff()
+        {
+            Assert.False(_tracker.StartTrackingKey("LoadWorld"));
+            PlayerLoop.RunFrames(90);
+
+            Assert.Null(SendChangeEvents());
+        }
+    }
+}

@@ -1,0 +1,122 @@
+// G16: invite friends, send and collect lives, accept friends' requests, the friends' leaderboard;
+// the Facebook SDK stand-in holds the player's session, this device linked it in an earlier run.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Belsavel.Core;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Protobuf;
+using Belsavel.Core.SocialSignOn;
+using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.Items;
+using Belsavel.Levels;
+using Belsavel.Puzzle;
+using Belsavel.Social;
+using Soomla.Profile;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests.Meta
+{
+    public class FriendsTests : MetaWorld
+    {
+        private const int LifeItem = 9;
+
+        public FriendsTests()
+        {
+            GiveLevels(3);
+            Beat(1, 3);
+            Beat(2, 2);
+            FeedUser();
+            var linked = new StringToStringDictionaryMessage();
+            linked.data["facebook"] = "fb-me";
+            PlayerPrefs.SetString("SocialSignOn.socialIds", Convert.ToBase64String(linked.Serialize()));
+            SocialSignOnManager.Instance.Initialize();
+            SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "fb-me", Username = "Ada" };
+            SoomlaProfile.Login(Provider.FACEBOOK, "");
+            FacebookHelper.Instance.enabled = true;
+            PlayerLoop.RunFrame();
+            FBGiftingModel.Instance.changeEventFactory = new AppFBGiftingModelChangeEventFactory();
+            var friends = new FacebookFriendPlayingGameDictionaryMessage();
+            friends.data["f1"] = new FacebookFriendPlayingGameMessage { fbuid = "f1", fbName = "Cy" };
+            Feed(FacebookFriendsPlayingGame.Instance, friends);
+            var items = new ItemDictionaryMessage();
+            items.data[LifeItem] = new AppItemMessage { baseItem = new ItemMessage { itemId = LifeItem, quantity = 1 } };
+            Feed(AppItemList.Instance, items);
+            Constants.giftItemId = LifeItem;
+            Constants.thirdPartyConstants = new ThirdPartyConstantsMessage { thirdPartyMessageCenterDailyGiftRedeemLimit = 5, thirdPartyMessageCenterGiftRedeemHistoryLookback = 86400 };
+        }
+
+        public override void Dispose()
+        {
+            SoomlaProfile.Logout(Provider.FACEBOOK);
+            SignInSettings.SignedInUser = null;
+            SignInSettings.SentAppRequests.Clear();
+            PlayerPrefs.DeleteAll();
+            base.Dispose();
+        }
+
+        [Fact]
+        public void G16_InvitesAndLivesGoToFriendsThroughFacebookAndTheLivesSentAreQueued()
+        {
+            new FBInviteViewController().Invite();
+            AppFacebookManager.Instance.SendGifts(new List<string> { "f1" }, LifeItem, "A life for you", "Send a life");
+
+            Assert.Equal(2, SignInSettings.SentAppRequests.Count);
+            Assert.Equal("[\"f1\"]", SignInSettings.SentAppRequests[1]["to"].ToString());
+            ThirdPartySendGiftChangeEventMessage sent = Assert.Single(Queued<ThirdPartySendGiftChangeEventMessage>());
+            Assert.Equal(new[] { "f1" }, sent.fbuids);
+        }
+
+        [Fact]
+        public void G16_ALifeAFriendSentIsCollectedAndSentBackAndAFriendsRequestAccepted()
+        {
+            User.userInfo.energy = 3;
+            FeedUser();
+            Feed(News.Instance, new NewsMessage
+            {
+                gifts = new List<GiftMessage> { new GiftMessage { giftId = "g1", senderFbuid = "f1", itemId = LifeItem, itemQuantity = 1, receivedTime = (int)TimeUtils.Now } },
+                requests = new List<ReceivedRequestMessage> { new ReceivedRequestMessage { requestId = "r1", senderFbuid = "f1", itemId = LifeItem } }
+            });
+            // The inbox's rows, as the social dialog helper sets them up.
+            var gift = new PuzzleInboxRowController { giftId = "g1", giftManager = SocialGiftManager.Instance, receivedGiftAction = AppFacebookManager.Instance.ReceivedGift };
+            var request = new PuzzleInboxRowController { isRequest = true, requestId = "r1" };
+
+            gift.AcceptAndSend();
+            request.AcceptRequest();
+
+            Assert.Equal(4, UserInfo.Instance.Energy);
+            Assert.Empty(FBGiftingModel.Instance.AcceptAndResendGiftEntries());
+            Assert.Empty(FBGiftingModel.Instance.RequestEntries());
+            Assert.Single(Queued<ThirdPartyCollectAndResendGiftChangeEventMessage>());
+            Assert.Single(Queued<ThirdPartyAcceptRequestChangeEventMessage>());
+        }
+
+        [Fact]
+        public void G16_TheLeaderboardRanksTheFriendsScoresWithThePlayersAndFillsUpToFive()
+        {
+            var scores = new StringToIntDictionaryMessage();
+            scores.data["f1"] = 500;
+            scores.data["stranger"] = 900;
+            var leaderboard = new LevelsLeaderboardMessage { progress = new LevelsLeaderboardLevelMapMessage() };
+            leaderboard.progress.data[2] = new LevelsLeaderboardLevelMessage { scores = scores };
+            Feed(LevelsLeaderboard.Instance, (ILevelsLeaderboardMessage)leaderboard);
+            AppLevelDataDictionary.Instance[2].appLevel.targetScores = new List<int> { 100, 200, 300 };
+            Constants.fakeLeaderboardNames = new List<string> { "Dot", "Eve", "Fay", "Gus" };
+            Constants.fakeLeaderboardMultipliers = new List<float> { 0.5f, 0.8f, 1.2f };
+            var view = new GameObject("Leaderboard").AddComponent<LevelsLeaderboardView>();
+
+            AppFacebookManager.Instance.SetupLeaderboard(view, 2);
+
+            var board = (LevelsLeaderboardController)typeof(LevelsLeaderboardView).GetField("_controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            List<KeyValuePair<string, int>> rows = Enumerable.Range(0, board.GetElementsCount()).Select(board.GetElementData).ToList();
+            Assert.Equal(5, rows.Count);
+            Assert.Equal(rows.OrderByDescending(row => row.Value).Select(row => row.Value), rows.Select(row => row.Value));
+            Assert.Contains(new KeyValuePair<string, int>("f1", 500), rows);
+            Assert.Contains(rows, row => row.Value == 200);
+            Assert.DoesNotContain(rows, row => row.Key == "stranger");
+        }
+    }
+}

@@ -1,0 +1,100 @@
+// G13: quests start, progress from game events, complete with their rewards, and can be skipped or bought out
+// when they expire.
+using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Game;
+using UnityEngine;
+using Belsavel.Quests;
+using Belsavel.Rewards;
+using Xunit;
+
+namespace Belsavel.Tests.Meta
+{
+    public class QuestTests : MetaWorld
+    {
+        private readonly QuestDictionaryMessage _quests = new QuestDictionaryMessage();
+
+        public QuestTests()
+        {
+            RewardFactoryManager.SetFactory(new AppRewardFactory());
+            QuestManager.Instance.Initialize();
+            Feed(QuestProgressDictionary.Instance, new SharedQuestProgressMapMessage());
+        }
+
+        private QuestMessage Quest(int questId, int taskType, params int[] parentIds)
+        {
+            var quest = new QuestMessage { questId = questId, parentIds = parentIds, rewardFavorPoints = 5, expirationRewardFavorCost = 7 };
+            quest.tasks = new[] { new QuestTaskMessage { questId = questId, taskIndex = 0, taskType = taskType, value = 1, skipCost = 3 } };
+            _quests.data[questId] = quest;
+            foreach (int parentId in parentIds)
+            {
+                _quests.data[parentId].childIds = new[] { questId };
+            }
+            return quest;
+        }
+
+        private void LoadQuests()
+        {
+            Feed(Belsavel.Game.Quests.Quests.Instance, _quests);
+        }
+
+        [Fact]
+        public void G13_AQuestProgressesFromGameEventsCompletesAndStartsItsChild()
+        {
+            GiveBabies();
+            Quest(100, QuestTaskType.QuestTaskCollectBabies.GetIntValue());
+            Quest(101, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue(), 100);
+            User.userInfo.favorAmount = 1;
+            LoadQuests();
+            Assert.True(QuestManager.Instance.IsActiveQuest(100));
+            Assert.False(QuestManager.Instance.IsActiveQuest(101));
+            Assert.True(QuestManager.Instance.LoadQuestById(100).IsNew);
+
+            BabyManager.Instance.AcquireBabyWithBabyId(12);
+            PlayerLoop.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(100), 60);
+
+            Assert.True(QuestManager.Instance.IsQuestIdCompleted(100));
+            Assert.Equal(6, UserInfo.Instance.FavorAmount);
+            Assert.Equal(100, Assert.Single(Queued<QuestCompleteChangeEventMessage>()).questId);
+            Assert.True(QuestManager.Instance.IsActiveQuest(101));
+        }
+
+        [Fact]
+        public void SkippingATaskSpendsGemsAndCompletesTheQuest()
+        {
+            Quest(100, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue());
+            User.userInfo.favorAmount = 4;
+            LoadQuests();
+
+            Assert.True(QuestManager.Instance.SkipQuestTask(100, 0));
+            PlayerLoop.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(100), 60);
+
+            Assert.Equal(6, UserInfo.Instance.FavorAmount);
+            Assert.Equal(3, Assert.Single(Queued<SkipQuestTaskChangeEventMessage>()).skipCost);
+            Assert.True(QuestManager.Instance.IsQuestIdCompleted(100));
+            User.userInfo.favorAmount = 2;
+            Quest(102, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue());
+            LoadQuests();
+            Assert.False(QuestManager.Instance.SkipQuestTask(102, 0));
+        }
+
+        [Fact]
+        public void AnExpiredQuestIsBoughtOutForItsExpirationCost()
+        {
+            Quest(100, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue()).expirationTime = TimeUtils.Now + 60;
+            User.userInfo.favorAmount = 10;
+            LoadQuests();
+            Assert.False(QuestManager.Instance.LoadQuestById(100).IsExpired);
+
+            TimeUtils.timeSkew = 61;
+            Assert.True(QuestManager.Instance.LoadQuestById(100).IsExpired);
+            Assert.False(QuestManager.Instance.IsActiveQuest(100));
+            Assert.True(QuestManager.Instance.CompleteExpiredQuest(100));
+
+            Assert.Equal(8, UserInfo.Instance.FavorAmount);
+            Assert.Equal(7, Assert.Single(Queued<CompleteExpiredQuestChangeEventMessage>()).rewardFavorCost);
+            Assert.True(QuestManager.Instance.IsQuestIdCompleted(100));
+        }
+    }
+}

@@ -1,0 +1,140 @@
+// G4 (buy gems, unpaid store), G5 (sale and bundle-pack offers), G6 (spend gems on items).
+using Belsavel.BundlePacks;
+using Belsavel.Core;
+using Belsavel.Game.UI;
+using Belsavel.Shop;
+using Belsavel.Core.AppConstants;
+using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Core.Protobuf;
+using Belsavel.CurrencyShop;
+using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
+using Belsavel.Items;
+using Belsavel.UI;
+using S8.Storeman;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests.Meta
+{
+    public class ShopTests : MetaWorld
+    {
+        private static bool _bundlePacksStarted;
+        private const int EnergyRefill = 7;
+
+        /// <summary>
+        /// The shop's products, as the server lists them and the app store prices them.
+        /// </summary>
+        private void LoadStore(params string[] productIds)
+        {
+            Feed(SharedConstants.Instance, (ISharedConstants)Constants);
+            var list = new StoreProductListMessage { products = new StoreProductMessage[productIds.Length], productsByType = new StoreProductTypeToMapMessage() };
+            var gems = new StringToStringDictionaryMessage();
+            for (int i = 0; i < productIds.Length; i++)
+            {
+                list.products[i] = new StoreProductMessage { productId = productIds[i], productType = (int)StoreProductType.FavorPackage, amount = 100 };
+                gems.data[productIds[i]] = productIds[i];
+                StoreSettings.Products.Add(new IAPProduct { productId = productIds[i], price = "0.99", formattedPrice = "$0.99" });
+            }
+            list.productsByType.data[(int)StoreProductType.FavorPackage] = gems;
+            StoreProductManager store = StoreProductManager.Instance;
+            store.InitGameContextModel(GameObject.FindObjectOfType<GameContextController>());
+            foreach (MonoBehaviour model in store.GetComponents<MonoBehaviour>())
+            {
+                var observer = model as IPropertyObserver<GameContextMessage>;
+                if (observer != null)
+                {
+                    observer.OnNext(null, list);
+                }
+            }
+            store.RequestStoreProductList(products => { }, () => { }, true);
+            StoreSettings.Products.Clear();
+        }
+
+        private void GiveItem(int itemId, int favorCost)
+        {
+            var items = new ItemDictionaryMessage();
+            items.data[itemId] = new AppItemMessage { baseItem = new ItemMessage { itemId = itemId }, favorCost = favorCost };
+            Feed(AppItemList.Instance, items);
+        }
+
+        [Fact]
+        public void G4_BuyingGemsFromTheUnpaidStoreIsCancelledAndGrantsNothing()
+        {
+            User.userInfo.favorAmount = 3;
+            var iapProduct = new IAPProduct { productId = "gems_100", price = "0.99", formattedPrice = "$0.99" };
+            StoreSettings.Products.Add(iapProduct);
+            IStoreProduct product = StoreProductFactory.MakeStoreProduct(new StoreProductMessage { productId = "gems_100", productType = (int)StoreProductType.FavorPackage, amount = 100 }, iapProduct);
+            PoolDialog("ProcessingViewDialog");
+            bool cancelled = false, succeeded = false;
+            var buyButton = new CurrencyItemViewController { item = new FavorPackage(product), PostPurchaseCancelAction = () => cancelled = true, PostPurchaseSuccessAction = () => succeeded = true };
+
+            buyButton.OnBuyButtonPressed();
+            StoreSettings.Products.Remove(iapProduct);
+
+            Assert.True(cancelled);
+            Assert.False(succeeded);
+            Assert.Equal(100, product.Amount);
+            Assert.Equal(3, UserInfo.Instance.FavorAmount);
+        }
+
+        [Fact]
+        public void G5_ABundlePackIsOfferedWhenTheLevelQualifiesAndTheShownPackIsQueued()
+        {
+            var packs = new BundlePacksInfoMessage { bundlePacks = new BundlePacksDictionaryMessage() };
+            packs.bundlePacks.data[5] = new BundlePackMessage { bundleId = 5, productId = "pack5", duration = 86400, minLevel = 2, maxLevel = 10, cooldown = 3600, criteria = new BundlePackCriteriaMessage { NonPayer = true } };
+            Feed(BundlePacksInfo.Instance, packs);
+            if (!_bundlePacksStarted)
+            {
+                BundlePacksManager.Instance.Initialize();
+                _bundlePacksStarted = true;
+            }
+            Assert.False(BundlePacksManager.Instance.ShouldShowBundlePack());
+
+            UserInfo.Instance.Level = 2;
+
+            Assert.True(BundlePacksManager.Instance.ShouldShowBundlePack());
+            Assert.Equal("pack5", BundlePacksInfo.Instance.ProductId);
+            Assert.Equal(5, Assert.Single(Queued<ShownPackChangeEventMessage>()).packId);
+
+            BundlePacksManager.Instance.MarkUserBundlePackAsPurchased();
+            Assert.False(BundlePacksManager.Instance.ShouldShowBundlePack());
+            UserInfo.Instance.Level = 3;
+            Assert.Single(Queued<ShownPackChangeEventMessage>());
+        }
+
+        [Fact]
+        public void G6_BuyingAnItemSpendsGemsAndQueuesTheBuyEvent()
+        {
+            User.userInfo.favorAmount = 30;
+            GiveItem(EnergyRefill, 12);
+            bool bought = false;
+
+            ItemManager.BuyItem(EnergyRefill, 2, () => bought = true);
+
+            Assert.True(bought);
+            Assert.Equal(6, UserInfo.Instance.FavorAmount);
+            AppBuyItemChangeEventMessage buy = Assert.Single(Queued<AppBuyItemChangeEventMessage>());
+            Assert.Equal(EnergyRefill, buy.itemId);
+            Assert.Equal(2, buy.quantity);
+        }
+
+        [Fact]
+        public void G6_ShortOfGemsOpensTheGemShopAndSpendsNothing()
+        {
+            User.userInfo.favorAmount = 5;
+            GiveItem(EnergyRefill, 12);
+            LoadStore("gems_100");
+            PoolDialog("GemStoreDialog", typeof(CurrencyShopView));
+            bool bought = false;
+
+            ItemManager.BuyItem(EnergyRefill, 1, () => bought = true);
+
+            Assert.NotNull(Shown("GemStoreDialog"));
+            Assert.False(bought);
+            Assert.Equal(5, UserInfo.Instance.FavorAmount);
+            Assert.Empty(Queued<AppBuyItemChangeEventMessage>());
+        }
+    }
+}
