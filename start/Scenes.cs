@@ -9,9 +9,12 @@ using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Initialization;
+using Belsavel.Core.Protobuf;
 using Belsavel.CurrencyShop;
 using Belsavel.DisplayNotice;
 using Belsavel.Game;
+using Belsavel.Game.UI;
+using Belsavel.Social;
 using Belsavel.GameEditor;
 using Belsavel.Tutorials;
 using Belsavel.UI;
@@ -21,7 +24,7 @@ using UnityEngine.UI;
 
 namespace Belsavel.Start
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string Login = "LoginScene";
         public const string Game = "GameScene";
@@ -67,11 +70,13 @@ namespace Belsavel.Start
                     BuildLogin();
                     break;
                 case Game:
+                    BuildGame();
+                    break;
                 case EditorGame:
-                    BuildGame(scene == EditorGame);
+                    BuildEditorGame();
                     break;
                 case Editor:
-                    BuildEditor();
+                    BuildLevelEditor();
                     break;
                 case ConnectionError:
                     BuildConnectionError();
@@ -98,6 +103,10 @@ namespace Belsavel.Start
             init.AddComponent<AppInit>();
             init.AddComponent<ConnectionErrorHandler>();
             init.AddComponent<SharedInit>().postLoginScene = _postLoginScene;
+            // The packed sprites of the build (none: no art).
+            PackedSpriteCodex codex = Child(init, "PackedSpriteCodex").AddComponent<PackedSpriteCodex>();
+            Set(codex, "_keys", new string[0]);
+            Set(codex, "_values", new string[0]);
 
             Child(init, "StormAPI").AddComponent<StormAPI>();
             GameContextController gameContext = Child(init, "GameContextController").AddComponent<GameContextController>();
@@ -113,7 +122,8 @@ namespace Belsavel.Start
             Child(gameContext.gameObject, "StoreProductManager").AddComponent<StoreProductManager>();
             Child(gameContext.gameObject, "DisplayNotices").AddComponent<DisplayNotices>().propertyName = "DisplayNotices";
 
-            // Facebook sign-in and sign-out go on to the server's social sign-on.
+            // The Facebook SDK's helper (it starts the SDK); sign-in and sign-out go on to the server's social sign-on.
+            Child(init, "FacebookHelper").AddComponent<FacebookHelper>();
             Child(init, "FBLoginLinker").AddComponent<FBLoginLinker>();
             Child(init, "FBLogoutLinker").AddComponent<FBLogoutLinker>();
             Child(init, "FBFriendUpdater").AddComponent<FBFriendUpdater>();
@@ -138,21 +148,87 @@ namespace Belsavel.Start
                 GameObject manager = Resources.CreatePrefab("Prefabs/Initialization/Managers/" + name);
                 Set(manager.AddComponent<InitializableObjectManager>(), "_objects", new[] { assetManager });
             }
-            // The client's own asset manifest: the build's Resources hold no bundled assets.
-            Resources.Register("Manifest/resourceManifest_pb", new TextAsset(""));
+            // The client's own asset manifest (written with the game's message model): the level editor's prefabs and
+            // images (start/EditorScenes.cs) and the game's blank prefabs.
+            ProtobufInit.Initialize();
+            AssetMetaInfoDictionaryMessage manifest = new AssetMetaInfoDictionaryMessage();
+            RegisterEditorAssets(manifest);
+            RegisterBlankPrefabs(manifest);
+            Resources.Register("Manifest/resourceManifest_pb", new TextAsset(manifest.Serialize()));
+        }
+
+        /// <summary>
+        /// The prefabs of the project's Resources that the game loads by asset key, without their art.
+        /// </summary>
+        private static void RegisterBlankPrefabs(AssetMetaInfoDictionaryMessage manifest)
+        {
+            Blank(manifest, AppTileSlotFactory.PREFAB_NAME).AddComponent<TileSlot>();
+            GameObject borderTile = Resources.CreatePrefab("Prefabs/TileBorder");
+            borderTile.AddComponent<MeshFilter>().mesh = new Mesh();
+            borderTile.AddComponent<MeshRenderer>();
+            borderTile.AddComponent<BorderTile>();
+            foreach (string text in new[] { "EndGameTextFiveMoves", "EndGameTextNoMatches", "EndGameTextYouWin", "EndGameTextFrozenFrenzy", "InGameTextPraise3", "InGameTextPraise4" })
+            {
+                Blank(manifest, "Prefabs/UI/" + text, typeof(RectTransform), typeof(Popup));
+            }
+            SetAll(Blank(manifest, "Prefabs/UI/HUDRootView", typeof(RectTransform), typeof(RootView)).AddComponent<HUDView>());
+            SetAll(Blank(manifest, "Prefabs/UI/PuzzleRootView", typeof(RectTransform), typeof(RootView)).AddComponent<PuzzleView>());
+            SetAll(Blank(manifest, "Prefabs/UI/PuzzleBoostView", typeof(RectTransform)).AddComponent<PuzzleBoostView>());
+        }
+
+        /// <summary>
+        /// A prefab of the project's Resources without its art, listed in the client's manifest under its asset key.
+        /// </summary>
+        private static GameObject Blank(AssetMetaInfoDictionaryMessage manifest, string path, params Type[] components)
+        {
+            GameObject prefab = Resources.CreatePrefab(path);
+            manifest.data[prefab.name + ".prefab"] = new AssetMetaInfoMessage { assetName = prefab.name, assetPath = path, bundleName = "Resources", bundleLocation = "" };
+            foreach (Type component in components)
+            {
+                prefab.AddComponent(component);
+            }
+            return prefab;
         }
 
         // ---------------------------------------------------------------- the game scene
 
-        private static void BuildGame(bool forEditor)
+        private static void BuildGame()
         {
             GameObject canvas = Root("MainCanvas");
+            canvas.AddComponent<RectTransform>();
             canvas.AddComponent<Canvas>();
             canvas.AddComponent<ViewManager>();
-            Child(canvas, "Snapshotter").AddComponent<Snapshotter>();
+            GameObject snapshotter = Child(canvas, "Snapshotter");
+            snapshotter.AddComponent<RectTransform>();
+            Set(snapshotter.AddComponent<Snapshotter>(), "_excludedCameras", new Camera[0]);
             Root("NoticeManager").AddComponent<NoticeManager>();
 
-            Root("HUDCanvas").AddComponent<ViewManager>();
+            GameObject hudCanvas = Root("HUDCanvas");
+            hudCanvas.AddComponent<RectTransform>();
+            hudCanvas.AddComponent<Canvas>();
+            hudCanvas.AddComponent<ViewManager>();
+            GameObject gameController = BuildBoard(false);
+            gameController.AddComponent<AppGameController>();
+            Root("WorldMapCamera", "WorldMapCamera").AddComponent<Camera>();
+
+            GameObject worldMap = Root("WorldMap", "WorldMap");
+            WorldMapController map = worldMap.AddComponent<WorldMapController>();
+            if (map.stateController == null)
+            {
+                map.stateController = new WorldMapStateController();
+            }
+
+            GameObject application = Root("ApplicationController");
+            application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
+            application.AddComponent<ApplicationController>();
+        }
+
+        /// <summary>
+        /// The board with its cameras and controllers, and the game controller's object, as both game scenes hold them
+        /// (the editor's play-test with the editor's states).
+        /// </summary>
+        private static GameObject BuildBoard(bool forEditor)
+        {
             GameObject mainCamera = Root("GameBoardCamera", "MainCamera");
             Camera gameboardCamera = mainCamera.AddComponent<Camera>();
             gameboardCamera.orthographic = true;
@@ -162,7 +238,6 @@ namespace Belsavel.Start
             // The board's effects fly between these cameras (CameraManager finds them by name).
             Root("BoardForeground Camera").AddComponent<Camera>().orthographic = true;
             Root("UI Camera").AddComponent<Camera>().orthographic = true;
-            Root("WorldMapCamera", "WorldMapCamera").AddComponent<Camera>();
 
             Root("BoardBackground", "BoardBackground").AddComponent<AppBackgroundController>();
             GameObject board = Root("Board", "Board");
@@ -187,35 +262,7 @@ namespace Belsavel.Start
             GameObject gameController = Root("GameController", "GameController");
             gameController.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(AppGameStateBehaviour), "PreGame", forEditor);
             gameController.AddComponent<AppPuzzleGame>();
-            gameController.AddComponent<AppGameController>();
-
-            GameObject worldMap = Root("WorldMap", "WorldMap");
-            WorldMapController map = worldMap.AddComponent<WorldMapController>();
-            if (map.stateController == null)
-            {
-                map.stateController = new WorldMapStateController();
-            }
-
-            GameObject application = Root("ApplicationController");
-            application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
-            application.AddComponent<ApplicationController>().inLevelEditor = forEditor;
-        }
-
-        // ---------------------------------------------------------------- the level editor
-
-        private static void BuildEditor()
-        {
-            GameObject canvas = Root("MainCanvas");
-            canvas.AddComponent<Canvas>();
-            canvas.AddComponent<ViewManager>();
-            Root("Main Camera", "MainCamera").AddComponent<Camera>();
-            GameObject board = Root("Board", "Board");
-            Child(board, "Slots");
-            board.AddComponent<AppPuzzleBoard>().Width = 9;
-            board.GetComponent<AppPuzzleBoard>().MaxBoardHeight = 9;
-            board.AddComponent<EditorBoardController>();
-            Root("LevelEditorUI").AddComponent<LevelEditorUIController>();
-            Root("SavedState").AddComponent<SavedState>();
+            return gameController;
         }
 
         // ---------------------------------------------------------------- the connection error scene

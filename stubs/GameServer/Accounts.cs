@@ -78,7 +78,7 @@ namespace Belsavel.GameServer
 
         public Account Create(string deviceId)
         {
-            Account account = new Account { id = _all.Count + 1, deviceId = deviceId, changeEventVersion = 1 };
+            Account account = new Account { id = _all.Count + 1, deviceId = deviceId };
             _all.Add(account);
             return account;
         }

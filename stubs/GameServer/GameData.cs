@@ -97,6 +97,35 @@ namespace Belsavel.GameServer
         }
 
         /// <summary>
+        /// The levels as sent to the client: each board as its bytes (appLevelRawMessage) alone, appLevel null. Written
+        /// inline, the board's tiles (net objects) nested in the dictionary's net-object values don't read back.
+        /// </summary>
+        public byte[] LevelsModel()
+        {
+            Dictionary<AppLevelDataMessage, AppLevelMessage> boards = new Dictionary<AppLevelDataMessage, AppLevelMessage>();
+            foreach (object value in Levels.data.Values)
+            {
+                AppLevelDataMessage level = value as AppLevelDataMessage;
+                if (level != null)
+                {
+                    boards[level] = level.appLevel;
+                    level.appLevel = null;
+                }
+            }
+            try
+            {
+                return new SelfDescribingProtobufMessage(Levels).Serialize();
+            }
+            finally
+            {
+                foreach (KeyValuePair<AppLevelDataMessage, AppLevelMessage> board in boards)
+                {
+                    board.Key.appLevel = board.Value;
+                }
+            }
+        }
+
+        /// <summary>
         /// The system data version: server.json's name for the data and a hash of the system models, so that
         /// every change of the data is a new version (clients then drop their SDV-cached data and manifests).
         /// </summary>

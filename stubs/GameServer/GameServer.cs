@@ -363,7 +363,7 @@ namespace Belsavel.GameServer
                 byte[] value;
                 if (!account.models.TryGetValue(key, out value))
                 {
-                    value = new SelfDescribingProtobufMessage(Data.System[key]).Serialize();
+                    value = key == "LevelDatas" ? Data.LevelsModel() : new SelfDescribingProtobufMessage(Data.System[key]).Serialize();
                 }
                 modelKeys.Add(key);
                 modelValues.Add(value);

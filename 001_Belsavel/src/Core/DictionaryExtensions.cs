@@ -4,29 +4,17 @@ namespace Belsavel.Core
 {
     /// <summary>
     /// Dictionary helpers the app calls on its models' dictionaries. The Dictionary overloads are
-    /// picked before the framework's IReadOnlyDictionary.GetValueOrDefault and the message layer's
-    /// IDictionary helpers of the same names.
+    /// picked before the framework's IReadOnlyDictionary.GetValueOrDefault; IDictionary receivers use
+    /// the message layer's S8DictionaryExtensions (Belsavel.Core.Protobuf).
     /// </summary>
     public static class DictionaryExtensions
     {
         /// <summary>
         /// Adds the pair, or replaces the value of a key already present.
         /// </summary>
-        public static void Update<K, V>(this IDictionary<K, V> dictionary, K key, V value)
-        {
-            dictionary[key] = value;
-        }
-
         public static void Update<K, V>(this Dictionary<K, V> dictionary, K key, V value)
         {
             dictionary[key] = value;
-        }
-
-        public static V GetValueOrDefault<K, V>(this IDictionary<K, V> dictionary, K key)
-        {
-            V value;
-            dictionary.TryGetValue(key, out value);
-            return value;
         }
 
         public static V GetValueOrDefault<K, V>(this Dictionary<K, V> dictionary, K key)
@@ -48,11 +36,6 @@ namespace Belsavel.Core
                 dictionary.Add(key, value);
             }
             return value;
-        }
-
-        public static bool IsEmpty<K, V>(this IDictionary<K, V> dictionary)
-        {
-            return dictionary == null || dictionary.Count == 0;
         }
 
         public static bool IsEmpty<K, V>(this Dictionary<K, V> dictionary)

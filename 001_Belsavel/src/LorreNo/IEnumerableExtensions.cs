@@ -22,7 +22,7 @@ namespace Belsavel.LorreNo
             T min = itr.Current;
             while (itr.MoveNext())
             {
-                if (comparison.Invoke(min, itr.Current) == -1)
+                if (comparison.Invoke(min, itr.Current) > 0)
                 {
                     min = itr.Current;
                 }
@@ -47,7 +47,7 @@ namespace Belsavel.LorreNo
             T max = itr.Current;
             while (itr.MoveNext())
             {
-                if (comparison.Invoke(max, itr.Current) == 1)
+                if (comparison.Invoke(max, itr.Current) < 0)
                 {
                     max = itr.Current;
                 }

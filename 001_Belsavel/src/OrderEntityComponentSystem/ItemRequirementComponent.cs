@@ -13,13 +13,10 @@ namespace Belsavel.OrderEntityComponentSystem
 
         public List<ItemRequirement> Requirements { get { return _requirements; } }
 
-        /// <summary>
-        /// Each call appends wrappers to the existing list without clearing it, so setting the data
-        /// source twice duplicates every requirement.
-        /// </summary>
         protected override void SetDataSource(ItemRequirementComponentMessage itemRequirementComponentMessage)
         {
             base.SetDataSource(itemRequirementComponentMessage);
+            _requirements.Clear();
 
             for (var i = 0; i < DataSource.requirements.Count; i += 1)
             {

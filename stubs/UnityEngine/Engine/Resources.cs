@@ -13,7 +13,7 @@ namespace UnityEngine
 
         public TextAsset() : this("") { }
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(byte[] bytes) { data = bytes; }
+        public TextAsset(byte[] bytes) { data = bytes; }
 
         public byte[] bytes { get { return data; } }
         public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }

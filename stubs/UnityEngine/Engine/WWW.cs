@@ -17,7 +17,9 @@ namespace UnityEngine
         readonly string requestUrl;
         byte[] data;
         string errorText;
-        volatile bool done;
+        readonly bool fromCache;
+        volatile bool fetched;
+        volatile int fetchedFrame;
 
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
@@ -26,6 +28,7 @@ namespace UnityEngine
         WWW(string url, byte[] postData, Dictionary<string, string> requestHeaders, string cacheFile)
         {
             requestUrl = url;
+            fromCache = cacheFile != null;
             Task.Run(() => Fetch(postData, requestHeaders, cacheFile));
         }
 
@@ -62,8 +65,13 @@ namespace UnityEngine
                 errorText = e.InnerException != null ? e.InnerException.Message : e.Message;
                 data = data ?? new byte[0];
             }
-            done = true;
+            fetchedFrame = Time.frameCount;
+            fetched = true;
         }
+
+        // A bundle of LoadFromCacheOrDownload is done from the frame after it arrives (the engine loads it on the main
+        // thread between frames), so all scripts of a frame see it alike; other downloads are done once they arrive.
+        bool done { get { return fetched && (!fromCache || Time.frameCount != fetchedFrame); } }
 
         public string url { get { return requestUrl; } }
         public bool isDone { get { return done; } }
@@ -92,16 +100,18 @@ namespace UnityEngine
         public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
         public static int expirationDelay { get; set; } = 150 * 24 * 3600;
 
+        // A cached bundle is named by its URL's last part (the bundle's name), as in the engine.
         internal static string FileFor(string url, string version)
         {
             string folder = Path.Combine(Application.persistentDataPath, "UnityCache");
             Directory.CreateDirectory(folder);
             using (SHA1 sha = SHA1.Create())
-                return Path.Combine(folder, BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(url))).Replace("-", "") + "_" + version);
+                return Path.Combine(folder, BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(Path.GetFileName(url)))).Replace("-", "") + "_" + version);
         }
 
-        public static bool IsVersionCached(string url, int version) { return File.Exists(FileFor(url, version.ToString())); }
-        public static bool IsVersionCached(string url, Hash128 hash) { return File.Exists(FileFor(url, hash.ToString())); }
+        // No URL (an asset no manifest lists) is not cached.
+        public static bool IsVersionCached(string url, int version) { return url != null && File.Exists(FileFor(url, version.ToString())); }
+        public static bool IsVersionCached(string url, Hash128 hash) { return url != null && File.Exists(FileFor(url, hash.ToString())); }
         public static bool MarkAsUsed(string url, Hash128 hash)
         {
             string file = FileFor(url, hash.ToString());

@@ -13,6 +13,7 @@ namespace UnityEngine.UI
         public Vector2 spacing { get; set; }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class LayoutElement : EventSystems.UIBehaviour
     {
         public virtual float minWidth { get; set; } = -1f;

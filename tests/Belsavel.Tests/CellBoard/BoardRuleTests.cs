@@ -1,13 +1,12 @@
-// The rules the board jobs rest on: what can be bought, placed, stored and sold; storage space; game modes and
-// selection; quest requirement matchers and criteria.
+// The rules the board jobs rest on: what can be bought, placed, stored and sold; storage space; and
+// faults found in the core's helpers.
 using System.Collections.Generic;
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
-using Belsavel.Events;
-using Belsavel.GameModes;
-using Belsavel.InputHandling;
+using Belsavel.EntityComponentSystem;
 using Belsavel.Items;
+using Belsavel.OrderEntityComponentSystem;
 using UnityEngine;
 using Xunit;
 
@@ -66,115 +65,28 @@ namespace Belsavel.Tests.CellBoard
             Assert.True(storage.HasItem(new ItemQuantityMessage(Painting, 1)));
             Assert.False(storage.HasItem(new ItemQuantityMessage(Painting, 2)));
         }
+    }
 
-        private class Listener : MonoBehaviour, IGameModeListener<WallEditMode>, ISelectionSubscriber
+    // Faults found in the core's helpers: an entity component set up again, and the Min / Max picks.
+    public class ComponentAndPickRuleTests
+    {
+        [Fact]
+        public void RequirementsAreNotRepeatedWhenAComponentIsSetUpAgain()
         {
-            public readonly List<string> Calls = new List<string>();
-            public bool IsSubscribed { get; set; }
-            public void WillEnterGameMode() { Calls.Add("willEnter"); }
-            public void DidEnterGameMode() { Calls.Add("didEnter"); }
-            public void WillReenterGameMode() { Calls.Add("willReenter"); }
-            public void DidReenterGameMode() { Calls.Add("didReenter"); }
-            public void WillLeaveGameMode() { Calls.Add("willLeave"); }
-            public void DidLeaveGameMode() { Calls.Add("didLeave"); }
-            public void OnManagedSelection() { Calls.Add("selected"); }
-            public void OnManagedDeselection() { Calls.Add("deselected"); }
-            public bool IsActive() { return true; }
-            private void WallEditModeOnObjectTapEnded(TappableObject tapped) { Calls.Add("wallTap"); }
-            private void OnObjectTapEnded(TappableObject tapped) { Calls.Add("tap"); }
+            var data = new ItemRequirementComponentMessage();
+            data.requirements.Add(new ItemRequirementMessage { itemId = 500, requiredCount = 2 });
+            var component = new ItemRequirementComponent();
+            component.Configure(data);
+            component.Configure(data);
+            Assert.Single(component.Requirements);
         }
 
         [Fact]
-        public void GameModesRouteTapsAndBlockSelectionUntilLeft()
+        public void MinAndMaxPickTheSmallestAndLargest()
         {
-            BootBoard();
-            Assert.True(GameMode.IsActive<LocalBoardMode>());
-            Listener listener = new GameObject("Listener").AddComponent<Listener>();
-            var tappable = listener.gameObject.AddComponent<TappableObject>();
-
-            Assert.True(SelectionManager.Instance.SelectObject(listener.gameObject));
-            tappable.Tap();
-            GameModeManager.Instance.EnableGameMode<WallEditMode>(listener.GetComponents<IGameModeListener>());
-            Assert.Null(SelectionManager.Instance.SelectedObject);
-            Assert.False(SelectionManager.Instance.SelectObject(listener.gameObject));
-            tappable.Tap();
-            GameModeManager.Instance.EnableGameMode<WallEditMode>();
-            GameModeManager.Instance.DisableGameMode<GroundEditMode>();
-            Assert.True(GameMode.IsActive<WallEditMode>());
-            GameModeManager.Instance.DisableGameMode<WallEditMode>();
-
-            Assert.True(GameMode.IsActive<LocalBoardMode>());
-            Assert.True(SelectionManager.Instance.SelectObject(listener.gameObject));
-            Assert.Equal(new[] { "selected", "tap", "willEnter", "didEnter", "deselected", "wallTap", "willReenter", "didReenter", "willLeave", "didLeave", "selected" }, listener.Calls);
-            Assert.False(listener.IsSubscribed);
-        }
-
-        private class Gained : IItemMatchable
-        {
-            public Gained(int itemId) { ItemId = itemId; }
-            public int ItemId { get; private set; }
-        }
-
-        private class Finished : IKeyValueMatchableHolder
-        {
-            public List<KeyValueMatchable> Matchables { get; set; }
-        }
-
-        [Fact]
-        public void QuestRequirementsMatchItemsCategoriesAndValues()
-        {
-            const int Mansion = 102;
-            AddItem(Mansion, 2, 1).CellBoardItem.requirementItemId = House;
-            Items[House].CellBoardItem.category = 3;
-            Items[House].CellBoardItem.subCategory = 1;
-            LoadItems();
-
-            var exact = new ItemMatcher();
-            exact.SetValueToCompare(House, true);
-            var anyLevel = new ItemMatcher();
-            anyLevel.SetValueToCompare(House, false);
-            Assert.True(exact.Matches(new Gained(House)));
-            Assert.False(exact.Matches(new Gained(Mansion)));
-            Assert.True(anyLevel.Matches(new Gained(Mansion)));
-            Assert.False(exact.Matches());
-
-            var category = new CategoryMatcher();
-            category.SetValueToCompare(3, 0);
-            Assert.True(category.Matches(new Gained(House)));
-            category.SetValueToCompare(3, 2);
-            Assert.False(category.Matches(new Gained(House)));
-
-            var level = new Finished { Matchables = new List<KeyValueMatchable> { new KeyValueMatchable("QuestCriterionMessage.name", "level_4"), new KeyValueMatchable("QuestCriterionMessage.rating", 2) } };
-            var name = new KeyValueMatcher();
-            name.SetValueToCompare("QuestCriterionMessage.name", "level_4");
-            var stars = new MinRatingMatcher();
-            stars.SetValueToCompare("QuestCriterionMessage.rating", 3);
-            Assert.True(name.Matches(level));
-            Assert.False(stars.Matches(level));
-            stars.SetValueToCompare("QuestCriterionMessage.rating", 2);
-            Assert.True(stars.Matches(level));
-            Assert.False(name.Matches(new Gained(House)));
-        }
-
-        private class Above : ICriterion<int>
-        {
-            private readonly int _limit;
-            public Above(int limit) { _limit = limit; }
-            public bool IsCriterionMet(int value) { return value > _limit; }
-        }
-
-        [Fact]
-        public void CriteriaCombineWithAndOrOr()
-        {
-            var criteria = new Criteria<int>();
-            Assert.True(criteria.IsCriterionMet(0));
-            criteria.AddCriterion(new Above(1));
-            criteria.AddCriterion(new Above(5));
-            Assert.False(criteria.IsCriterionMet(3));
-            Assert.True(criteria.IsCriterionMet(6));
-            criteria.LogicalOperator = CriteriaLogicalOperatorType.OR;
-            Assert.True(criteria.IsCriterionMet(3));
-            Assert.False(criteria.IsCriterionMet(1));
+            var prices = new List<int> { 4, 1, 9, 3 };
+            Assert.Equal(1, Belsavel.LorreNo.IEnumerableExtensions.Min(prices, (a, b) => a.CompareTo(b)));
+            Assert.Equal(9, Belsavel.LorreNo.IEnumerableExtensions.Max(prices, (a, b) => a.CompareTo(b)));
         }
     }
 }

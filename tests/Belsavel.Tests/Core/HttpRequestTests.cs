@@ -1,5 +1,5 @@
-// C5: HTTP requests to a local listener through HttpSynchronousRequest and HttpAsynchronousRequest
-// (HttpUnityRequest: HttpUnityRequestTests), and their error paths.
+// C5: HTTP requests to a local listener through HttpSynchronousRequest, HttpAsynchronousRequest and
+// HttpUnityRequest (the engine's WWW), and their error paths.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -35,12 +35,12 @@ namespace Belsavel.Tests.Core
             PlayerLoop.Reset();
         }
 
-        internal static Dictionary<string, string> Headers()
+        private static Dictionary<string, string> Headers()
         {
             return new Dictionary<string, string> { { "Content-Type", "application/x-protobuf" }, { "X-Test", "1" } };
         }
 
-        internal static void RunUntilDone(IHttpRequest request)
+        private static void RunUntilDone(IHttpRequest request)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (request.MoveNext() && DateTime.Now < end)
@@ -66,7 +66,13 @@ namespace Belsavel.Tests.Core
             Assert.False(asyncRequest.HasError);
             Assert.Equal("ASYNC", Encoding.UTF8.GetString(asyncRequest.ByteStream.ToArray()));
 
-            Assert.Equal(new[] { "/login", "/applyChanges" }, _paths.ToArray());
+            var unity = new HttpUnityRequest(_server.Url + "/unity", Encoding.UTF8.GetBytes("www"), Headers(), 5);
+            unity.Start();
+            RunUntilDone(unity);
+            Assert.False(unity.HasError);
+            Assert.Equal("WWW", Encoding.UTF8.GetString(unity.Bytes));
+
+            Assert.Equal(new[] { "/login", "/applyChanges", "/unity" }, _paths.ToArray());
         }
 
         [Fact]
@@ -82,6 +88,11 @@ namespace Belsavel.Tests.Core
             RunUntilDone(asyncRequest);
             Assert.True(asyncRequest.HasError);
             Assert.Equal(500, asyncRequest.StatusCode);
+
+            var unity = new HttpUnityRequest(_server.Url + "/fail", new byte[1], Headers(), 5);
+            unity.Start();
+            RunUntilDone(unity);
+            Assert.True(unity.HasError);
 
             _server.Dispose();
             var refused = new HttpSynchronousRequest(_server.Url + "/login", "127.0.0.1", new byte[1], Headers(), 5, 5);

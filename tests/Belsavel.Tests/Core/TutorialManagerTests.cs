@@ -38,8 +38,10 @@ namespace Belsavel.Tests.Core
             _tutorials = context.gameObject.AddComponent<TutorialManager>();
             _tutorials.InitGameContextModel(context);
 
-            // The game data the app ships for its first start: two tutorials and no progress yet.
+            // The game data the app ships for its first start: two tutorials and no progress yet;
+            // tutorial 2 has no checkpoint.
             var tutorialList = new TutorialListMessage { values = new[] { Tutorial(1, 10, 20), Tutorial(2, 30) } };
+            tutorialList.values[1].steps[0].checkpoint = false;
             var response = new ResponseMessage
             {
                 gameContext = new GameContextMessage().Serialize(),
@@ -63,17 +65,17 @@ namespace Belsavel.Tests.Core
             Directory.Delete(_folder, true);
         }
 
-        // A tutorial whose steps each hold one action of a type no class implements; the first step is a checkpoint.
+        // A tutorial whose steps (listed out of order) each hold one action of a type no class implements; the first step is a checkpoint.
         private static TutorialMessage Tutorial(int id, params int[] stepIds)
         {
             return new TutorialMessage
             {
                 tutorialId = id,
-                steps = stepIds.Select((stepId, i) => new TutorialStepMessage
+                steps = stepIds.Reverse().Select((stepId, i) => new TutorialStepMessage
                 {
                     stepId = stepId,
-                    order = i,
-                    checkpoint = i == 0,
+                    order = stepIds.Length - 1 - i,
+                    checkpoint = i == stepIds.Length - 1,
                     actions = new[] { new TutorialActionMessage { actionId = stepId, type = "Unknown" } },
                 }).ToArray(),
                 actions = new TutorialActionMessage[0],
@@ -126,7 +128,7 @@ namespace Belsavel.Tests.Core
         }
 
         [Fact]
-        public void ProgressResumesFromTheLastCheckpointAndAnUnknownTutorialDoesNotPlay()
+        public void ProgressResumesFromTheLastCheckpointOrSkipsWithoutOne()
         {
             Assert.False(_tutorials.PlayTutorial(99));
             var steps = new List<int>();
@@ -146,6 +148,12 @@ namespace Belsavel.Tests.Core
 
             Assert.Equal(new[] { 10, 20 }, steps);
             Assert.IsType<TutorialCompletedChangeEventMessage>(QueuedEvents().Last());
+
+            // Progress in a tutorial without a checkpoint cannot be resumed: it is skipped.
+            _tutorials.DebugPlayTutorial(2, 30);
+            Assert.False(_tutorials.IsUserInTutorial());
+            Assert.True(_tutorials.IsTutorialComplete(2));
+            Assert.IsType<TutorialSkippedChangeEventMessage>(QueuedEvents().Last());
         }
     }
 }

@@ -122,6 +122,23 @@ namespace Belsavel.Tests.Core
             Assert.Null(_mainCanvas.GetChildInstance("ProcessingViewDialog"));
         }
 
+        [Fact]
+        public void ReplacingTheRootViewHidesAndDestroysThePreviousRoot()
+        {
+            var first = new GameObject("First", typeof(RectTransform)).AddComponent<RootView>();
+            _mainCanvas.ManageView(first.gameObject);
+            first.ReplaceRoot();
+            PlayerLoop.RunFrames(2);
+            var second = new GameObject("Second", typeof(RectTransform)).AddComponent<RootView>();
+            _mainCanvas.ManageView(second.gameObject);
+            second.ReplaceRoot();
+            PlayerLoop.RunFrames(2);
+
+            Assert.Null(_mainCanvas.GetChildInstance("First"));
+            Assert.True(_mainCanvas.IsTopView(second.gameObject));
+            Assert.Same(second, _mainCanvas.GetViewComponent<RootView>());
+        }
+
         // An action with a set priority; actions of equal priority are equal.
         private class TestAction : IPresentationAction
         {

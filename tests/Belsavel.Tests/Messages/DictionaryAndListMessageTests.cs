@@ -1,9 +1,8 @@
-// M4: dictionary and list messages: data <-> keys/values through the hooks, object-valued dictionaries, lists.
+// M4: dictionary messages: data <-> keys/values through the hooks, object-valued dictionaries (list messages: M1).
 using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
-using Belsavel.Gate;
 using Belsavel.Levels;
 using Xunit;
 
@@ -60,16 +59,6 @@ namespace Belsavel.Tests.Messages
             Assert.True(existing.TryPatch(new IntToIntDictionaryMessage(new Dictionary<int, int> { { 5, 55 }, { 7, 70 } })));
 
             Assert.Equal(new Dictionary<int, int> { { 1, 10 }, { 5, 55 }, { 7, 70 } }, existing.data);
-        }
-
-        [Fact]
-        public void ListValuesRoundTrip()
-        {
-            var sent = new GateListMessage { values = new[] { new GateMessage { sourceId = 3 }, new GateMessage { sourceId = 4 } } };
-
-            var received = ProtobufMessage.Deserialize<GateListMessage>(sent.Serialize());
-
-            Assert.Equal(new[] { 3, 4 }, System.Array.ConvertAll(received.values, g => g.sourceId));
         }
     }
 }

@@ -1,9 +1,11 @@
-// G1 (pick a level on the map), G2 (back on the map after a win, with G14's narratives), G3 (travel between worlds).
+// G1 (pick a level on the map), G2 (back on the map after a win), G14 (narratives after and before levels),
+// G3 (travel between worlds).
 using System.Collections.Generic;
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Game;
 using Belsavel.Game.UI;
+using Belsavel.Items;
 using Belsavel.UI;
 using UnityEngine;
 using Xunit;
@@ -21,19 +23,30 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G1_ALockedLevelIsRefusedAndAnUnlockedOneOpensItsStartDialog()
+        public void G1_ALockedLevelIsRefusedAndAnUnlockedOneStartsOnlyWithEnergy()
         {
             WorldMapController map = Map();
             PoolDialog("LevelLockedDialog", typeof(MessageView));
-            map.OnLevelNodeTapped(3);
-            Assert.NotNull(Shown("LevelLockedDialog"));
+            GameObject startDialog = Pool("LevelStartDialog", 1, typeof(ReusableDialog), typeof(LevelStartView));
+            startDialog.GetComponent<LevelStartView>().leaderboardView = null;
+            startDialog.transform.Find("_levelIconImage").GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
+            Set(PoolDialog("OutOfEnergyDialog", typeof(EnergyStoreView)).GetComponent<EnergyStoreView>(), "_lives", new List<UnityEngine.UI.Toggle>());
+            var items = new ItemDictionaryMessage();
+            items.data[7] = new AppItemMessage { baseItem = new ItemMessage { itemId = 7 }, favorCost = 12 };
+            Feed(AppItemList.Instance, items);
+            Constants.energyRefillItemId = 7;
 
-            var start = new LevelStartViewController { levelDataMessage = AppLevelDataDictionary.Instance[2] };
-            Assert.True(start.CanPlayLevel());
+            map.OnLevelNodeTapped(3);
+            Shown("LevelLockedDialog").GetComponent<Dialog>().Hide();
+            map.OnLevelNodeTapped(2);
+            LevelStartView start = Shown("LevelStartDialog").GetComponent<LevelStartView>();
             User.userInfo.energy = 0;
-            Assert.False(start.CanPlayLevel());
+            start.LevelStartButtonPressed();
+
+            Assert.NotNull(Shown("OutOfEnergyDialog"));
+            Assert.NotNull(Canvas.GetChildInstance("LevelStartDialog"));
             EnergyManager().StartInfiniteEnergy(600);
-            Assert.True(start.CanPlayLevel());
+            Assert.True(new LevelStartViewController { levelDataMessage = AppLevelDataDictionary.Instance[2] }.CanPlayLevel());
         }
 
         private static Belsavel.Energy.EnergyManager EnergyManager()
@@ -42,7 +55,7 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G2_AfterANewWinTheMapShowsTheNarrativeThenUnlocksTheNextLevel()
+        public void G2_AfterANewWinTheMapShowsTheNarrativeThenRunsItsChainBackToIdle()
         {
             var narratives = new NarrativesMessage();
             narratives.data[2] = new MetaNarrativeLevelMessage { afterLevel = new MetaNarrativeMessage { id = 1, levelId = 2, text = "Well done" } };
@@ -61,6 +74,24 @@ namespace Belsavel.Tests.Meta
             PlayerLoop.RunUntil(() => map.stateController.CurrentState == WorldMapState.WorldMapStateNone, 600);
             Assert.Equal(WorldMapState.WorldMapStateNone, map.stateController.CurrentState);
             Assert.True(map.Interactable);
+        }
+
+        [Fact]
+        public void G14_OnTheWayBackAfterAWinTheNarrativeBeforeTheUnlockedLevelShows()
+        {
+            var narratives = new NarrativesMessage();
+            narratives.data[3] = new MetaNarrativeLevelMessage { beforeLevel = new MetaNarrativeMessage { id = 2, levelId = 3, text = "Next up" } };
+            Feed(Narratives.Instance, narratives);
+            PoolDialog("NarrativeDialog", typeof(NarrativeView));
+            WorldMapController map = Map();
+            Beat(2, 2);
+
+            map.CompleteLevel(2, true, 3, false, false);
+            map.StartStateMachine();
+            GameObject narrative = Shown("NarrativeDialog");
+
+            Assert.Equal(WorldMapState.WorldMapStateShowNarrativeBeforeLevel, map.stateController.CurrentState);
+            Assert.Equal("Next up", narrative.GetComponent<NarrativeView>().GetComponentInChildren<FontController>().text);
         }
 
         [Fact]

@@ -30,6 +30,7 @@ namespace Belsavel.Tests.Meta
         {
             PlayerLoop.Reset();
             TimeUtils.timeSkew = 0;
+            ResetGates();
             ProtobufInit.Initialize();
             // Calls to the game server go to this machine, where nothing answers unless a test serves them.
             Belsavel.Core.Initialization.AppConfig.Instance.CustomConnectUrl = "http://127.0.0.1:9";
@@ -84,10 +85,18 @@ namespace Belsavel.Tests.Meta
         public virtual void Dispose()
         {
             _subscriptions.ForEach(subscription => subscription.Dispose());
-            Belsavel.Gate.GateDictionaryFactory.SetGateDictionary(null);
-            Belsavel.Gate.GateManager.Instance.DirtyCachedGateSourceId();
+            ResetGates();
             PlayerLoop.Reset();
             TimeUtils.timeSkew = 0;
+        }
+
+        /// <summary>
+        /// No gates until a test gives them; a game run before may have left its gate list.
+        /// </summary>
+        private static void ResetGates()
+        {
+            Belsavel.Gate.GateDictionaryFactory.SetGateDictionary(null);
+            Belsavel.Gate.GateManager.Instance.DirtyCachedGateSourceId();
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace Belsavel.Ads.UI {
@@ -9,29 +8,23 @@ namespace Belsavel.Ads.UI {
 	public class PromotionAdsLauncher : MonoBehaviour {
 
 		/// <summary>
-		/// Whether the app is installed, launching it when launch is set. Where the package manager
-		/// can't be reached (no Android runtime) no app counts as installed.
+		/// Whether the app is installed, launching it when launch is set.
 		/// </summary>
 		public bool CheckAppInstalled(string appHandler, bool launch) {
 			if (string.IsNullOrEmpty(appHandler)) {
 				return false;
 			}
 
-			try {
-				using (AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-					AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity");
-					AndroidJavaObject intent = activity.Call<AndroidJavaObject>("getPackageManager").Call<AndroidJavaObject>("getLaunchIntentForPackage", appHandler);
-					if (intent == null) {
-						return false;
-					}
-					if (launch) {
-						activity.Call("startActivity", intent);
-					}
-					return true;
+			using (AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
+				AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity");
+				AndroidJavaObject intent = activity.Call<AndroidJavaObject>("getPackageManager").Call<AndroidJavaObject>("getLaunchIntentForPackage", appHandler);
+				if (intent == null) {
+					return false;
 				}
-			}
-			catch (NotSupportedException) {
-				return false;
+				if (launch) {
+					activity.Call("startActivity", intent);
+				}
+				return true;
 			}
 		}
 

@@ -1,0 +1,177 @@
+// The level editor's scenes ("EditorScene", and "EditorGameScene" for play-tests) as the project's scene files hold
+// them: the objects and components the editor finds, and the editor prefabs it loads by name (Resources prefabs listed
+// in the client's asset manifest).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Belsavel.Core;
+using Belsavel.Core.Protobuf;
+using Belsavel.Game;
+using Belsavel.GameEditor;
+using Belsavel.InputHandling;
+using Belsavel.UI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Belsavel.Start
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The editor: its board (set up before the UI reads it), the slots' parent, the camera it paints through,
+        /// its UI and level browser, and SavedState, which carries the edited level to the play-test and back.
+        /// </summary>
+        private static void BuildLevelEditor()
+        {
+            GameObject board = Root("Board", "Board");
+            Root("Slots");
+            AppPuzzleBoard puzzleBoard = board.AddComponent<AppPuzzleBoard>();
+            puzzleBoard.Width = 9;
+            puzzleBoard.MaxBoardHeight = 9;
+            puzzleBoard.diggingRope = Child(board, "DiggingRope");
+            board.AddComponent<EditorBoardController>();
+            if (!SavedState.IsInstantiated())
+            {
+                GameObject saved = Root("SavedState");
+                saved.AddComponent<DontDestroyOnLoad>();
+                saved.AddComponent<SavedState>();
+            }
+
+            GameObject canvas = Root("MainCanvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<ViewManager>();
+            GameObject camera = Root("Main Camera", "MainCamera");
+            camera.AddComponent<Camera>().orthographic = true;
+            camera.transform.position = new Vector3(0f, 0f, -10f);
+            camera.AddComponent<LevelEditorCameraMovement>();
+            Root("TouchInput").AddComponent<TouchInput>();
+
+            GameObject ui = Child(canvas, "LevelEditorUI");
+            LevelEditorUIController editorUI = SetAll(ui.AddComponent<LevelEditorUIController>());
+            SetAll(Child(editorUI.navigatorContent, "LevelEditorLoadUI").AddComponent<LevelEditorLoadUIController>());
+        }
+
+        /// <summary>
+        /// The game scene with ApplicationController.inLevelEditor, the editor's game controller and won/lost states,
+        /// and the loader that hands it the edited level.
+        /// </summary>
+        private static void BuildEditorGame()
+        {
+            GameObject canvas = Root("MainCanvas");
+            canvas.AddComponent<Canvas>();
+            canvas.AddComponent<ViewManager>();
+            Root("HUDCanvas").AddComponent<ViewManager>();
+            Root("TouchInput").AddComponent<TouchInput>();
+            GameObject game = BuildBoard(true);
+            game.AddComponent<EditorGameController>().gameStatus = Add<Text>(canvas, "Game Status");
+
+            GameObject application = Root("ApplicationController");
+            application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
+            application.AddComponent<ApplicationController>().inLevelEditor = true;
+            Root("EditorGameLoader").AddComponent<EditorGameLoader>();
+        }
+
+        // ---------------------------------------------------------------- the editor's prefabs and images
+
+        /// <summary>
+        /// The editor's prefabs (its dialogs saved inactive: the editor shows them when asked) and images (no art), each
+        /// a Resources asset listed in the client's asset manifest.
+        /// </summary>
+        private static void RegisterEditorAssets(AssetMetaInfoDictionaryMessage manifest)
+        {
+            GameObject swatch = Blank(manifest, "LevelEditor/LevelEditorSwatch");
+            Add<Image>(swatch, "Image");
+            Add<Button>(swatch, "Button");
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorWarningDialogUI").AddComponent<LevelEditorWarningDialogController>()).gameObject.SetActive(false);
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorWorldBrowserUI").AddComponent<LevelEditorWorldBrowserController>()).gameObject.SetActive(false);
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUI").AddComponent<LevelEditorQueueUIController>()).gameObject.SetActive(false);
+            LevelEditorEditUIController edit = SetAll(Blank(manifest, "LevelEditor/LevelEditorEditUI").AddComponent<LevelEditorEditUIController>());
+            edit.gameObject.SetActive(false);
+            edit.propertiesUIController = SetAll(Child(edit.gameObject, "Properties").AddComponent<LevelEditorEditPropertiesUIController>());
+            edit.recipesUIController = SetAll(Child(edit.gameObject, "Recipes").AddComponent<LevelEditorEditRecipesUIController>());
+            edit.tileAttributesUIController = SetAll(Child(edit.gameObject, "Tile Attributes").AddComponent<LevelEditorEditTileAttributesUIController>());
+            // The lists' items.
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorLoadUIItem", typeof(RectTransform)).AddComponent<LevelEditorLoadItem>());
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorWorldBrowserUIItem", typeof(RectTransform)).AddComponent<LevelEditorWorldBrowserItem>());
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorEditRecipesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditRecipesItem>());
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorEditTileAttributesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditTileAttributesItem>());
+            SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUIItem", typeof(RectTransform)).AddComponent<LevelEditorQueueItem>());
+            foreach (string image in EditorImages())
+            {
+                manifest.data[image] = new AssetMetaInfoMessage { assetName = image, assetPath = "LevelEditor/Images/" + image, bundleName = "Resources", bundleLocation = "" };
+            }
+        }
+
+        // The images the editor's swatches and lists show.
+        private static HashSet<string> EditorImages()
+        {
+            List<string> images = new List<string>(LevelEditorUIController.SlotImages.Values);
+            images.Add(LevelEditorUIController.DontFillImage);
+            images.Add(LevelEditorUIController.DontSpreadImage);
+            images.AddRange(LevelEditorEditRecipesUIController.RecipeTypeImages.Values);
+            images.AddRange(LevelEditorIngredientName.PlateImages.Values);
+            foreach (TileSlotPropertyType type in Enum.GetValues(typeof(TileSlotPropertyType)))
+            {
+                images.Add(LevelEditorIngredientName.IngredientNameForBasicSlotProperty(type));
+            }
+            foreach (List<AppTileMessage> tiles in new[] { LevelEditUtils.TileMessages(), LevelEditUtils.TileQueueMessages(),
+                LevelEditUtils.TileAttributesMessages(), LevelEditUtils.ObstacleMessagesForLevelType(LevelType.Sequential) })
+            {
+                foreach (AppTileMessage tile in tiles)
+                {
+                    images.Add(LevelEditorIngredientName.IngredientNameForAppTileMessage(tile));
+                }
+            }
+            images.RemoveAll(image => image == null);
+            return new HashSet<string>(images);
+        }
+
+        // A collection view (list) with its elements' container.
+        private static CollectionView Collection(GameObject parent)
+        {
+            GameObject list = new GameObject("List", typeof(RectTransform));
+            list.SetActive(false);
+            list.transform.SetParent(parent.transform, false);
+            GameObject elements = new GameObject("Elements", typeof(RectTransform));
+            elements.transform.SetParent(list.transform, false);
+            CollectionView view = list.AddComponent<CollectionView>();
+            view.elementsContainer = elements.GetComponent<RectTransform>();
+            list.SetActive(true);
+            return view;
+        }
+
+        private static T Add<T>(GameObject parent, string name) where T : Component
+        {
+            return (T)Child(parent, name).AddComponent(typeof(T));
+        }
+
+        // Each empty serialized field holding a part of a view or of the editor's UI (an object or a UI component): a child of
+        // the field's name (a button with its label). Other components (dialogs, controllers) are the prefab's own work.
+        private static T SetAll<T>(T target) where T : Component
+        {
+            foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                if (!Array.Exists(UIKinds, kind => kind.IsAssignableFrom(field.FieldType)) || field.GetValue(target) != null
+                    || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)))
+                {
+                    continue;
+                }
+                GameObject child = field.FieldType == typeof(CollectionView) ? null : Child(target.gameObject, field.Name);
+                if (child != null)
+                {
+                    child.AddComponent<RectTransform>();
+                }
+                field.SetValue(target, child == null ? (object)Collection(target.gameObject)
+                    : field.FieldType == typeof(GameObject) ? (object)child : child.AddComponent(field.FieldType));
+                if (field.FieldType == typeof(Button))
+                {
+                    Add<Text>(child, "Text");
+                }
+            }
+            return target;
+        }
+
+        private static readonly Type[] UIKinds = { typeof(GameObject), typeof(Text), typeof(Image), typeof(Button), typeof(Toggle),
+            typeof(InputField), typeof(GridLayoutGroup), typeof(CollectionView), typeof(Slider) };
+    }
+}

@@ -1,0 +1,300 @@
+// E1-E7: the level editor opened by the start program against the game-server stand-in, driven through its own
+// controllers; then the rules they rest on (history, variants, new level ids, plates, level copies).
+using System.IO;
+using System.Linq;
+using Belsavel.Core;
+using Belsavel.Core.Protobuf;
+using Belsavel.Game;
+using Belsavel.GameEditor;
+using Belsavel.Levels;
+using Belsavel.Puzzle;
+using Belsavel.Start;
+using Belsavel.Tests.Start;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static Belsavel.Tests.Editor.EditorRun;
+
+namespace Belsavel.Tests.Editor
+{
+    public class EditorTests : System.IDisposable
+    {
+        private readonly EditorRun _run = new EditorRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
+
+        private static AppLevelDataMessage ContextLevel(int levelId)
+        {
+            return (AppLevelDataMessage)GameContextModel<ILevelDataDictionaryMessage, PuzzleLevelDataDictionary>.Instance[levelId];
+        }
+
+        private static LevelEditorLoadUIController Browser { get { return LevelEditorLoadUIController.Instance; } }
+
+        [Fact]
+        public void E1_ALevelIsLoadedFromItsLocalVariantFileElseAsACopyOfTheGameContexts()
+        {
+            Assert.Equal(1, Board.LevelId);
+            Assert.Equal(ContextLevel(1).appLevel.resourceAmount, Level.resourceAmount);
+            Assert.NotSame(ContextLevel(1).appLevel, Level);
+
+            AppLevelMessage variant = new AppLevelMessage(ContextLevel(2).appLevel) { resourceAmount = 77 };
+            new ProtobufCache<AppLevelMessage>(VariantFile(2, 1)).WriteToCache(variant);
+            Browser.OnLevelItemTapped(2);
+            Assert.Equal(2, Board.LevelId);
+            Assert.Equal(77, Level.resourceAmount);
+            Assert.True(Controls.usingLocalVariant.gameObject.activeSelf);
+
+            Browser.OnLevelItemTapped(3);
+            Assert.Equal(ContextLevel(3).appLevel.resourceAmount, Level.resourceAmount);
+            Assert.False(Controls.usingLocalVariant.gameObject.activeSelf);
+            Assert.Equal(3, PlayerPrefs.GetInt("Editor - Last Selected Level"));
+        }
+
+        [Fact]
+        public void E2_TheToolsPaintSlotTypesTilesSlotPropertiesAndObstacles()
+        {
+            Tap(Controls.slotsContent, (int)TileSlot.Type.Blocked);
+            Touch(0, 0);
+            Tap(Controls.tilesContent, 0);
+            Touch(1, 0);
+            Tap(Controls.propertiesContent, 1);
+            Touch(2, 0);
+            Tap(Controls.obstaclesContent, 0);
+            Touch(3, 0);
+
+            Assert.Equal((int)TileSlot.Type.Blocked, Slot(0, 0).type);
+            Assert.Equal((int)TilePrimaryPropertyType.Colored, Tile(1, 0).primary.type);
+            Assert.Equal((int)Belsavel.Game.Tile.Color.Color1, Tile(1, 0).primary.colored.color);
+            Assert.True(Slot(2, 0).properties.Properties.ContainsKey((int)TileSlotPropertyType.Trapped));
+            Assert.Equal((int)TilePrimaryPropertyType.Alarm, Tile(3, 0).primary.type);
+            Assert.Equal(3, Board.nodeX);
+            Assert.True(Controls.CurrentLevelDirty);
+
+            Controls.OnEraseTapped();
+            Touch(0, 0);
+            Assert.Equal((int)TileSlot.Type.Normal, Slot(0, 0).type);
+        }
+
+        [Fact]
+        public void E3_PropertiesGoalsRecipesTileAttributesAndEntranceQueuesAreEdited()
+        {
+            Controls.OnEditTapped();
+            PlayerLoop.RunFrame();
+            LevelEditorEditUIController edit = UnityEngine.Object.FindObjectOfType<LevelEditorEditUIController>();
+            LevelEditorEditPropertiesUIController properties = edit.propertiesUIController;
+            properties.moves.text = "31";
+            properties.SetInput(properties.moves);
+            properties.waveToggle.isOn = true;
+            properties.SetLevelType(properties.waveToggle);
+            Assert.Equal(31, Level.resourceAmount);
+            Assert.Equal(LevelType.Wave, Level.goal.levelType);
+
+            LevelEditorEditRecipesUIController recipes = edit.recipesUIController;
+            recipes.Refresh();
+            Tap(recipes.transform.Find("_recipeTypeContent").gameObject, 1);
+            GameObject.Find("_amountInputField").GetComponent<InputField>().text = "12";
+            GameObject.Find("_waveInputField").GetComponent<InputField>().text = "1";
+            recipes.OnRecipeAddUpdateTapped();
+            RecipeAmountMessage recipe = Level.goal.recipes[0].data.Keys.Single();
+            Assert.Equal((int)Recipe.RecipeType.RecipeTypeTile1, recipe.recipeType);
+            Assert.Equal(12, recipe.amount);
+
+            LevelEditorEditTileAttributesUIController attributes = edit.tileAttributesUIController;
+            Level.tileAttributes.data.Clear();
+            Tap(attributes.transform.Find("_tileTypeContent").gameObject, 1);
+            attributes.transform.Find("_fallProbabilityInputField").GetComponent<InputField>().text = "0.5";
+            attributes.OnTileAddTapped();
+            Assert.Equal(0.5f, Level.tileAttributes.data.Single().Value.fallProbability);
+            edit.OnCloseButtonTapped();
+
+            Controls.OnPickTapped();
+            Touch(4, 0);
+            Controls.OnQueueTapped();
+            PlayerLoop.RunFrame();
+            LevelEditorQueueUIController queue = UnityEngine.Object.FindObjectOfType<LevelEditorQueueUIController>();
+            Tap(queue.transform.Find("_tileQueueTypeContent").gameObject, 3);
+            queue.transform.Find("_repeatInputField").GetComponent<InputField>().text = "0";
+            queue.OnTileAddDown();
+            AppEntranceTileQueuesMessage entrance = Level.entranceTileQueues.Single();
+            Assert.Equal(4, entrance.x);
+            Assert.Equal((int)Belsavel.Game.Tile.Color.Color1, entrance.tileDescriptors.Single().primary.special.tileColor);
+        }
+
+        [Fact]
+        public void E4_LocalVariantsAreSavedSwitchedAndErased()
+        {
+            Level.resourceAmount = 55;
+            Controls.OnSaveLocalTapped();
+            Confirm();
+            Assert.True(File.Exists(VariantFile(1, 1)));
+            Assert.True(Controls.usingLocalVariant.gameObject.activeSelf);
+
+            Controls.localVariant2Toggle.isOn = true;
+            Controls.OnLocalVariantTapped(Controls.localVariant2Toggle);
+            Assert.Equal(ContextLevel(1).appLevel.resourceAmount, Level.resourceAmount);
+            Assert.Equal(2, PlayerPrefs.GetInt("Last Variant Level 1"));
+
+            Controls.localVariant1Toggle.isOn = true;
+            Controls.OnLocalVariantTapped(Controls.localVariant1Toggle);
+            Assert.Equal(55, Level.resourceAmount);
+
+            Controls.OnEraseLocalTapped();
+            Confirm();
+            Assert.False(File.Exists(VariantFile(1, 1)));
+            Assert.False(Controls.usingLocalVariant.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void E5_ALevelIsSavedAndAWorldAddedOnTheServer()
+        {
+            Level.resourceAmount = 44;
+            Level.editorLevelMessage.name = "windy";
+            Controls.OnSaveServerTapped();
+            Confirm();
+            AppLevelMessage saved = null;
+            Assert.True(GameRun.RunUntil(() => (saved = ProtobufMessage.Deserialize<AppLevelMessage>(_run.Game.Server.Data.Level(1).appLevelRawMessage)).resourceAmount == 44));
+            Assert.Equal("windy", saved.editorLevelMessage.name);
+            Assert.True(GameRun.RunUntil(() => ContextLevel(1).appLevel.resourceAmount == 44));
+
+            Controls.OnWorldBrowserTapped();
+            PlayerLoop.RunFrame();
+            LevelEditorWorldBrowserController worlds = UnityEngine.Object.FindObjectOfType<LevelEditorWorldBrowserController>();
+            worlds.transform.Find("_worldNameInputField").GetComponent<InputField>().text = "Glade";
+            worlds.transform.Find("_numberLevelsInputField").GetComponent<InputField>().text = "2";
+            worlds.OnAddWorldTapped();
+            WorldsMessage served = (WorldsMessage)_run.Game.Server.Data.System["Worlds"];
+            Assert.True(GameRun.RunUntil(() => served.data.ContainsKey(3)));
+            Assert.Equal("Glade", served.data[3].worldName);
+            Assert.Equal(new[] { 7, 8 }, served.data[3].levels);
+            Assert.True(GameRun.RunUntil(() => ContextLevel(8) != null));
+        }
+
+        [Fact]
+        public void E6_UndoRedoRevertAndANewLevel()
+        {
+            Tap(Controls.slotsContent, (int)TileSlot.Type.Hole);
+            Touch(5, 5);
+            Touch(6, 5);
+            Controls.OnUndoTapped();
+            Assert.Equal((int)TileSlot.Type.Hole, Slot(5, 5).type);
+            Assert.Equal((int)TileSlot.Type.Normal, Slot(6, 5).type);
+            Assert.Equal(TileSlot.Type.Normal, Board.board.SlotAtPosition<TileSlot>(6, 5).SlotType);
+            Controls.OnRedoTapped();
+            Assert.Equal((int)TileSlot.Type.Hole, Slot(6, 5).type);
+
+            Controls.OnRevertTapped();
+            Confirm();
+            Assert.Equal((int)TileSlot.Type.Normal, Slot(5, 5).type);
+            Assert.False(Controls.CurrentLevelDirty);
+
+            Board.CreateNewLevel();
+            Assert.Equal(81, Level.slots.Count);
+            Assert.Equal(81, ContextLevel(7).appLevel.slots.Count);
+            Assert.Equal(ContextLevel(6).levelData.regionId, ContextLevel(7).levelData.regionId);
+        }
+
+        [Fact]
+        public void E7_ALevelIsPlayTestedAndTheEditorComesBackWithIt()
+        {
+            Tap(Controls.slotsContent, (int)TileSlot.Type.Blocked);
+            Touch(8, 8);
+            Board.PlayLevel();
+            Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame
+                && AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null));
+            Assert.Equal((int)TileSlot.Type.Blocked, ((AppLevelDataMessage)AppGameController.Instance.PuzzleGame.levelData).appLevel.slots.Find(s => s.tileSlot.x == 8 && s.tileSlot.y == 8).type);
+
+            Assert.True(GameRun.RunUntil(() => AppGameController.Instance.IsPlaying()));
+            AppGameController.Instance.LoseLevel();
+            Assert.True(GameRun.RunUntil(Loaded));
+            Assert.Equal(1, Board.LevelId);
+            Assert.Equal((int)TileSlot.Type.Blocked, Slot(8, 8).type);
+            Assert.Equal(TileSlot.Type.Blocked, Board.board.SlotAtPosition<TileSlot>(8, 8).SlotType);
+        }
+    
+        [Fact]
+        public void HistoryStepsBackNoFurtherThanTheFirstCheckpointAndANewEditDropsTheRedo()
+        {
+            Tap(Controls.slotsContent, (int)TileSlot.Type.Hole);
+            Touch(1, 1);
+            Controls.OnUndoTapped();
+            Controls.OnUndoTapped();
+            Assert.Equal((int)TileSlot.Type.Normal, Slot(1, 1).type);
+
+            Touch(2, 2);
+            Controls.OnRedoTapped();
+            Assert.Equal((int)TileSlot.Type.Normal, Slot(1, 1).type);
+            Assert.Equal((int)TileSlot.Type.Hole, Slot(2, 2).type);
+        }
+
+        [Fact]
+        public void UndoKeepsMaxMatchesRecipeProbabilitiesAndEntranceQueues()
+        {
+            Level.maxMatches = 6;
+            Level.recipeProbabilities = new StringToFloatDictionaryMessage();
+            Level.recipeProbabilities.data["Sleepy"] = 0.25f;
+            AppEntranceTileQueuesMessage queue = new AppEntranceTileQueuesMessage { x = 2 };
+            queue.tileDescriptors.Add(new AppTileMessage(LevelEditUtils.TileQueueMessages()[0]));
+            Level.entranceTileQueues.Add(queue);
+            Tap(Controls.slotsContent, (int)TileSlot.Type.Hole);
+            Touch(1, 1);
+            Touch(2, 1);
+            queue.tileDescriptors.Clear();
+
+            Controls.OnUndoTapped();
+            Assert.Equal(6, Level.maxMatches);
+            Assert.Equal(0.25f, Level.recipeProbabilities.data["Sleepy"]);
+            Assert.Single(Level.entranceTileQueues.Single().tileDescriptors);
+        }
+
+        [Fact]
+        public void ANewLevelTakesTheIdAfterTheFirstRunOfIdsAndLeavesTheOthers()
+        {
+            int level2Moves = ContextLevel(2).appLevel.resourceAmount;
+            Board.CreateNewLevel();
+            Assert.Equal(7, Board.LevelId);
+            Assert.Equal(level2Moves, ContextLevel(2).appLevel.resourceAmount);
+
+            AppLevelDataMessage later = new AppLevelDataMessage(ContextLevel(6));
+            later.levelData.levelId = 10;
+            GameContextModel<ILevelDataDictionaryMessage, PuzzleLevelDataDictionary>.Instance[10] = later;
+            Board.CreateNewLevel();
+            Assert.Equal(8, Board.LevelId);
+            Assert.Same(later, ContextLevel(10));
+        }
+
+        [Fact]
+        public void PlateSwatchesPaintThePlatesCountedFromOneAndReplaceAnother()
+        {
+            int firstPlate = Controls.propertiesContent.transform.childCount - 4;
+            Tap(Controls.propertiesContent, firstPlate);
+            Touch(3, 3);
+            Assert.Equal(1, ((TileSlotPropertyPlateMessage)Slot(3, 3).properties.Properties[(int)TileSlotPropertyType.Plate]).count);
+
+            Tap(Controls.propertiesContent, firstPlate + 3);
+            Touch(3, 3);
+            Assert.Equal(4, ((TileSlotPropertyPlateMessage)Slot(3, 3).properties.Properties[(int)TileSlotPropertyType.Plate]).count);
+        }
+
+        [Fact]
+        public void AnUnreadableVariantFallsBackToTheGameContextsCopyAndSwitchingWhenDirtyAsksFirst()
+        {
+            File.WriteAllBytes(VariantFile(2, 1), new byte[] { 0xff, 0xff, 0xff });
+            LevelEditorLoadUIController.Instance.OnLevelItemTapped(2);
+            Assert.Equal(ContextLevel(2).appLevel.resourceAmount, Level.resourceAmount);
+            Assert.False(Controls.usingLocalVariant.gameObject.activeSelf);
+
+            Controls.CurrentLevelDirty = true;
+            Controls.localVariant3Toggle.isOn = true;
+            Controls.OnLocalVariantTapped(Controls.localVariant3Toggle);
+            Assert.True(Controls.warningDialogUI.gameObject.activeSelf);
+            Assert.True(Board.disabled);
+            Controls.warningDialogUI.OnCancelTapped();
+            Assert.False(Board.disabled);
+            Assert.False(PlayerPrefs.HasKey("Last Variant Level 2"));
+        }
+    }
+}

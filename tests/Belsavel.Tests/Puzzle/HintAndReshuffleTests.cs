@@ -1,0 +1,52 @@
+// P7: the hint shows a possible move after a pause, a board without moves is reshuffled, and the score earns
+// stars against the level's target scores.
+using System.Linq;
+using Belsavel.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests.Puzzle
+{
+    public class HintAndReshuffleTests : System.IDisposable
+    {
+        public HintAndReshuffleTests() { PlayerLoop.Reset(); }
+        public void Dispose() { PlayerLoop.Reset(); }
+
+        [Fact]
+        public void IdleBoardHintsTheSuggestedMove()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30));
+            MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
+
+            PlayerLoop.RunFrames(6 * 60);
+
+            Assert.Equal(Tile.State.Hint, hint.slot2ToSwap.TileObject.TileState);
+        }
+
+        [Fact]
+        public void BoardWithoutMovesIsReshuffledUntilOneExists()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y))));
+
+            Assert.True(scene.boardController.levelState.timesReshuffled > 0);
+            Assert.NotNull(scene.boardController.levelState.suggestedMatch);
+            PuzzleScene.AssertFullWithoutMatches(scene.board);
+        }
+
+        [Fact]
+        public void ScoreEarnsStarsAgainstTheTargetScores()
+        {
+            AppLevelDataMessage level = PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30);
+            level.appLevel.targetScores = new System.Collections.Generic.List<int>() { 1000, 20, 10 };
+            PuzzleScene.Scene scene = PuzzleScene.Play(level);
+            Assert.Equal(0, scene.game.PuzzleGame.Stars());
+
+            MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
+            PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
+
+            int score = scene.game.PuzzleGame.ScoreCalculator.Score;
+            Assert.True(score >= 3 * 20);
+            Assert.Equal(score >= 1000 ? 3 : 2, scene.game.PuzzleGame.Stars());
+        }
+    }
+}

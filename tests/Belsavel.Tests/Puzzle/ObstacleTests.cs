@@ -1,0 +1,89 @@
+// P6: what the board does each turn: a spreadable spreads to a neighbour when no spreadable was removed, and
+// a butterfly flies to another tile of its colour; then the rules they rest on: a butterfly whose tile is matched
+// flies to the moves and adds moves, and an obstacle can't be swapped.
+using System.Linq;
+using Belsavel.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Belsavel.Tests.Puzzle
+{
+    public class ObstacleTests : System.IDisposable
+    {
+        public ObstacleTests() { PlayerLoop.Reset(); }
+        public void Dispose() { PlayerLoop.Reset(); }
+
+        // The bottom row 1 1 x with a 1 above x: one swap lines up three ones.
+        static AppTileMessage ThreeOnes(int x, int y)
+        {
+            if (y == PuzzleScene.Rows - 1 && x < 2) return PuzzleScene.ColoredTile(1);
+            if (y == PuzzleScene.Rows - 2 && x == 2) return PuzzleScene.ColoredTile(1);
+            return PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y) == 1 ? 2 : PuzzleScene.PatternColor(x, y));
+        }
+
+        static void PlayTheMove(PuzzleScene.Scene scene)
+        {
+            PuzzleScene.Swap(scene, scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 2), scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 1));
+            Assert.Equal(1, scene.game.PuzzleGame.movesMade);
+        }
+
+        [Fact]
+        public void SpreadableSpreadsAfterATurnThatDidNotRemoveIt()
+        {
+            var spreadable = new AppTileMessage();
+            spreadable.primary.type = (int)TilePrimaryPropertyType.Spreadable;
+            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => x == 8 && y == 0 ? spreadable : ThreeOnes(x, y)));
+
+            PlayTheMove(scene);
+
+            Assert.Equal(2, PuzzleScene.Tiles(scene.board).Count(t => t.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Spreadable));
+        }
+
+        [Fact]
+        public void ButterflyFliesToAnotherTileOfItsColour()
+        {
+            AppLevelDataMessage level = PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, ThreeOnes);
+            level.appLevel.slots.First(s => s.tileSlot.x == 6 && s.tileSlot.y == 2).properties.types.Add((int)TileSlotPropertyType.Butterfly);
+            PuzzleScene.Scene scene = PuzzleScene.Play(level);
+            Butterfly butterfly = Assert.Single(scene.board.Butterflies);
+            Tile first = butterfly.CurrentTile();
+            Assert.Same(first, scene.board.SlotAtPosition<TileSlot>(6, 2).TileObject);
+
+            PlayTheMove(scene);
+
+            Assert.NotSame(first, butterfly.CurrentTile());
+            Assert.Equal(first.TileColor, butterfly.CurrentTile().TileColor);
+            Assert.True(butterfly.CurrentTile().secondaryProperties.ContainsKey(TileSecondaryPropertyType.Butterfly));
+        }
+
+        [Fact]
+        public void AButterflyWhoseTileIsMatchedAddsMoves()
+        {
+            AppLevelDataMessage level = PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, ThreeOnes);
+            level.appLevel.slots.First(s => s.tileSlot.x == 0 && s.tileSlot.y == PuzzleScene.Rows - 1).properties.types.Add((int)TileSlotPropertyType.Butterfly);
+            PuzzleScene.Scene scene = PuzzleScene.Play(level);
+
+            PlayTheMove(scene);
+
+            Assert.Empty(scene.board.Butterflies);
+            Assert.Equal(20 - 1 + 2, scene.game.MovesLeft());
+        }
+
+        [Fact]
+        public void ASwapWithACrateIsRefused()
+        {
+            var crate = new AppTileMessage();
+            crate.primary.type = (int)TilePrimaryPropertyType.Breakable;
+            crate.primary.breakable = new TilePrimaryPropertyBreakableMessage() { count = 1 };
+            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => x == 2 && y == PuzzleScene.Rows - 1 ? crate : ThreeOnes(x, y)));
+            TileSlot one = scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 2), crateSlot = scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 1);
+            Tile oneTile = one.TileObject, crateTile = crateSlot.TileObject;
+
+            PuzzleScene.Swap(scene, one, crateSlot);
+
+            Assert.Same(oneTile, one.TileObject);
+            Assert.Same(crateTile, crateSlot.TileObject);
+            Assert.Equal(0, scene.game.PuzzleGame.movesMade);
+        }
+    }
+}

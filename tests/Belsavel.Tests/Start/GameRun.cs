@@ -1,0 +1,73 @@
+// The game run from its start (start/'s scenes, the player loop) against the game-server stand-in, both in this
+// process; each run has its own device folder (persistentDataPath) and players.
+using System;
+using System.IO;
+using System.Threading;
+using Belsavel.GameServer;
+using Belsavel.Start;
+using UnityEngine;
+
+namespace Belsavel.Tests.Start
+{
+    public sealed class GameRun : IDisposable
+    {
+        public readonly GameServer.GameServer Server;
+        public readonly string Folder;
+
+        public GameRun()
+        {
+            PlayerLoop.Reset();
+            Folder = Path.Combine(Path.GetTempPath(), "belsavel-start-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            Application.persistentDataPath = Path.Combine(Folder, "device");
+            Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "data"));
+            Server.Start(0);
+        }
+
+        /// <summary>
+        /// Starts the game as the engine does: the boot scene, against the given server (this one by default).
+        /// </summary>
+        public void Boot(string serverUrl = null)
+        {
+            PlayerLoop.Reset();
+            Scenes.Install(serverUrl ?? Server.Url, Scenes.Game);
+            Scenes.Boot();
+        }
+
+        /// <summary>
+        /// Runs frames (the server answers in real time) until the condition holds; false after the time limit.
+        /// </summary>
+        public static bool RunUntil(Func<bool> condition, float seconds = 20f)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                PlayerLoop.RunFrame();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        public Account Player(int id)
+        {
+            return Server.Accounts.Find(a => a.id == id);
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Reset();
+            Server.Dispose();
+            try
+            {
+                Directory.Delete(Folder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
