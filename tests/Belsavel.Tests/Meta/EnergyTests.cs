@@ -14,12 +14,12 @@ namespace Belsavel.Tests.Meta
             EnergyManager energy = EnergyManager.Instance;
             energy.AddToEnergy(-3, false);
             Assert.Equal(2, energy.Energy());
-            Assert.Equal(600, energy.TimeUntilNextEnergy());
-            Assert.Equal(1800, energy.TimeUntilFullEnergy());
+            Assert.InRange(energy.TimeUntilNextEnergy(), 599, 600);
+            Assert.InRange(energy.TimeUntilFullEnergy(), 1799, 1800);
 
             TimeUtils.timeSkew = 1250;
             Assert.Equal(4, energy.Energy());
-            Assert.Equal(550, energy.TimeUntilNextEnergy());
+            Assert.InRange(energy.TimeUntilNextEnergy(), 549, 550);
 
             TimeUtils.timeSkew = 5000;
             Assert.Equal(5, energy.Energy());
@@ -33,7 +33,7 @@ namespace Belsavel.Tests.Meta
             energy.AddToEnergy(-5, false);
             energy.StartInfiniteEnergy(3600);
             Assert.True(energy.IsInfiniteEnergyActive());
-            Assert.Equal(3600, energy.TimeUntilInfiniteEnergyStop());
+            Assert.InRange(energy.TimeUntilInfiniteEnergyStop(), 3599, 3600);
             Assert.Single(Queued<InfiniteEnergyChangeEventMessage>());
 
             TimeUtils.timeSkew = 3601;

@@ -17,7 +17,7 @@ namespace Belsavel.Tests.Start
         public GameRun()
         {
             PlayerLoop.Reset();
-            Folder = Path.Combine(Path.GetTempPath(), "belsavel-start-" + Guid.NewGuid().ToString("N"));
+            Folder = Path.Combine(Parent, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             Application.persistentDataPath = Path.Combine(Folder, "device");
             Server = new GameServer.GameServer(Path.Combine(AppContext.BaseDirectory, "data"));
@@ -61,12 +61,20 @@ namespace Belsavel.Tests.Start
         {
             PlayerLoop.Reset();
             Server.Dispose();
-            try
+        }
+
+        // The runs' folders. The game writes its cache on threads of its own that may outlast a run, so a run's folder
+        // is only removed by a later run, once it is old.
+        private static readonly string Parent = Path.Combine(Path.GetTempPath(), "belsavel-start");
+
+        static GameRun()
+        {
+            foreach (string folder in Directory.Exists(Parent) ? Directory.GetDirectories(Parent) : new string[0])
             {
-                Directory.Delete(Folder, true);
-            }
-            catch (IOException)
-            {
+                if (Directory.GetLastWriteTimeUtc(folder) < DateTime.UtcNow.AddMinutes(-10))
+                {
+                    Directory.Delete(folder, true);
+                }
             }
         }
     }

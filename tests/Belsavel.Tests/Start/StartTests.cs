@@ -54,7 +54,9 @@ namespace Belsavel.Tests.Start
             FinishLevelChangeEventMessage won = Won(1);
             ChangeEventController.Instance.AddChangeEvent(won);
             ChangeEventController.Instance.FlushChangeEvents();
-            Assert.True(GameRun.RunUntil(() => player.changeEventVersion == won.ChangeEventMessage.version));
+            // The server applies the win before it answers: wait for the game to have the answer too.
+            Assert.True(GameRun.RunUntil(() => player.changeEventVersion == won.ChangeEventMessage.version
+                && ChangeEventController.Instance.PendingChangeEvents.IsEmpty && ChangeEventController.Instance.ChangeEvents.IsEmpty));
 
             BootToFirstScreen(ApplicationStateBehaviourMap.stateName);
             Assert.Equal(1, _run.Server.Accounts.Find(a => true).id);
@@ -82,6 +84,7 @@ namespace Belsavel.Tests.Start
             Application.dataPath = Path.Combine(_run.Folder, "Assets");
             ResponseMessage bootstrap = _run.Server.Call("login", new Belsavel.Core.Protobuf.SelfDescribingProtobufMessage(new LoginMessage { asid = "bootstrap" }).Serialize());
             File.WriteAllBytes(Path.Combine(Application.dataPath, "Resources", "android_gamedata_bootstrap_en.bytes"), bootstrap.Serialize());
+            Resources.Register("android_gamedata_bootstrap_en", null); // read this test's file, not one loaded before
 
             GameObject controllerObject = new GameObject("GameContextController");
             GameContextController controller = controllerObject.AddComponent<GameContextController>();
