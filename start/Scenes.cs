@@ -213,6 +213,12 @@ namespace Belsavel.Start
 
             GameObject worldMap = Root("WorldMap", "WorldMap");
             WorldMapController map = worldMap.AddComponent<WorldMapController>();
+            // The map's scrolling table: its content holds the world's cell (the world prefab, loaded by name).
+            GameObject table = Child(worldMap, "WorldMapTable");
+            map.worldMapTableTransform = table.AddComponent<RectTransform>();
+            ScrollRect scroll = table.AddComponent<ScrollRect>();
+            scroll.content = Child(table, "Content").AddComponent<RectTransform>();
+            Set(map, "_tableView", table.AddComponent<HorizontalTableView>());
             if (map.stateController == null)
             {
                 map.stateController = new WorldMapStateController();
