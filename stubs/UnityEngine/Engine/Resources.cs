@@ -72,7 +72,6 @@ namespace UnityEngine
                 return null;
             TextAsset text = new TextAsset(File.ReadAllBytes(file));
             text.name = Path.GetFileName(path);
-            assets[path] = text;
             return text;
         }
 

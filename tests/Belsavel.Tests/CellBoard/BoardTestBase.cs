@@ -73,13 +73,8 @@ namespace Belsavel.Tests.CellBoard
             Application.persistentDataPath = Path.Combine(Folder, "persistent");
             ProtobufInit.Initialize();
 
-            Context = new GameObject("GameContext").AddComponent<GameContextController>();
-            Context.Init();
-            var changeEventsObject = new GameObject("ChangeEvents");
-            changeEventsObject.SetActive(false);
-            ChangeEvents = changeEventsObject.AddComponent<ChangeEventController>();
-            ChangeEvents.gameContext = Context;
-            changeEventsObject.SetActive(true);
+            ChangeEvents = Belsavel.Tests.Core.CoreRig.LocalChangeEvents();
+            Context = ChangeEvents.gameContext;
 
             UserInfo.Instance.InitGameContextModel(Context, "UserInfo", CacheDataType.User);
             SharedBoard.Instance.InitGameContextModel(Context, "Board", CacheDataType.User);
@@ -230,7 +225,6 @@ namespace Belsavel.Tests.CellBoard
             };
             Directory.CreateDirectory(Path.Combine(Folder, "Resources"));
             File.WriteAllBytes(Path.Combine(Folder, "Resources", "android_gamedata_bootstrap_en.bytes"), response.Serialize());
-            Resources.Register("android_gamedata_bootstrap_en", null); // read this test's file, not one loaded before
             if (!Context.TryToBootstrap())
             {
                 throw new InvalidOperationException("bootstrap failed");

@@ -97,6 +97,19 @@ namespace Belsavel.Tests.Core
         }
 
         // Runs frames until the condition holds (the answers arrive on other threads).
+        // A game context and its change-event queue, as SharedInit holds them, without a server.
+        public static ChangeEventController LocalChangeEvents()
+        {
+            var context = new GameObject("GameContext").AddComponent<GameContextController>();
+            context.Init();
+            var changeEventsObject = new GameObject("ChangeEvents");
+            changeEventsObject.SetActive(false);
+            var changeEvents = changeEventsObject.AddComponent<ChangeEventController>();
+            changeEvents.gameContext = context;
+            changeEventsObject.SetActive(true);
+            return changeEvents;
+        }
+
         public static bool RunUntil(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(10);

@@ -22,13 +22,7 @@ namespace Belsavel.Tests.Core
         {
             PlayerLoop.Reset();
             ProtobufInit.Initialize();
-            var context = new GameObject("GameContext").AddComponent<GameContextController>();
-            context.Init();
-            var changeEventsObject = new GameObject("ChangeEvents");
-            changeEventsObject.SetActive(false);
-            _changeEvents = changeEventsObject.AddComponent<ChangeEventController>();
-            _changeEvents.gameContext = context;
-            changeEventsObject.SetActive(true);
+            _changeEvents = CoreRig.LocalChangeEvents();
             _tracker = new GameObject("PerformanceTracker").AddComponent<PerformanceTracker>();
         }
 

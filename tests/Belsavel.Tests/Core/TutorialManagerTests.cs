@@ -27,13 +27,8 @@ namespace Belsavel.Tests.Core
             Application.persistentDataPath = Path.Combine(_folder, "persistent");
             ProtobufInit.Initialize();
 
-            var context = new GameObject("GameContext").AddComponent<GameContextController>();
-            context.Init();
-            var changeEventsObject = new GameObject("ChangeEvents");
-            changeEventsObject.SetActive(false);
-            _changeEvents = changeEventsObject.AddComponent<ChangeEventController>();
-            _changeEvents.gameContext = context;
-            changeEventsObject.SetActive(true);
+            _changeEvents = CoreRig.LocalChangeEvents();
+            GameContextController context = _changeEvents.gameContext;
 
             _tutorials = context.gameObject.AddComponent<TutorialManager>();
             _tutorials.InitGameContextModel(context);
@@ -55,7 +50,6 @@ namespace Belsavel.Tests.Core
             Directory.CreateDirectory(Path.Combine(_folder, "Resources"));
             File.WriteAllBytes(Path.Combine(_folder, "Resources", "android_gamedata_bootstrap_en.bytes"), response.Serialize());
             // Resources keeps a loaded file for the whole run; forget it so this one is read.
-            Resources.Register("android_gamedata_bootstrap_en", null);
             Assert.True(context.TryToBootstrap());
         }
 

@@ -54,19 +54,26 @@ namespace Belsavel.Tests.Meta
             return Belsavel.Energy.EnergyManager.Instance;
         }
 
+        // The map's chain after a new win on level 2 (3 stars), with these narratives: the narrative dialog it shows.
+        private GameObject NarrativeShownAfterANewWinOnLevelTwo(NarrativesMessage narratives, out WorldMapController map)
+        {
+            Feed(Narratives.Instance, narratives);
+            PoolDialog("NarrativeDialog", typeof(NarrativeView));
+            map = Map();
+            Beat(2, 2);
+
+            map.CompleteLevel(2, true, 3, false, false);
+            map.StartStateMachine();
+            return Shown("NarrativeDialog");
+        }
+
         [Fact]
         public void G2_AfterANewWinTheMapShowsTheNarrativeThenRunsItsChainBackToIdle()
         {
             var narratives = new NarrativesMessage();
             narratives.data[2] = new MetaNarrativeLevelMessage { afterLevel = new MetaNarrativeMessage { id = 1, levelId = 2, text = "Well done" } };
-            Feed(Narratives.Instance, narratives);
-            PoolDialog("NarrativeDialog", typeof(NarrativeView));
-            WorldMapController map = Map();
-            Beat(2, 2);
-
-            map.CompleteLevel(2, true, 3, false, false);
-            map.StartStateMachine();
-            GameObject narrative = Shown("NarrativeDialog");
+            WorldMapController map;
+            GameObject narrative = NarrativeShownAfterANewWinOnLevelTwo(narratives, out map);
             Assert.Equal(WorldMapState.WorldMapStateShowNarrativeAfterLevel, map.stateController.CurrentState);
             Assert.Equal("Well done", narrative.GetComponent<NarrativeView>().GetComponentInChildren<FontController>().text);
 
@@ -81,14 +88,8 @@ namespace Belsavel.Tests.Meta
         {
             var narratives = new NarrativesMessage();
             narratives.data[3] = new MetaNarrativeLevelMessage { beforeLevel = new MetaNarrativeMessage { id = 2, levelId = 3, text = "Next up" } };
-            Feed(Narratives.Instance, narratives);
-            PoolDialog("NarrativeDialog", typeof(NarrativeView));
-            WorldMapController map = Map();
-            Beat(2, 2);
-
-            map.CompleteLevel(2, true, 3, false, false);
-            map.StartStateMachine();
-            GameObject narrative = Shown("NarrativeDialog");
+            WorldMapController map;
+            GameObject narrative = NarrativeShownAfterANewWinOnLevelTwo(narratives, out map);
 
             Assert.Equal(WorldMapState.WorldMapStateShowNarrativeBeforeLevel, map.stateController.CurrentState);
             Assert.Equal("Next up", narrative.GetComponent<NarrativeView>().GetComponentInChildren<FontController>().text);

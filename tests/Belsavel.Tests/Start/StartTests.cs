@@ -84,7 +84,6 @@ namespace Belsavel.Tests.Start
             Application.dataPath = Path.Combine(_run.Folder, "Assets");
             ResponseMessage bootstrap = _run.Server.Call("login", new Belsavel.Core.Protobuf.SelfDescribingProtobufMessage(new LoginMessage { asid = "bootstrap" }).Serialize());
             File.WriteAllBytes(Path.Combine(Application.dataPath, "Resources", "android_gamedata_bootstrap_en.bytes"), bootstrap.Serialize());
-            Resources.Register("android_gamedata_bootstrap_en", null); // read this test's file, not one loaded before
 
             GameObject controllerObject = new GameObject("GameContextController");
             GameContextController controller = controllerObject.AddComponent<GameContextController>();
