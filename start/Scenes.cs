@@ -174,6 +174,8 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "Prefabs/UI/HUDRootView", typeof(RectTransform), typeof(RootView)).AddComponent<HUDView>());
             SetAll(Blank(manifest, "Prefabs/UI/PuzzleRootView", typeof(RectTransform), typeof(RootView)).AddComponent<PuzzleView>());
             SetAll(Blank(manifest, "Prefabs/UI/PuzzleBoostView", typeof(RectTransform)).AddComponent<PuzzleBoostView>());
+            // Beneath the top dialog (or the two top ones) of a view manager.
+            Blank(manifest, "Prefabs/UI/Dialog Underlay", typeof(RectTransform), typeof(DialogUnderlay));
         }
 
         /// <summary>
