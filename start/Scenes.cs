@@ -176,6 +176,7 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "Prefabs/UI/PuzzleBoostView", typeof(RectTransform)).AddComponent<PuzzleBoostView>());
             // Beneath the top dialog (or the two top ones) of a view manager.
             Blank(manifest, "Prefabs/UI/Dialog Underlay", typeof(RectTransform), typeof(DialogUnderlay));
+            RegisterMapPrefabs(manifest);
         }
 
         /// <summary>
