@@ -106,7 +106,7 @@ namespace Belsavel.Start
             Pressed(gate, "_gateButton", gate.GatePressed);
 
             // The players' pictures at their levels, the map's babies and the cross-promotion button.
-            foreach (string player in new[] { "WorldMapPlayerMe", "WorldMapPlayerFriend" })
+            foreach (string player in new[] { "WorldMapPlayerMe", "WorldMapPlayerFriend", "MiniMapPlayerMe", "MiniMapPlayerFriend" })
             {
                 LevelsLeaderboardMapItemView picture = Blank(manifest, "Prefabs/WorldMap/" + player).AddComponent<LevelsLeaderboardMapItemView>();
                 Set(picture, "_picture", Add<SpriteRenderer>(picture.gameObject, "_picture"));
@@ -117,6 +117,20 @@ namespace Belsavel.Start
             Set(baby, "_meshRenderer", babyMesh.gameObject.AddComponent<MeshRenderer>());
             XPromoButton xPromo = SetAll(Blank(manifest, "Prefabs/UI/XPromoButton", typeof(RectTransform), typeof(Image)).AddComponent<XPromoButton>());
             Pressed(xPromo, "_button", xPromo.OnButtonPressed);
+
+            // The mini map: a row a world, with the path the players' pictures sit on.
+            MiniMapView miniMap = MapDialog(manifest, "MiniMapDialog").AddComponent<MiniMapView>();
+            Set(miniMap, "_tableViewFullSize", Table<VerticalTableView>(miniMap.gameObject, "_tableViewFullSize"));
+            Set(miniMap, "_tableViewSmaller", Table<VerticalTableView>(miniMap.gameObject, "_tableViewSmaller"));
+            SetAll(miniMap);
+            Pressed(miniMap, "_facebookConnectHolder", miniMap.FacebookConnectButtonPressed);
+            Pressed(miniMap.GetComponent<Dialog>(), "CloseButton", miniMap.GetComponent<Dialog>().Hide);
+            MiniMapRowView worldRow = SetAll(Blank(manifest, "Prefabs/UI/MiniMapRow", typeof(RectTransform)).AddComponent<MiniMapRowView>());
+            foreach (string path in new[] { "_pathPoints_start", "_pathPoints_1", "_pathPoints_2", "_pathPoints_3" })
+            {
+                Set(worldRow, path, new[] { Vector3.zero, new Vector3(100f, 50f, 0f), new Vector3(200f, 0f, 0f), new Vector3(300f, 50f, 0f) });
+            }
+            Pressed(worldRow, "WorldButton", worldRow.WorldSelected);
         }
 
         // ---------------------------------------------------------------- the level flow
@@ -137,6 +151,12 @@ namespace Belsavel.Start
             start.transform.Find("_levelIconImage").GetComponent<Image>().sprite = Sprite.Create(null, new Rect(0f, 0f, 1f, 1f), Vector2.zero);
             Pressed(start, "playButton", start.LevelStartButtonPressed);
             Pressed(start, "CloseButton", start.CloseButtonPressed);
+            // The friends' leaderboard's rows.
+            foreach (string name in new[] { "LeaderboardFriend", "LeaderboardMe", "LeaderboardFriendLandscape", "LeaderboardMeLandscape" })
+            {
+                LevelsLeaderboardItemView row = SetAll(Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform)).AddComponent<LevelsLeaderboardItemView>());
+                Pressed(row, "_giftButton", row.OnGiftButtonPressed);
+            }
 
             foreach (string name in new[] { "OutOfEnergyDialog", "EnergyAskFriendDialog" })
             {
@@ -226,18 +246,24 @@ namespace Belsavel.Start
             Pressed(babies, "_previousButton", babies.OnLeftArrowTapped);
             Pressed(babies, "_nextButton", babies.OnRightArrowTapped);
             Pressed(babies, "_goButton", babies.OnQuestTapped);
+            CollectionAnimalCell babyCell = Blank(manifest, "Prefabs/UI/CollectionAnimalCell", typeof(RectTransform)).AddComponent<CollectionAnimalCell>();
+            Set(babyCell, "_animator", Add<Animator>(babyCell.gameObject, "_animator"));
+            SetAll(babyCell);
+            Pressed(babyCell, "Button", babyCell.OnTapped);
             CollectionQuestView quests = SetAll(Add<CollectionQuestView>(book.gameObject, "_collectionQuestView"));
             Set(quests, "_tableView", Table<VerticalTableView>(quests.gameObject));
             Set(book, "_collectionBookView", babies);
             Set(book, "_collectionQuestView", quests);
             SetAll(book);
+            Pressed(book.GetComponentInParent<Dialog>(), "CloseButton", book.GetComponentInParent<Dialog>().Hide);
 
             foreach (string name in new[] { "QuestsItemView", "QuestRowComplete" })
             {
                 QuestCellView cell = SetAll(Add<QuestCellView>(Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform)), "Quest"));
                 Pressed(cell, "_goButton", cell.GoToQuest);
             }
-            SetAll(MapDialog(manifest, "QuestIntroDialog").AddComponent<QuestIntroView>());
+            Dialog intro = SetAll(MapDialog(manifest, "QuestIntroDialog").AddComponent<QuestIntroView>()).GetComponent<Dialog>();
+            Pressed(intro, "OkButton", intro.Hide);
             QuestCompleteView complete = MapDialog(manifest, "QuestCompletedDialog").AddComponent<QuestCompleteView>();
             Set(complete, "_tableView", Table<VerticalTableView>(complete.gameObject));
             SetAll(complete);
@@ -285,6 +311,7 @@ namespace Belsavel.Start
             Pressed(inbox, "SendLivesButton", inbox.OnSendLivesButtonTapped);
             Pressed(inbox, "_inviteButton", inbox.OnInviteFriendButtonTapped);
             Pressed(inbox, "_fbConnectRewardView", inbox.OnConnectToFacebookButtonTapped);
+            Pressed(inbox.GetComponent<Dialog>(), "CloseButton", inbox.GetComponent<Dialog>().Hide);
             PuzzleInboxRowView row = SetAll(Blank(manifest, "Prefabs/UI/InboxRow", typeof(RectTransform)).AddComponent<PuzzleInboxRowView>());
             Pressed(row, "_acceptAndSendButton", row.OnAcceptAndSendButtonTapped);
             Pressed(row, "_acceptRequestButton", row.OnAcceptRequestButtonTapped);
@@ -333,9 +360,9 @@ namespace Belsavel.Start
         }
 
         // A scrolling table of a view, with its content.
-        private static T Table<T>(GameObject view) where T : TableViewBase
+        private static T Table<T>(GameObject view, string name = "TableView") where T : TableViewBase
         {
-            GameObject table = Child(view, "TableView");
+            GameObject table = Child(view, name);
             table.AddComponent<RectTransform>();
             table.AddComponent<ScrollRect>().content = Child(table, "Content").AddComponent<RectTransform>();
             return table.AddComponent<T>();
