@@ -273,10 +273,30 @@ namespace UnityEngine
             return received;
         }
 
+        // Destroys the trees as the engine unloads a scene: every script of them is disabled before any is destroyed.
+        internal static void DestroyTrees(List<GameObject> roots)
+        {
+            foreach (GameObject root in roots)
+                root.DisableTree();
+            foreach (GameObject root in roots)
+                root.DestroyNow();
+        }
+
+        void DisableTree()
+        {
+            if (destroyed)
+                return;
+            foreach (Transform t in tr.SelfAndDescendants())
+                foreach (Component c in t.go.components.ToArray())
+                    if (!c.destroyed)
+                        c.DisableForDestroy();
+        }
+
         internal override void DestroyNow()
         {
             if (destroyed)
                 return;
+            DisableTree();
             List<Transform> tree = tr.SelfAndDescendants();
             foreach (Transform t in tree)
                 foreach (Component c in t.go.components.ToArray())

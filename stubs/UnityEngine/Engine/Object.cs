@@ -46,7 +46,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, true, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, true, position, rotation); }
 
-        // Destroy takes effect at the end of the frame (or after t seconds); DestroyImmediate at once.
+        // Destroy takes effect at the end of the frame (or after t seconds; called between frames, before the next one);
+        // DestroyImmediate at once.
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
         {
@@ -155,6 +156,9 @@ namespace UnityEngine
 
         // OnDisable / OnDestroy and stopping what runs on the component.
         internal virtual void BeforeDestroy() { }
+
+        // OnDisable alone: the engine disables a whole hierarchy (or a whole unloading scene) before it destroys any of it.
+        internal virtual void DisableForDestroy() { }
     }
 
     public class Behaviour : Component
@@ -218,13 +222,18 @@ namespace UnityEngine
             }
         }
 
-        internal override void BeforeDestroy()
+        internal override void DisableForDestroy()
         {
             if (onEnabled)
             {
                 onEnabled = false;
                 Call("OnDisable");
             }
+        }
+
+        internal override void BeforeDestroy()
+        {
+            DisableForDestroy();
             StopAllCoroutines();
             PlayerLoop.CancelInvokes(this, null);
             if (awoken)

@@ -63,6 +63,9 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
+            // What was destroyed between frames (by the start program or a test) is gone before the next frame, as the
+            // engine's end of frame would have it.
+            ProcessDestroys();
             if (RealTime)
             {
                 double wait = Time.unscaledTime + FrameDelta - clock.Elapsed.TotalSeconds;
@@ -105,9 +108,7 @@ namespace UnityEngine
         // Destroys the objects of the scenes (registered assets stay) and clears the loop and Time (between tests).
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.LiveObjects())
-                if (!go.destroyed && go.transform.parent == null)
-                    go.DestroyNow();
+            GameObject.DestroyTrees(GameObject.LiveObjects().FindAll(go => go.transform.parent == null));
             behaviours.Clear();
             coroutines.Clear();
             invokes.Clear();

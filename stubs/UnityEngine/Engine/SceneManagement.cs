@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: scenes. There are no scene files: loading a scene destroys the objects of the active
-// scene (but those kept by DontDestroyOnLoad) and hands the scene's name to the start program (SceneManager.SceneBuilder),
-// which creates its root objects.
+// scene (but those kept by DontDestroyOnLoad; all their scripts are disabled before any is destroyed) and hands the
+// scene's name to the start program (SceneManager.SceneBuilder), which creates its root objects.
 using System;
 using System.Collections.Generic;
 
@@ -90,9 +90,7 @@ namespace UnityEngine.SceneManagement
         {
             if (mode == LoadSceneMode.Single)
             {
-                foreach (GameObject go in GameObject.LiveObjects())
-                    if (go.transform.parent == null && go.sceneHandle != DontDestroyHandle)
-                        go.DestroyNow();
+                GameObject.DestroyTrees(GameObject.LiveObjects().FindAll(go => go.transform.parent == null && go.sceneHandle != DontDestroyHandle));
                 foreach (int h in new List<int>(loaded.Keys))
                     if (h != DontDestroyHandle)
                         loaded.Remove(h);
