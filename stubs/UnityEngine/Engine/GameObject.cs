@@ -273,13 +273,17 @@ namespace UnityEngine
             return received;
         }
 
-        // Destroys the trees as the engine unloads a scene: every script of them is disabled before any is destroyed.
+        // Destroys the trees as the engine unloads a scene: every script of them is disabled before any is destroyed, and
+        // every object of them goes, even one moved out of them meanwhile (into a kept object's pool, say).
         internal static void DestroyTrees(List<GameObject> roots)
         {
+            List<Transform> objects = new List<Transform>();
+            foreach (GameObject root in roots)
+                objects.AddRange(root.tr.SelfAndDescendants());
             foreach (GameObject root in roots)
                 root.DisableTree();
-            foreach (GameObject root in roots)
-                root.DestroyNow();
+            foreach (Transform t in objects)
+                t.go.DestroyNow();
         }
 
         void DisableTree()
