@@ -8,7 +8,6 @@ using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
 using Belsavel.GameEditor;
-using Belsavel.InputHandling;
 using Belsavel.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -44,7 +43,6 @@ namespace Belsavel.Start
             camera.AddComponent<Camera>().orthographic = true;
             camera.transform.position = new Vector3(0f, 0f, -10f);
             camera.AddComponent<LevelEditorCameraMovement>();
-            Root("TouchInput").AddComponent<TouchInput>();
 
             GameObject ui = Child(canvas, "LevelEditorUI");
             LevelEditorUIController editorUI = SetAll(ui.AddComponent<LevelEditorUIController>());
@@ -61,7 +59,6 @@ namespace Belsavel.Start
             canvas.AddComponent<Canvas>();
             canvas.AddComponent<ViewManager>();
             Root("HUDCanvas").AddComponent<ViewManager>();
-            Root("TouchInput").AddComponent<TouchInput>();
             GameObject game = BuildBoard(true);
             game.AddComponent<EditorGameController>().gameStatus = Add<Text>(canvas, "Game Status");
 
