@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: UnityEvent and UnityAction (runtime listeners, invoked in the order added).
+// Stand-in for the Unity engine: UnityEvent and UnityAction (the listeners set in the editor, which a prefab keeps and a copy
+// calls on its own objects, then the runtime listeners, each in the order added), and the editor's tool that sets them.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -12,11 +14,21 @@ namespace UnityEngine.Events
 
     public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
 
+    // A listener set in the editor: a method of an object, by name (a copy of the prefab or scene calls its copy of the object).
+    [Serializable]
+    class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+        public UnityEventCallState callState = UnityEventCallState.RuntimeOnly;
+    }
+
     [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized]
         readonly List<Delegate> calls = new List<Delegate>();
+        readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
 
         protected void AddCall(Delegate call) { calls.Add(call); }
         protected void RemoveCall(Delegate call) { calls.Remove(call); }
@@ -24,9 +36,16 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { calls.Clear(); }
 
-        // Listeners set in the editor: none here, as no scene or prefab file is read.
-        public int GetPersistentEventCount() { return 0; }
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { }
+        internal void AddPersistentCall(Object target, string methodName) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName }); }
+        public int GetPersistentEventCount() { return persistentCalls.Count; }
+        public void SetPersistentListenerState(int index, UnityEventCallState state) { persistentCalls[index].callState = state; }
+
+        protected void InvokePersistentCalls()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+                if (call.callState != UnityEventCallState.Off && call.target != null)
+                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(call.target, null);
+        }
     }
 
     [Serializable]
@@ -36,6 +55,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke()
         {
+            InvokePersistentCalls();
             foreach (Delegate d in Calls)
                 ((UnityAction)d)();
         }
@@ -74,6 +94,18 @@ namespace UnityEngine.Events
         {
             foreach (Delegate d in Calls)
                 ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+        }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    // The editor's tool for the listeners a prefab or scene keeps: the start program sets its placeholders' button targets with it.
+    public static class UnityEventTools
+    {
+        public static void AddPersistentListener(UnityEngine.Events.UnityEvent unityEvent, UnityEngine.Events.UnityAction call)
+        {
+            unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name);
         }
     }
 }
