@@ -162,18 +162,7 @@ namespace Belsavel.Start
         /// </summary>
         private static void RegisterBlankPrefabs(AssetMetaInfoDictionaryMessage manifest)
         {
-            Blank(manifest, AppTileSlotFactory.PREFAB_NAME).AddComponent<TileSlot>();
-            GameObject borderTile = Resources.CreatePrefab("Prefabs/TileBorder");
-            borderTile.AddComponent<MeshFilter>().mesh = new Mesh();
-            borderTile.AddComponent<MeshRenderer>();
-            borderTile.AddComponent<BorderTile>();
-            foreach (string text in new[] { "EndGameTextFiveMoves", "EndGameTextNoMatches", "EndGameTextYouWin", "EndGameTextFrozenFrenzy", "InGameTextPraise3", "InGameTextPraise4" })
-            {
-                Blank(manifest, "Prefabs/UI/" + text, typeof(RectTransform), typeof(Popup));
-            }
-            SetAll(Blank(manifest, "Prefabs/UI/HUDRootView", typeof(RectTransform), typeof(RootView)).AddComponent<HUDView>());
-            SetAll(Blank(manifest, "Prefabs/UI/PuzzleRootView", typeof(RectTransform), typeof(RootView)).AddComponent<PuzzleView>());
-            SetAll(Blank(manifest, "Prefabs/UI/PuzzleBoostView", typeof(RectTransform)).AddComponent<PuzzleBoostView>());
+            RegisterPuzzlePrefabs(manifest);
             // Beneath the top dialog (or the two top ones) of a view manager.
             Blank(manifest, "Prefabs/UI/Dialog Underlay", typeof(RectTransform), typeof(DialogUnderlay));
         }
