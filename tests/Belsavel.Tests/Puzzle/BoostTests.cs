@@ -1,8 +1,9 @@
-// P4: an in-game boost used on a touched slot, and pre-game boosts placed on the board.
-using System.Collections.Generic;
-using Belsavel.Core;
+// P4: an in-game boost chosen on its button and used on a touched slot, and a pre-game boost placed on the board when
+// the level starts.
 using Belsavel.Game;
+using Belsavel.Game.UI;
 using Belsavel.Puzzle;
+using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
 
@@ -10,41 +11,43 @@ namespace Belsavel.Tests.Puzzle
 {
     public class BoostTests : System.IDisposable
     {
-        public BoostTests() { PlayerLoop.Reset(); }
-        public void Dispose() { PlayerLoop.Reset(); BoostController.Instance.ClearAllPreGameSelectedBoosts(false); }
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+            BoostController.Instance.ClearAllPreGameSelectedBoosts(false);
+        }
 
         [Fact]
-        public void TileRemoverRemovesTheTouchedTileWithoutAMove()
+        public void TheTileRemoversButtonThenATouchedTileRemovesItWithoutAMove()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30));
-            IBoost boost = BoostController.Instance.GetBoostForItemId(1000 + (int)BonusType.BonusTypeTileRemover);
-            BoostController.Instance.AddBoost(boost, 2, false);
+            // A new player owns one tile remover (the server's data); the level offers it first among its boosts.
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            IBoost boost = BoostController.Instance.GetBoostForItemId((int)BonusType.BonusTypeTileRemover);
+            Assert.Equal(1, BoostController.Instance.QuantityOfBoost(boost));
+            PuzzleBoostView button = System.Array.Find(Object.FindObjectsOfType<PuzzleBoostView>(),
+                view => view.Index == scene.game.PuzzleGame.levelData.inGameItemIds.IndexOf((int)BonusType.BonusTypeTileRemover));
             TileSlot slot = scene.board.SlotAtPosition<TileSlot>(4, 4);
             Tile tile = slot.TileObject;
 
-            BoostController.Instance.StageBoostPendingSelection(boost);
+            PuzzleScene.Press(button, "_boostButton");
             PuzzleScene.Tap(scene, slot);
 
             Assert.DoesNotContain(tile, PuzzleScene.Tiles(scene.board));
-            Assert.Equal(1, BoostController.Instance.QuantityOfBoost(boost));
+            Assert.Equal(0, BoostController.Instance.QuantityOfBoost(boost));
             Assert.Equal(0, scene.game.PuzzleGame.movesMade);
         }
 
         [Fact]
-        public void PreGameBombIsPlacedOnTheBoardAndSpentAtTheFirstMove()
+        public void APreGameBombComesOutOfItsBoxOntoTheBoardAndIsSpentAtTheFirstMove()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Create();
-            IBoost bomb = BoostController.Instance.GetBoostForItemId(1000 + (int)BonusType.BonusTypePreGameBomb);
-            BoostController.Instance.AddBoost(bomb, 1, false);
+            // The player's choice in the level start dialog: the bomb a new player owns.
+            var item = (AppItemMessage)((Belsavel.Items.ItemDictionaryMessage)_run.Server.Data.System["Items"]).data[(int)BonusType.BonusTypePreGameBomb];
+            IBoost bomb = BoostController.Instance.GetBoostForItem(item);
             BoostController.Instance.SelectPreGameBoostForUse(bomb);
 
-            S8Mesh box = PuzzleScene.PoolPrefab("boost_appear", typeof(S8Mesh)).GetComponent<S8Mesh>();
-            scene.game.SetupForLevel(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30));
-            scene.boardController.TransitionToGame();
-            PlayerLoop.RunUntil(() => box.animationDelegate != null, 300);
-            PlayerLoop.RunFrames(120);
-            box.animationDelegate.AnimationDidFinish();
-            Assert.True(PlayerLoop.RunUntil(() => scene.boardController.IsIdle() && scene.game.IsPlaying(), 600));
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
 
             TileSlot placed = Assert.Single(scene.boardController.levelState.tileSlotsForPreGameBoosts);
             Assert.Equal(TilePrimaryPropertyType.Special, placed.TileObject.PrimaryProperty.PropertyType());

@@ -1,7 +1,7 @@
 // P7: the hint shows a possible move after a pause, a board without moves is reshuffled, and the score earns
 // stars against the level's target scores.
-using System.Linq;
 using Belsavel.Game;
+using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
 
@@ -9,16 +9,20 @@ namespace Belsavel.Tests.Puzzle
 {
     public class HintAndReshuffleTests : System.IDisposable
     {
-        public HintAndReshuffleTests() { PlayerLoop.Reset(); }
-        public void Dispose() { PlayerLoop.Reset(); }
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
 
         [Fact]
         public void IdleBoardHintsTheSuggestedMove()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30));
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
             MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
 
-            PlayerLoop.RunFrames(6 * 60);
+            PuzzleScene.RunFor(6f, () => false);
 
             Assert.Equal(Tile.State.Hint, hint.slot2ToSwap.TileObject.TileState);
         }
@@ -26,7 +30,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void BoardWithoutMovesIsReshuffledUntilOneExists()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y))));
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) => PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y))));
 
             Assert.True(scene.boardController.levelState.timesReshuffled > 0);
             Assert.NotNull(scene.boardController.levelState.suggestedMatch);
@@ -36,9 +40,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void ScoreEarnsStarsAgainstTheTargetScores()
         {
-            AppLevelDataMessage level = PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30);
-            level.appLevel.targetScores = new System.Collections.Generic.List<int>() { 1000, 20, 10 };
-            PuzzleScene.Scene scene = PuzzleScene.Play(level);
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level => level.targetScores = new System.Collections.Generic.List<int>() { 1000, 20, 10 });
             Assert.Equal(0, scene.game.PuzzleGame.Stars());
 
             MatchedTiles hint = scene.boardController.levelState.suggestedMatch;

@@ -3,6 +3,7 @@
 // flies to the moves and adds moves, and an obstacle can't be swapped.
 using System.Linq;
 using Belsavel.Game;
+using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
 
@@ -10,8 +11,12 @@ namespace Belsavel.Tests.Puzzle
 {
     public class ObstacleTests : System.IDisposable
     {
-        public ObstacleTests() { PlayerLoop.Reset(); }
-        public void Dispose() { PlayerLoop.Reset(); }
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
 
         // The bottom row 1 1 x with a 1 above x: one swap lines up three ones.
         static AppTileMessage ThreeOnes(int x, int y)
@@ -32,7 +37,7 @@ namespace Belsavel.Tests.Puzzle
         {
             var spreadable = new AppTileMessage();
             spreadable.primary.type = (int)TilePrimaryPropertyType.Spreadable;
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => x == 8 && y == 0 ? spreadable : ThreeOnes(x, y)));
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) => x == 8 && y == 0 ? spreadable : ThreeOnes(x, y)));
 
             PlayTheMove(scene);
 
@@ -42,9 +47,11 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void ButterflyFliesToAnotherTileOfItsColour()
         {
-            AppLevelDataMessage level = PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, ThreeOnes);
-            level.appLevel.slots.First(s => s.tileSlot.x == 6 && s.tileSlot.y == 2).properties.types.Add((int)TileSlotPropertyType.Butterfly);
-            PuzzleScene.Scene scene = PuzzleScene.Play(level);
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                PuzzleScene.WithTiles(ThreeOnes)(level);
+                level.slots.First(s => s.tileSlot.x == 6 && s.tileSlot.y == 2).properties.types.Add((int)TileSlotPropertyType.Butterfly);
+            });
             Butterfly butterfly = Assert.Single(scene.board.Butterflies);
             Tile first = butterfly.CurrentTile();
             Assert.Same(first, scene.board.SlotAtPosition<TileSlot>(6, 2).TileObject);
@@ -59,14 +66,17 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void AButterflyWhoseTileIsMatchedAddsMoves()
         {
-            AppLevelDataMessage level = PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, ThreeOnes);
-            level.appLevel.slots.First(s => s.tileSlot.x == 0 && s.tileSlot.y == PuzzleScene.Rows - 1).properties.types.Add((int)TileSlotPropertyType.Butterfly);
-            PuzzleScene.Scene scene = PuzzleScene.Play(level);
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                PuzzleScene.WithTiles(ThreeOnes)(level);
+                level.slots.First(s => s.tileSlot.x == 0 && s.tileSlot.y == PuzzleScene.Rows - 1).properties.types.Add((int)TileSlotPropertyType.Butterfly);
+            });
+            int moves = scene.game.MovesLeft();
 
             PlayTheMove(scene);
 
             Assert.Empty(scene.board.Butterflies);
-            Assert.Equal(20 - 1 + 2, scene.game.MovesLeft());
+            Assert.Equal(moves - 1 + AppConstants.Instance.Data.butterflyMoveRestoreCount, scene.game.MovesLeft());
         }
 
         [Fact]
@@ -75,7 +85,7 @@ namespace Belsavel.Tests.Puzzle
             var crate = new AppTileMessage();
             crate.primary.type = (int)TilePrimaryPropertyType.Breakable;
             crate.primary.breakable = new TilePrimaryPropertyBreakableMessage() { count = 1 };
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => x == 2 && y == PuzzleScene.Rows - 1 ? crate : ThreeOnes(x, y)));
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) => x == 2 && y == PuzzleScene.Rows - 1 ? crate : ThreeOnes(x, y)));
             TileSlot one = scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 2), crateSlot = scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 1);
             Tile oneTile = one.TileObject, crateTile = crateSlot.TileObject;
 

@@ -1,15 +1,13 @@
-// The puzzle scene as the game's post-login scene holds it: the board with its Animator states, the game
-// controller with its Animator states, the cameras, and the models a level reads (constants, babies, items).
+// The puzzle as a start run plays it: the game started by the start program against the game-server stand-in (start/'s
+// scenes and prefabs), level 1 of the server's data, played by touches on the board and the views' buttons.
 using System;
 using System.Collections.Generic;
-using Belsavel.Core;
-using Belsavel.Core.Protobuf;
-using Belsavel.Items;
-using Belsavel.Core.GameContext;
 using Belsavel.Game;
-using Belsavel.Levels;
-using Belsavel.Puzzle;
+using Belsavel.Start;
+using Belsavel.Tests.Start;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Belsavel.Tests.Puzzle
 {
@@ -17,53 +15,6 @@ namespace Belsavel.Tests.Puzzle
     {
         public const int Width = 9;
         public const int Rows = 9;
-        public const int BabyId = 11;
-
-        // The board and game controller assets, as the start program registers them.
-        public static RuntimeAnimatorController BoardAnimatorController()
-        {
-            RuntimeAnimatorController controller = Belsavel.Start.Scenes.StateController(typeof(AppBoardStateBehaviour), null);
-            controller.AddTransition(null, AppBoardStateInitialScroll.stateName, "Reset");
-            controller.AddTransition(null, AppBoardStateSwapping.stateName, AppBoardStateSwapping.autoPlayStateTrigger);
-            return controller;
-        }
-
-        // A blank stand-in for a prefab the scene loads, left in the object pool as the prefab preloader would.
-        public static GameObject PoolPrefab(string name, params System.Type[] components)
-        {
-            var prefab = new GameObject(name);
-            foreach (System.Type component in components)
-            {
-                prefab.AddComponent(component);
-            }
-            ObjectPool.Instance.AddObject(prefab, name, 10);
-            return prefab;
-        }
-
-        // The board's prefabs as blank stand-ins (no art) for a scene made without the start program: its slots and
-        // flavour-text popups left in the object pool as the prefab preloader would, and the border tile in Resources.
-        public static void BlankPrefabs()
-        {
-            for (int i = 0; i < Width * Rows; i++)
-            {
-                var slot = new GameObject("TileSlot");
-                slot.AddComponent<TileSlot>();
-                ObjectPool.Instance.AddObject(slot, AppTileSlotFactory.PREFAB_NAME, Width * Rows);
-            }
-            foreach (string text in new[] { "EndGameTextFiveMoves", "EndGameTextNoMatches", "EndGameTextYouWin", "EndGameTextFrozenFrenzy", "InGameTextPraise3", "InGameTextPraise4" })
-            {
-                for (int i = 0; i < 5; i++)
-                {
-                    var popup = new GameObject(text, typeof(RectTransform));
-                    popup.AddComponent<Belsavel.UI.Popup>();
-                    ObjectPool.Instance.AddObject(popup, text, 5);
-                }
-            }
-            GameObject borderTile = Resources.CreatePrefab("Prefabs/TileBorder");
-            borderTile.AddComponent<MeshFilter>().mesh = new Mesh();
-            borderTile.AddComponent<MeshRenderer>();
-            borderTile.AddComponent<BorderTile>();
-        }
 
         public class Scene
         {
@@ -74,123 +25,59 @@ namespace Belsavel.Tests.Puzzle
             public Animator gameAnimator;
         }
 
-        public static Scene Create()
+        // The game started as the start program starts it: a new player is sent into level 1 of the run's server (its
+        // board first changed by the test, as the level editor saves a level to the server); waits until the level is
+        // set up and its board plays (the babies have walked in).
+        public static Scene FromStart(GameRun run, Action<AppLevelMessage> editLevelOne = null)
         {
-            BlankPrefabs();
-            Belsavel.Core.ProtobufInit.Initialize();
-            new GameObject(Belsavel.UI.ViewManagerRegistry.MainViewManagerName, typeof(RectTransform)).AddComponent<Belsavel.UI.ViewManager>();
-            Belsavel.UI.ViewPresentationManager.Instance.Initialize();
-
-            // The boot scene's game context and change event queue (SharedInit holds them).
-            var shared = new GameObject("SharedInit");
-            shared.SetActive(false);
-            GameContextController context = shared.AddComponent<GameContextController>();
-            Belsavel.Core.ChangeEvents.ChangeEventController changeEvents = shared.AddComponent<Belsavel.Core.ChangeEvents.ChangeEventController>();
-            changeEvents.gameContext = context;
-            changeEvents.disableCECache = true;
-            changeEvents.offlineCacheUpdateMode = Belsavel.Core.ChangeEvents.ChangeEventController.OfflineCacheUpdateMode.NeverUpdate;
-            shared.SetActive(true);
-            AppConstantsMessage constants = Constants();
-            Model<AppConstants>(constants);
-            Model<Belsavel.Core.AppConstants.SharedConstants>(constants);
-            AppUserInfoMessage user = User();
-            Model<PuzzleUserInfo>(user);
-            Model<AppUserInfo>(user);
-            Model<Belsavel.Energy.EnergyManager>(user);
-            Model<PuzzleLevelProgressDictionary>(user).LevelProgressFactory = new AppLevelProgressFactory();
-            Model<AppItemList>(Items());
-            var babies = new BabiesMessage();
-            babies.data[BabyId] = new MetaBabyMessage() { id = BabyId, name = "baby", animationPrefix = "baby_quad", texturePrefix = "baby", worldId = 1 };
-            Model<Babies>(babies);
-            Model<OwnedBabies>(new OwnedBabiesMessage());
-            Model<UnlockedBabies>(new UnlockedBabiesMessage());
-
-            foreach (string name in new[] { "BoardForeground Camera", "UI Camera" })
+            if (editLevelOne != null)
             {
-                var other = new GameObject(name);
-                other.AddComponent<Camera>().orthographic = true;
-                other.transform.position = new Vector3(0f, 0f, -10f);
+                AppLevelDataMessage one = run.Server.Data.Level(1);
+                editLevelOne(one.appLevel);
+                one.appLevelRawMessage = null;
+                run.Server.Data.LevelsChanged();
             }
-            var camera = new GameObject("GameBoardCamera");
-            camera.tag = "MainCamera";
-            Camera boardCamera = camera.AddComponent<Camera>();
-            boardCamera.orthographic = true;
-            camera.transform.position = new Vector3(0f, 0f, -10f);
-            new GameObject("TouchInput").AddComponent<Belsavel.InputHandling.TouchInput>().shouldRaycast = false;
-            var background = new GameObject("BoardBackground");
-            background.tag = "BoardBackground";
-            background.AddComponent<AppBackgroundController>();
-            var boardRoot = new GameObject("Board");
-            boardRoot.tag = "Board";
-            new GameObject("Slots");
-            new GameObject("Border");
-
-            // Under one inactive root, as a loading scene: every object is active before the first Awake.
-            var root = new GameObject("PuzzleScene");
-            root.SetActive(false);
-            var boardObject = new GameObject("BoardController");
-            boardObject.transform.SetParent(root.transform, false);
-            boardObject.tag = "BoardController";
-            boardObject.AddComponent<Animator>().runtimeAnimatorController = BoardAnimatorController();
-            AppPuzzleBoard board = boardObject.AddComponent<AppPuzzleBoard>();
-            board.Width = Width;
-            board.MaxBoardHeight = Rows;
-            board.diggingRope = new GameObject("DiggingRope");
-            AppBorderController border = boardObject.AddComponent<AppBorderController>();
-            border.Width = Width;
-            border.Height = Rows;
-            AppBoardController boardController = boardObject.AddComponent<AppBoardController>();
-            boardController.boardCameraController = boardObject.AddComponent<BoardCameraController>();
-            Serialized(boardController.boardCameraController, "_gameboardCamera", camera.GetComponent<Camera>());
-
-            // The app's shell, as the level editor's play-test scene holds it (no world map).
-            var application = new GameObject("ApplicationController");
-            application.transform.SetParent(root.transform, false);
-            application.AddComponent<Animator>();
-            application.AddComponent<ApplicationController>().inLevelEditor = true;
-
-            var gameObject = new GameObject("GameController");
-            gameObject.transform.SetParent(root.transform, false);
-            gameObject.tag = "GameController";
-            gameObject.AddComponent<Animator>().runtimeAnimatorController = Belsavel.Start.Scenes.StateController(typeof(AppGameStateBehaviour), AppGameStatePreGame.stateName);
-            gameObject.AddComponent<AppPuzzleGame>();
-            AppGameController game = gameObject.AddComponent<AppGameController>();
-
-            root.SetActive(true);
-            PlayerLoop.RunFrame();
-            return new Scene() { game = game, boardController = boardController, board = board,
-                boardAnimator = boardObject.GetComponent<Animator>(), gameAnimator = gameObject.GetComponent<Animator>() };
-        }
-
-        // The game started as the start program starts it (a new player is sent into level 1 of the server's data);
-        // waits until the level is playing and the board idle.
-        public static Scene FromStart(Belsavel.Tests.Start.GameRun run)
-        {
             run.Boot();
-            Assert(Belsavel.Tests.Start.GameRun.RunUntil(() => AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null), "level 1 was not set up");
+            Assert(GameRun.RunUntil(() => AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null), "level 1 was not set up");
             GameObject board = GameObject.FindWithTag("BoardController");
             var scene = new Scene() { game = AppGameController.Instance, boardController = board.GetComponent<AppBoardController>(), board = board.GetComponent<AppPuzzleBoard>(),
                 boardAnimator = board.GetComponent<Animator>(), gameAnimator = AppGameController.Instance.GetComponent<Animator>() };
-            // The game starts the board once the puzzle view's babies have loaded (AppGameController.LoadingCompleted);
-            // without their art they never do, so the start is given here.
-            scene.boardController.TransitionToGame();
-            Assert(PlayerLoop.RunUntil(() => scene.boardController.IsIdle() && scene.game.IsPlaying(), 600), "level 1 did not start: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
+            Assert(RunFor(20f, Report.BoardPlaying), "level 1 did not start: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
             return scene;
         }
 
-        // Sets the level up and starts it as the app does once it has loaded, then waits for the board to
-        // be idle and the game to be playing.
-        public static Scene Play(AppLevelDataMessage level)
+        // Level 1 with the given tiles in its slots.
+        public static Action<AppLevelMessage> WithTiles(Func<int, int, AppTileMessage> tiles)
         {
-            return Start(Create(), level);
+            return level =>
+            {
+                foreach (AppTileSlotMessage slot in level.slots)
+                {
+                    slot.tileSlot.tile = tiles(slot.tileSlot.x, slot.tileSlot.y);
+                }
+            };
         }
 
-        public static Scene Start(Scene scene, AppLevelDataMessage level)
+        // Runs frames until the condition holds, for at most the given seconds of the engine's (unscaled) time.
+        public static bool RunFor(float seconds, Func<bool> condition)
         {
-            scene.game.SetupForLevel(level);
-            scene.boardController.TransitionToGame();
-            Assert(PlayerLoop.RunUntil(() => scene.boardController.IsIdle() && scene.game.IsPlaying(), 600), "level did not start: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
-            return scene;
+            float end = Time.unscaledTime + seconds;
+            return PlayerLoop.RunUntil(() => condition() || Time.unscaledTime > end, int.MaxValue) && condition();
+        }
+
+        // A touch on a button of a view (by its name in the prefab).
+        public static void Press(Component view, string button)
+        {
+            foreach (Button candidate in view.GetComponentsInChildren<Button>(true))
+            {
+                if (candidate.name == button)
+                {
+                    candidate.OnPointerClick(new PointerEventData());
+                    PlayerLoop.RunFrame();
+                    return;
+                }
+            }
+            throw new Exception("no button " + button + " on " + view.name);
         }
 
         // Drags a finger from one slot to the other and lets the board settle.
@@ -218,7 +105,7 @@ namespace Belsavel.Tests.Puzzle
         public static void Settle(Scene scene)
         {
             PlayerLoop.RunFrames(2);
-            Assert(PlayerLoop.RunUntil(() => scene.boardController.IsIdle() && !scene.game.BoardAnimating(), 20000), "board did not settle: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
+            Assert(RunFor(300f, () => scene.boardController.IsIdle() && !scene.game.BoardAnimating()), "board did not settle: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
         }
 
         public static HashSet<Tile> Tiles(AppPuzzleBoard board)
@@ -298,41 +185,6 @@ namespace Belsavel.Tests.Puzzle
             }
         }
 
-        // A serialized field as the scene file sets it.
-        public static void Serialized(object component, string field, object value)
-        {
-            component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(component, value);
-        }
-
-        public static T Model<T>(object data) where T : GameContextObserver
-        {
-            T model = Singleton<T>.Instance;
-            model.OnNext(null, data);
-            return model;
-        }
-
-        // A player with full energy and no progress.
-        public static AppUserInfoMessage User()
-        {
-            var user = new AppUserInfoMessage();
-            user.userInfo = new UserInfoMessage() { energy = 5, maxEnergy = 5 };
-            user.puzzleUserInfo = new PuzzleUserInfoMessage() { levelProgress = new LevelProgressDictionaryMessage(), inventory = new IntToIntDictionaryMessage(), isHintsEnabled = true };
-            return user;
-        }
-
-        // One boost item of each kind, item id = 1000 + bonus type.
-        public static ItemDictionaryMessage Items()
-        {
-            var items = new ItemDictionaryMessage();
-            foreach (BonusType type in new[] { BonusType.BonusTypeTileRemover, BonusType.BonusTypeCrossBlaster, BonusType.BonusTypeTypeDestroyer,
-                BonusType.BonusTypePreGameBomb, BonusType.BonusTypePreGameCrossBlast, BonusType.BonusTypePreGameRainbow, BonusType.BonusTypeExtraMoves })
-            {
-                int id = 1000 + (int)type;
-                items.data[id] = new AppItemMessage() { bonusType = type, bonusAmount = 5, baseItem = new Belsavel.Items.ItemMessage() { itemId = id, quantity = 1 } };
-            }
-            return items;
-        }
-
         public static void Tap(Scene scene, TileSlot slot)
         {
             Vector2 a = Camera.main.WorldToScreenPoint(slot.WorldPosition());
@@ -342,52 +194,6 @@ namespace Belsavel.Tests.Puzzle
             PlayerLoop.RunFrame();
             Input.SetTouches();
             Settle(scene);
-        }
-
-        public static AppConstantsMessage Constants()
-        {
-            var constants = new AppConstantsMessage();
-            constants.tilePrefabs = new TileToPrefabMapMessage();
-            constants.tilePrefabs.normalTiles = new IntToStringDictionaryMessage();
-            for (int color = 1; color <= 6; color++)
-            {
-                constants.tilePrefabs.normalTiles.data[color] = "tile_" + color;
-            }
-            constants.tilePrefabs.propertyTiles = new IntToStringDictionaryMessage();
-            for (int type = 0; type <= 19; type++)
-            {
-                constants.tilePrefabs.propertyTiles.data[type] = "property_" + type;
-            }
-            constants.qualityTieredAssets = new StringToStringDictionaryMessage();
-            constants.sharedConstants = new Belsavel.Core.AppConstants.SharedConstantsMessage() { qualityTieredAssets = new StringToStringDictionaryMessage() };
-            // The asset registry: the board's effects by name (blank prefabs; nothing is drawn).
-            foreach (string name in new[] { "BAG_CLEAR", "BAG_CLEAR_FROST", "BOOST_ACTIVATED", "BOSS_TARGET", "CHAIN_BREAK_H", "CHAIN_BREAK_LOCK",
-                "CHAIN_BREAK_V", "CLOCK_RING_PARTICLE", "COLLECT_TRAIL_0", "DEFAULT_DAMAGE_PARTICLE", "DIRT_BREAK", "END_GAME_BONUS_TRAIL",
-                "HONEY_BURST", "MATCH_TRAIL", "RAINBOW_ACTIVATE", "RAINBOW_DESTINATION_ACTIVATE", "RAINBOW_ORIGIN_ACTIVATE", "RAINBOW_TRAIL",
-                "SPECIAL_CREATION", "WATER_DRINK_SPLASH", "BABY_EAT", "BABY_NEW" })
-            {
-                constants.sharedConstants.qualityTieredAssets.data[name] = name.ToLowerInvariant();
-            }
-            for (int color = 0; color <= 7; color++)
-            {
-                foreach (string name in new[] { "BOMB_EXPLODE_", "JUICEBOX_", "ROW_BLASTER_ARM_", "ROW_BLASTER_CENTER_" })
-                {
-                    constants.sharedConstants.qualityTieredAssets.data[name + color] = (name + color).ToLowerInvariant();
-                }
-            }
-            constants.scores = new IntToIntDictionaryMessage();
-            constants.animations = new AnimationsMessage() { baby_quad = new StringToStringDictionaryMessage(), standard_biped = new StringToStringDictionaryMessage(),
-                gopherObstacle = new StringToStringDictionaryMessage(), obstacle_gopher_recipe = new StringToStringDictionaryMessage() };
-            for (int type = 1; type <= 9; type++)
-            {
-                constants.scores.data[type] = 10 * type;
-            }
-            constants.bigText = new IntToStringDictionaryMessage();
-            constants.idleAnimationProbabilities = new StringToIntDictionaryMessage();
-            constants.targetScoresOverride = new IntToIntArrayDictionaryMessage();
-            constants.objectPoolLimits = new StringToIntDictionaryMessage();
-            constants.butterflyMoveRestoreCount = 2;
-            return constants;
         }
 
         public static AppTileMessage ColoredTile(int color)
@@ -404,54 +210,12 @@ namespace Belsavel.Tests.Puzzle
             return (x + 2 * y) % 5 + 1;
         }
 
-        // A level whose slots hold the given tiles (null: filled at random).
-        public static AppLevelDataMessage Level(int levelId, int moves, Recipe.RecipeType recipeType, int amount, System.Func<int, int, AppTileMessage> tiles)
-        {
-            AppLevelDataMessage level = Level(levelId, moves, recipeType, amount);
-            foreach (AppTileSlotMessage slot in level.appLevel.slots)
-            {
-                slot.tileSlot.tile = tiles(slot.tileSlot.x, slot.tileSlot.y);
-            }
-            return level;
-        }
-
         public static AppTileMessage SpecialTile(int color, SpecialTileType type)
         {
             var tile = new AppTileMessage();
             tile.primary.type = (int)TilePrimaryPropertyType.Special;
             tile.primary.special = new TilePrimaryPropertySpecialMessage() { tileColor = color, specialType = (int)type };
             return tile;
-        }
-
-        // A level of Width x Rows normal slots filled at random from five colours, with one recipe.
-        public static AppLevelDataMessage Level(int levelId, int moves, Recipe.RecipeType recipeType, int amount)
-        {
-            var level = new AppLevelDataMessage();
-            level.levelData = new LevelDataMessage() { levelId = levelId, displayString = levelId.ToString() };
-            var app = level.appLevel = new AppLevelMessage();
-            app.height = Rows;
-            app.resourceAmount = moves;
-            app.targetScores = new List<int>() { 100, 200, 300 };
-            app.tileAttributes = new TileAttributeDictionaryMessage();
-            for (int color = 1; color <= 5; color++)
-            {
-                app.tileAttributes.data[ColoredTile(color)] = new TileAttributeMessage() { fillProbability = 1f, fallProbability = 1f };
-            }
-            for (int y = 0; y < Rows; y++)
-            {
-                for (int x = 0; x < Width; x++)
-                {
-                    var slot = new AppTileSlotMessage();
-                    slot.tileSlot.x = x;
-                    slot.tileSlot.y = y;
-                    app.slots.Add(slot);
-                }
-            }
-            app.goal = new LevelGoalMessage() { levelType = LevelType.Sequential };
-            var recipes = new RecipeAmountToIntDictionaryMessage();
-            recipes.data[new RecipeAmountMessage() { recipeType = (int)recipeType, amount = amount, babyId = BabyId }] = amount;
-            app.goal.recipes.Add(recipes);
-            return level;
         }
     }
 }

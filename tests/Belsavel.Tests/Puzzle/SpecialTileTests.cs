@@ -1,6 +1,7 @@
 // P3: four and five in a row make specials; a special matched goes off; two specials swapped go off together.
 using System.Collections.Generic;
 using Belsavel.Game;
+using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
 
@@ -8,8 +9,12 @@ namespace Belsavel.Tests.Puzzle
 {
     public class SpecialTileTests : System.IDisposable
     {
-        public SpecialTileTests() { PlayerLoop.Reset(); }
-        public void Dispose() { PlayerLoop.Reset(); }
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
 
         static List<SpecialTileType> Specials(AppPuzzleBoard board)
         {
@@ -35,16 +40,17 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void FourMakesALineBlasterAndFiveATypeDestroyer()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => Row(x, y, 4)));
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) => Row(x, y, 4)));
             PuzzleScene.Swap(scene, scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 2), scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 1));
             Assert.Contains(Specials(scene.board), t => t == SpecialTileType.RowBlaster || t == SpecialTileType.ColumnBlaster);
 
-            PlayerLoop.Reset();
-            scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) => Row(x, y, 5)));
-            PuzzleScene.Swap(scene, scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 2), scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 1));
-            Assert.Contains(SpecialTileType.TypeDestroyer, Specials(scene.board));
+            using (var five = new GameRun())
+            {
+                scene = PuzzleScene.FromStart(five, PuzzleScene.WithTiles((x, y) => Row(x, y, 5)));
+                PuzzleScene.Swap(scene, scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 2), scene.board.SlotAtPosition<TileSlot>(2, PuzzleScene.Rows - 1));
+                Assert.Contains(SpecialTileType.TypeDestroyer, Specials(scene.board));
+            }
         }
-    
 
         static List<Tile> Row(AppPuzzleBoard board, int y)
         {
@@ -57,7 +63,7 @@ namespace Belsavel.Tests.Puzzle
         public void MatchedLineBlasterClearsItsRow()
         {
             int bottom = PuzzleScene.Rows - 1;
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) =>
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) =>
                 x == 0 && y == bottom ? PuzzleScene.SpecialTile(1, SpecialTileType.RowBlaster) : Row(x, y, 2)));
             List<Tile> row = Row(scene.board, bottom);
             row.RemoveAt(2);
@@ -71,7 +77,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void TwoLineBlastersSwappedClearARowAndAColumn()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) =>
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) =>
                 x == 3 && y == 4 ? PuzzleScene.SpecialTile(1, SpecialTileType.RowBlaster)
                 : x == 4 && y == 4 ? PuzzleScene.SpecialTile(2, SpecialTileType.ColumnBlaster)
                 : PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y))));
@@ -88,7 +94,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void TypeDestroyerSwappedWithATileRemovesItsColour()
         {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(1, 20, Recipe.RecipeType.RecipeTypeTile1, 30, (x, y) =>
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.WithTiles((x, y) =>
                 x == 4 && y == 4 ? PuzzleScene.SpecialTile(0, SpecialTileType.TypeDestroyer) : PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y))));
             TileSlot neighbour = scene.board.SlotAtPosition<TileSlot>(5, 4);
             Tile.Color color = neighbour.TileObject.TileColor;

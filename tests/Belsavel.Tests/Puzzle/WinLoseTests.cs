@@ -1,11 +1,15 @@
-// P5: level 1 played from the start is won by completing its recipes: stars and progress, and the FinishLevel change
-// event takes them to the server; a level is lost when the moves run out (the upsell, where bought moves let it go on).
+// P5: level 1 played from the start by touches is won by completing its recipes: the win dialog shows, its continue
+// leads back to the map, and the FinishLevel change event takes the stars to the server; a level whose moves run out
+// offers moves (bought with gems) and, given up, is lost: the lose dialog shows and FinishLevel goes with no stars.
 using System.Linq;
+using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
+using Belsavel.Game.UI;
 using Belsavel.Puzzle;
 using Belsavel.Tests.Start;
+using Belsavel.UI;
 using UnityEngine;
 using Xunit;
 
@@ -13,30 +17,91 @@ namespace Belsavel.Tests.Puzzle
 {
     public class WinLoseTests : System.IDisposable
     {
-        public WinLoseTests() { PlayerLoop.Reset(); }
-        public void Dispose() { PlayerLoop.Reset(); }
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
 
         [Fact]
-        public void PlayingLevelOneFromTheStartToItsRecipesWinsAndTheServerRecordsTheStars()
+        public void PlayingLevelOneToItsRecipesWinsShowsTheWinDialogAndTheServerRecordsTheStars()
         {
-            using (var run = new GameRun())
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
             {
-                PuzzleScene.Scene scene = PuzzleScene.FromStart(run);
-                while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
-                {
-                    TileSlot[] swap = WantedSwap(scene.board);
-                    PuzzleScene.Swap(scene, swap[0], swap[1]);
-                }
-                Assert.True(PlayerLoop.RunUntil(() => scene.gameAnimator.GetCurrentAnimatorStateInfo(0).IsName(AppGameStateWon.stateName), 600), PuzzleScene.StateName(scene.gameAnimator));
-                int stars = scene.game.PuzzleGame.Stars();
-                Assert.True(stars >= 1);
-                Assert.Equal(stars, PuzzleLevelProgressDictionary.Instance.StarsForLevel(1));
-
-                ChangeEventController.Instance.FlushChangeEvents();
-                Assert.True(GameRun.RunUntil(() => ServerStars(run, 1) == stars));
-                Assert.True(PuzzleLevelProgressDictionary.Instance.HasBeatenLevel(1));
-                Assert.True(PuzzleLevelProgressDictionary.Instance.HasProgress(2));
+                TileSlot[] swap = WantedSwap(scene.board);
+                PuzzleScene.Swap(scene, swap[0], swap[1]);
             }
+
+            LevelWinView win = Shown<LevelWinView>();
+            int stars = scene.game.PuzzleGame.Stars();
+            Assert.True(stars >= 1);
+            Assert.Equal(stars, PuzzleLevelProgressDictionary.Instance.StarsForLevel(1));
+            Assert.True(GameRun.RunUntil(() => ServerStars() == stars, 60f));
+            Assert.True(PuzzleLevelProgressDictionary.Instance.HasProgress(2));
+
+            // Continue, once the babies won have flown to the collection.
+            Assert.True(PuzzleScene.RunFor(10f, () => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
+            PuzzleScene.Press(win, "NextButton");
+            Assert.True(PuzzleScene.RunFor(5f, () => ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourMap.stateName)));
+        }
+
+        [Fact]
+        public void RunningOutOfMovesOffersMovesForGemsThenGivenUpLoses()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                level.resourceAmount = 1;
+                foreach (RecipeAmountToIntDictionaryMessage recipe in level.goal.recipes)
+                {
+                    recipe.data[recipe.data.Keys.Single()] = 100;
+                }
+            });
+            int gems = UserInfo.Instance.FavorAmount;
+            PlayOutTheMoves(scene);
+
+            PuzzleScene.Press(Shown<LevelLoseUpsellView>(), "BuyButton");
+            Assert.True(PuzzleScene.RunFor(10f, () => scene.game.IsPlaying() && scene.boardController.IsIdle()));
+            AppItemMessage extraMoves = AppItemList.Instance.LoadById(AppConstants.Instance.ExtraMovesItemId);
+            Assert.Equal(extraMoves.bonusAmount, scene.game.MovesLeft());
+            Assert.Equal(gems - extraMoves.favorCost, UserInfo.Instance.FavorAmount);
+
+            PlayOutTheMoves(scene);
+            var sent = new System.Collections.Generic.List<FinishLevelChangeEventMessage>();
+            System.Action sending = () => sent.AddRange(ChangeEventController.Instance.ChangeEvents.OfType<FinishLevelChangeEventMessage>());
+            ChangeEventController.OnWillSendChangeEvents += sending;
+            try
+            {
+                PuzzleScene.Press(Shown<LevelLoseUpsellView>(), "GiveUpButton");
+                Shown<LevelLoseView>();
+                Assert.True(GameRun.RunUntil(() => sent.Count > 0 && _run.Player(1).changeEventVersion >= sent[0].ChangeEventMessage.version, 60f));
+            }
+            finally
+            {
+                ChangeEventController.OnWillSendChangeEvents -= sending;
+            }
+            Assert.Equal(0, Assert.Single(sent).stars);
+            Assert.Equal(0, ServerStars());
+            Assert.False(PuzzleLevelProgressDictionary.Instance.HasBeatenLevel(1));
+        }
+
+        static void PlayOutTheMoves(PuzzleScene.Scene scene)
+        {
+            while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
+            {
+                MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
+                PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
+            }
+        }
+
+        // The dialog of the given view, once shown.
+        static T Shown<T>() where T : MonoBehaviour
+        {
+            T view = null;
+            Assert.True(PuzzleScene.RunFor(30f, () => (view = Object.FindObjectOfType<T>()) != null
+                && view.GetComponent<Dialog>().DialogViewState() == ViewShowHideHelper.ViewState.ViewStateIdle), typeof(T).Name + " not shown");
+            return view;
         }
 
         // A swap that lines up three, of a colour the level's recipes (colours 1 and 2) want where there is one.
@@ -60,31 +125,11 @@ namespace Belsavel.Tests.Puzzle
             return found;
         }
 
-        static int ServerStars(GameRun run, int levelId)
+        int ServerStars()
         {
             object progress;
-            AppUserInfoMessage user = run.Player(1).Model<AppUserInfoMessage>("UserInfo");
-            return user.puzzleUserInfo.levelProgress.data.TryGetValue(levelId, out progress) ? ((AppLevelProgressMessage)progress).levelProgress.stars : 0;
-        }
-
-        [Fact]
-        public void RunningOutOfMovesOffersMovesThenLoses()
-        {
-            PuzzleScene.Scene scene = PuzzleScene.Play(PuzzleScene.Level(7, 1, Recipe.RecipeType.RecipeTypeTile1, 50));
-            MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
-            PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
-
-            Assert.True(PlayerLoop.RunUntil(() => scene.gameAnimator.GetCurrentAnimatorStateInfo(0).IsName(AppGameStateUpsell.stateName), 600));
-            scene.game.AddMovesToGame(5);
-            scene.game.ContinuePlaying();
-            Assert.True(PlayerLoop.RunUntil(() => scene.game.IsPlaying() && scene.boardController.IsIdle(), 600));
-            Assert.Equal(5, scene.game.MovesLeft());
-
-            scene.game.LoseLevel();
-            PlayerLoop.RunFrames(2);
-            FinishLevelChangeEventMessage finish = ChangeEventController.Instance.ChangeEvents.OfType<FinishLevelChangeEventMessage>().Single();
-            Assert.True(finish.stars <= 0);
-            Assert.False(PuzzleLevelProgressDictionary.Instance.HasBeatenLevel(7));
+            AppUserInfoMessage user = _run.Player(1).Model<AppUserInfoMessage>("UserInfo");
+            return user.puzzleUserInfo.levelProgress.data.TryGetValue(1, out progress) ? ((AppLevelProgressMessage)progress).levelProgress.stars : 0;
         }
     }
 }
