@@ -46,7 +46,10 @@ namespace Belsavel.Start
 
             GameObject ui = Child(canvas, "LevelEditorUI");
             LevelEditorUIController editorUI = SetAll(ui.AddComponent<LevelEditorUIController>());
-            SetAll(Child(editorUI.navigatorContent, "LevelEditorLoadUI").AddComponent<LevelEditorLoadUIController>());
+            LevelEditorLoadUIController browser = SetAll(Child(editorUI.navigatorContent, "LevelEditorLoadUI").AddComponent<LevelEditorLoadUIController>());
+            // The level number typed in the browser opens that level once the typing ends.
+            InputField levelId = browser.transform.Find("_levelIdInputField").GetComponent<InputField>();
+            levelId.onEndEdit.AddListener(text => browser.OnLevelChanged(levelId));
         }
 
         /// <summary>
@@ -123,7 +126,7 @@ namespace Belsavel.Start
             return new HashSet<string>(images);
         }
 
-        // A collection view (list) with its elements' container.
+        // A collection view (a scrolling list) with its elements' container, the scroll view's content.
         private static CollectionView Collection(GameObject parent)
         {
             GameObject list = new GameObject("List", typeof(RectTransform));
@@ -131,6 +134,7 @@ namespace Belsavel.Start
             list.transform.SetParent(parent.transform, false);
             GameObject elements = new GameObject("Elements", typeof(RectTransform));
             elements.transform.SetParent(list.transform, false);
+            list.AddComponent<ScrollRect>().content = elements.GetComponent<RectTransform>();
             CollectionView view = list.AddComponent<CollectionView>();
             view.elementsContainer = elements.GetComponent<RectTransform>();
             list.SetActive(true);

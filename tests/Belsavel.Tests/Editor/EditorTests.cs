@@ -35,7 +35,7 @@ namespace Belsavel.Tests.Editor
         private static LevelEditorLoadUIController Browser { get { return LevelEditorLoadUIController.Instance; } }
 
         [Fact]
-        public void E1_ALevelIsLoadedFromItsLocalVariantFileElseAsACopyOfTheGameContexts()
+        public void E1_ALevelTypedInTheBrowserIsLoadedFromItsLocalVariantFileElseAsACopyOfTheGameContexts()
         {
             Assert.Equal(1, Board.LevelId);
             Assert.Equal(ContextLevel(1).appLevel.resourceAmount, Level.resourceAmount);
@@ -43,7 +43,9 @@ namespace Belsavel.Tests.Editor
 
             AppLevelMessage variant = new AppLevelMessage(ContextLevel(2).appLevel) { resourceAmount = 77 };
             new ProtobufCache<AppLevelMessage>(VariantFile(2, 1)).WriteToCache(variant);
-            Browser.OnLevelItemTapped(2);
+            InputField typed = Browser.transform.Find("_levelIdInputField").GetComponent<InputField>();
+            typed.text = "2";
+            typed.onEndEdit.Invoke(typed.text);
             Assert.Equal(2, Board.LevelId);
             Assert.Equal(77, Level.resourceAmount);
             Assert.True(Controls.usingLocalVariant.gameObject.activeSelf);
