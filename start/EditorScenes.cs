@@ -96,6 +96,17 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "LevelEditor/LevelEditorEditRecipesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditRecipesItem>());
             SetAll(Blank(manifest, "LevelEditor/LevelEditorEditTileAttributesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditTileAttributesItem>());
             SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUIItem", typeof(RectTransform)).AddComponent<LevelEditorQueueItem>());
+            // What the swatches paint on the board: a slot kind's mark (loaded from Resources) and the slot properties' meshes.
+            foreach (string kind in new[] { "Blocked", "Hole", "Spawn", "GopherEditor", "DontFill", "DontSpread" })
+            {
+                Resources.CreatePrefab("LevelEditor/SlotPrefabs/" + kind).AddComponent<SpriteRenderer>();
+            }
+            foreach (string property in new[] { "trapped", "wall", "plate", "honey_bg" })
+            {
+                GameObject mesh = Child(Blank(manifest, "Prefabs/Puzzle/" + property), "Mesh");
+                mesh.AddComponent<MeshFilter>();
+                mesh.AddComponent<MeshRenderer>();
+            }
             foreach (string image in EditorImages())
             {
                 manifest.data[image] = new AssetMetaInfoMessage { assetName = image, assetPath = "LevelEditor/Images/" + image, bundleName = "Resources", bundleLocation = "" };

@@ -9,6 +9,7 @@ using Belsavel.GameEditor;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.Start;
+using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -74,6 +75,12 @@ namespace Belsavel.Tests.Editor
             Assert.True(Slot(2, 0).properties.Properties.ContainsKey((int)TileSlotPropertyType.Trapped));
             Assert.Equal((int)TilePrimaryPropertyType.Alarm, Tile(3, 0).primary.type);
             Assert.Equal(3, Board.nodeX);
+            // The board shows what the data holds: the blocked slot's mark, the trap's mesh, the alarm clock's animator.
+            PlayerLoop.RunFrames(2);
+            Assert.Equal(TileSlot.Type.Blocked, Board.board.SlotAtPosition<TileSlot>(0, 0).SlotType);
+            Assert.NotNull(Board.board.SlotAtPosition<TileSlot>(0, 0).transform.Find("Blocked"));
+            Assert.NotNull(Board.board.SlotAtPosition<TileSlot>(2, 0).GetComponentInChildren<MeshRenderer>());
+            Assert.NotNull(Board.board.SlotAtPosition<TileSlot>(3, 0).GetComponentInChildren<Animator>());
             Assert.True(Controls.CurrentLevelDirty);
 
             Controls.OnEraseTapped();
@@ -187,6 +194,10 @@ namespace Belsavel.Tests.Editor
             Assert.Equal(TileSlot.Type.Normal, Board.board.SlotAtPosition<TileSlot>(6, 5).SlotType);
             Controls.OnRedoTapped();
             Assert.Equal((int)TileSlot.Type.Hole, Slot(6, 5).type);
+            // The next touch paints the board the redo laid anew, not the one it took away.
+            Touch(7, 5);
+            Assert.Equal((int)TileSlot.Type.Hole, Slot(7, 5).type);
+            Assert.Equal(TileSlot.Type.Hole, Board.board.SlotAtPosition<TileSlot>(7, 5).SlotType);
 
             Controls.OnRevertTapped();
             Confirm();
@@ -200,16 +211,30 @@ namespace Belsavel.Tests.Editor
         }
 
         [Fact]
-        public void E7_ALevelIsPlayTestedAndTheEditorComesBackWithIt()
+        public void E7_ALevelIsPlayTestedByTouchesFromAnOpenPanelAndTheEditorComesBackWithIt()
         {
             Tap(Controls.slotsContent, (int)TileSlot.Type.Blocked);
             Touch(8, 8);
+            Controls.OnEditTapped();
+            PlayerLoop.RunFrame();
             Board.PlayLevel();
             Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame
                 && AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null));
             Assert.Equal((int)TileSlot.Type.Blocked, ((AppLevelDataMessage)AppGameController.Instance.PuzzleGame.levelData).appLevel.slots.Find(s => s.tileSlot.x == 8 && s.tileSlot.y == 8).type);
+            // The edit panel's OnDisable, as the editor's scene went, found the editor's board and made none here; the
+            // editor's slots, which its board pooled as it went, went with the scene.
+            Assert.False(EditorBoardController.IsInstantiated());
+            Assert.Empty(Object.FindObjectsOfType<EditorTileSlot>());
 
-            Assert.True(GameRun.RunUntil(() => AppGameController.Instance.IsPlaying()));
+            // A swap by touch costs a move, as in the game's scene.
+            Assert.True(PuzzleScene.RunFor(20f, Report.BoardPlaying));
+            AppBoardController boardController = Object.FindObjectOfType<AppBoardController>();
+            int moves = AppGameController.Instance.MovesLeft();
+            MatchedTiles hint = boardController.levelState.suggestedMatch;
+            PuzzleScene.Drag((TileSlot)hint.slot1ToSwap, (TileSlot)hint.slot2ToSwap);
+            Assert.True(PuzzleScene.RunFor(300f, () => boardController.IsIdle() && !AppGameController.Instance.BoardAnimating()));
+            Assert.Equal(moves - 1, AppGameController.Instance.MovesLeft());
+
             AppGameController.Instance.LoseLevel();
             Assert.True(GameRun.RunUntil(Loaded));
             Assert.Equal(1, Board.LevelId);
