@@ -76,9 +76,11 @@ namespace Belsavel.GameServer
             return null;
         }
 
+        // A new account starts at change event version 1 (its creation): the client takes a login's version 0 as unset
+        // (it logs in again, and numbers its queued events from a version it set itself).
         public Account Create(string deviceId)
         {
-            Account account = new Account { id = _all.Count + 1, deviceId = deviceId };
+            Account account = new Account { id = _all.Count + 1, deviceId = deviceId, changeEventVersion = 1 };
             _all.Add(account);
             return account;
         }

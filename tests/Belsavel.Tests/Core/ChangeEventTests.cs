@@ -1,11 +1,15 @@
 // C4: change events numbered from the server's version, sent on applyChanges, requeued when the send
-// fails, resynced on a sync error, and kept in changeEvents.pb across a restart.
+// fails, resynced on a sync error, kept in changeEvents.pb across a restart, and those a caller queues on
+// the login's game-context update (scheduled grants) sent after the post-login scene loads.
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
+using Belsavel.Start;
+using Belsavel.Tests.Start;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Belsavel.Tests.Core
@@ -107,6 +111,38 @@ namespace Belsavel.Tests.Core
                 finally
                 {
                     StormAPI.OnSyncError -= listener;
+                }
+            }
+        }
+
+        [Fact]
+        public void EventsQueuedOnTheLoginsUpdateOfANewPlayerReachTheServer()
+        {
+            using (var run = new GameRun())
+            {
+                uint last = 0;
+                GameContextController.GameContextUpdatedCallback grants = keys =>
+                {
+                    if (last == 0 && keys.ContainsKey("UserInfo"))
+                    {
+                        Queue(2);
+                        last = ChangeEventController.Instance.ChangeEvents.Last().ChangeEventMessage.version;
+                    }
+                };
+                GameContextController.OnGameContextUpdated += grants;
+                try
+                {
+                    run.Boot();
+                    Assert.True(GameRun.RunUntil(() => last > 0 && SceneManager.GetActiveScene().name == Scenes.Game));
+                    Assert.True(GameRun.RunUntil(() =>
+                    {
+                        ChangeEventController.Instance.FlushChangeEvents();
+                        return run.Player(1).changeEventVersion >= last;
+                    }));
+                }
+                finally
+                {
+                    GameContextController.OnGameContextUpdated -= grants;
                 }
             }
         }
