@@ -8,7 +8,6 @@ using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
 using Belsavel.GameEditor;
-using Belsavel.InputHandling;
 using Belsavel.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -44,11 +43,13 @@ namespace Belsavel.Start
             camera.AddComponent<Camera>().orthographic = true;
             camera.transform.position = new Vector3(0f, 0f, -10f);
             camera.AddComponent<LevelEditorCameraMovement>();
-            Root("TouchInput").AddComponent<TouchInput>();
 
             GameObject ui = Child(canvas, "LevelEditorUI");
             LevelEditorUIController editorUI = SetAll(ui.AddComponent<LevelEditorUIController>());
-            SetAll(Child(editorUI.navigatorContent, "LevelEditorLoadUI").AddComponent<LevelEditorLoadUIController>());
+            LevelEditorLoadUIController browser = SetAll(Child(editorUI.navigatorContent, "LevelEditorLoadUI").AddComponent<LevelEditorLoadUIController>());
+            // The level number typed in the browser opens that level once the typing ends.
+            InputField levelId = browser.transform.Find("_levelIdInputField").GetComponent<InputField>();
+            levelId.onEndEdit.AddListener(text => browser.OnLevelChanged(levelId));
         }
 
         /// <summary>
@@ -61,7 +62,6 @@ namespace Belsavel.Start
             canvas.AddComponent<Canvas>();
             canvas.AddComponent<ViewManager>();
             Root("HUDCanvas").AddComponent<ViewManager>();
-            Root("TouchInput").AddComponent<TouchInput>();
             GameObject game = BuildBoard(true);
             game.AddComponent<EditorGameController>().gameStatus = Add<Text>(canvas, "Game Status");
 
@@ -96,6 +96,17 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "LevelEditor/LevelEditorEditRecipesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditRecipesItem>());
             SetAll(Blank(manifest, "LevelEditor/LevelEditorEditTileAttributesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditTileAttributesItem>());
             SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUIItem", typeof(RectTransform)).AddComponent<LevelEditorQueueItem>());
+            // What the swatches paint on the board: a slot kind's mark (loaded from Resources) and the slot properties' meshes.
+            foreach (string kind in new[] { "Blocked", "Hole", "Spawn", "GopherEditor", "DontFill", "DontSpread" })
+            {
+                Resources.CreatePrefab("LevelEditor/SlotPrefabs/" + kind).AddComponent<SpriteRenderer>();
+            }
+            foreach (string property in new[] { "trapped", "wall", "plate", "honey_bg" })
+            {
+                GameObject mesh = Child(Blank(manifest, "Prefabs/Puzzle/" + property), "Mesh");
+                mesh.AddComponent<MeshFilter>();
+                mesh.AddComponent<MeshRenderer>();
+            }
             foreach (string image in EditorImages())
             {
                 manifest.data[image] = new AssetMetaInfoMessage { assetName = image, assetPath = "LevelEditor/Images/" + image, bundleName = "Resources", bundleLocation = "" };
@@ -126,7 +137,7 @@ namespace Belsavel.Start
             return new HashSet<string>(images);
         }
 
-        // A collection view (list) with its elements' container.
+        // A collection view (a scrolling list) with its elements' container, the scroll view's content.
         private static CollectionView Collection(GameObject parent)
         {
             GameObject list = new GameObject("List", typeof(RectTransform));
@@ -134,6 +145,7 @@ namespace Belsavel.Start
             list.transform.SetParent(parent.transform, false);
             GameObject elements = new GameObject("Elements", typeof(RectTransform));
             elements.transform.SetParent(list.transform, false);
+            list.AddComponent<ScrollRect>().content = elements.GetComponent<RectTransform>();
             CollectionView view = list.AddComponent<CollectionView>();
             view.elementsContainer = elements.GetComponent<RectTransform>();
             list.SetActive(true);

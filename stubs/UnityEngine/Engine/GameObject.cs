@@ -273,10 +273,34 @@ namespace UnityEngine
             return received;
         }
 
+        // Destroys the trees as the engine unloads a scene: every script of them is disabled before any is destroyed, and
+        // every object of them goes, even one moved out of them meanwhile (into a kept object's pool, say).
+        internal static void DestroyTrees(List<GameObject> roots)
+        {
+            List<Transform> objects = new List<Transform>();
+            foreach (GameObject root in roots)
+                objects.AddRange(root.tr.SelfAndDescendants());
+            foreach (GameObject root in roots)
+                root.DisableTree();
+            foreach (Transform t in objects)
+                t.go.DestroyNow();
+        }
+
+        void DisableTree()
+        {
+            if (destroyed)
+                return;
+            foreach (Transform t in tr.SelfAndDescendants())
+                foreach (Component c in t.go.components.ToArray())
+                    if (!c.destroyed)
+                        c.DisableForDestroy();
+        }
+
         internal override void DestroyNow()
         {
             if (destroyed)
                 return;
+            DisableTree();
             List<Transform> tree = tr.SelfAndDescendants();
             foreach (Transform t in tree)
                 foreach (Component c in t.go.components.ToArray())
