@@ -15,16 +15,15 @@ using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.Rewards;
 using Belsavel.UI;
-using UnityEditor.Events;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Belsavel.Start
 {
     public static partial class Scenes
     {
-        // The world pages and the levels their nodes stand for (the server's data: worlds 1 and 2, the event world).
+        // The world pages and the levels their nodes stand for: the server's worlds 1 and 2, and the world of a limited-time
+        // event (2001, its task naming this page).
         private static readonly Dictionary<string, int[]> WorldPages = new Dictionary<string, int[]>
         {
             { "worldmap_01", new[] { 1, 2, 3 } },
@@ -32,7 +31,7 @@ namespace Belsavel.Start
             { "worldmap_event", new[] { 101 } }
         };
 
-        // The babies each world page shows (the server's data), and the world its boat goes on to.
+        // The babies each world page shows (the server's data).
         private static readonly Dictionary<string, int[]> WorldPageBabies = new Dictionary<string, int[]>
         {
             { "worldmap_01", new[] { 1, 2 } },
@@ -40,6 +39,7 @@ namespace Belsavel.Start
             { "worldmap_event", new int[0] }
         };
 
+        // The world each page's boat goes on to.
         private static readonly Dictionary<string, int> WorldPageBoats = new Dictionary<string, int> { { "worldmap_01", 2 }, { "worldmap_02", 1 } };
 
         private static void RegisterMapPrefabs(AssetMetaInfoDictionaryMessage manifest)
@@ -60,17 +60,26 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "Prefabs/UI/LoadingFullScreenDialog", typeof(RectTransform), typeof(Popup)).AddComponent<LoadingFullScreenView>());
 
             WorldMapView map = SetAll(Blank(manifest, "Prefabs/UI/WorldMapRootView", typeof(RectTransform), typeof(RootView)).AddComponent<WorldMapView>());
-            Pressed(map, "_collectionsButton", map.OnCollectionsButtonPressed);
-            Pressed(map, "_miniMapButton", map.OnMinimapButtonPressed);
-            Pressed(map, "_inboxGameObject", map.OnInboxButtonPressed);
-            Pressed(map, "FacebookButton", map.OnFacebookButtonPressed);
+            OnClick(map, "_collectionsButton", map.OnCollectionsButtonPressed);
+            OnClick(map, "_miniMapButton", map.OnMinimapButtonPressed);
+            OnClick(map, "_inboxGameObject", map.OnInboxButtonPressed);
+            OnClick(map, "FacebookButton", map.OnFacebookButtonPressed);
             SettingsButtonController settings = Add<SettingsButtonController>(map.gameObject, "SettingsButton");
-            Pressed(settings, "Button", settings.PressedSettingsButton);
+            OnClick(settings, "Button", settings.PressedSettingsButton);
 
             // The HUD's counters open the gem shop and the energy store.
             HUDView hud = Resources.Load<GameObject>("Prefabs/UI/HUDRootView").GetComponent<HUDView>();
-            Pressed(hud, "_currencyButton", hud.OnCurrencyButtonPressed);
-            Pressed(hud, "_energyButton", hud.OnEnergyButtonPressed);
+            OnClick(hud, "_currencyButton", hud.OnCurrencyButtonPressed);
+            OnClick(hud, "_energyButton", hud.OnEnergyButtonPressed);
+            // Its limited-time event buttons: into the event's world and back.
+            LimitedTimeEventHUDView events = SetAll(Add<LimitedTimeEventHUDView>(hud.gameObject, "LimitedTimeEventHUD"));
+            foreach (string name in new[] { "_staticEnterEventButton", "_staticExitEventButton" })
+            {
+                Button button = events.transform.Find(name).GetComponent<Button>();
+                button.image = button.gameObject.AddComponent<Image>();
+            }
+            OnClick(events, "_staticEnterEventButton", events.EnterSpecialWorldTapped);
+            OnClick(events, "_staticExitEventButton", events.LeaveSpecialWorldTapped);
 
             foreach (KeyValuePair<string, int[]> world in WorldPages)
             {
@@ -91,7 +100,7 @@ namespace Belsavel.Start
                     MapTransitionNode boat = Add<MapTransitionNode>(page, "Boat");
                     Set(boat, "_worldIdToTransitionTo", boatTo);
                     Set(boat, "_mesh", Add<S8Mesh>(boat.gameObject, "_mesh"));
-                    Pressed(boat, "Button", boat.MapTransitionPressed);
+                    OnClick(boat, "Button", boat.MapTransitionPressed);
                 }
             }
 
@@ -99,11 +108,11 @@ namespace Belsavel.Start
             foreach (string kind in new[] { "Recipe", "Digging", "Monkey", "Sleepy", "Waves" })
             {
                 LevelNodeView node = SetAll(Blank(manifest, "Prefabs/WorldMap/WorldMapLevelNode" + kind, typeof(RectTransform)).AddComponent<LevelNodeView>());
-                Pressed(node, "_button", node.NodePressed);
+                OnClick(node, "_button", node.NodePressed);
             }
             LevelGateView gate = SetAll(Blank(manifest, "Prefabs/WorldMap/WorldMapLevelNodeViralGate", typeof(RectTransform)).AddComponent<LevelGateView>());
             Set(gate, "friendsProfileItemsList", new List<LevelGatePictureItemView>());
-            Pressed(gate, "_gateButton", gate.GatePressed);
+            OnClick(gate, "_gateButton", gate.GatePressed);
 
             // The players' pictures at their levels, the map's babies and the cross-promotion button.
             foreach (string player in new[] { "WorldMapPlayerMe", "WorldMapPlayerFriend", "MiniMapPlayerMe", "MiniMapPlayerFriend" })
@@ -116,21 +125,21 @@ namespace Belsavel.Start
             Set(baby, "_babyAnimation", babyMesh);
             Set(baby, "_meshRenderer", babyMesh.gameObject.AddComponent<MeshRenderer>());
             XPromoButton xPromo = SetAll(Blank(manifest, "Prefabs/UI/XPromoButton", typeof(RectTransform), typeof(Image)).AddComponent<XPromoButton>());
-            Pressed(xPromo, "_button", xPromo.OnButtonPressed);
+            OnClick(xPromo, "_button", xPromo.OnButtonPressed);
 
             // The mini map: a row a world, with the path the players' pictures sit on.
-            MiniMapView miniMap = MapDialog(manifest, "MiniMapDialog").AddComponent<MiniMapView>();
+            MiniMapView miniMap = DialogPrefab(manifest, "MiniMapDialog").AddComponent<MiniMapView>();
             Set(miniMap, "_tableViewFullSize", Table<VerticalTableView>(miniMap.gameObject, "_tableViewFullSize"));
             Set(miniMap, "_tableViewSmaller", Table<VerticalTableView>(miniMap.gameObject, "_tableViewSmaller"));
             SetAll(miniMap);
-            Pressed(miniMap, "_facebookConnectHolder", miniMap.FacebookConnectButtonPressed);
-            Pressed(miniMap.GetComponent<Dialog>(), "CloseButton", miniMap.GetComponent<Dialog>().Hide);
+            OnClick(miniMap, "_facebookConnectHolder", miniMap.FacebookConnectButtonPressed);
+            Hides(miniMap, "CloseButton");
             MiniMapRowView worldRow = SetAll(Blank(manifest, "Prefabs/UI/MiniMapRow", typeof(RectTransform)).AddComponent<MiniMapRowView>());
             foreach (string path in new[] { "_pathPoints_start", "_pathPoints_1", "_pathPoints_2", "_pathPoints_3" })
             {
                 Set(worldRow, path, new[] { Vector3.zero, new Vector3(100f, 50f, 0f), new Vector3(200f, 0f, 0f), new Vector3(300f, 50f, 0f) });
             }
-            Pressed(worldRow, "WorldButton", worldRow.WorldSelected);
+            OnClick(worldRow, "WorldButton", worldRow.WorldSelected);
         }
 
         // ---------------------------------------------------------------- the level flow
@@ -139,9 +148,9 @@ namespace Belsavel.Start
         {
             foreach (string name in new[] { "LevelLockedDialog", UIDialogTypes.MessageDialog })
             {
-                MessageView message = SetAll(MapDialog(manifest, name).AddComponent<MessageView>());
-                Pressed(message, "OkButton", message.OnOkPressed);
-                Pressed(message, "_cancelButton", message.OnCancelPressed);
+                MessageView message = SetAll(DialogPrefab(manifest, name).AddComponent<MessageView>());
+                OnClick(message, "OkButton", message.OnOkPressed);
+                OnClick(message, "_cancelButton", message.OnCancelPressed);
             }
 
             LevelStartView start = Blank(manifest, "Prefabs/UI/LevelStartDialog", typeof(RectTransform), typeof(ReusableDialog)).AddComponent<LevelStartView>();
@@ -149,18 +158,18 @@ namespace Belsavel.Start
             start.leaderboardView = SetAll(Add<LevelsLeaderboardView>(start.gameObject, "leaderboardView"));
             SetAll(start);
             start.transform.Find("_levelIconImage").GetComponent<Image>().sprite = Sprite.Create(null, new Rect(0f, 0f, 1f, 1f), Vector2.zero);
-            Pressed(start, "playButton", start.LevelStartButtonPressed);
-            Pressed(start, "CloseButton", start.CloseButtonPressed);
+            OnClick(start, "playButton", start.LevelStartButtonPressed);
+            OnClick(start, "CloseButton", start.CloseButtonPressed);
             // The friends' leaderboard's rows.
             foreach (string name in new[] { "LeaderboardFriend", "LeaderboardMe", "LeaderboardFriendLandscape", "LeaderboardMeLandscape" })
             {
                 LevelsLeaderboardItemView row = SetAll(Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform)).AddComponent<LevelsLeaderboardItemView>());
-                Pressed(row, "_giftButton", row.OnGiftButtonPressed);
+                OnClick(row, "_giftButton", row.OnGiftButtonPressed);
             }
 
             foreach (string name in new[] { "OutOfEnergyDialog", "EnergyAskFriendDialog" })
             {
-                EnergyStoreView store = MapDialog(manifest, name).AddComponent<EnergyStoreView>();
+                EnergyStoreView store = DialogPrefab(manifest, name).AddComponent<EnergyStoreView>();
                 List<Toggle> lives = new List<Toggle>();
                 for (int i = 0; i < 5; i++)
                 {
@@ -168,65 +177,71 @@ namespace Belsavel.Start
                 }
                 Set(store, "_lives", lives);
                 SetAll(store);
-                Pressed(store, "RefillButton", store.ConfirmPurchase);
-                Pressed(store, "CloseButton", store.CancelPurchase);
-                Pressed(store, "_askFriendsView", store.AskFriendsButtonPressed);
-                Pressed(store, "_fbConnectView", store.FacebookConnectButtonPressed);
+                OnClick(store, "RefillButton", store.ConfirmPurchase);
+                OnClick(store, "CloseButton", store.CancelPurchase);
+                OnClick(store, "_askFriendsView", store.AskFriendsButtonPressed);
+                OnClick(store, "_fbConnectView", store.FacebookConnectButtonPressed);
             }
 
-            MissingPackageView missing = SetAll(MapDialog(manifest, "MissingPackageDialog").AddComponent<MissingPackageView>());
-            Pressed(missing, "_reloadButton", missing.ReloadPackage);
+            // What a refill bought from the HUD or before a level shows.
+            Hides(DialogPrefab(manifest, "EnergyRefilledDialog").GetComponent<Dialog>(), "OkButton");
+            foreach (string name in new[] { "NotificationSliderEnergy", "NotificationSliderGems" })
+            {
+                Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform), typeof(ReusableView));
+            }
+
+            MissingPackageView missing = SetAll(DialogPrefab(manifest, "MissingPackageDialog").AddComponent<MissingPackageView>());
+            OnClick(missing, "_reloadButton", missing.ReloadPackage);
         }
 
         // ---------------------------------------------------------------- the shop
 
         private static void RegisterShop(AssetMetaInfoDictionaryMessage manifest)
         {
-            CurrencyShopView shop = MapDialog(manifest, "GemStoreDialog").AddComponent<CurrencyShopView>();
+            CurrencyShopView shop = DialogPrefab(manifest, "GemStoreDialog").AddComponent<CurrencyShopView>();
             Set(shop, "_tableView", Table<VerticalTableView>(shop.gameObject));
-            Pressed(shop, "CloseButton", shop.CancelPurchase);
+            OnClick(shop, "CloseButton", shop.CancelPurchase);
             foreach (string name in new[] { "CurrencyItemView", "CurrencySaleItemView" })
             {
                 CurrencyItemView item = SetAll(Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform)).AddComponent<CurrencyItemView>());
-                Pressed(item, "BuyButton", item.OnBuyButtonPressed);
+                OnClick(item, "BuyButton", item.OnBuyButtonPressed);
             }
 
-            CurrencySinglePackageView sale = SetAll(MapDialog(manifest, "SaleDialog").AddComponent<CurrencySinglePackageView>());
+            CurrencySinglePackageView sale = SetAll(DialogPrefab(manifest, "SaleDialog").AddComponent<CurrencySinglePackageView>());
             Set(sale, "_objectsToHideWhenLoading", new GameObject[0]);
-            Pressed(sale, "BuyButton", sale.ConfirmPurchase);
-            Pressed(sale, "CloseButton", sale.CancelPurchase);
+            OnClick(sale, "BuyButton", sale.ConfirmPurchase);
+            OnClick(sale, "CloseButton", sale.CancelPurchase);
         }
 
         // ---------------------------------------------------------------- gates and limited-time events
 
         private static void RegisterGatesAndEvents(AssetMetaInfoDictionaryMessage manifest)
         {
-            GateDialogView gate = SetAll(MapDialog(manifest, "ViralGateDialog").AddComponent<GateDialogView>());
+            GateDialogView gate = SetAll(DialogPrefab(manifest, "ViralGateDialog").AddComponent<GateDialogView>());
             List<GateDialogPictureView> friends = new List<GateDialogPictureView>();
             for (int i = 0; i < 3; i++)
             {
                 friends.Add(SetAll(Add<GateDialogPictureView>(gate.gameObject, "Friend" + i)));
             }
             Set(gate, "friendsProfileItemsList", friends);
-            Pressed(gate, "FacebookButton", gate.FacebookButtonPressed);
-            Pressed(gate, "GemButton", gate.GemButtonPressed);
-            Pressed(gate, "CloseButton", gate.Hide);
+            OnClick(gate, "FacebookButton", gate.FacebookButtonPressed);
+            OnClick(gate, "GemButton", gate.GemButtonPressed);
+            OnClick(gate, "CloseButton", gate.Hide);
 
-            Dialog completed = MapDialog(manifest, "ViralGateCompleted").GetComponent<Dialog>();
-            Pressed(completed, "OkButton", completed.Hide);
+            Hides(DialogPrefab(manifest, "ViralGateCompleted").GetComponent<Dialog>(), "OkButton");
 
-            AppLimitedTimeEventDialogView intro = SetAll(MapDialog(manifest, "LimitedTimeEventDialog").AddComponent<AppLimitedTimeEventDialogView>());
-            Pressed(intro, "MainButton", intro.OnMainButtonPressed);
-            AppLimitedTimeEventCompletedDialogView done = SetAll(MapDialog(manifest, "LimitedTimeEventCompletedDialog").AddComponent<AppLimitedTimeEventCompletedDialogView>());
-            Pressed(done, "MainButton", done.OnMainButtonPressed);
+            AppLimitedTimeEventDialogView intro = SetAll(DialogPrefab(manifest, "LimitedTimeEventDialog").AddComponent<AppLimitedTimeEventDialogView>());
+            OnClick(intro, "MainButton", intro.OnMainButtonPressed);
+            AppLimitedTimeEventCompletedDialogView done = SetAll(DialogPrefab(manifest, "LimitedTimeEventCompletedDialog").AddComponent<AppLimitedTimeEventCompletedDialogView>());
+            OnClick(done, "MainButton", done.OnMainButtonPressed);
         }
 
         // ---------------------------------------------------------------- notices and rewards
 
         private static void RegisterNoticesAndRewards(AssetMetaInfoDictionaryMessage manifest)
         {
-            DailyBonusNoticeView bonus = SetAll(MapDialog(manifest, "DailyBonusDialog").AddComponent<DailyBonusNoticeView>());
-            Pressed(bonus, "CollectButton", bonus.ButtonPressed);
+            DailyBonusNoticeView bonus = SetAll(DialogPrefab(manifest, "DailyBonusDialog").AddComponent<DailyBonusNoticeView>());
+            OnClick(bonus, "CollectButton", bonus.ButtonPressed);
             SetAll(Blank(manifest, "Prefabs/UI/DailyBonusDayCell", typeof(RectTransform)).AddComponent<DailyBonusDayCellView>());
 
             InteractiveReward reward = Blank(manifest, "Prefabs/UI/InteractiveReward").AddComponent<InteractiveReward>();
@@ -240,55 +255,53 @@ namespace Belsavel.Start
 
         private static void RegisterQuests(AssetMetaInfoDictionaryMessage manifest)
         {
-            CollectionBookContainerView book = Add<CollectionBookContainerView>(MapDialog(manifest, "CollectionBook"), "Collection");
+            CollectionBookContainerView book = Add<CollectionBookContainerView>(DialogPrefab(manifest, "CollectionBook"), "Collection");
             CollectionBookView babies = SetAll(Add<CollectionBookView>(book.gameObject, "_collectionBookView"));
             Set(babies, "_scrollRect", babies.gameObject.AddComponent<ScrollRectStep>());
-            Pressed(babies, "_previousButton", babies.OnLeftArrowTapped);
-            Pressed(babies, "_nextButton", babies.OnRightArrowTapped);
-            Pressed(babies, "_goButton", babies.OnQuestTapped);
+            OnClick(babies, "_previousButton", babies.OnLeftArrowTapped);
+            OnClick(babies, "_nextButton", babies.OnRightArrowTapped);
+            OnClick(babies, "_goButton", babies.OnQuestTapped);
             CollectionAnimalCell babyCell = Blank(manifest, "Prefabs/UI/CollectionAnimalCell", typeof(RectTransform)).AddComponent<CollectionAnimalCell>();
             Set(babyCell, "_animator", Add<Animator>(babyCell.gameObject, "_animator"));
             SetAll(babyCell);
-            Pressed(babyCell, "Button", babyCell.OnTapped);
+            OnClick(babyCell, "Button", babyCell.OnTapped);
             CollectionQuestView quests = SetAll(Add<CollectionQuestView>(book.gameObject, "_collectionQuestView"));
             Set(quests, "_tableView", Table<VerticalTableView>(quests.gameObject));
             Set(book, "_collectionBookView", babies);
             Set(book, "_collectionQuestView", quests);
             SetAll(book);
-            Pressed(book.GetComponentInParent<Dialog>(), "CloseButton", book.GetComponentInParent<Dialog>().Hide);
+            Hides(book, "CloseButton");
 
             foreach (string name in new[] { "QuestsItemView", "QuestRowComplete" })
             {
                 QuestCellView cell = SetAll(Add<QuestCellView>(Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform)), "Quest"));
-                Pressed(cell, "_goButton", cell.GoToQuest);
+                OnClick(cell, "_goButton", cell.GoToQuest);
             }
-            Dialog intro = SetAll(MapDialog(manifest, "QuestIntroDialog").AddComponent<QuestIntroView>()).GetComponent<Dialog>();
-            Pressed(intro, "OkButton", intro.Hide);
-            QuestCompleteView complete = MapDialog(manifest, "QuestCompletedDialog").AddComponent<QuestCompleteView>();
+            Hides(SetAll(DialogPrefab(manifest, "QuestIntroDialog").AddComponent<QuestIntroView>()), "OkButton");
+            QuestCompleteView complete = DialogPrefab(manifest, "QuestCompletedDialog").AddComponent<QuestCompleteView>();
             Set(complete, "_tableView", Table<VerticalTableView>(complete.gameObject));
             SetAll(complete);
-            Pressed(complete, "_shareSheetObject", complete.PressedShareSheetButton);
-            Pressed(complete.GetComponent<Dialog>(), "CloseButton", complete.GetComponent<Dialog>().Hide);
+            OnClick(complete, "_shareSheetObject", complete.PressedShareSheetButton);
+            Hides(complete, "CloseButton");
 
-            NarrativeView narrative = SetAll(MapDialog(manifest, "NarrativeDialog").AddComponent<NarrativeView>());
-            Pressed(narrative, "_shareSheetObject", narrative.PressedShareSheetButton);
-            Pressed(narrative.GetComponent<Dialog>(), "CloseButton", narrative.GetComponent<Dialog>().Hide);
+            NarrativeView narrative = SetAll(DialogPrefab(manifest, "NarrativeDialog").AddComponent<NarrativeView>());
+            OnClick(narrative, "_shareSheetObject", narrative.PressedShareSheetButton);
+            Hides(narrative, "CloseButton");
         }
 
         // ---------------------------------------------------------------- social and settings
 
         private static void RegisterSocialAndSettings(AssetMetaInfoDictionaryMessage manifest)
         {
-            FBLoginView connect = SetAll(MapDialog(manifest, "FBConnectDialog").AddComponent<FBLoginView>());
-            Pressed(connect, "ConnectButton", connect.OnFBLoginPressed);
-            Pressed(connect, "CloseButton", connect.OnClosePressed);
-            Dialog connected = SetAll(MapDialog(manifest, "FBConnectSuccessDialog").AddComponent<FBConnectSuccessView>()).GetComponent<Dialog>();
-            Pressed(connected, "OkButton", connected.Hide);
-            FBConnectFailureView failed = MapDialog(manifest, "FBConnectFailedDialog").AddComponent<FBConnectFailureView>();
-            Pressed(failed, "RetryButton", failed.Retry);
-            Pressed(failed.GetComponent<Dialog>(), "CloseButton", failed.GetComponent<Dialog>().Hide);
+            FBLoginView connect = SetAll(DialogPrefab(manifest, "FBConnectDialog").AddComponent<FBLoginView>());
+            OnClick(connect, "ConnectButton", connect.OnFBLoginPressed);
+            OnClick(connect, "CloseButton", connect.OnClosePressed);
+            Hides(SetAll(DialogPrefab(manifest, "FBConnectSuccessDialog").AddComponent<FBConnectSuccessView>()), "OkButton");
+            FBConnectFailureView failed = DialogPrefab(manifest, "FBConnectFailedDialog").AddComponent<FBConnectFailureView>();
+            OnClick(failed, "RetryButton", failed.Retry);
+            Hides(failed, "CloseButton");
 
-            AppConflictingSocialUserView accounts = MapDialog(manifest, "GameAccountSelectDialog").AddComponent<AppConflictingSocialUserView>();
+            AppConflictingSocialUserView accounts = DialogPrefab(manifest, "GameAccountSelectDialog").AddComponent<AppConflictingSocialUserView>();
             // Each account's row: a group of parts the inspector shows as one field.
             foreach (string account in new[] { "_onDeviceAccountItemView", "_inCloudAccountItemView" })
             {
@@ -301,62 +314,56 @@ namespace Belsavel.Start
                 }
                 field.SetValue(accounts, item);
             }
-            Pressed(accounts, "ConfirmButton", accounts.OnConfirmSelectionPressed);
-            Pressed(accounts, "InfoButton", accounts.OnInfoPressed);
+            OnClick(accounts, "ConfirmButton", accounts.OnConfirmSelectionPressed);
+            OnClick(accounts, "InfoButton", accounts.OnInfoPressed);
 
             Blank(manifest, "Prefabs/UI/ProcessingViewDialog", typeof(RectTransform), typeof(Popup));
 
-            PuzzleInboxView inbox = SetAll(MapDialog(manifest, "InboxDialog").AddComponent<PuzzleInboxView>());
-            Pressed(inbox, "AskForLivesButton", inbox.OnAskForLivesButtonTapped);
-            Pressed(inbox, "SendLivesButton", inbox.OnSendLivesButtonTapped);
-            Pressed(inbox, "_inviteButton", inbox.OnInviteFriendButtonTapped);
-            Pressed(inbox, "_fbConnectRewardView", inbox.OnConnectToFacebookButtonTapped);
-            Pressed(inbox.GetComponent<Dialog>(), "CloseButton", inbox.GetComponent<Dialog>().Hide);
+            PuzzleInboxView inbox = SetAll(DialogPrefab(manifest, "InboxDialog").AddComponent<PuzzleInboxView>());
+            OnClick(inbox, "AskForLivesButton", inbox.OnAskForLivesButtonTapped);
+            OnClick(inbox, "SendLivesButton", inbox.OnSendLivesButtonTapped);
+            OnClick(inbox, "_inviteButton", inbox.OnInviteFriendButtonTapped);
+            OnClick(inbox, "_fbConnectRewardView", inbox.OnConnectToFacebookButtonTapped);
+            Hides(inbox, "CloseButton");
             PuzzleInboxRowView row = SetAll(Blank(manifest, "Prefabs/UI/InboxRow", typeof(RectTransform)).AddComponent<PuzzleInboxRowView>());
-            Pressed(row, "_acceptAndSendButton", row.OnAcceptAndSendButtonTapped);
-            Pressed(row, "_acceptRequestButton", row.OnAcceptRequestButtonTapped);
+            OnClick(row, "_acceptAndSendButton", row.OnAcceptAndSendButtonTapped);
+            OnClick(row, "_acceptRequestButton", row.OnAcceptRequestButtonTapped);
 
-            SettingsView settings = SetAll(MapDialog(manifest, "SettingsDialog").AddComponent<SettingsView>());
-            Pressed(settings, "_fbConnectButton", settings.FacebookConnectButtonPressed);
-            Pressed(settings, "_fbDisconnectButton", settings.FacebookDisconnectButtonPressed);
-            Pressed(settings, "_googlePlayButton", settings.SocialPlatformButtonPressed);
-            Pressed(settings, "_googlePlayLogoutButton", settings.SocialPlatformLogoutButtonPressed);
-            Pressed(settings, "HelpButton", settings.HelpFaqPressed);
-            Pressed(settings.GetComponent<Dialog>(), "CloseButton", settings.GetComponent<Dialog>().Hide);
+            SettingsView settings = SetAll(DialogPrefab(manifest, "SettingsDialog").AddComponent<SettingsView>());
+            OnClick(settings, "_fbConnectButton", settings.FacebookConnectButtonPressed);
+            OnClick(settings, "_fbDisconnectButton", settings.FacebookDisconnectButtonPressed);
+            OnClick(settings, "_googlePlayButton", settings.SocialPlatformButtonPressed);
+            OnClick(settings, "_googlePlayLogoutButton", settings.SocialPlatformLogoutButtonPressed);
+            OnClick(settings, "HelpButton", settings.HelpFaqPressed);
+            Hides(settings, "CloseButton");
 
-            PromotionAdMenuView menu = MapDialog(manifest, "S8NetworkDialog").AddComponent<PromotionAdMenuView>();
+            PromotionAdMenuView menu = DialogPrefab(manifest, "S8NetworkDialog").AddComponent<PromotionAdMenuView>();
             Set(menu, "_tableView", Table<VerticalTableView>(menu.gameObject));
-            Pressed(menu.GetComponent<Dialog>(), "CloseButton", menu.GetComponent<Dialog>().Hide);
+            Hides(menu, "CloseButton");
             PromotionAdMenuRowView app = SetAll(Blank(manifest, "Prefabs/UI/S8NetworkRowView", typeof(RectTransform)).AddComponent<PromotionAdMenuRowView>());
-            Pressed(app, "_installButton", app.OnInstallButtonTapped);
+            OnClick(app, "_installButton", app.OnInstallButtonTapped);
 
-            FullScreenPromotionAdsView ad = SetAll(MapDialog(manifest, "FullScreenAdDialog").AddComponent<FullScreenPromotionAdsView>());
+            FullScreenPromotionAdsView ad = SetAll(DialogPrefab(manifest, "FullScreenAdDialog").AddComponent<FullScreenPromotionAdsView>());
             Button close = ad.transform.Find("_closeButton").GetComponent<Button>();
             close.image = close.gameObject.AddComponent<Image>();
-            Pressed(ad, "_goToAdButton", ad.GoToApp);
-            Pressed(ad.GetComponent<Dialog>(), "_closeButton", ad.GetComponent<Dialog>().Hide);
+            OnClick(ad, "_goToAdButton", ad.GoToApp);
+            Hides(ad, "_closeButton");
         }
 
         // ---------------------------------------------------------------- helpers
 
-        // A dialog prefab of the main view manager.
-        private static GameObject MapDialog(AssetMetaInfoDictionaryMessage manifest, string name)
+        // A button of a dialog that closes it (the dialog's part of that name, else a new child), with the project's close
+        // behaviour.
+        private static void Hides(Component view, string button)
         {
-            return Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform), typeof(Dialog));
-        }
-
-        // A button of the prefab calling a method of its view when clicked, as the prefab file keeps its onClick target: the
-        // view's child of that name (its serialized part, made by SetAll), else a new child.
-        private static void Pressed(Component view, string button, UnityAction target)
-        {
-            Transform part = view.transform.Find(button);
-            GameObject pressed = part != null ? part.gameObject : Child(view.gameObject, button);
-            Button onClick = pressed.GetComponent<Button>();
-            if (onClick == null)
+            GameObject dialog = view.GetComponentInParent<Dialog>().gameObject;
+            Transform part = dialog.transform.Find(button);
+            GameObject pressed = part != null ? part.gameObject : Child(dialog, button);
+            pressed.AddComponent<CloseDialogBehaviour>();
+            if (part == null)
             {
-                onClick = pressed.AddComponent<Button>();
+                Add<Text>(pressed, "Text");
             }
-            UnityEventTools.AddPersistentListener(onClick.onClick, target);
         }
 
         // A scrolling table of a view, with its content.

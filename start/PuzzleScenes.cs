@@ -208,14 +208,15 @@ namespace Belsavel.Start
             return Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform), typeof(Dialog));
         }
 
-        // A button of the prefab (the view's field of that name, else a new child) calling the view's method when clicked,
-        // as the prefab file keeps its onClick target.
+        // A button of the prefab (the view's part of that name, a button where it is an object, else a new child) calling
+        // the view's method when clicked, as the prefab file keeps its onClick target.
         private static void OnClick(MonoBehaviour view, string button, UnityAction target)
         {
-            System.Reflection.FieldInfo field = view.GetType().GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            Button pressed = field != null ? (Button)field.GetValue(view) : Add<Button>(view.gameObject, button);
-            if (field == null)
+            Transform part = view.transform.Find(button);
+            Button pressed = part != null ? part.GetComponent<Button>() : null;
+            if (pressed == null)
             {
+                pressed = part != null ? part.gameObject.AddComponent<Button>() : Add<Button>(view.gameObject, button);
                 Add<Text>(pressed.gameObject, "Text");
             }
             UnityEventTools.AddPersistentListener(pressed.onClick, target);

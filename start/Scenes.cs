@@ -50,7 +50,11 @@ namespace Belsavel.Start
             SceneManager.BuildScenes.Clear();
             SceneManager.BuildScenes.AddRange(new[] { Login, Game, ConnectionError, Editor, EditorGame });
             SceneManager.SceneBuilder = Build;
-            RegisterInitializationManagers();
+            // The build's assets are made once: a later start in the same process finds them in place.
+            if (Resources.Load<TextAsset>("Manifest/resourceManifest_pb") == null)
+            {
+                RegisterInitializationManagers();
+            }
         }
 
         /// <summary>
@@ -208,6 +212,8 @@ namespace Belsavel.Start
             // The map's scrolling table: its content holds the world's cell (the world prefab, loaded by name).
             GameObject table = Child(worldMap, "WorldMapTable");
             map.worldMapTableTransform = table.AddComponent<RectTransform>();
+            // It fills the screen (the map scrolls the world's page within it).
+            map.worldMapTableTransform.sizeDelta = new Vector2(Screen.width, Screen.height);
             ScrollRect scroll = table.AddComponent<ScrollRect>();
             scroll.content = Child(table, "Content").AddComponent<RectTransform>();
             Set(map, "_tableView", table.AddComponent<HorizontalTableView>());

@@ -1,4 +1,4 @@
-// G17 (settings), G18 (cross-promotion), G19 (screenshot share).
+// G17 (settings), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
 using Belsavel.Ads;
 using Belsavel.Ads.UI;
 using Belsavel.Audio;
@@ -18,12 +18,6 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G17_SettingsChangeTheUsersOptionsAndTellTheServer()
         {
-            User.userInfo.settings = new UserSettingsMessage
-            {
-                soundSettings = new SoundSettingsMessage { isEffectsSoundEnabled = true, isMusicSoundEnabled = true },
-                notificationSettings = new NotificationSettingsMessage { isAllLocalNotificationEnabled = true }
-            };
-            User.puzzleUserInfo.isHintsEnabled = true;
             var settings = new SettingsViewController();
 
             settings.SetSoundEffects(false);
@@ -50,8 +44,6 @@ namespace Belsavel.Tests.Meta
             System.IO.File.WriteAllBytes(System.IO.Path.Combine(images, "bg_640x960.png"), new byte[] { 1 });
             System.IO.File.WriteAllBytes(System.IO.Path.Combine(images, "close_640x960.png"), new byte[] { 1 });
             Singleton<DownloadManager>.Instance.BaseUrl = images;
-            GameObject dialog = PoolDialog("FullScreenAdDialog", typeof(FullScreenPromotionAdsView));
-            dialog.transform.Find("_closeButton").GetComponent<UnityEngine.UI.Button>().image = dialog.transform.Find("_closeButton").gameObject.AddComponent<UnityEngine.UI.Image>();
             var message = new PromotionAdDialogItemMessage
             {
                 width = 640, height = 960, backgroundImageUrl = "bg_640x960.png", closeButtonImageUrl = "close_640x960.png",
@@ -61,22 +53,9 @@ namespace Belsavel.Tests.Meta
             Application.OpenedUrls.Clear();
 
             presenter.ShowAdDialog();
-            Shown("FullScreenAdDialog").GetComponent<FullScreenPromotionAdsView>().GoToApp();
+            Tap(Shown("FullScreenAdDialog"), "_goToAdButton");
 
             Assert.Equal("market://details?id=com.other.game", Assert.Single(Application.OpenedUrls));
-        }
-
-        [Fact]
-        public void G19_ScreenshotSharingIsNotOfferedOnThisPlatform()
-        {
-            GiveLevels(2);
-            Beat(1, 3);
-            FeedUser();
-            ShareSheetHelper.Instance.Initialize(new AppShareSheetHelperDelegate());
-            Assert.False(ShareSheetHelper.Instance.IsAvailable(2));
-            GameObject narrative = PoolDialog("NarrativeDialog", typeof(NarrativeView));
-            narrative.SetActive(true);
-            Assert.False(narrative.transform.Find("_shareSheetObject").gameObject.activeSelf);
         }
     }
 }

@@ -1,4 +1,5 @@
-// G7: energy comes back over time, counts down to the next unit, and infinite energy lasts its time.
+// G7: energy comes back over time (the server's recovery time), counts down to the next unit, and infinite energy lasts
+// its time.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Energy;
@@ -12,16 +13,17 @@ namespace Belsavel.Tests.Meta
         public void G7_EnergyRegeneratesUpToItsMaximum()
         {
             EnergyManager energy = EnergyManager.Instance;
+            int recovery = Constants.energyRecoveryTime;
             energy.AddToEnergy(-3, false);
             Assert.Equal(2, energy.Energy());
-            Assert.InRange(energy.TimeUntilNextEnergy(), 599, 600);
-            Assert.InRange(energy.TimeUntilFullEnergy(), 1799, 1800);
+            Assert.InRange(energy.TimeUntilNextEnergy(), recovery - 1, recovery);
+            Assert.InRange(energy.TimeUntilFullEnergy(), 3 * recovery - 1, 3 * recovery);
 
-            TimeUtils.timeSkew = 1250;
+            TimeUtils.timeSkew = 2 * recovery + 50;
             Assert.Equal(4, energy.Energy());
-            Assert.InRange(energy.TimeUntilNextEnergy(), 549, 550);
+            Assert.InRange(energy.TimeUntilNextEnergy(), recovery - 51, recovery - 50);
 
-            TimeUtils.timeSkew = 5000;
+            TimeUtils.timeSkew = 4 * recovery;
             Assert.Equal(5, energy.Energy());
             Assert.Equal(0, energy.TimeUntilFullEnergy());
         }

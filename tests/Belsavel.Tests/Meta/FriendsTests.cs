@@ -1,5 +1,5 @@
-// G16: invite friends, send and collect lives, accept friends' requests, the friends' leaderboard;
-// the Facebook SDK stand-in holds the player's session, this device linked it in an earlier run.
+// G16: invite friends, send and collect lives, accept friends' requests, the friends' leaderboard of the level start
+// dialog; the player connected Facebook (the Facebook SDK stand-in's user) from the map.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +9,7 @@ using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Game;
+using Belsavel.Game.UI;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Items;
 using Belsavel.Levels;
@@ -26,19 +27,11 @@ namespace Belsavel.Tests.Meta
 
         public FriendsTests()
         {
-            GiveLevels(3);
-            Beat(1, 3);
-            Beat(2, 2);
-            FeedUser();
-            var linked = new StringToStringDictionaryMessage();
-            linked.data["facebook"] = "fb-me";
-            PlayerPrefs.SetString("SocialSignOn.socialIds", Convert.ToBase64String(linked.Serialize()));
-            SocialSignOnManager.Instance.Initialize();
+            // The player's Facebook account, linked from the map's button.
             SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "fb-me", Username = "Ada" };
-            SoomlaProfile.Login(Provider.FACEBOOK, "");
-            FacebookHelper.Instance.enabled = true;
-            PlayerLoop.RunFrame();
-            FBGiftingModel.Instance.changeEventFactory = new AppFBGiftingModelChangeEventFactory();
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "FacebookButton");
+            Tap(Shown("FBConnectSuccessDialog"), "OkButton");
+            Gone("FBConnectSuccessDialog");
             var friends = new FacebookFriendPlayingGameDictionaryMessage();
             friends.data["f1"] = new FacebookFriendPlayingGameMessage { fbuid = "f1", fbName = "Cy" };
             Feed(FacebookFriendsPlayingGame.Instance, friends);
@@ -73,8 +66,7 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G16_ALifeAFriendSentIsCollectedAndSentBackAndAFriendsRequestAccepted()
         {
-            User.userInfo.energy = 3;
-            FeedUser();
+            Belsavel.Energy.EnergyManager.Instance.AddToEnergy(-2, false);
             Feed(News.Instance, new NewsMessage
             {
                 gifts = new List<GiftMessage> { new GiftMessage { giftId = "g1", senderFbuid = "f1", itemId = LifeItem, itemQuantity = 1, receivedTime = (int)TimeUtils.Now } },
@@ -95,27 +87,25 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G16_TheLeaderboardRanksTheFriendsScoresWithThePlayersAndFillsUpToFive()
+        public void G16_TheLevelStartDialogsLeaderboardRanksTheFriendsScoresWithThePlayersAndFillsUpToFive()
         {
+            Win(2);
             var scores = new StringToIntDictionaryMessage();
             scores.data["f1"] = 500;
-            scores.data["stranger"] = 900;
+            scores.data["stranger"] = 1200;
             var leaderboard = new LevelsLeaderboardMessage { progress = new LevelsLeaderboardLevelMapMessage() };
             leaderboard.progress.data[2] = new LevelsLeaderboardLevelMessage { scores = scores };
             Feed(LevelsLeaderboard.Instance, (ILevelsLeaderboardMessage)leaderboard);
-            AppLevelDataDictionary.Instance[2].appLevel.targetScores = new List<int> { 100, 200, 300 };
-            Constants.fakeLeaderboardNames = new List<string> { "Dot", "Eve", "Fay", "Gus" };
-            Constants.fakeLeaderboardMultipliers = new List<float> { 0.5f, 0.8f, 1.2f };
-            var view = new GameObject("Leaderboard").AddComponent<LevelsLeaderboardView>();
 
-            AppFacebookManager.Instance.SetupLeaderboard(view, 2);
+            TapNode(2);
+            LevelsLeaderboardView view = Shown("LevelStartDialog").GetComponent<LevelStartView>().leaderboardView;
 
             var board = (LevelsLeaderboardController)typeof(LevelsLeaderboardView).GetField("_controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
             List<KeyValuePair<string, int>> rows = Enumerable.Range(0, board.GetElementsCount()).Select(board.GetElementData).ToList();
             Assert.Equal(5, rows.Count);
             Assert.Equal(rows.OrderByDescending(row => row.Value).Select(row => row.Value), rows.Select(row => row.Value));
             Assert.Contains(new KeyValuePair<string, int>("f1", 500), rows);
-            Assert.Contains(rows, row => row.Value == 200);
+            Assert.Contains(rows, row => row.Value == 900);
             Assert.DoesNotContain(rows, row => row.Key == "stranger");
         }
     }

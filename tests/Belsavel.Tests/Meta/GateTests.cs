@@ -1,10 +1,9 @@
-// G8: pass a gate with gems, friends' help or waiting.
+// G8: pass a gate with gems (from the gate's node on the map), friends' help or waiting: the server's gate before level 3,
+// reached once level 2 is won.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
-using Belsavel.Game;
-using Belsavel.Game.Gate;
 using Belsavel.Gate;
-using UnityEngine;
+using Belsavel.Tests.Start;
 using Xunit;
 
 namespace Belsavel.Tests.Meta
@@ -15,41 +14,28 @@ namespace Belsavel.Tests.Meta
 
         public GateTests()
         {
-            GiveLevels(4);
-            Beat(1, 3);
-            Beat(2, 2);
-            GateManager.Instance.SetupWithDelegate(new AppGateDelegate());
-            AppGateDictionary gates = new GameObject("AppGateList").AddComponent<AppGateDictionary>();
-            var gateList = new AppGateListMessage
-            {
-                values = new[] { new AppGateMessage { goldPerFriend = 4f, gateMessage = new GateMessage { sourceId = 3, requiredGems = 10, requiredFriends = 3, maturityTime = 3600 } } }
-            };
-            Feed(gates, gateList);
+            Win(2);
             _gate = GateManager.Instance.NextLockedGate();
         }
 
         [Fact]
-        public void G8_AReachedGatePassesForGemsAndIsQueued()
+        public void G8_TheGatesNodeOpensItsDialogWhoseGemButtonPassesTheGateAndQueuesThePass()
         {
             Assert.Equal(3, _gate.sourceId);
             Assert.True(GateManager.Instance.IsLockedByGate(3));
-            Assert.True(GateManager.Instance.CanReachCurrentGate());
-            User.userInfo.favorAmount = 25;
-            IGate passed = null;
-            GateManager.GatePassedCallback onPassed = (gate, cost) => passed = gate;
-            GateManager.OnGatePassed += onPassed;
+            int gems = UserInfo.Instance.FavorAmount;
+            int cost = GateManager.Instance.FavorCostToPassGate(_gate);
 
-            GateManager.Instance.SetupGateTimerIfNecessary();
-            Assert.False(GateManager.Instance.PassCurrentGate(false));
-            bool paid = GateManager.Instance.PassCurrentGate(true);
-            GateManager.OnGatePassed -= onPassed;
+            TapNode(3);
+            Tap(Shown("ViralGateDialog"), "GemButton");
 
-            Assert.True(paid);
-            Assert.Same(_gate, passed);
-            Assert.Equal(15, UserInfo.Instance.FavorAmount);
-            Assert.Single(Queued<ReachGateChangeEventMessage>());
-            PassGateChangeEventMessage pass = Assert.Single(Queued<PassGateChangeEventMessage>());
-            Assert.Equal(10, pass.favorCost);
+            Tap(Shown("ViralGateCompleted"), "OkButton");
+            Gone("ViralGateDialog");
+
+            // The map's chain opens the gate's level once the gate's dialog has closed.
+            Assert.True(GameRun.RunUntil(() => GateManager.Instance.HasPassedGate(_gate) && MapIdle()), "the gate did not open");
+            Assert.Equal(gems - cost, UserInfo.Instance.FavorAmount);
+            Assert.Equal(cost, Assert.Single(Queued<PassGateChangeEventMessage>()).favorCost);
         }
 
         [Fact]
@@ -58,7 +44,7 @@ namespace Belsavel.Tests.Meta
             GateManager.Instance.AddFriend("friend1", 3);
             GateManager.Instance.AddFriend("friend1", 3);
             GateManager.Instance.AddFriend("friend2", 3);
-            Assert.Equal(4, GateManager.Instance.FavorCostToPassGate(_gate));
+            Assert.Equal(5, GateManager.Instance.FavorCostToPassGate(_gate));
             Assert.False(GateManager.Instance.CanPassGate(_gate));
 
             GateManager.Instance.AddFriend("friend3", 3);
@@ -82,9 +68,10 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void ShortOfGemsTheGateStaysLockedAndNothingIsQueued()
         {
-            User.userInfo.favorAmount = 9;
+            User.userInfo.favorAmount = GateManager.Instance.FavorCostToPassGate(_gate) - 1;
+            FeedUser();
             Assert.False(GateManager.Instance.PassCurrentGate(true));
-            Assert.Equal(9, UserInfo.Instance.FavorAmount);
+            Assert.Equal(User.userInfo.favorAmount, UserInfo.Instance.FavorAmount);
             Assert.Empty(Queued<PassGateChangeEventMessage>());
         }
     }

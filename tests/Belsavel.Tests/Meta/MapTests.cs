@@ -1,12 +1,12 @@
-// G1 (pick a level on the map), G2 (back on the map after a win), G14 (narratives after and before levels),
-// G3 (travel between worlds).
-using System.Collections.Generic;
-using System.Linq;
+// G1 (pick a level on the world map), G6 (an energy refill bought with gems), G3 (travel between worlds), from the start:
+// a player who has won level 1 starts again on the map of the server's worlds. G2, G14 and G19: back on the map after a
+// win, its chain with the narratives (no sharing offered).
 using Belsavel.Core;
+using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.UI;
-using Belsavel.Items;
 using Belsavel.UI;
+using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
 
@@ -14,111 +14,107 @@ namespace Belsavel.Tests.Meta
 {
     public class MapTests : MetaWorld
     {
-        public MapTests()
+        private static bool InLevel(int levelId)
         {
-            GiveLevels(4);
-            Beat(1, 3);
-            Beat(2, 0);
-            FeedUser();
+            AppPuzzleGame game = AppGameController.IsInstantiated() ? AppGameController.Instance.PuzzleGame : null;
+            return ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourGame.stateName) && game != null && game.levelData != null
+                && game.levelData.levelData.levelId == levelId;
         }
 
         [Fact]
-        public void G1_ALockedLevelIsRefusedAndAnUnlockedOneStartsOnlyWithEnergy()
+        public void G1_ALockedNodeIsRefusedAndTheNextLevelsNodeOpensItsStartDialogWhosePlayStartsIt()
         {
-            WorldMapController map = Map();
-            PoolDialog("LevelLockedDialog", typeof(MessageView));
-            GameObject startDialog = Pool("LevelStartDialog", 1, typeof(ReusableDialog), typeof(LevelStartView));
-            startDialog.GetComponent<LevelStartView>().leaderboardView = null;
-            startDialog.transform.Find("_levelIconImage").GetComponent<UnityEngine.UI.Image>().sprite = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
-            Set(PoolDialog("OutOfEnergyDialog", typeof(EnergyStoreView)).GetComponent<EnergyStoreView>(), "_lives", new List<UnityEngine.UI.Toggle>());
-            var items = new ItemDictionaryMessage();
-            items.data[7] = new AppItemMessage { baseItem = new ItemMessage { itemId = 7 }, favorCost = 12 };
-            Feed(AppItemList.Instance, items);
-            Constants.energyRefillItemId = 7;
+            Assert.Equal(1, Map.CurrentWorldId);
+            TapNode(3);
+            Tap(Shown("LevelLockedDialog"), "OkButton");
+            Gone("LevelLockedDialog");
 
-            map.OnLevelNodeTapped(3);
-            Shown("LevelLockedDialog").GetComponent<Dialog>().Hide();
-            map.OnLevelNodeTapped(2);
-            LevelStartView start = Shown("LevelStartDialog").GetComponent<LevelStartView>();
-            User.userInfo.energy = 0;
-            start.LevelStartButtonPressed();
+            TapNode(2);
+            Tap(Shown("LevelStartDialog"), "playButton");
 
-            Assert.NotNull(Shown("OutOfEnergyDialog"));
-            Assert.NotNull(Canvas.GetChildInstance("LevelStartDialog"));
-            EnergyManager().StartInfiniteEnergy(600);
-            Assert.True(new LevelStartViewController { levelDataMessage = AppLevelDataDictionary.Instance[2] }.CanPlayLevel());
+            Assert.True(GameRun.RunUntil(() => InLevel(2)), "level 2 did not start");
+            Assert.Equal(4, EnergyManager.Instance.Energy());
         }
 
-        private static Belsavel.Energy.EnergyManager EnergyManager()
+        [Fact]
+        public void G6_WithoutEnergyPlayOffersARefillForGemsWhichStartsTheLevel()
         {
-            return Belsavel.Energy.EnergyManager.Instance;
+            EnergyManager.Instance.AddToEnergy(-EnergyManager.Instance.Energy(), false);
+            int gems = UserInfo.Instance.FavorAmount;
+            TapNode(2);
+            Tap(Shown("LevelStartDialog"), "playButton");
+            GameObject store = Shown("OutOfEnergyDialog");
+            Assert.False(InLevel(2));
+
+            Tap(store, "RefillButton");
+
+            Assert.True(GameRun.RunUntil(() => InLevel(2)), "level 2 did not start");
+            Assert.Equal(gems - AppItemList.Instance[Constants.energyRefillItemId].favorCost, UserInfo.Instance.FavorAmount);
+            Assert.Single(Queued<Belsavel.Game.ChangeEvents.AppBuyItemChangeEventMessage>());
         }
 
-        // The map's chain after a new win on level 2 (3 stars), with these narratives: the narrative dialog it shows.
-        private GameObject NarrativeShownAfterANewWinOnLevelTwo(NarrativesMessage narratives, out WorldMapController map)
+        [Fact]
+        public void G3_OnceTheSecondWorldIsOpenAndDownloadedItsBoatTakesThePlayerThere()
         {
+            Win(2);
+            Win(3);
+            Assert.True(GameRun.RunUntil(() => Worlds.Instance.IsWorldUnlockedAndDownloaded(2)), "world 2 is not open");
+
+            Tap(Map.GetComponentInChildren<MapTransitionNode>().gameObject, "Button");
+
+            Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == 2 && MapIdle()), "world 2 was not shown");
+            Assert.Equal(new[] { 4, 5, 6 }, System.Array.ConvertAll(Map.GetComponentsInChildren<WorldMapNode>(), node => node.levelId));
+        }
+    }
+
+    public class MapChainTests : MetaWorld
+    {
+        public MapChainTests() : base(false)
+        {
+        }
+
+        // Level 1 won in the game's first start: its win dialog's next goes back to the map, on to level 2.
+        private static void NextFromLevelOne()
+        {
+            ApplicationController.Instance.TransitionToMap(1, 2, true, false, true);
+        }
+
+        private static string Text(GameObject narrative)
+        {
+            return narrative.transform.Find("_text").GetComponent<FontController>().text;
+        }
+
+        [Fact]
+        public void G2_G19_BackOnTheMapTheNarrativeAfterTheWonLevelShowsWithoutSharingThenTheChainOpensTheNextLevel()
+        {
+            NextFromLevelOne();
+            GameObject narrative = Shown("NarrativeDialog");
+            Assert.Equal(WorldMapState.WorldMapStateShowNarrativeAfterLevel, Map.stateController.CurrentState);
+            Assert.Equal(((NarrativesMessage)Run.Server.Data.System["Narratives"]).data[1].afterLevel.text, Text(narrative));
+            Assert.False(narrative.transform.Find("_shareSheetObject").gameObject.activeSelf);
+
+            Tap(narrative, "CloseButton");
+
+            GameObject start = Shown("LevelStartDialog");
+            Assert.EndsWith(" 2", start.transform.Find("_headerText").GetComponent<FontController>().text);
+            Assert.Equal(WorldMapState.WorldMapStateNone, Map.stateController.CurrentState);
+            Assert.True(Map.Interactable);
+        }
+
+        [Fact]
+        public void G14_TheNarrativeBeforeTheOpenedLevelFollowsTheOneAfterTheWonLevel()
+        {
+            NarrativesMessage narratives = Narratives.Instance.Data;
+            narratives.data[2] = new MetaNarrativeLevelMessage { beforeLevel = new MetaNarrativeMessage { id = 2, levelId = 2, text = "Next up" } };
             Feed(Narratives.Instance, narratives);
-            PoolDialog("NarrativeDialog", typeof(NarrativeView));
-            map = Map();
-            Beat(2, 2);
+            NextFromLevelOne();
+            Tap(Shown("NarrativeDialog"), "CloseButton");
+            Gone("NarrativeDialog");
 
-            map.CompleteLevel(2, true, 3, false, false);
-            map.StartStateMachine();
-            return Shown("NarrativeDialog");
-        }
+            GameObject before = Shown("NarrativeDialog");
 
-        [Fact]
-        public void G2_AfterANewWinTheMapShowsTheNarrativeThenRunsItsChainBackToIdle()
-        {
-            var narratives = new NarrativesMessage();
-            narratives.data[2] = new MetaNarrativeLevelMessage { afterLevel = new MetaNarrativeMessage { id = 1, levelId = 2, text = "Well done" } };
-            WorldMapController map;
-            GameObject narrative = NarrativeShownAfterANewWinOnLevelTwo(narratives, out map);
-            Assert.Equal(WorldMapState.WorldMapStateShowNarrativeAfterLevel, map.stateController.CurrentState);
-            Assert.Equal("Well done", narrative.GetComponent<NarrativeView>().GetComponentInChildren<FontController>().text);
-
-            narrative.GetComponent<Dialog>().Hide();
-            PlayerLoop.RunUntil(() => map.stateController.CurrentState == WorldMapState.WorldMapStateNone, 600);
-            Assert.Equal(WorldMapState.WorldMapStateNone, map.stateController.CurrentState);
-            Assert.True(map.Interactable);
-        }
-
-        [Fact]
-        public void G14_OnTheWayBackAfterAWinTheNarrativeBeforeTheUnlockedLevelShows()
-        {
-            var narratives = new NarrativesMessage();
-            narratives.data[3] = new MetaNarrativeLevelMessage { beforeLevel = new MetaNarrativeMessage { id = 2, levelId = 3, text = "Next up" } };
-            WorldMapController map;
-            GameObject narrative = NarrativeShownAfterANewWinOnLevelTwo(narratives, out map);
-
-            Assert.Equal(WorldMapState.WorldMapStateShowNarrativeBeforeLevel, map.stateController.CurrentState);
-            Assert.Equal("Next up", narrative.GetComponent<NarrativeView>().GetComponentInChildren<FontController>().text);
-        }
-
-        [Fact]
-        public void G3_TravellingToAWorldWhosePackageIsMissingLoadsItsMapAndOffersTheDownload()
-        {
-            var worlds = new WorldsMessage();
-            worlds.data[1] = new MetaWorldMessage { id = 1, worldName = "World 1", levels = new[] { 1, 2 } };
-            worlds.data[2] = new MetaWorldMessage { id = 2, worldName = "World 2", levels = new[] { 3, 4 } };
-            Feed(Worlds.Instance, worlds);
-            Feed(ContentPackages.Instance, new ContentPackagesMessage { packages = new List<PackageMessage> { new PackageMessage { name = "world_02", bundles = new List<string> { "world_02_art" } } } });
-            PackageManager.Instance.RegisterPackageReporter(new AppPackageReporter());
-            PoolWorldPage("worldmap_01", 1, 2);
-            PoolWorldPage("worldmap_02", 3, 4);
-            Pool("LoadingFullScreenDialog", 1, typeof(Popup));
-            Pool("WorldMapLevelNodeRecipe", 4, typeof(LevelNodeView));
-            Pool("WorldMapPlayerMe", 2, typeof(Belsavel.Levels.LevelsLeaderboardMapItemView));
-            PoolDialog("MissingPackageDialog", typeof(MissingPackageView));
-            WorldMapController map = Map();
-            map.LoadLevel(2);
-            Assert.Equal(1, map.CurrentWorldId);
-
-            map.GoToWorld(2);
-
-            Assert.NotNull(Shown("MissingPackageDialog"));
-            Assert.Equal(2, map.CurrentWorldId);
-            Assert.Equal(new[] { 3, 4 }, map.GetComponentsInChildren<WorldMapNode>().Select(node => node.levelId));
+            Assert.Equal(WorldMapState.WorldMapStateShowNarrativeBeforeLevel, Map.stateController.CurrentState);
+            Assert.Equal("Next up", Text(before));
         }
     }
 }

@@ -1,102 +1,119 @@
-// The meta game's tests share this scene: the game context and its change-event queue, a main canvas whose
-// dialogs wait in the object pool, and the models filled from messages as the server sends them.
+// The meta game's tests start the game as the start program does (start/'s scenes and prefabs, the game-server stand-in):
+// a player who has won level 1 starts again and the world map loads. A test then gives the models it needs as the server
+// sends them, and taps the buttons the prefabs hold.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Belsavel.Core;
-using Belsavel.Core.AppConstants;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Energy;
 using Belsavel.Game;
+using Belsavel.Game.ChangeEvents;
 using Belsavel.Game.UI;
-using Belsavel.Levels;
 using Belsavel.Puzzle;
+using Belsavel.Tests.Start;
 using Belsavel.UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Xunit;
 
 namespace Belsavel.Tests.Meta
 {
     public class MetaWorld : IDisposable
     {
-        public readonly ChangeEventController ChangeEvents;
-        public readonly ViewManager Canvas;
-        public readonly AppUserInfoMessage User;
-        public readonly AppConstantsMessage Constants = new AppConstantsMessage();
+        public readonly GameRun Run = new GameRun();
 
-        public MetaWorld()
+        public MetaWorld() : this(true)
         {
-            PlayerLoop.Reset();
-            TimeUtils.timeSkew = 0;
-            ResetGates();
-            ProtobufInit.Initialize();
-            // Calls to the game server go to this machine, where nothing answers unless a test serves them.
-            Belsavel.Core.Initialization.AppConfig.Instance.CustomConnectUrl = "http://127.0.0.1:9";
-            GameObject context = new GameObject("GameContextController");
-            context.SetActive(false);
-            GameContextController gameContext = context.AddComponent<GameContextController>();
-            gameContext.Init();
-            ChangeEvents = context.AddComponent<ChangeEventController>();
-            ChangeEvents.gameContext = gameContext;
-            ChangeEvents.disableCECache = true;
-            ChangeEvents.offlineCacheUpdateMode = ChangeEventController.OfflineCacheUpdateMode.NeverUpdate;
-            context.SetActive(true);
-
-            Canvas = BuildCanvas();
-
-            User = new AppUserInfoMessage
-            {
-                userInfo = new UserInfoMessage { level = 1, maxEnergy = 5, energy = 5, energyLastCheckpoint = (int)TimeUtils.Now },
-                puzzleUserInfo = new PuzzleUserInfoMessage { levelProgress = new LevelProgressDictionaryMessage() }
-            };
-            Constants.sharedConstants = new SharedConstantsMessage();
-            Constants.energyRecoveryTime = 600;
-            Constants.energyIncrement = 1;
-            Feed(AppConstants.Instance, Constants);
-            Feed(SharedConstants.Instance, (ISharedConstants)Constants);
-            FeedUser();
-            PlayerLoop.RunFrame();
         }
 
         /// <summary>
-        /// The main canvas, its snapshotter and the main camera, as the game scene holds them.
+        /// The game's first start, level 1 won; then, when asked, the second start.
         /// </summary>
-        public static ViewManager BuildCanvas()
+        protected MetaWorld(bool startAgain)
         {
-            ViewManager canvas = new GameObject(ViewManagerRegistry.MainViewManagerName, typeof(RectTransform), typeof(Canvas)).AddComponent<ViewManager>();
-            GameObject camera = new GameObject("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            GameObject snapshotter = Child(canvas.gameObject, "Snapshotter");
-            snapshotter.SetActive(false);
-            Set(snapshotter.AddComponent<Snapshotter>(), "_excludedCameras", new Camera[0]);
-            snapshotter.SetActive(true);
-            ViewPresentationManager.Instance.Initialize();
-            var underlay = new GameObject("Dialog Underlay", typeof(RectTransform));
-            underlay.AddComponent<DialogUnderlay>();
-            ObjectPool.Instance.AddObject(underlay, "Dialog Underlay", 5);
-            return canvas;
+            TimeUtils.timeSkew = 0;
+            // The first start: a new player plays level 1 and wins it.
+            Run.Boot();
+            Assert.True(GameRun.RunUntil(() => ApplicationController.IsInstantiated() && ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourGame.stateName)));
+            Win(1);
+            if (startAgain)
+            {
+                StartAgain();
+            }
         }
 
-        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+        /// <summary>
+        /// The game started again: the world map, idle once its chain has run. What the game queues then stays queued
+        /// while a test reads it (as during a level).
+        /// </summary>
+        public void StartAgain()
+        {
+            Run.Boot();
+            Assert.True(GameRun.RunUntil(MapIdle), "the world map did not load");
+            ChangeEventController.Instance.cantSendOnTimer = true;
+        }
 
         public virtual void Dispose()
         {
-            _subscriptions.ForEach(subscription => subscription.Dispose());
-            ResetGates();
-            PlayerLoop.Reset();
+            Run.Dispose();
             TimeUtils.timeSkew = 0;
+            // No gates are left for the tests that come next.
+            Belsavel.Gate.GateDictionaryFactory.SetGateDictionary(null);
+            Belsavel.Gate.GateManager.Instance.DirtyCachedGateSourceId();
         }
 
         /// <summary>
-        /// No gates until a test gives them; a game run before may have left its gate list.
+        /// The level won as the game keeps it (FinishLevel: the level's progress and the levels it opens, cached on the
+        /// device) and reports it (the FinishLevel change event, sent and applied by the server).
         /// </summary>
-        private static void ResetGates()
+        public void Win(int levelId, int stars = 2)
         {
-            Belsavel.Gate.GateDictionaryFactory.SetGateDictionary(null);
-            Belsavel.Gate.GateManager.Instance.DirtyCachedGateSourceId();
+            PuzzleLevelProgressDictionary.Instance.UpdateLevelProgressForLevel(levelId, 900, stars);
+            PuzzleLevelProgressDictionary.Instance.UnlockLevels(PuzzleLevelDataDictionary.Instance);
+            FinishLevelChangeEventMessage won = new FinishLevelChangeEventMessage { levelNumber = levelId, stars = stars, score = 900 };
+            ChangeEventController.Instance.AddChangeEvent(won);
+            ChangeEventController.Instance.FlushChangeEvents();
+            Assert.True(GameRun.RunUntil(() => Run.Player(1).changeEventVersion == won.ChangeEventMessage.version
+                && ChangeEventController.Instance.PendingChangeEvents.IsEmpty && ChangeEventController.Instance.ChangeEvents.IsEmpty));
+        }
+
+        public static WorldMapController Map { get { return ApplicationController.Instance.WorldMapController; } }
+
+        public static ViewManager Canvas { get { return ViewManagerRegistry.MainViewManager; } }
+
+        /// <summary>
+        /// The map is shown, loaded, its chain has run, and its root view is up.
+        /// </summary>
+        public static bool MapIdle()
+        {
+            return ApplicationController.IsInstantiated() && ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourMap.stateName)
+                && Map.MapIsActive && !Map.IsLoadingMap() && Map.stateController.CurrentState == WorldMapState.WorldMapStateNone && Map.Interactable
+                && Canvas.GetChildInstance("LoadingFullScreenDialog") == null && Idle(Canvas.GetChildInstance("WorldMapRootView"));
+        }
+
+        private static bool Idle(GameObject view)
+        {
+            ViewShowHideHelper helper = view == null ? null : view.GetComponent<ViewShowHideHelper>();
+            return view != null && view.activeInHierarchy && helper != null && helper.CurrentState == ViewShowHideHelper.ViewState.ViewStateIdle;
+        }
+
+        /// <summary>
+        /// The player's data as the server sent it; a test changes it and hands it to the models again.
+        /// </summary>
+        public static AppUserInfoMessage User { get { return AppUserInfo.Instance.Data; } }
+
+        public static AppConstantsMessage Constants { get { return AppConstants.Instance.Data; } }
+
+        public static void FeedUser()
+        {
+            Feed(UserInfo.Instance, (IUserInfoMessage)User);
+            Feed(EnergyManager.Instance, (IUserInfoMessage)User);
+            Feed(AppUserInfo.Instance, User);
+            Feed(PuzzleUserInfo.Instance, (IPuzzleUserInfoMessage)User);
+            Feed(PuzzleLevelProgressDictionary.Instance, (IPuzzleUserInfoMessage)User);
         }
 
         /// <summary>
@@ -107,274 +124,48 @@ namespace Belsavel.Tests.Meta
             model.OnNext(null, message);
         }
 
-        public void FeedUser()
-        {
-            Feed(UserInfo.Instance, (IUserInfoMessage)User);
-            Feed(EnergyManager.Instance, (IUserInfoMessage)User);
-            Feed(AppUserInfo.Instance, User);
-            Feed(PuzzleUserInfo.Instance, (IPuzzleUserInfoMessage)User);
-            Feed(PuzzleLevelProgressDictionary.Instance, (IPuzzleUserInfoMessage)User);
-        }
-
-        /// <summary>
-        /// A chain of levels 1..count (each the parent of the next) costing one energy, in world 1.
-        /// </summary>
-        public void GiveLevels(int count)
-        {
-            var levels = new LevelDataDictionaryMessage();
-            var world = new MetaWorldMessage { id = 1, worldName = "World 1", levels = new int[count] };
-            for (int levelId = 1; levelId <= count; levelId++)
-            {
-                var level = new AppLevelDataMessage();
-                level.levelData.levelId = levelId;
-                level.levelData.energyCost = 1;
-                level.levelData.pageId = 1;
-                level.appLevel.goal = new LevelGoalMessage();
-                level.levelData.parentIds = new List<int> { levelId == 1 ? 1 : levelId - 1 };
-                level.levelData.childIds = levelId < count ? new List<int> { levelId + 1 } : new List<int>();
-                levels.data[levelId] = level;
-                world.levels[levelId - 1] = levelId;
-            }
-            Feed(AppLevelDataDictionary.Instance, levels);
-            Feed(PuzzleLevelDataDictionary.Instance, (ILevelDataDictionaryMessage)levels);
-            var worlds = new WorldsMessage();
-            worlds.data[1] = world;
-            Feed(Worlds.Instance, worlds);
-        }
-
-        /// <summary>
-        /// Babies 11 (locked) and 12 of world 1; the player has none yet.
-        /// </summary>
-        public void GiveBabies()
-        {
-            var babies = new BabiesMessage();
-            babies.data[11] = new MetaBabyMessage { id = 11, worldId = 1, locked = true };
-            babies.data[12] = new MetaBabyMessage { id = 12, worldId = 1 };
-            Feed(Babies.Instance, babies);
-            Feed(OwnedBabies.Instance, new OwnedBabiesMessage());
-            Feed(UnlockedBabies.Instance, new UnlockedBabiesMessage());
-        }
-
-        /// <summary>
-        /// The player has played the level, with the stars given (0: reached, not won).
-        /// </summary>
-        public void Beat(int levelId, int stars)
-        {
-            User.puzzleUserInfo.levelProgress.data[levelId] = new LevelProgressMessage { stars = stars, highScore = 100 * stars };
-        }
-
         /// <summary>
         /// The change events queued so far of a type.
         /// </summary>
-        public List<T> Queued<T>()
+        public static List<T> Queued<T>()
         {
-            return ChangeEvents.ChangeEvents.OfType<T>().ToList();
+            return ChangeEventController.Instance.ChangeEvents.OfType<T>().ToList();
         }
 
         /// <summary>
-        /// A dialog "prefab" waiting in the object pool, where the view manager takes it from.
+        /// Runs frames until the named view is shown on the main canvas (and idle).
         /// </summary>
-        public static GameObject PoolDialog(string prefabName, params Type[] components)
+        public static GameObject Shown(string prefabName)
         {
-            return Pool(prefabName, 1, new[] { typeof(Dialog) }.Concat(components).ToArray());
+            Assert.True(GameRun.RunUntil(() => Idle(Canvas.GetChildInstance(prefabName))), prefabName + " was not shown");
+            return Canvas.GetChildInstance(prefabName);
         }
 
         /// <summary>
-        /// Copies of a "prefab" waiting in the object pool, their inspector fields filled; returns the
-        /// one taken first.
+        /// Runs frames until the named view has left the main canvas.
         /// </summary>
-        public static GameObject Pool(string prefabName, int count, params Type[] components)
+        public static void Gone(string prefabName)
         {
-            GameObject prefab = null;
-            for (int i = 0; i < count; i++)
-            {
-                prefab = new GameObject(prefabName, typeof(RectTransform));
-                prefab.SetActive(false);
-                foreach (Type component in components)
-                {
-                    FillFields(prefab.AddComponent(component));
-                }
-                ObjectPool.Instance.AddObject(prefab, prefabName, count);
-            }
-            return prefab;
+            Assert.True(GameRun.RunUntil(() => Canvas.GetChildInstance(prefabName) == null), prefabName + " is still shown");
         }
 
         /// <summary>
-        /// The world map, as the game scene holds it: its scrolling table of world pages and its state machine.
+        /// A touch on a button of a view (by its name in the prefab).
         /// </summary>
-        public WorldMapController Map()
+        public static void Tap(GameObject view, string button)
         {
-            WorldMapController map = MapObject();
-            map.Setup();
-            _subscriptions.Add(map.stateController.Initialize());
-            map.gameObject.SetActive(true);
+            Button pressed = view.GetComponentsInChildren<Button>(true).FirstOrDefault(candidate => candidate.name == button);
+            Assert.True(pressed != null, "no button " + button + " on " + view.name);
+            pressed.OnPointerClick(new PointerEventData());
             PlayerLoop.RunFrame();
-            return map;
         }
 
         /// <summary>
-        /// A world's map page "prefab" in the object pool: a placeholder node a level.
+        /// A touch on the map's node of a level.
         /// </summary>
-        public static void PoolWorldPage(string prefabName, params int[] levelIds)
+        public static void TapNode(int levelId)
         {
-            GameObject page = new GameObject(prefabName, typeof(RectTransform));
-            page.SetActive(false);
-            foreach (int levelId in levelIds)
-            {
-                Child(page, "Level" + levelId).AddComponent<LevelNodePlaceholderIndex>().levelId = levelId;
-            }
-            ObjectPool.Instance.AddObject(page, prefabName, 1);
-        }
-
-        /// <summary>
-        /// The game scene's app shell, as the scene and its prefabs hold it: the map, its camera and
-        /// HUD canvas, and the application controller with its state machine, run until the map is
-        /// shown and idle.
-        /// </summary>
-        public ApplicationController App()
-        {
-            new GameObject("HUDCanvas", typeof(RectTransform), typeof(Canvas)).AddComponent<ViewManager>();
-            new GameObject("WorldMapCamera") { tag = "WorldMapCamera" }.AddComponent<Camera>();
-            Pool("HUDRootView", 1, typeof(RootView), typeof(HUDView));
-            Pool("WorldMapRootView", 1, typeof(RootView), typeof(WorldMapView));
-            Pool("LoadingFullScreenDialog", 2, typeof(Popup));
-            Pool("WorldMapLevelNodeRecipe", 8, typeof(LevelNodeView));
-            Pool("WorldMapPlayerMe", 2, typeof(Belsavel.Levels.LevelsLeaderboardMapItemView));
-            PackageManager.Instance.RegisterPackageReporter(new AppPackageReporter());
-            WorldMapController map = MapObject();
-            GameObject application = new GameObject("ApplicationController");
-            application.SetActive(false);
-            RuntimeAnimatorController states = new RuntimeAnimatorController();
-            foreach (Type type in typeof(ApplicationStateBehaviour).Assembly.GetTypes().Where(t => typeof(ApplicationStateBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
-                .OrderBy(t => t != typeof(ApplicationStateBehaviourInit)))
-            {
-                string state = (string)type.GetField("stateName").GetValue(null);
-                states.AddState(state, (StateMachineBehaviour)ScriptableObject.CreateInstance(type));
-                states.AddTransition(null, state, state);
-            }
-            application.AddComponent<Animator>().runtimeAnimatorController = states;
-            ApplicationController app = application.AddComponent<ApplicationController>();
-            map.gameObject.SetActive(true);
-            application.SetActive(true);
-            PlayerLoop.RunUntil(() => map.MapIsActive && !map.IsLoadingMap() && map.stateController.CurrentState == WorldMapState.WorldMapStateNone
-                && Canvas.GetChildInstance("LoadingFullScreenDialog") == null, 600);
-            return app;
-        }
-
-        private WorldMapController MapObject()
-        {
-            GameObject mapObject = new GameObject("WorldMap");
-            mapObject.tag = "WorldMap";
-            mapObject.SetActive(false);
-            WorldMapController map = mapObject.AddComponent<WorldMapController>();
-            GameObject table = Child(mapObject, "WorldMapTable");
-            ((RectTransform)table.transform).sizeDelta = new Vector2(1024, 768);
-            table.AddComponent<ScrollRect>().content = (RectTransform)Child(table, "Content").transform;
-            Set(map, "_tableView", table.AddComponent<HorizontalTableView>());
-            map.worldMapTableTransform = (RectTransform)table.transform;
-            return map;
-        }
-
-        /// <summary>
-        /// The HUD with its energy and gem counters, as its prefab holds them; it is where collected
-        /// rewards fly to.
-        /// </summary>
-        public HUDView Hud()
-        {
-            GameObject hud = new GameObject("HUDRootView", typeof(RectTransform));
-            hud.transform.SetParent(Canvas.transform, false);
-            HUDView view = hud.AddComponent<HUDView>();
-            foreach (string button in new[] { "_energyButton", "_currencyButton" })
-            {
-                Set(view, button, Child(hud, button).AddComponent<Button>());
-            }
-            foreach (string text in new[] { "_timerText", "_energyAmountText", "_currencyAmountText" })
-            {
-                Set(view, text, Child(hud, text).AddComponent<FontController>());
-            }
-            view.Configure(new HUDViewController());
-            return view;
-        }
-
-        /// <summary>
-        /// Gives a view the objects its prefab holds: each empty inspector field of an object or a
-        /// component gets a child of its own.
-        /// </summary>
-        public static void FillFields(Component view)
-        {
-            foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-            {
-                if (field.GetValue(view) != null || !(field.IsPublic || field.IsDefined(typeof(SerializeField), false)))
-                {
-                    continue;
-                }
-                if (field.FieldType == typeof(GameObject))
-                {
-                    field.SetValue(view, Child(view.gameObject, field.Name));
-                }
-                else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
-                {
-                    field.SetValue(view, Child(view.gameObject, field.Name).AddComponent(field.FieldType));
-                }
-            }
-            // Groups of objects the inspector shows as one field.
-            foreach (FieldInfo field in view.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
-            {
-                if (field.FieldType.IsValueType && field.FieldType.IsDefined(typeof(SerializableAttribute), false) && !field.FieldType.IsPrimitive && !field.FieldType.IsEnum && field.IsDefined(typeof(SerializeField), false))
-                {
-                    object group = Activator.CreateInstance(field.FieldType);
-                    foreach (FieldInfo member in field.FieldType.GetFields().Where(member => typeof(Component).IsAssignableFrom(member.FieldType)))
-                    {
-                        member.SetValue(group, Child(view.gameObject, field.Name + "." + member.Name).AddComponent(member.FieldType));
-                    }
-                    field.SetValue(view, group);
-                }
-            }
-        }
-
-        public static GameObject Child(GameObject parent, string name)
-        {
-            var child = new GameObject(name, typeof(RectTransform));
-            child.transform.SetParent(parent.transform, false);
-            return child;
-        }
-
-        /// <summary>
-        /// Sets an inspector field, as the prefab or scene holds it.
-        /// </summary>
-        public static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-        }
-
-        /// <summary>
-        /// Runs frames until the named view is on the canvas.
-        /// </summary>
-        public GameObject Shown(string prefabName)
-        {
-            Func<GameObject> shown = () =>
-            {
-                GameObject view = Canvas.GetChildInstance(prefabName);
-                return view != null && view.activeSelf && view.GetComponent<ViewShowHideHelper>() != null
-                    && view.GetComponent<ViewShowHideHelper>().CurrentState == ViewShowHideHelper.ViewState.ViewStateIdle ? view : null;
-            };
-            RunUntil(() => shown() != null);
-            return shown();
-        }
-
-        /// <summary>
-        /// Runs frames until the condition holds, for at most some seconds of real time (downloads and
-        /// server calls answer off the main thread); whether it holds.
-        /// </summary>
-        public static bool RunUntil(Func<bool> condition, float seconds = 10f)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!condition() && DateTime.Now < end)
-            {
-                PlayerLoop.RunFrame();
-                System.Threading.Thread.Sleep(1);
-            }
-            return condition();
+            Tap(Map.WorldMapNodeFromLevelId(levelId).GetComponentInChildren<LevelNodeView>().gameObject, "_button");
         }
     }
 }

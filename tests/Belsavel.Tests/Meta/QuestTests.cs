@@ -5,6 +5,7 @@ using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using UnityEngine;
+using Belsavel.Tests.Start;
 using Belsavel.Quests;
 using Belsavel.Rewards;
 using Xunit;
@@ -14,13 +15,6 @@ namespace Belsavel.Tests.Meta
     public class QuestTests : MetaWorld
     {
         private readonly QuestDictionaryMessage _quests = new QuestDictionaryMessage();
-
-        public QuestTests()
-        {
-            RewardFactoryManager.SetFactory(new AppRewardFactory());
-            QuestManager.Instance.Initialize();
-            Feed(QuestProgressDictionary.Instance, new SharedQuestProgressMapMessage());
-        }
 
         private QuestMessage Quest(int questId, int taskType, params int[] parentIds)
         {
@@ -42,17 +36,17 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G13_AQuestProgressesFromGameEventsCompletesAndStartsItsChild()
         {
-            GiveBabies();
             Quest(100, QuestTaskType.QuestTaskCollectBabies.GetIntValue());
             Quest(101, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue(), 100);
             User.userInfo.favorAmount = 1;
+            FeedUser();
             LoadQuests();
             Assert.True(QuestManager.Instance.IsActiveQuest(100));
             Assert.False(QuestManager.Instance.IsActiveQuest(101));
             Assert.True(QuestManager.Instance.LoadQuestById(100).IsNew);
 
-            BabyManager.Instance.AcquireBabyWithBabyId(12);
-            PlayerLoop.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(100), 60);
+            BabyManager.Instance.AcquireBabyWithBabyId(2);
+            GameRun.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(100));
 
             Assert.True(QuestManager.Instance.IsQuestIdCompleted(100));
             Assert.Equal(6, UserInfo.Instance.FavorAmount);
@@ -65,15 +59,17 @@ namespace Belsavel.Tests.Meta
         {
             Quest(100, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue());
             User.userInfo.favorAmount = 4;
+            FeedUser();
             LoadQuests();
 
             Assert.True(QuestManager.Instance.SkipQuestTask(100, 0));
-            PlayerLoop.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(100), 60);
+            GameRun.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(100));
 
             Assert.Equal(6, UserInfo.Instance.FavorAmount);
             Assert.Equal(3, Assert.Single(Queued<SkipQuestTaskChangeEventMessage>()).skipCost);
             Assert.True(QuestManager.Instance.IsQuestIdCompleted(100));
             User.userInfo.favorAmount = 2;
+            FeedUser();
             Quest(102, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue());
             LoadQuests();
             Assert.False(QuestManager.Instance.SkipQuestTask(102, 0));
@@ -84,6 +80,7 @@ namespace Belsavel.Tests.Meta
         {
             Quest(100, QuestTaskType.QuestTaskPlayAnyLevel.GetIntValue()).expirationTime = TimeUtils.Now + 60;
             User.userInfo.favorAmount = 10;
+            FeedUser();
             LoadQuests();
             Assert.False(QuestManager.Instance.LoadQuestById(100).IsExpired);
 

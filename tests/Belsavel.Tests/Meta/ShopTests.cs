@@ -1,4 +1,4 @@
-// G4 (buy gems, unpaid store), G5 (sale and bundle-pack offers), G6 (spend gems on items).
+// G4 (buy gems, unpaid store), G5 (sale and bundle-pack offers); short of gems, buying an item opens the gem shop.
 using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Game.UI;
@@ -39,7 +39,6 @@ namespace Belsavel.Tests.Meta
             }
             list.productsByType.data[(int)StoreProductType.FavorPackage] = gems;
             StoreProductManager store = StoreProductManager.Instance;
-            store.InitGameContextModel(GameObject.FindObjectOfType<GameContextController>());
             foreach (MonoBehaviour model in store.GetComponents<MonoBehaviour>())
             {
                 var observer = model as IPropertyObserver<GameContextMessage>;
@@ -63,10 +62,10 @@ namespace Belsavel.Tests.Meta
         public void G4_BuyingGemsFromTheUnpaidStoreIsCancelledAndGrantsNothing()
         {
             User.userInfo.favorAmount = 3;
+            FeedUser();
             var iapProduct = new IAPProduct { productId = "gems_100", price = "0.99", formattedPrice = "$0.99" };
             StoreSettings.Products.Add(iapProduct);
             IStoreProduct product = StoreProductFactory.MakeStoreProduct(new StoreProductMessage { productId = "gems_100", productType = (int)StoreProductType.FavorPackage, amount = 100 }, iapProduct);
-            PoolDialog("ProcessingViewDialog");
             bool cancelled = false, succeeded = false;
             var buyButton = new CurrencyItemViewController { item = new FavorPackage(product), PostPurchaseCancelAction = () => cancelled = true, PostPurchaseSuccessAction = () => succeeded = true };
 
@@ -105,28 +104,12 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G6_BuyingAnItemSpendsGemsAndQueuesTheBuyEvent()
-        {
-            User.userInfo.favorAmount = 30;
-            GiveItem(EnergyRefill, 12);
-            bool bought = false;
-
-            ItemManager.BuyItem(EnergyRefill, 2, () => bought = true);
-
-            Assert.True(bought);
-            Assert.Equal(6, UserInfo.Instance.FavorAmount);
-            AppBuyItemChangeEventMessage buy = Assert.Single(Queued<AppBuyItemChangeEventMessage>());
-            Assert.Equal(EnergyRefill, buy.itemId);
-            Assert.Equal(2, buy.quantity);
-        }
-
-        [Fact]
-        public void G6_ShortOfGemsOpensTheGemShopAndSpendsNothing()
+        public void ShortOfGemsBuyingAnItemOpensTheGemShopAndSpendsNothing()
         {
             User.userInfo.favorAmount = 5;
+            FeedUser();
             GiveItem(EnergyRefill, 12);
             LoadStore("gems_100");
-            PoolDialog("GemStoreDialog", typeof(CurrencyShopView));
             bool bought = false;
 
             ItemManager.BuyItem(EnergyRefill, 1, () => bought = true);
