@@ -12,8 +12,10 @@ using Belsavel.Core.Initialization;
 using Belsavel.Core.Protobuf;
 using Belsavel.CurrencyShop;
 using Belsavel.DisplayNotice;
+using Belsavel.DisplayNotice.UI;
 using Belsavel.Game;
 using Belsavel.Game.UI;
+using Belsavel.PerformanceTracking;
 using Belsavel.Social;
 using Belsavel.GameEditor;
 using Belsavel.Tutorials;
@@ -133,6 +135,9 @@ namespace Belsavel.Start
             // The CDN: DownloadManager's base URL, an inspector value of the scene.
             DownloadManager downloads = Child(init, "DownloadManager").AddComponent<DownloadManager>();
             downloads.BaseUrl = _serverUrl + "/cdn/" + DeviceUtils.kAndroidOsName;
+
+            // Frame rate and load times, tracked from Awake (its inspector value) until the constants say otherwise.
+            Set(Root("PerformanceTracker").AddComponent<PerformanceTracker>(), "_enableTrackingOnAwake", true);
         }
 
         /// <summary>
@@ -176,6 +181,7 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "Prefabs/UI/PuzzleBoostView", typeof(RectTransform)).AddComponent<PuzzleBoostView>());
             // Beneath the top dialog (or the two top ones) of a view manager.
             Blank(manifest, "Prefabs/UI/Dialog Underlay", typeof(RectTransform), typeof(DialogUnderlay));
+            RegisterConnectionErrorPrefabs(manifest);
         }
 
         /// <summary>
@@ -275,12 +281,30 @@ namespace Belsavel.Start
 
         // ---------------------------------------------------------------- the connection error scene
 
+        private static GameObject _connectionErrorDialog;
+
         private static void BuildConnectionError()
         {
             GameObject canvas = Root("Canvas");
             canvas.AddComponent<Canvas>();
             ConnectionErrorPresenter presenter = Root("ConnectionErrorPresenter").AddComponent<ConnectionErrorPresenter>();
             presenter.canvas = canvas.GetComponent<Canvas>();
+            presenter.dialogPrefab = _connectionErrorDialog;
+        }
+
+        /// <summary>
+        /// The error scene's dialog (the error and a retry button) and the maintenance notice it shows from Resources.
+        /// </summary>
+        private static void RegisterConnectionErrorPrefabs(AssetMetaInfoDictionaryMessage manifest)
+        {
+            _connectionErrorDialog = Resources.CreatePrefab("Prefabs/Dialogs/ConnectionErrorDialog");
+            _connectionErrorDialog.AddComponent<RectTransform>();
+            ConnectionErrorView error = SetAll(_connectionErrorDialog.AddComponent<ConnectionErrorView>());
+            Button retry = Child(_connectionErrorDialog, "RetryButton").AddComponent<Button>();
+            retry.onClick.AddPersistentListener(error, "HandleRetryButtonPressed");
+            MandatoryNoticeView notice = SetAll(Blank(manifest, "Prefabs/Dialogs/MandatoryNoticeDialog", typeof(RectTransform)).AddComponent<MandatoryNoticeView>());
+            Button main = (Button)typeof(MandatoryNoticeView).GetField("mainButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(notice);
+            main.onClick.AddPersistentListener(notice, "ButtonPressed");
         }
 
         // ---------------------------------------------------------------- helpers

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: UnityEvent and UnityAction (runtime listeners, invoked in the order added).
+// Stand-in for the Unity engine: UnityEvent and UnityAction (the listeners a prefab holds, then the runtime ones, invoked
+// in the order added).
 using System;
 using System.Collections.Generic;
 
@@ -24,9 +25,32 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { calls.Clear(); }
 
-        // Listeners set in the editor: none here, as no scene or prefab file is read.
-        public int GetPersistentEventCount() { return 0; }
-        public void SetPersistentListenerState(int index, UnityEventCallState state) { }
+        // Listeners set in the editor (a method of an object, as the prefab file holds them; the start program's prefabs add
+        // them): copied with the object, pointed at the copy.
+        [Serializable]
+        class PersistentCall
+        {
+            public UnityEngine.Object target;
+            public string methodName;
+            public UnityEventCallState state = UnityEventCallState.RuntimeOnly;
+        }
+
+        [UnityEngine.SerializeField] List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        public void AddPersistentListener(UnityEngine.Object target, string methodName)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+        }
+
+        public int GetPersistentEventCount() { return persistentCalls.Count; }
+        public void SetPersistentListenerState(int index, UnityEventCallState state) { persistentCalls[index].state = state; }
+
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+                if (call.state != UnityEventCallState.Off && call.target != null)
+                    call.target.GetType().GetMethod(call.methodName, Type.EmptyTypes).Invoke(call.target, null);
+        }
     }
 
     [Serializable]
@@ -36,6 +60,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate d in Calls)
                 ((UnityAction)d)();
         }
