@@ -1,15 +1,16 @@
 using Belsavel.Core.API;
 using Belsavel.Core.AppConstants;
 using Belsavel.Core.GameContext;
+using Belsavel.Core.Initialization;
 using UnityEngine;
 
 namespace Belsavel.Core
 {
     /// <summary>
-    /// Logs the player in to the game server. With async login the game may already run from the
-    /// cached game context while the login goes on in the background; a login that gets no answer
-    /// within the shared constants' TimedOutLoginDelay, or that is forced (forceTimedOutLogin), is
-    /// sent again.
+    /// Logs the player in to the game server. With async login the game runs from the cached game
+    /// context while the login goes on in the background: a non-blocking login is sent once
+    /// SharedInit has gone on to the game (or failed to). A login that gets no answer within the
+    /// shared constants' TimedOutLoginDelay, or that is forced (forceTimedOutLogin), is sent again.
     /// </summary>
     public class LoginController : Singleton<LoginController>, IAPIRequestObserver
     {
@@ -24,6 +25,8 @@ namespace Belsavel.Core
         private bool _isLoggingIn;
         private bool _isBlockingLogin = true;
         private float _loginRequestTime;
+        private bool _gameStarted;
+        private bool _sendWhenGameStarts;
 
         public bool UseAsyncLogin()
         {
@@ -40,13 +43,49 @@ namespace Belsavel.Core
             _isLoggingIn = true;
             forceTimedOutLogin = false;
             _loginRequestTime = Time.realtimeSinceStartup;
+            _sendWhenGameStarts = !isBlocking && !_gameStarted;
+            if (!_sendWhenGameStarts)
+            {
+                Send();
+            }
+        }
 
+        private void Send()
+        {
             LoginMessage message = new LoginMessage().Initialize();
             if (SystemDataVersion.IsInstantiated())
             {
                 message.systemDataVersion = SystemDataVersion.Instance.SDV;
             }
             StormAPI.Instance.PerformRequest(message, this);
+        }
+
+        private void Awake()
+        {
+            SharedInit.OnAdvancedToGame += HandleGameStarted;
+            SharedInit.OnFailedToAdvancedToGame += HandleFailedToStartGame;
+        }
+
+        protected override void OnDestroy()
+        {
+            SharedInit.OnAdvancedToGame -= HandleGameStarted;
+            SharedInit.OnFailedToAdvancedToGame -= HandleFailedToStartGame;
+            base.OnDestroy();
+        }
+
+        private void HandleGameStarted()
+        {
+            _gameStarted = true;
+            if (_sendWhenGameStarts)
+            {
+                _sendWhenGameStarts = false;
+                Send();
+            }
+        }
+
+        private void HandleFailedToStartGame(string reason, int code)
+        {
+            HandleGameStarted();
         }
 
         private void Update()
