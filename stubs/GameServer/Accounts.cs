@@ -1,5 +1,5 @@
 // Stand-in for the game server: the players' accounts (device, session, change-event version, linked social ids,
-// device token) with their own game-context models, kept in memory and, when a state file is given, in that file.
+// device token, the performance data last sent) with their own game-context models, kept in memory and, when a state file is given, in that file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +21,9 @@ namespace Belsavel.GameServer
         public List<string> friends = new List<string>();
         // The limited-time events whose rewards the player collected.
         public List<int> collectedEvents = new List<int>();
+        // The frame rate and the load times (ms, by what was loaded) the game last sent.
+        public float fpsAverage;
+        public Dictionary<string, long> loadTimes = new Dictionary<string, long>();
         // The player's models by game-context key, as SelfDescribingProtobufMessage bytes.
         public Dictionary<string, byte[]> models = new Dictionary<string, byte[]>();
 

@@ -9,8 +9,10 @@ using Belsavel.Core.Protobuf;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
+using Belsavel.Game.Gate;
 using Belsavel.Game.LimitedTimeEvents;
 using Belsavel.Levels;
+using Belsavel.PerformanceTracking.ChangeEvents;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.Puzzle;
 using Newtonsoft.Json.Linq;
@@ -296,14 +298,28 @@ namespace Belsavel.GameServer
         }
 
         /// <summary>
-        /// What the server keeps of a change event: a finished level's progress (and the levels it opens) and the
-        /// babies acquired; every other event counts for the version only.
+        /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
+        /// acquired, a passed gate (the level behind it opens) and the performance data; every other event counts for
+        /// the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
             FinishLevelChangeEventMessage finish = changeEvent as FinishLevelChangeEventMessage;
             Log("player " + account.id + ": change event " + changeEvent.ChangeEventMessage.version + " " + changeEvent.GetType().Name
                 + (finish != null ? " (level " + finish.levelNumber + ", stars " + finish.stars + ", score " + finish.score + ")" : ""));
+            if (changeEvent is PassGateChangeEventMessage)
+            {
+                PassGate(account, (PassGateChangeEventMessage)changeEvent);
+            }
+            else if (changeEvent is PerformanceTrackingChangeEventMessage)
+            {
+                PerformanceTrackingChangeEventMessage performance = (PerformanceTrackingChangeEventMessage)changeEvent;
+                account.fpsAverage = performance.fpsSample == null ? account.fpsAverage : performance.fpsSample.fpsAvg;
+                foreach (LoadTimeEventMessage loadTime in performance.loadTimes ?? new LoadTimeEventMessage[0])
+                {
+                    account.loadTimes[loadTime.identifier] = loadTime.loadTimeMS;
+                }
+            }
             if (finish == null || finish.stars <= 0)
             {
                 return;
@@ -321,7 +337,10 @@ namespace Belsavel.GameServer
             {
                 foreach (int child in level.levelData.childIds)
                 {
-                    Progress(info, child);
+                    if (Gate(child) == null)
+                    {
+                        Progress(info, child);
+                    }
                 }
             }
             account.SetModel("UserInfo", info);
@@ -335,6 +354,33 @@ namespace Belsavel.GameServer
                 }
                 account.SetModel("OwnedBabies", owned);
             }
+        }
+
+        /// <summary>
+        /// The gate of AppGateList that stands before a level (its source id), if any.
+        /// </summary>
+        private AppGateMessage Gate(int levelId)
+        {
+            ProtobufMessage gates;
+            Data.System.TryGetValue("AppGateList", out gates);
+            AppGateMessage[] values = gates == null ? null : ((AppGateListMessage)gates).values;
+            return values == null ? null : Array.Find(values, gate => gate.gateMessage.sourceId == levelId);
+        }
+
+        /// <summary>
+        /// A passed gate opens the level behind it, once a level before it is won; its gems are paid.
+        /// </summary>
+        private void PassGate(Account account, PassGateChangeEventMessage pass)
+        {
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            AppLevelDataMessage level = Data.Level(pass.sourceId);
+            if (Gate(pass.sourceId) == null || level == null || !level.levelData.parentIds.Any(parent => Stars(info, parent) > 0))
+            {
+                return;
+            }
+            Progress(info, pass.sourceId);
+            info.userInfo.favorAmount -= pass.favorCost;
+            account.SetModel("UserInfo", info);
         }
 
         /// <summary>

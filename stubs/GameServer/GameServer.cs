@@ -15,6 +15,7 @@ using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
 using Belsavel.DisplayNotice;
+using ProtoBuf;
 
 namespace Belsavel.GameServer
 {
@@ -238,6 +239,10 @@ namespace Belsavel.GameServer
             foreach (SelfDescribingProtobufMessage wrapped in envelope.changeEvents)
             {
                 IChangeEvent changeEvent = wrapped.GetContainedMessage() as IChangeEvent;
+                if (changeEvent != null && changeEvent.ChangeEventMessage == null)
+                {
+                    ReadChangeEventMessage(changeEvent, wrapped.messageData);
+                }
                 if (changeEvent == null || changeEvent.ChangeEventMessage == null)
                 {
                     return Error(account, "Not a change event: " + wrapped.messageType, 400);
@@ -267,6 +272,29 @@ namespace Belsavel.GameServer
         }
 
         public const int SyncErrorCode = 409;
+
+        /// <summary>
+        /// Some change events declare their ChangeEventMessage (field 1) with a private setter, which the precompiled
+        /// model reads but cannot set: the field is read here from the event's bytes and set on the event.
+        /// </summary>
+        private static void ReadChangeEventMessage(IChangeEvent changeEvent, byte[] data)
+        {
+            using (MemoryStream stream = new MemoryStream(data))
+            using (ProtoReader reader = ProtoReader.Create(stream, ProtobufMessage.Model, null, data.Length))
+            {
+                int field;
+                while ((field = reader.ReadFieldHeader()) > 0)
+                {
+                    if (field != 1 || reader.WireType != WireType.String)
+                    {
+                        reader.SkipField();
+                        continue;
+                    }
+                    ChangeEventMessage message = ProtobufMessage.Deserialize<ChangeEventMessage>(ProtoReader.AppendBytes(null, reader));
+                    changeEvent.GetType().GetProperty("ChangeEventMessage").SetValue(changeEvent, message);
+                }
+            }
+        }
 
         /// <summary>
         /// The maintenance error, with the notice (the data's, with the maintenance message) that the client shows.
