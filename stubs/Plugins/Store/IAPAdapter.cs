@@ -1,7 +1,8 @@
 /*
  * Stand-in for the app-store billing plugin the shop calls (IAPAdapter, IAPProduct): no store is
- * reached. The store offers the products listed in S8.Storeman.StoreSettings.Products and takes no
- * payment, so a purchase ends cancelled; only the tests may set the store to paid.
+ * reached. The store offers the products the game asks for (as S8.Storeman.StoreSettings.Products
+ * describes them, else by their id alone) and takes no payment, so a purchase ends cancelled; only
+ * the tests may set the store to paid.
  */
 using System;
 using System.Collections.Generic;
@@ -22,21 +23,31 @@ public class IAPProduct
 
 public static class IAPAdapter
 {
+    // The products the store has answered for.
+    static readonly HashSet<string> offered = new HashSet<string>();
+
     /// <summary>
-    /// Answers, at once, the offered products among productIds.
+    /// Answers, at once, a product for each of productIds.
     /// </summary>
     public static void RequestProductData(string[] productIds, Action<List<IAPProduct>> completion)
     {
-        completion(StoreSettings.Products.FindAll(product => Array.IndexOf(productIds, product.productId) >= 0));
+        List<IAPProduct> products = new List<IAPProduct>();
+        foreach (string productId in productIds)
+        {
+            offered.Add(productId);
+            products.Add(StoreSettings.Products.Find(product => product.productId == productId) ?? new IAPProduct { productId = productId });
+        }
+        completion(products);
     }
 
     /// <summary>
-    /// Buys one product: an unknown product is an error; otherwise the purchase is cancelled, as
-    /// nobody pays, unless the store is set to paid, when success gets a new transaction id.
+    /// Buys one product: a product the store never answered for is an error; otherwise the purchase
+    /// is cancelled, as nobody pays, unless the store is set to paid, when success gets a new
+    /// transaction id.
     /// </summary>
     public static void Purchase(string productId, Action<string> successCallback, Action<string> errorCallback, Action cancelCallback)
     {
-        if (!StoreSettings.Products.Exists(product => product.productId == productId))
+        if (!offered.Contains(productId) && !StoreSettings.Products.Exists(product => product.productId == productId))
             errorCallback("Unknown product " + productId);
         else if (!StoreSettings.Paid)
             cancelCallback();

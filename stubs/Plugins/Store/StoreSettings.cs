@@ -1,6 +1,6 @@
 /*
  * Settings of the app-store stand-in (the game maker's Storeman billing library): what the store
- * offers and whether it takes payment. Products is set by a test or the start program; Paid is
+ * describes (title, price) and whether it takes payment. Products is set by a test; Paid is
  * internal, seen only by the tests (Belsavel.Tests), and stays false elsewhere.
  */
 using System.Collections.Generic;
