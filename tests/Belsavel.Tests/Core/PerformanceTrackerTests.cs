@@ -1,4 +1,4 @@
-// C12: frame rate samples and load times sent with the next change events.
+// C12 (the start test sends them to the server): nothing goes out while tracking is off.
 using System;
 using System.Linq;
 using Belsavel.Core;
@@ -37,25 +37,6 @@ namespace Belsavel.Tests.Core
             _changeEvents.AddChangeEvent(new TutorialSkippedChangeEventMessage(1));
             _changeEvents.PiggybackChangeEventsOntoRequestMessage(new GetNewsMessage());
             return _changeEvents.PendingChangeEvents.OfType<PerformanceTrackingChangeEventMessage>().SingleOrDefault();
-        }
-
-        [Fact]
-        public void FrameRateAndLoadTimesGoOutWithTheNextChangeEvents()
-        {
-            _tracker.EnablePerformanceTracking(true);
-            Assert.True(_tracker.StartTrackingKey("LoadWorld"));
-            Assert.False(_tracker.StartTrackingKey("LoadWorld"));
-            PlayerLoop.RunFrames(90);
-            Assert.True(_tracker.EndTrackingKey("LoadWorld"));
-            Assert.False(_tracker.EndTrackingKey("LoadWorld"));
-
-            PerformanceTrackingChangeEventMessage sent = SendChangeEvents();
-
-            Assert.NotNull(sent);
-            Assert.InRange(sent.fpsSample.fpsAvg, 59f, 61f);
-            Assert.Equal(sent.fpsSample.fpsBuckets.Length, sent.fpsSample.fpsBucketCounts.Length);
-            Assert.Equal("LoadWorld", Assert.Single(sent.loadTimes).identifier);
-            Assert.False(_tracker.FPSServerTracker.HasData());
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// G8: pass a gate with gems, friends' help or waiting.
+// G8: the rules of passing a gate (friends' help, waiting, short of gems); passing it for gems runs from the start (Start/StartTests).
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
@@ -26,30 +26,6 @@ namespace Belsavel.Tests.Meta
             };
             Feed(gates, gateList);
             _gate = GateManager.Instance.NextLockedGate();
-        }
-
-        [Fact]
-        public void G8_AReachedGatePassesForGemsAndIsQueued()
-        {
-            Assert.Equal(3, _gate.sourceId);
-            Assert.True(GateManager.Instance.IsLockedByGate(3));
-            Assert.True(GateManager.Instance.CanReachCurrentGate());
-            User.userInfo.favorAmount = 25;
-            IGate passed = null;
-            GateManager.GatePassedCallback onPassed = (gate, cost) => passed = gate;
-            GateManager.OnGatePassed += onPassed;
-
-            GateManager.Instance.SetupGateTimerIfNecessary();
-            Assert.False(GateManager.Instance.PassCurrentGate(false));
-            bool paid = GateManager.Instance.PassCurrentGate(true);
-            GateManager.OnGatePassed -= onPassed;
-
-            Assert.True(paid);
-            Assert.Same(_gate, passed);
-            Assert.Equal(15, UserInfo.Instance.FavorAmount);
-            Assert.Single(Queued<ReachGateChangeEventMessage>());
-            PassGateChangeEventMessage pass = Assert.Single(Queued<PassGateChangeEventMessage>());
-            Assert.Equal(10, pass.favorCost);
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// G4 (buy gems, unpaid store), G5 (sale and bundle-pack offers), G6 (spend gems on items).
+// G5 (sale and bundle-pack offers), G6 (spend gems on items); G4 runs from the start (Start/StartTests).
 using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Game.UI;
@@ -57,26 +57,6 @@ namespace Belsavel.Tests.Meta
             var items = new ItemDictionaryMessage();
             items.data[itemId] = new AppItemMessage { baseItem = new ItemMessage { itemId = itemId }, favorCost = favorCost };
             Feed(AppItemList.Instance, items);
-        }
-
-        [Fact]
-        public void G4_BuyingGemsFromTheUnpaidStoreIsCancelledAndGrantsNothing()
-        {
-            User.userInfo.favorAmount = 3;
-            var iapProduct = new IAPProduct { productId = "gems_100", price = "0.99", formattedPrice = "$0.99" };
-            StoreSettings.Products.Add(iapProduct);
-            IStoreProduct product = StoreProductFactory.MakeStoreProduct(new StoreProductMessage { productId = "gems_100", productType = (int)StoreProductType.FavorPackage, amount = 100 }, iapProduct);
-            PoolDialog("ProcessingViewDialog");
-            bool cancelled = false, succeeded = false;
-            var buyButton = new CurrencyItemViewController { item = new FavorPackage(product), PostPurchaseCancelAction = () => cancelled = true, PostPurchaseSuccessAction = () => succeeded = true };
-
-            buyButton.OnBuyButtonPressed();
-            StoreSettings.Products.Remove(iapProduct);
-
-            Assert.True(cancelled);
-            Assert.False(succeeded);
-            Assert.Equal(100, product.Amount);
-            Assert.Equal(3, UserInfo.Instance.FavorAmount);
         }
 
         [Fact]

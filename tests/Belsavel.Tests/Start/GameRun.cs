@@ -35,6 +35,14 @@ namespace Belsavel.Tests.Start
         }
 
         /// <summary>
+        /// The server can be reached again (after a boot against another address): the build's settings point at it.
+        /// </summary>
+        public void Reconnect()
+        {
+            Scenes.Install(Server.Url, Scenes.Game);
+        }
+
+        /// <summary>
         /// Runs frames (the server answers in real time) until the condition holds; false after the time limit.
         /// </summary>
         public static bool RunUntil(Func<bool> condition, float seconds = 20f)

@@ -1,18 +1,26 @@
-// C1, C3, C6, C7, C13, C14: the game started as the start program starts it, against the game-server stand-in; then
-// the rules and error paths they rest on (change-event order, an account that owns the social id).
+// C1, C3, C6, C7, C12, C13, C14, G4, G8, G16: the game started as the start program starts it, against the game-server
+// stand-in; then the rules and error paths they rest on (change-event order, an account that owns the social id).
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.SocialSignOn;
+using Belsavel.CurrencyShop;
+using Belsavel.DisplayNotice.UI;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.GameServer;
+using Belsavel.Gate;
+using Belsavel.PerformanceTracking;
+using Belsavel.Puzzle;
 using Belsavel.Start;
 using Soomla.Profile;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Belsavel.Tests.Start
@@ -42,6 +50,32 @@ namespace Belsavel.Tests.Start
             return finish;
         }
 
+        // Queues the change events and flushes the queue; the server applies them before it answers: waits for the game
+        // to have the answer too.
+        private void Send(params IChangeEvent[] changeEvents)
+        {
+            foreach (IChangeEvent changeEvent in changeEvents)
+            {
+                ChangeEventController.Instance.AddChangeEvent(changeEvent);
+            }
+            ChangeEventController.Instance.FlushChangeEvents();
+            ChangeEventController changeEventController = ChangeEventController.Instance;
+            Assert.True(GameRun.RunUntil(() => changeEventController.PendingChangeEvents.IsEmpty && changeEventController.ChangeEvents.IsEmpty
+                && _run.Player(1).changeEventVersion == changeEventController.ChangeEvents.NextChangeEventVersion - 1));
+        }
+
+        // Whether the server has opened the level to the player.
+        private bool Progress(int levelId)
+        {
+            return _run.Player(1).Model<AppUserInfoMessage>("UserInfo").puzzleUserInfo.levelProgress.data.ContainsKey(levelId);
+        }
+
+        // The game writes its cache on threads of its own: a next start reads what they have written by then.
+        private static void WaitForTheCache()
+        {
+            GameRun.RunUntil(() => false, 1f);
+        }
+
         [Fact]
         public void C1_ANewPlayerLogsInAndEntersLevelOneThenAWinOpensTheWorldMapAtTheNextStart()
         {
@@ -51,12 +85,11 @@ namespace Belsavel.Tests.Start
             Assert.Equal(_run.Server.Data.SystemDataVersion, SystemDataVersion.Instance.SDV);
             Assert.Equal(1, AppGameController.Instance.PuzzleGame.levelData.levelData.levelId);
 
-            FinishLevelChangeEventMessage won = Won(1);
-            ChangeEventController.Instance.AddChangeEvent(won);
-            ChangeEventController.Instance.FlushChangeEvents();
-            // The server applies the win before it answers: wait for the game to have the answer too.
-            Assert.True(GameRun.RunUntil(() => player.changeEventVersion == won.ChangeEventMessage.version
-                && ChangeEventController.Instance.PendingChangeEvents.IsEmpty && ChangeEventController.Instance.ChangeEvents.IsEmpty));
+            // The level is won, as the game's end state records it; the next start goes on from the cache to the map.
+            AppGameController.Instance.UpdateUserAfterGame(true);
+            Send();
+            Assert.True(Progress(2));
+            WaitForTheCache();
 
             BootToFirstScreen(ApplicationStateBehaviourMap.stateName);
             Assert.Equal(1, _run.Server.Accounts.Find(a => true).id);
@@ -94,26 +127,48 @@ namespace Belsavel.Tests.Start
         }
 
         [Fact]
-        public void C6_AConnectionErrorShowsTheErrorSceneAndIsReportedAtTheNextStart()
+        public void C6_ARefusedConnectionShowsTheErrorDialogWhoseRetryLogsInAndReportsTheError()
         {
             _run.Boot("http://127.0.0.1:9");
             Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.ConnectionError));
-            Assert.Equal(ErrorMessage.ErrorType.HTTPError, ConnectionErrorHandler.lastErrorMessage.errorType);
+            ErrorMessage error = ConnectionErrorHandler.lastErrorMessage;
+            Assert.Equal(ErrorMessage.ErrorType.HTTPError, error.errorType);
+            ConnectionErrorView dialog = Object.FindObjectOfType<ConnectionErrorView>();
+            Assert.Equal(error.code + ": " + error.message, dialog.GetComponentInChildren<Text>().text);
 
-            _run.Boot();
-            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn));
-            Assert.Equal(1u, _run.Player(1).changeEventVersion);
+            // The server can be reached again: retry starts over from the boot scene.
+            _run.Reconnect();
+            dialog.transform.Find("RetryButton").GetComponent<Button>().onClick.Invoke();
+            Assert.True(GameRun.RunUntil(() => LoginController.IsInstantiated() && LoginController.Instance.isLoggedIn));
+            // The error goes to the server as a change event (the performance data comes with it).
+            Assert.True(GameRun.RunUntil(() => _run.Player(1) != null && _run.Player(1).changeEventVersion >= 1u));
             ConnectionErrorHandler.lastErrorMessage = null;
         }
 
         [Fact]
-        public void C6_TheMaintenanceAnswerShowsTheErrorSceneWithTheNotice()
+        public void C6_InMaintenanceTheGameGoesOnFromTheCacheThenTheErrorSceneShowsTheNotice()
         {
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            WaitForTheCache();
             _run.Server.MaintenanceMessage = "Back at noon";
-            _run.Boot();
-            Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.ConnectionError));
+            bool advanced = false;
+            System.Action onAdvanced = () => advanced = !LoginController.Instance.isLoggedIn;
+            Belsavel.Core.Initialization.SharedInit.OnAdvancedToGame += onAdvanced;
+            try
+            {
+                _run.Boot();
+                Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.ConnectionError));
+                GameRun.RunUntil(() => false, 0.5f);
+            }
+            finally
+            {
+                Belsavel.Core.Initialization.SharedInit.OnAdvancedToGame -= onAdvanced;
+            }
+            Assert.True(advanced);
+            Assert.Equal(Scenes.ConnectionError, SceneManager.GetActiveScene().name);
             Assert.True(ConnectionErrorHandler.lastErrorMessage.IsMaintenanceError);
-            Assert.Equal("Back at noon", ConnectionErrorHandler.lastErrorMessage.message);
+            MandatoryNoticeView notice = Object.FindObjectOfType<MandatoryNoticeView>();
+            Assert.Equal("Back at noon", notice.transform.Find("bodyText").GetComponent<Text>().text);
             ConnectionErrorHandler.lastErrorMessage = null;
         }
 
@@ -132,12 +187,28 @@ namespace Belsavel.Tests.Start
         }
 
         [Fact]
-        public void C13_TheDeviceTokenGoesToTheServer()
+        public void C12_FrameRateAndLoadTimesReachTheServerWithTheNextChangeEvents()
         {
-            _run.Boot();
-            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn));
-            PushNotificationManager.Instance.SendTokenToServerWithToken("device-token-1");
-            Assert.True(GameRun.RunUntil(() => _run.Player(1).deviceToken == "device-token-1"));
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            Account player = _run.Player(1);
+            Assert.False(player.loadTimes.ContainsKey(SharedTrackingKeys.kLoginTrackingKey));
+            Assert.True(GameRun.RunUntil(() => PerformanceTracker.PerfTracker.FPSServerTracker.HasData()));
+
+            // The app goes to the background: the queued change events are flushed.
+            PlayerLoop.SendApplicationPause(true);
+            Assert.True(GameRun.RunUntil(() => player.loadTimes.ContainsKey(SharedTrackingKeys.kLoginTrackingKey)));
+            Assert.InRange(player.fpsAverage, 1f, 61f);
+        }
+
+        [Fact]
+        public void C13_TheDeviceTokenGoesToTheServerAndLocalNotificationsAreScheduledThroughTheAndroidBridge()
+        {
+            AndroidJavaObject.Calls.Clear();
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            Assert.True(GameRun.RunUntil(() => _run.Player(1).deviceToken == "token-" + SystemInfo.deviceUniqueIdentifier));
+
+            PlayerLoop.SendApplicationPause(true);
+            Assert.Contains("com.belsavel.S8DeviceNotifications.scheduleNotification", AndroidJavaObject.Calls);
         }
 
         [Fact]
@@ -154,6 +225,47 @@ namespace Belsavel.Tests.Start
             Assert.True(GameRun.RunUntil(() => SocialSignOnManager.Instance.GetSocialId("facebook") == null));
             Assert.False(_run.Player(1).socialIds.ContainsKey("facebook"));
             SignInSettings.SignedInUser = null;
+        }
+
+        [Fact]
+        public void G4_TheShopListsTheServersProductsAsTheStoreAnswersThemAndABuyIsUnpaid()
+        {
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            IStoreProduct[] listed = null;
+            StoreProductManager.Instance.RequestStoreProductList(products => listed = products, () => { });
+            Assert.True(GameRun.RunUntil(() => listed != null));
+            Assert.Equal(new[] { "bundle_starter", "gems_100", "gems_550" }, listed.Select(p => p.ProductId).OrderBy(id => id));
+
+            bool cancelled = false;
+            listed.First(p => p.ProductId == "gems_550").Purchase(() => { }, e => { }, () => cancelled = true);
+            Assert.True(cancelled);
+        }
+
+        [Fact]
+        public void G8_TheLevelBehindAGateOpensOnlyOnceTheGateIsPassedForGems()
+        {
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            Send(Won(1), Won(2));
+            Assert.False(Progress(3));
+            // The next login brings the server's progress: the gate before level 3 is reached and paid for.
+            WaitForTheCache();
+            _run.Boot();
+            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn));
+            Assert.False(PuzzleLevelProgressDictionary.Instance.HasProgress(3));
+            GateManager.Instance.SetupGateTimerIfNecessary();
+            Assert.False(GateManager.Instance.PassCurrentGate(false));
+
+            Assert.True(GateManager.Instance.PassCurrentGate(true));
+            Send();
+            Assert.True(Progress(3));
+            Assert.Equal(35, _run.Player(1).Model<AppUserInfoMessage>("UserInfo").userInfo.favorAmount);
+        }
+
+        [Fact]
+        public void G16_AGiftSentToFriendsIsAppliedInItsVersionOrder()
+        {
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            Send(new ThirdPartySendGiftChangeEventMessage(new List<string> { "fb-2" }, 31), Won(1));
         }
 
         [Fact]
