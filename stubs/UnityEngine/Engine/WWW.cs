@@ -56,8 +56,13 @@ namespace UnityEngine
                         if (!response.IsSuccessStatusCode)
                             errorText = (int)response.StatusCode + " " + response.ReasonPhrase;
                     }
+                    // Written whole before it is in the cache: IsVersionCached and another load see the file as soon as it exists.
                     if (cacheFile != null && errorText == null)
-                        File.WriteAllBytes(cacheFile, data);
+                    {
+                        string part = cacheFile + "." + Guid.NewGuid().ToString("N");
+                        File.WriteAllBytes(part, data);
+                        File.Move(part, cacheFile, true);
+                    }
                 }
             }
             catch (Exception e)
