@@ -12,8 +12,10 @@ using Belsavel.Core.Initialization;
 using Belsavel.Core.Protobuf;
 using Belsavel.CurrencyShop;
 using Belsavel.DisplayNotice;
+using Belsavel.DisplayNotice.UI;
 using Belsavel.Game;
 using Belsavel.Game.UI;
+using Belsavel.PerformanceTracking;
 using Belsavel.Social;
 using Belsavel.GameEditor;
 using Belsavel.Tutorials;
@@ -133,6 +135,9 @@ namespace Belsavel.Start
             // The CDN: DownloadManager's base URL, an inspector value of the scene.
             DownloadManager downloads = Child(init, "DownloadManager").AddComponent<DownloadManager>();
             downloads.BaseUrl = _serverUrl + "/cdn/" + DeviceUtils.kAndroidOsName;
+
+            // Frame rate and load times, tracked from Awake (its inspector value) until the constants say otherwise.
+            Set(Root("PerformanceTracker").AddComponent<PerformanceTracker>(), "_enableTrackingOnAwake", true);
         }
 
         /// <summary>
@@ -165,6 +170,7 @@ namespace Belsavel.Start
             RegisterPuzzlePrefabs(manifest);
             // Beneath the top dialog (or the two top ones) of a view manager.
             Blank(manifest, "Prefabs/UI/Dialog Underlay", typeof(RectTransform), typeof(DialogUnderlay));
+            RegisterConnectionErrorPrefabs(manifest);
         }
 
         /// <summary>
@@ -264,12 +270,28 @@ namespace Belsavel.Start
 
         // ---------------------------------------------------------------- the connection error scene
 
+        private static GameObject _connectionErrorDialog;
+
         private static void BuildConnectionError()
         {
             GameObject canvas = Root("Canvas");
             canvas.AddComponent<Canvas>();
             ConnectionErrorPresenter presenter = Root("ConnectionErrorPresenter").AddComponent<ConnectionErrorPresenter>();
             presenter.canvas = canvas.GetComponent<Canvas>();
+            presenter.dialogPrefab = _connectionErrorDialog;
+        }
+
+        /// <summary>
+        /// The error scene's dialog (the error and a retry button) and the maintenance notice it shows from Resources.
+        /// </summary>
+        private static void RegisterConnectionErrorPrefabs(AssetMetaInfoDictionaryMessage manifest)
+        {
+            _connectionErrorDialog = Resources.CreatePrefab("Prefabs/Dialogs/ConnectionErrorDialog");
+            _connectionErrorDialog.AddComponent<RectTransform>();
+            ConnectionErrorView error = SetAll(_connectionErrorDialog.AddComponent<ConnectionErrorView>());
+            OnClick(error, "RetryButton", error.HandleRetryButtonPressed);
+            MandatoryNoticeView notice = SetAll(Blank(manifest, "Prefabs/Dialogs/MandatoryNoticeDialog", typeof(RectTransform)).AddComponent<MandatoryNoticeView>());
+            OnClick(notice, "mainButton", notice.ButtonPressed);
         }
 
         // ---------------------------------------------------------------- helpers
