@@ -1,4 +1,5 @@
 using Belsavel.Core.API;
+using Belsavel.Core.Initialization;
 using Belsavel.Core.Protobuf;
 using Belsavel.DisplayNotice;
 using Belsavel.DisplayNotice.UI;
@@ -16,11 +17,13 @@ namespace Belsavel.Core
         void Awake()
         {
             StormAPI.OnAPIRequestError += HandleOnAPIRequestError;
+            SharedInit.OnFailedToAdvancedToGame += HandleFailedToAdvanceToGame;
         }
 
         void OnDestroy()
         {
             StormAPI.OnAPIRequestError -= HandleOnAPIRequestError;
+            SharedInit.OnFailedToAdvancedToGame -= HandleFailedToAdvanceToGame;
         }
 
         public static void ShowConnectionError(ResponseMessage response)

@@ -173,6 +173,16 @@ namespace Belsavel.Tests.Start
         }
 
         [Fact]
+        public void C6_WithoutTheCdnsManifestsTheGameDoesNotGoOnAndTheErrorSceneShows()
+        {
+            _run.Server.Data.Cdn["contentVersion"] = "none";
+            _run.Boot();
+            Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.ConnectionError));
+            Assert.Contains("/cdn/", ConnectionErrorHandler.lastErrorMessage.message);
+            ConnectionErrorHandler.lastErrorMessage = null;
+        }
+
+        [Fact]
         public void C7_TheAssetManifestsOfTheSystemDataVersionAndThePackagesAreDownloaded()
         {
             BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
