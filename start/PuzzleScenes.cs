@@ -144,6 +144,17 @@ namespace Belsavel.Start
             {
                 Blank(manifest, "Prefabs/Tiles/" + tile, typeof(Animator));
             }
+            // The special tiles' views: the line blasters' (its lines shown by direction) and the bomb's, each coloured by
+            // its material.
+            foreach (string special in new[] { "TileBlaster", "TileBomb" })
+            {
+                GameObject tile = Blank(manifest, "Prefabs/Tiles/" + special);
+                Set(tile.AddComponent<TileRenderHandle>(), "meshRender", Child(tile, "Mesh").AddComponent<MeshRenderer>());
+                if (special == "TileBlaster")
+                {
+                    SetAll(tile.AddComponent<TileBlasterLineHelper>());
+                }
+            }
             for (int region = 1; region <= 2; region++)
             {
                 Blank(manifest, "Prefabs/Backgrounds/map_0" + region + "_bg_day");
