@@ -1,5 +1,5 @@
-// G8: pass a gate with gems (from the gate's node on the map), friends' help or waiting: the server's gate before level 3,
-// reached once level 2 is won.
+// G8: pass a gate with gems from the gate's node on the map (the server's side of the pass: Start/StartTests), friends'
+// help or waiting: the server's gate before level 3, reached once level 2 is won.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Gate;
