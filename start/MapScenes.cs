@@ -232,6 +232,7 @@ namespace Belsavel.Start
 
             AppLimitedTimeEventDialogView intro = SetAll(DialogPrefab(manifest, "LimitedTimeEventDialog").AddComponent<AppLimitedTimeEventDialogView>());
             OnClick(intro, "MainButton", intro.OnMainButtonPressed);
+            Hides(intro, "CloseButton");
             AppLimitedTimeEventCompletedDialogView done = SetAll(DialogPrefab(manifest, "LimitedTimeEventCompletedDialog").AddComponent<AppLimitedTimeEventCompletedDialogView>());
             OnClick(done, "MainButton", done.OnMainButtonPressed);
         }

@@ -1,13 +1,9 @@
-// G9: a limited-time event of the server's data (a special world of one side-path level off level 1): introduced at the
-// start, entered, its level won, its rewards collected, and left from the HUD's event button.
-using System.Collections.Generic;
-using Belsavel.Core;
+// G9: the limited-time event of the server's data (a special world of one side-path level off level 1), introduced at the
+// start (MetaWorld closes its intro): entered from the HUD's event button, its level won, its reward collected, and left
+// from the same button.
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
-using Belsavel.Game.LimitedTimeEvents;
-using Belsavel.GameServer;
 using Belsavel.LimitedTimeEvents;
-using Belsavel.Puzzle;
 using Belsavel.Tests.Start;
 using Belsavel.UI;
 using UnityEngine;
@@ -20,54 +16,30 @@ namespace Belsavel.Tests.Meta
         private const int EventWorld = 2001;
         private const int EventLevel = 101;
 
-        public LimitedTimeEventTests()
+        // The HUD's event buttons, once the one named is shown.
+        private static GameObject EventButtons(string shown)
         {
-            GameData data = Run.Server.Data;
-            AppLevelDataMessage level = new AppLevelDataMessage();
-            level.levelData.levelId = EventLevel;
-            level.levelData.regionId = EventWorld;
-            level.levelData.pageId = EventWorld;
-            level.levelData.sidePathLevel = true;
-            level.levelData.parentIds = new List<int> { 1 };
-            level.levelData.displayString = "E1";
-            level.appLevel = data.Level(1).appLevel;
-            data.Levels.data[EventLevel] = level;
-            ((WorldsMessage)data.System["Worlds"]).data[EventWorld] = new MetaWorldMessage { id = EventWorld, worldName = "Event", levels = new[] { EventLevel } };
-            ((AppConstantsMessage)data.System["AppConstants"]).eventsEnabled = true;
-            var task = new SpecialWorldEventTaskMessage { taskMessage = new LimitedTimeEventTaskMessage(), worldId = EventWorld, prefabName = "worldmap_event" };
-            data.System["AppLimitedTimeEventList"] = new AppLimitedTimeEventListMessage
-            {
-                values = new[] { new SpecialWorldEventMessage
-                {
-                    eventMessage = new LimitedTimeEventMessage { eventId = 7, minLevel = 1, startTime = (int)TimeUtils.Now - 60, endTime = (int)TimeUtils.Now + 86400 },
-                    tasks = new List<SpecialWorldEventTaskMessage> { task }, minSecondsToDisplayEvent = 3600, favorRewards = 20
-                } }
-            };
-            data.LevelsChanged();
-            StartAgain();
-        }
-
-        private static GameObject EventButtons()
-        {
-            return ViewManagerRegistry.NamedViewManager("HUDCanvas").GetChildInstance("HUDRootView").transform.Find("LimitedTimeEventHUD").gameObject;
+            Transform buttons = ViewManagerRegistry.NamedViewManager("HUDCanvas").GetChildInstance("HUDRootView").transform.Find("LimitedTimeEventHUD");
+            Assert.True(GameRun.RunUntil(() => buttons.Find(shown).gameObject.activeInHierarchy), "the HUD shows no " + shown);
+            return buttons.gameObject;
         }
 
         [Fact]
-        public void G9_TheEventIsIntroducedEnteredCompletedCollectedAndLeft()
+        public void G9_TheEventIsEnteredCompletedCollectedAndLeft()
         {
-            Tap(Shown("LimitedTimeEventDialog"), "MainButton");
+            Tap(EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
             Assert.True(GameRun.RunUntil(() => Map.IsInSpecialWorld() && MapIdle()), "the event's world was not entered");
             Assert.Equal(EventWorld, Map.CurrentWorldId);
             Assert.NotNull(Map.WorldMapNodeFromLevelId(EventLevel));
-            Assert.Contains(Queued<EventStateFinishedChangeEventMessage>(), e => e.eventId == 7);
+            int eventId = LimitedTimeEventManager.Instance.ActiveEventUserCanParticipateIn().EventId;
+            Assert.Contains(Queued<EventStateFinishedChangeEventMessage>(), e => e.eventId == eventId);
 
             Win(EventLevel, 3);
             Tap(Shown("LimitedTimeEventCompletedDialog"), "MainButton");
-            Assert.Equal(1, LimitedTimeEventProgressDictionary.Instance.GetEventProgressById(7).CurrentTaskIndex);
+            Assert.Equal(1, LimitedTimeEventProgressDictionary.Instance.GetEventProgressById(eventId).CurrentTaskIndex);
 
-            Assert.True(GameRun.RunUntil(() => EventButtons().activeInHierarchy), "the HUD shows no event button");
-            Tap(EventButtons(), "_staticExitEventButton");
-            Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle(), 20f), "the event's world was not left");
+            Tap(EventButtons("_staticExitEventButton"), "_staticExitEventButton");
+            Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle()), "the event's world was not left");
             Assert.Equal(1, Map.CurrentWorldId);
         }
     }

@@ -1,6 +1,6 @@
 // G1 (pick a level on the world map), G6 (an energy refill bought with gems), G3 (travel between worlds), from the start:
 // a player who has won level 1 starts again on the map of the server's worlds. G2, G14 and G19: back on the map after a
-// win, its chain with the narratives (no sharing offered).
+// win, its chain with the narratives (no sharing offered), after the sale offered at that start (G5).
 using Belsavel.Core;
 using Belsavel.Energy;
 using Belsavel.Game;
@@ -73,10 +73,12 @@ namespace Belsavel.Tests.Meta
         {
         }
 
-        // Level 1 won in the game's first start: its win dialog's next goes back to the map, on to level 2.
+        // Level 1 won in the game's first start: its win dialog's next goes back to the map, on to level 2. The sale of
+        // the server's data, offered at this start, shows first; the player closes it.
         private static void NextFromLevelOne()
         {
             ApplicationController.Instance.TransitionToMap(1, 2, true, false, true);
+            Tap(Shown("SaleDialog"), "CloseButton");
         }
 
         private static string Text(GameObject narrative)

@@ -3,10 +3,12 @@
 // sends them, and taps the buttons the prefabs hold.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
+using Belsavel.Core.Protobuf;
 using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
@@ -42,15 +44,24 @@ namespace Belsavel.Tests.Meta
             if (startAgain)
             {
                 StartAgain();
+                // The server's running event introduces itself at this start; the player closes it.
+                Tap(Shown("LimitedTimeEventDialog"), "CloseButton");
+                Gone("LimitedTimeEventDialog");
             }
         }
 
         /// <summary>
-        /// The game started again: the world map, idle once its chain has run. What the game queues then stays queued
-        /// while a test reads it (as during a level).
+        /// The game started again, once what it queued has reached the server (as its timer sends it before the player
+        /// quits) and its cache holds the wins: the world map, idle once its chain has run. What the game queues then
+        /// stays queued while a test reads it (as during a level).
         /// </summary>
         public void StartAgain()
         {
+            if (ChangeEventController.IsInstantiated())
+            {
+                Send();
+            }
+            Assert.True(GameRun.RunUntil(CacheHoldsTheWins), "the levels won are not in the device's cache");
             Run.Boot();
             Assert.True(GameRun.RunUntil(MapIdle), "the world map did not load");
             ChangeEventController.Instance.cantSendOnTimer = true;
@@ -75,9 +86,36 @@ namespace Belsavel.Tests.Meta
             PuzzleLevelProgressDictionary.Instance.UnlockLevels(PuzzleLevelDataDictionary.Instance);
             FinishLevelChangeEventMessage won = new FinishLevelChangeEventMessage { levelNumber = levelId, stars = stars, score = 900 };
             ChangeEventController.Instance.AddChangeEvent(won);
-            ChangeEventController.Instance.FlushChangeEvents();
-            Assert.True(GameRun.RunUntil(() => Run.Player(1).changeEventVersion == won.ChangeEventMessage.version
-                && ChangeEventController.Instance.PendingChangeEvents.IsEmpty && ChangeEventController.Instance.ChangeEvents.IsEmpty));
+            Send();
+        }
+
+        /// <summary>
+        /// The change events queued so far, sent and applied by the server (as the game's timer sends them).
+        /// </summary>
+        public void Send()
+        {
+            ChangeEventController changeEvents = ChangeEventController.Instance;
+            changeEvents.FlushChangeEvents();
+            Assert.True(GameRun.RunUntil(() => changeEvents.PendingChangeEvents.IsEmpty && changeEvents.ChangeEvents.IsEmpty
+                && Run.Player(1).changeEventVersion == changeEvents.ChangeEvents.NextChangeEventVersion - 1), "the server did not apply the change events");
+        }
+
+        // The game writes its cache on threads of its own: the next start reads it once it holds the levels won (the start
+        // goes to the map or into level 1 by them).
+        private static bool CacheHoldsTheWins()
+        {
+            AppUserInfoMessage cached;
+            try
+            {
+                cached = (AppUserInfoMessage)ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "UserInfo.pb"))).GetContainedMessage();
+            }
+            catch (Exception)
+            {
+                // Not written yet, or being written.
+                return false;
+            }
+            return PuzzleLevelDataDictionary.Instance.AllLevelIds().All(levelId => !PuzzleLevelProgressDictionary.Instance.HasBeatenLevel(levelId)
+                || cached.puzzleUserInfo.levelProgress.data.ContainsKey(levelId) && ((AppLevelProgressMessage)cached.puzzleUserInfo.levelProgress.data[levelId]).levelProgress.stars > 0);
         }
 
         public static WorldMapController Map { get { return ApplicationController.Instance.WorldMapController; } }

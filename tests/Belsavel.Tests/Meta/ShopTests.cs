@@ -21,7 +21,6 @@ namespace Belsavel.Tests.Meta
 {
     public class ShopTests : MetaWorld
     {
-        private static bool _bundlePacksStarted;
         private const int EnergyRefill = 7;
 
         /// <summary>
@@ -65,23 +64,18 @@ namespace Belsavel.Tests.Meta
             var packs = new BundlePacksInfoMessage { bundlePacks = new BundlePacksDictionaryMessage() };
             packs.bundlePacks.data[5] = new BundlePackMessage { bundleId = 5, productId = "pack5", duration = 86400, minLevel = 2, maxLevel = 10, cooldown = 3600, criteria = new BundlePackCriteriaMessage { NonPayer = true } };
             Feed(BundlePacksInfo.Instance, packs);
-            if (!_bundlePacksStarted)
-            {
-                BundlePacksManager.Instance.Initialize();
-                _bundlePacksStarted = true;
-            }
             Assert.False(BundlePacksManager.Instance.ShouldShowBundlePack());
 
             UserInfo.Instance.Level = 2;
 
             Assert.True(BundlePacksManager.Instance.ShouldShowBundlePack());
             Assert.Equal("pack5", BundlePacksInfo.Instance.ProductId);
-            Assert.Equal(5, Assert.Single(Queued<ShownPackChangeEventMessage>()).packId);
+            Assert.Single(Queued<ShownPackChangeEventMessage>(), shown => shown.packId == 5);
 
             BundlePacksManager.Instance.MarkUserBundlePackAsPurchased();
             Assert.False(BundlePacksManager.Instance.ShouldShowBundlePack());
             UserInfo.Instance.Level = 3;
-            Assert.Single(Queued<ShownPackChangeEventMessage>());
+            Assert.Single(Queued<ShownPackChangeEventMessage>(), shown => shown.packId == 5);
         }
 
         [Fact]
