@@ -367,11 +367,11 @@ namespace Belsavel.Start
             }
         }
 
-        // A scrolling table of a view, with its content.
+        // A scrolling table of a view (the size of a dialog's list), with its content.
         private static T Table<T>(GameObject view, string name = "TableView") where T : TableViewBase
         {
             GameObject table = Child(view, name);
-            table.AddComponent<RectTransform>();
+            table.AddComponent<RectTransform>().sizeDelta = new Vector2(600f, 900f);
             table.AddComponent<ScrollRect>().content = Child(table, "Content").AddComponent<RectTransform>();
             return table.AddComponent<T>();
         }

@@ -1,19 +1,16 @@
-// G5 (sale and bundle-pack offers); short of gems, buying an item opens the gem shop. G4 runs from the start
+// G5 (sale and bundle-pack offers); short of gems, buying an item opens the gem shop with the server's products. G4 runs from the start
 // (Start/StartTests), and so does G6 (an energy refill bought with gems, MapTests).
 using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Game.UI;
 using Belsavel.Shop;
-using Belsavel.Core.AppConstants;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
-using Belsavel.Core.Protobuf;
-using Belsavel.CurrencyShop;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Items;
 using Belsavel.UI;
-using S8.Storeman;
+using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
 
@@ -22,34 +19,6 @@ namespace Belsavel.Tests.Meta
     public class ShopTests : MetaWorld
     {
         private const int EnergyRefill = 7;
-
-        /// <summary>
-        /// The shop's products, as the server lists them and the app store prices them.
-        /// </summary>
-        private void LoadStore(params string[] productIds)
-        {
-            Feed(SharedConstants.Instance, (ISharedConstants)Constants);
-            var list = new StoreProductListMessage { products = new StoreProductMessage[productIds.Length], productsByType = new StoreProductTypeToMapMessage() };
-            var gems = new StringToStringDictionaryMessage();
-            for (int i = 0; i < productIds.Length; i++)
-            {
-                list.products[i] = new StoreProductMessage { productId = productIds[i], productType = (int)StoreProductType.FavorPackage, amount = 100 };
-                gems.data[productIds[i]] = productIds[i];
-                StoreSettings.Products.Add(new IAPProduct { productId = productIds[i], price = "0.99", formattedPrice = "$0.99" });
-            }
-            list.productsByType.data[(int)StoreProductType.FavorPackage] = gems;
-            StoreProductManager store = StoreProductManager.Instance;
-            foreach (MonoBehaviour model in store.GetComponents<MonoBehaviour>())
-            {
-                var observer = model as IPropertyObserver<GameContextMessage>;
-                if (observer != null)
-                {
-                    observer.OnNext(null, list);
-                }
-            }
-            store.RequestStoreProductList(products => { }, () => { }, true);
-            StoreSettings.Products.Clear();
-        }
 
         private void GiveItem(int itemId, int favorCost)
         {
@@ -84,12 +53,14 @@ namespace Belsavel.Tests.Meta
             User.userInfo.favorAmount = 5;
             FeedUser();
             GiveItem(EnergyRefill, 12);
-            LoadStore("gems_100");
             bool bought = false;
 
             ItemManager.BuyItem(EnergyRefill, 1, () => bought = true);
 
-            Assert.NotNull(Shown("GemStoreDialog"));
+            // The shop lists the server's products, each in its row.
+            GameObject shop = Shown("GemStoreDialog");
+            Assert.True(GameRun.RunUntil(() => shop.GetComponentsInChildren<CurrencyItemView>().Length == ((StoreProductListMessage)Run.Server.Data.System["StoreProductList"]).products.Length), "the shop's rows are missing");
+            Assert.All(shop.GetComponentsInChildren<CurrencyItemView>(), row => Assert.NotEmpty(row.transform.Find("_currencyAmount").GetComponent<FontController>().text));
             Assert.False(bought);
             Assert.Equal(5, UserInfo.Instance.FavorAmount);
             Assert.Empty(Queued<AppBuyItemChangeEventMessage>());
