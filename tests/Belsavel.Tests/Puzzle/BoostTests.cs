@@ -47,7 +47,7 @@ namespace Belsavel.Tests.Puzzle
             IBoost bomb = BoostController.Instance.GetBoostForItem(item);
             BoostController.Instance.SelectPreGameBoostForUse(bomb);
 
-            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.GoalOutOfReach);
 
             TileSlot placed = Assert.Single(scene.boardController.levelState.tileSlotsForPreGameBoosts);
             Assert.Equal(TilePrimaryPropertyType.Special, placed.TileObject.PrimaryProperty.PropertyType());

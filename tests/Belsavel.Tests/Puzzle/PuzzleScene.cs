@@ -2,6 +2,7 @@
 // scenes and prefabs), level 1 of the server's data, played by touches on the board and the views' buttons.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Belsavel.Game;
 using Belsavel.Start;
 using Belsavel.Tests.Start;
@@ -44,6 +45,16 @@ namespace Belsavel.Tests.Puzzle
                 boardAnimator = board.GetComponent<Animator>(), gameAnimator = AppGameController.Instance.GetComponent<Animator>() };
             Assert(RunFor(20f, Report.BoardPlaying), "level 1 did not start: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
             return scene;
+        }
+
+        // Level 1 with recipes no run of its moves can feed: a board that cascades well (its seed is the time of its
+        // set-up) does not win it.
+        public static void GoalOutOfReach(AppLevelMessage level)
+        {
+            foreach (RecipeAmountToIntDictionaryMessage recipe in level.goal.recipes)
+            {
+                recipe.data[recipe.data.Keys.Single()] = 1000;
+            }
         }
 
         // Level 1 with the given tiles in its slots.

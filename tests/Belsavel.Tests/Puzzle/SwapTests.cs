@@ -19,7 +19,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void AMatchingSwapRemovesFallsRefillsAndCostsAMoveAndOneWithoutMatchSwapsBackForFree()
         {
-            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, PuzzleScene.GoalOutOfReach);
             int moves = scene.game.MovesLeft();
             TileSlot from = null, to = null;
             for (int x = 0; x < PuzzleScene.Width - 1 && from == null; x++)

@@ -53,10 +53,7 @@ namespace Belsavel.Tests.Puzzle
             PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
             {
                 level.resourceAmount = 1;
-                foreach (RecipeAmountToIntDictionaryMessage recipe in level.goal.recipes)
-                {
-                    recipe.data[recipe.data.Keys.Single()] = 100;
-                }
+                PuzzleScene.GoalOutOfReach(level);
             });
             int gems = UserInfo.Instance.FavorAmount;
             PlayOutTheMoves(scene);
