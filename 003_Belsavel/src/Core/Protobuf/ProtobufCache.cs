@@ -44,11 +44,17 @@ namespace Belsavel.Core.Protobuf
             }
         }
 
+        /// <summary>
+        /// Writes the message whole beside the file, then moves it in the file's place: a reader (the next start)
+        /// never reads a part of it.
+        /// </summary>
         public void WriteToCache(T message)
         {
             try
             {
-                File.WriteAllBytes(_path, message.Serialize());
+                string written = _path + "." + Guid.NewGuid().ToString("N");
+                File.WriteAllBytes(written, message.Serialize());
+                File.Move(written, _path, true);
             }
             catch (IOException e)
             {
