@@ -37,6 +37,8 @@ namespace Belsavel.Tests.Meta
             Win(EventLevel, 3);
             Tap(Shown("LimitedTimeEventCompletedDialog"), "MainButton");
             Assert.Equal(1, LimitedTimeEventProgressDictionary.Instance.GetEventProgressById(eventId).CurrentTaskIndex);
+            // The server's answer to the reward's collection, told as the player sees it.
+            Tap(Shown("MessageDialog"), "OkButton");
 
             Tap(EventButtons("_staticExitEventButton"), "_staticExitEventButton");
             Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle()), "the event's world was not left");
