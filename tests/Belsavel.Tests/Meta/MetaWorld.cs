@@ -59,7 +59,7 @@ namespace Belsavel.Tests.Meta
         {
             if (ChangeEventController.IsInstantiated())
             {
-                Send();
+                Run.Send();
             }
             Assert.True(GameRun.RunUntil(CacheHoldsTheWins), "the levels won are not in the device's cache");
             Run.Boot();
@@ -86,18 +86,7 @@ namespace Belsavel.Tests.Meta
             PuzzleLevelProgressDictionary.Instance.UnlockLevels(PuzzleLevelDataDictionary.Instance);
             FinishLevelChangeEventMessage won = new FinishLevelChangeEventMessage { levelNumber = levelId, stars = stars, score = 900 };
             ChangeEventController.Instance.AddChangeEvent(won);
-            Send();
-        }
-
-        /// <summary>
-        /// The change events queued so far, sent and applied by the server (as the game's timer sends them).
-        /// </summary>
-        public void Send()
-        {
-            ChangeEventController changeEvents = ChangeEventController.Instance;
-            changeEvents.FlushChangeEvents();
-            Assert.True(GameRun.RunUntil(() => changeEvents.PendingChangeEvents.IsEmpty && changeEvents.ChangeEvents.IsEmpty
-                && Run.Player(1).changeEventVersion == changeEvents.ChangeEvents.NextChangeEventVersion - 1), "the server did not apply the change events");
+            Run.Send();
         }
 
         // The game writes its cache on threads of its own: the next start reads it once it holds the levels won (the start

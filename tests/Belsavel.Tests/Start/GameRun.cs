@@ -3,9 +3,11 @@
 using System;
 using System.IO;
 using System.Threading;
+using Belsavel.Core.ChangeEvents;
 using Belsavel.GameServer;
 using Belsavel.Start;
 using UnityEngine;
+using Xunit;
 
 namespace Belsavel.Tests.Start
 {
@@ -58,6 +60,18 @@ namespace Belsavel.Tests.Start
                 Thread.Sleep(1);
             }
             return true;
+        }
+
+        /// <summary>
+        /// The change events queued so far, sent and applied by the server (as the game's timer sends them); waits for
+        /// the game to have the server's answer too.
+        /// </summary>
+        public void Send()
+        {
+            ChangeEventController changeEvents = ChangeEventController.Instance;
+            changeEvents.FlushChangeEvents();
+            Assert.True(RunUntil(() => changeEvents.PendingChangeEvents.IsEmpty && changeEvents.ChangeEvents.IsEmpty
+                && Player(1).changeEventVersion == changeEvents.ChangeEvents.NextChangeEventVersion - 1), "the server did not apply the change events");
         }
 
         public Account Player(int id)

@@ -50,18 +50,14 @@ namespace Belsavel.Tests.Start
             return finish;
         }
 
-        // Queues the change events and flushes the queue; the server applies them before it answers: waits for the game
-        // to have the answer too.
+        // Queues the change events, then sends them and waits for the server's answer.
         private void Send(params IChangeEvent[] changeEvents)
         {
             foreach (IChangeEvent changeEvent in changeEvents)
             {
                 ChangeEventController.Instance.AddChangeEvent(changeEvent);
             }
-            ChangeEventController.Instance.FlushChangeEvents();
-            ChangeEventController changeEventController = ChangeEventController.Instance;
-            Assert.True(GameRun.RunUntil(() => changeEventController.PendingChangeEvents.IsEmpty && changeEventController.ChangeEvents.IsEmpty
-                && _run.Player(1).changeEventVersion == changeEventController.ChangeEvents.NextChangeEventVersion - 1));
+            _run.Send();
         }
 
         // Whether the server has opened the level to the player.
