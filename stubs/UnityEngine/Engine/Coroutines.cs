@@ -84,6 +84,10 @@ namespace UnityEngine
                     stack.Push((IEnumerator)current);
                     continue;
                 }
+                // Resumed after those that yielded before it, as the engine queues them (a routine that starts
+                // another goes on after it).
+                PlayerLoop.RemoveCoroutine(this);
+                PlayerLoop.AddCoroutine(this);
                 waitFor = current;
                 waitFrame = Time.frameCount;
                 waitInEndOfFrame = PlayerLoop.inEndOfFrame;

@@ -19,7 +19,7 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    // Runs the engine's frames: Start, Update, coroutines, animators, LateUpdate, end-of-frame coroutines, destroys, scene loads.
+    // Runs the engine's frames: downloads finished, Start, Update, coroutines, animators, LateUpdate, end-of-frame coroutines, destroys, scene loads.
     public static class PlayerLoop
     {
         // Simulated seconds a frame lasts (unscaled).
@@ -78,6 +78,7 @@ namespace UnityEngine
             Time.deltaTime = FrameDelta * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.NextFrame();
+            WWW.CompleteArrived();
             SceneManager.ProcessPendingLoads();
 
             fixedAccumulator += Time.deltaTime;

@@ -13,13 +13,15 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient client = new HttpClient();
+        // The requests whose answer has come; the player loop makes them done between frames.
+        static readonly List<WWW> arrived = new List<WWW>();
 
         readonly string requestUrl;
         byte[] data;
         string errorText;
-        readonly bool fromCache;
+        readonly bool local;
         volatile bool fetched;
-        volatile int fetchedFrame;
+        bool completed;
 
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
@@ -28,7 +30,7 @@ namespace UnityEngine
         WWW(string url, byte[] postData, Dictionary<string, string> requestHeaders, string cacheFile)
         {
             requestUrl = url;
-            fromCache = cacheFile != null;
+            local = cacheFile == null && (url.StartsWith("file://") || !url.Contains("://"));
             Task.Run(() => Fetch(postData, requestHeaders, cacheFile));
         }
 
@@ -70,13 +72,25 @@ namespace UnityEngine
                 errorText = e.InnerException != null ? e.InnerException.Message : e.Message;
                 data = data ?? new byte[0];
             }
-            fetchedFrame = Time.frameCount;
             fetched = true;
+            lock (arrived)
+                arrived.Add(this);
         }
 
-        // A bundle of LoadFromCacheOrDownload is done from the frame after it arrives (the engine loads it on the main
-        // thread between frames), so all scripts of a frame see it alike; other downloads are done once they arrive.
-        bool done { get { return fetched && (!fromCache || Time.frameCount != fetchedFrame); } }
+        // Between frames on the main thread, as the engine finishes its requests: what has come is done from the next
+        // frame on, so all scripts of a frame see a request alike.
+        internal static void CompleteArrived()
+        {
+            lock (arrived)
+            {
+                foreach (WWW w in arrived)
+                    w.completed = true;
+                arrived.Clear();
+            }
+        }
+
+        // A file of the device read without the download cache is done once read (S8Mesh waits for it in a loop).
+        bool done { get { return completed || (local && fetched); } }
 
         public string url { get { return requestUrl; } }
         public bool isDone { get { return done; } }

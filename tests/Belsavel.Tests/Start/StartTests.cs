@@ -190,6 +190,13 @@ namespace Belsavel.Tests.Start
             AssetLoadRequest text = AssetManager.Instance.LoadAsset("world_2_background");
             Assert.True(GameRun.RunUntil(() => text.IsFinished));
             Assert.Equal("Orchard", text.Asset<TextAsset>().text);
+
+            // At the next start the first load reads the bundle from the device's cache.
+            WaitForTheCache();
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            text = AssetManager.Instance.LoadAsset("world_2_background");
+            Assert.True(GameRun.RunUntil(() => text.IsFinished));
+            Assert.Equal("Orchard", text.Asset<TextAsset>().text);
         }
 
         [Fact]
