@@ -9,6 +9,7 @@ using Belsavel.Core.Protobuf;
 using Belsavel.Game;
 using Belsavel.GameEditor;
 using Belsavel.UI;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -54,13 +55,16 @@ namespace Belsavel.Start
 
         /// <summary>
         /// The game scene with ApplicationController.inLevelEditor, the editor's game controller and won/lost states,
-        /// and the loader that hands it the edited level.
+        /// the loader that hands it the edited level, and the button back to the editor.
         /// </summary>
         private static void BuildEditorGame()
         {
             GameObject canvas = Root("MainCanvas");
             canvas.AddComponent<Canvas>();
             canvas.AddComponent<ViewManager>();
+            GameObject snapshotter = Child(canvas, "Snapshotter");
+            snapshotter.AddComponent<RectTransform>();
+            Set(snapshotter.AddComponent<Snapshotter>(), "_excludedCameras", new Camera[0]);
             Root("HUDCanvas").AddComponent<ViewManager>();
             GameObject game = BuildBoard(true);
             game.AddComponent<EditorGameController>().gameStatus = Add<Text>(canvas, "Game Status");
@@ -68,7 +72,8 @@ namespace Belsavel.Start
             GameObject application = Root("ApplicationController");
             application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
             application.AddComponent<ApplicationController>().inLevelEditor = true;
-            Root("EditorGameLoader").AddComponent<EditorGameLoader>();
+            EditorGameLoader loader = Root("EditorGameLoader").AddComponent<EditorGameLoader>();
+            UnityEventTools.AddPersistentListener(Add<Button>(canvas, "BackToEditorButton").onClick, loader.GoToEditorScene);
         }
 
         // ---------------------------------------------------------------- the editor's prefabs and images

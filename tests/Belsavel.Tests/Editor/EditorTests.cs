@@ -5,6 +5,7 @@ using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.Game;
+using Belsavel.Game.UI;
 using Belsavel.GameEditor;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
@@ -211,12 +212,16 @@ namespace Belsavel.Tests.Editor
         }
 
         [Fact]
-        public void E7_ALevelIsPlayTestedByTouchesFromAnOpenPanelAndTheEditorComesBackWithIt()
+        public void E7_ALevelPlayTestedFromAnOpenPanelIsLostWhenItsMovesRunOutOrLeftByItsButtonAndTheEditorComesBackWithIt()
         {
             Tap(Controls.slotsContent, (int)TileSlot.Type.Blocked);
             Touch(8, 8);
             Controls.OnEditTapped();
             PlayerLoop.RunFrame();
+            LevelEditorEditPropertiesUIController properties = Object.FindObjectOfType<LevelEditorEditUIController>().propertiesUIController;
+            properties.moves.text = "1";
+            properties.SetInput(properties.moves);
+            PuzzleScene.GoalOutOfReach(Level);
             Board.PlayLevel();
             Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame
                 && AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null));
@@ -226,20 +231,23 @@ namespace Belsavel.Tests.Editor
             Assert.False(EditorBoardController.IsInstantiated());
             Assert.Empty(Object.FindObjectsOfType<EditorTileSlot>());
 
-            // A swap by touch costs a move, as in the game's scene.
+            // A swap by touch costs the one move; the moves run out and the offer of more is given up: the play-test is lost.
             Assert.True(PuzzleScene.RunFor(20f, Report.BoardPlaying));
-            AppBoardController boardController = Object.FindObjectOfType<AppBoardController>();
-            int moves = AppGameController.Instance.MovesLeft();
-            MatchedTiles hint = boardController.levelState.suggestedMatch;
+            MatchedTiles hint = Object.FindObjectOfType<AppBoardController>().levelState.suggestedMatch;
             PuzzleScene.Drag((TileSlot)hint.slot1ToSwap, (TileSlot)hint.slot2ToSwap);
-            Assert.True(PuzzleScene.RunFor(300f, () => boardController.IsIdle() && !AppGameController.Instance.BoardAnimating()));
-            Assert.Equal(moves - 1, AppGameController.Instance.MovesLeft());
-
-            AppGameController.Instance.LoseLevel();
-            Assert.True(GameRun.RunUntil(Loaded));
+            Assert.True(PuzzleScene.RunFor(300f, () => Object.FindObjectOfType<LevelLoseUpsellView>() != null));
+            PuzzleScene.Press(Object.FindObjectOfType<LevelLoseUpsellView>(), "GiveUpButton");
+            Assert.True(PuzzleScene.RunFor(30f, Loaded));
             Assert.Equal(1, Board.LevelId);
             Assert.Equal((int)TileSlot.Type.Blocked, Slot(8, 8).type);
             Assert.Equal(TileSlot.Type.Blocked, Board.board.SlotAtPosition<TileSlot>(8, 8).SlotType);
+
+            // A play-test is left by the scene's button back to the editor.
+            Board.PlayLevel();
+            Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame));
+            GameObject.Find("BackToEditorButton").GetComponent<Button>().onClick.Invoke();
+            Assert.True(GameRun.RunUntil(Loaded));
+            Assert.Equal((int)TileSlot.Type.Blocked, Slot(8, 8).type);
         }
     
         [Fact]
