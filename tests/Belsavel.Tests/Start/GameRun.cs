@@ -2,8 +2,11 @@
 // process; each run has its own device folder (persistentDataPath) and players.
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
 using Belsavel.GameServer;
 using Belsavel.Start;
 using UnityEngine;
@@ -32,8 +35,30 @@ namespace Belsavel.Tests.Start
         public void Boot(string serverUrl = null)
         {
             PlayerLoop.Reset();
+            DropTheLastRunsListeners();
             Scenes.Install(serverUrl ?? Server.Url, Scenes.Game);
             Scenes.Boot();
+        }
+
+        /// <summary>
+        /// A start after a stop is a new process's: the plain objects of the last run (the managers it set up once its
+        /// login was done) no longer hear the game context's updates, so none queues a change event on the cached game
+        /// context's load, before the change events cached at the stop are restored.
+        /// </summary>
+        private static void DropTheLastRunsListeners()
+        {
+            FieldInfo field = typeof(GameContextController).GetField("OnGameContextUpdated", BindingFlags.Static | BindingFlags.NonPublic);
+            Delegate listeners = (Delegate)field.GetValue(null);
+            foreach (Delegate listener in listeners.GetInvocationList())
+            {
+                Type owner = listener.Target == null ? null : listener.Target.GetType();
+                if (owner != null && owner.Assembly == field.DeclaringType.Assembly && !(listener.Target is UnityEngine.Object)
+                    && !owner.IsDefined(typeof(CompilerGeneratedAttribute), false))
+                {
+                    listeners = Delegate.Remove(listeners, listener);
+                }
+            }
+            field.SetValue(null, listeners);
         }
 
         /// <summary>

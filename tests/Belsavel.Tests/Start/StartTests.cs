@@ -123,6 +123,23 @@ namespace Belsavel.Tests.Start
         }
 
         [Fact]
+        public void C4_AnEventQueuedWhenTheGameStopsIsSentWithItsVersionAtTheNextStartAndTheLoginsGoOn()
+        {
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
+            Send();
+            ChangeEventController.Instance.AddChangeEvent(Won(1));
+            WaitForTheCache();
+
+            _run.Boot();
+            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn));
+            _run.Send();
+            Assert.True(Progress(2));
+            WaitForTheCache();
+            _run.Boot();
+            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn));
+        }
+
+        [Fact]
         public void C6_ARefusedConnectionShowsTheErrorDialogWhoseRetryLogsInAndReportsTheError()
         {
             _run.Boot("http://127.0.0.1:9");
