@@ -15,7 +15,9 @@ using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.Rewards;
 using Belsavel.UI;
+using UnityEditor.Events;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Belsavel.Start
@@ -336,6 +338,11 @@ namespace Belsavel.Start
             OnClick(settings, "_googlePlayButton", settings.SocialPlatformButtonPressed);
             OnClick(settings, "_googlePlayLogoutButton", settings.SocialPlatformLogoutButtonPressed);
             OnClick(settings, "HelpButton", settings.HelpFaqPressed);
+            OnToggle(settings, "_soundsToggle", settings.SoundsToggled);
+            OnToggle(settings, "_musicToggle", settings.MusicToggled);
+            OnToggle(settings, "_notificationsToggle", settings.NotificationsToggled);
+            OnToggle(settings, "_hintsToggle", settings.HintsToggled);
+            OnToggle(settings, "_rotationToggle", settings.RotationToggled);
             Hides(settings, "CloseButton");
 
             PromotionAdMenuView menu = DialogPrefab(manifest, "S8NetworkDialog").AddComponent<PromotionAdMenuView>();
@@ -365,6 +372,12 @@ namespace Belsavel.Start
             {
                 Add<Text>(pressed, "Text");
             }
+        }
+
+        // A toggle of the prefab calling the view's method with its new state, as the prefab file keeps its onValueChanged target.
+        private static void OnToggle(MonoBehaviour view, string toggle, UnityAction<bool> target)
+        {
+            UnityEventTools.AddPersistentListener(view.transform.Find(toggle).GetComponent<Toggle>().onValueChanged, target);
         }
 
         // A scrolling table of a view (the size of a dialog's list), with its content.

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Belsavel.Ads;
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
@@ -127,6 +128,7 @@ namespace Belsavel.Start
             Child(gameContext.gameObject, "TutorialManager").AddComponent<TutorialManager>();
             Child(gameContext.gameObject, "StoreProductManager").AddComponent<StoreProductManager>();
             Child(gameContext.gameObject, "DisplayNotices").AddComponent<DisplayNotices>().propertyName = "DisplayNotices";
+            Child(gameContext.gameObject, "PromotionAds").AddComponent<PromotionAds>().propertyName = "PromotionAds";
 
             // The Facebook SDK's helper (it starts the SDK); sign-in and sign-out go on to the server's social sign-on.
             Child(init, "FacebookHelper").AddComponent<FacebookHelper>();

@@ -1,7 +1,8 @@
 // Stand-in for the game's CDN: GET /cdn/<os>/<path>, with the asset bundles of cdn.json in the engine stand-in's
 // bundle format (stubs/UnityEngine/Engine/AssetBundle.cs). For the current system data it serves
 // <contentVersion>/<os>: the dependency manifest (each bundle's hash and dependencies), <contentVersion>/
-// assetBundleManifest_pb: the asset manifest (asset key -> bundle and path), and bundles/<name>: a bundle.
+// assetBundleManifest_pb: the asset manifest (asset key -> bundle and path), bundles/<name>: a bundle, and the files of
+// cdn.json's "files" (images the game downloads by URL) by their path.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -56,6 +57,10 @@ namespace Belsavel.GameServer
             else if (file.StartsWith("bundles/") && bundles[file.Substring(8)] != null)
             {
                 answer = (JObject)bundles[file.Substring(8)];
+            }
+            else if (Data.Cdn["files"][file] != null)
+            {
+                return Convert.FromBase64String((string)Data.Cdn["files"][file]);
             }
             else
             {

@@ -40,11 +40,12 @@ namespace UnityEngine.Events
         public int GetPersistentEventCount() { return persistentCalls.Count; }
         public void SetPersistentListenerState(int index, UnityEventCallState state) { persistentCalls[index].callState = state; }
 
-        protected void InvokePersistentCalls()
+        // Each with the event's arguments (a method taking the event's parameter types, as the editor's dynamic calls do).
+        protected void InvokePersistentCalls(Type[] types, params object[] args)
         {
             foreach (PersistentCall call in persistentCalls.ToArray())
                 if (call.callState != UnityEventCallState.Off && call.target != null)
-                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(call.target, null);
+                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null).Invoke(call.target, args);
         }
     }
 
@@ -55,7 +56,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke()
         {
-            InvokePersistentCalls();
+            InvokePersistentCalls(Type.EmptyTypes);
             foreach (Delegate d in Calls)
                 ((UnityAction)d)();
         }
@@ -68,6 +69,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0)
         {
+            InvokePersistentCalls(new[] { typeof(T0) }, arg0);
             foreach (Delegate d in Calls)
                 ((UnityAction<T0>)d)(arg0);
         }
@@ -104,6 +106,11 @@ namespace UnityEditor.Events
     public static class UnityEventTools
     {
         public static void AddPersistentListener(UnityEngine.Events.UnityEvent unityEvent, UnityEngine.Events.UnityAction call)
+        {
+            unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name);
+        }
+
+        public static void AddPersistentListener<T0>(UnityEngine.Events.UnityEvent<T0> unityEvent, UnityEngine.Events.UnityAction<T0> call)
         {
             unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name);
         }

@@ -1,4 +1,6 @@
 // G17 (settings), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
+using System;
+using System.Linq;
 using Belsavel.Ads;
 using Belsavel.Ads.UI;
 using Belsavel.Audio;
@@ -8,7 +10,9 @@ using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.Social;
+using Belsavel.Tests.Start;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Belsavel.Tests.Meta
@@ -16,46 +20,35 @@ namespace Belsavel.Tests.Meta
     public class AppShellTests : MetaWorld
     {
         [Fact]
-        public void G17_SettingsChangeTheUsersOptionsAndTellTheServer()
+        public void G17_ASettingsToggleTappedChangesItsOptionAndTheServerGetsIt()
         {
-            var settings = new SettingsViewController();
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
+            GameObject settings = Shown("SettingsDialog");
 
-            settings.SetSoundEffects(false);
-            settings.SetMusicSound(false);
-            settings.SetHints(false);
-            settings.SetNotifications(false);
-            settings.SetRotation(true);
+            Tap(settings, "_musicToggle");
+            Tap(settings, "_hintsToggle");
 
-            Assert.False(settings.IsSoundEffectsOn());
-            Assert.False(settings.IsMusicSoundOn());
-            Assert.False(settings.IsHintsOn());
-            Assert.False(settings.IsNotificationsOn());
-            Assert.True(settings.IsRotationOn());
-            Assert.Equal(0f, AudioController.Instance.MasterVolumeSFX);
-            Assert.Equal(2, Queued<SoundSettingsChangeEventMessage>().Count);
-            Assert.False(Assert.Single(Queued<PuzzleHintsChangeEventMessage>()).hintsEnabled);
-            Assert.Single(Queued<NotificationSettingsChangeEventMessage>());
+            Assert.Equal(0f, AudioController.Instance.MasterVolumeMusic);
+            Assert.Equal(0f, PlayerPrefs.GetFloat("MasterVolumeMusic"));
+            Assert.False(AppUserInfo.Instance.HintsEnabled);
+            Assert.False(Queued<PuzzleHintsChangeEventMessage>().Last().hintsEnabled);
+            Run.Send();
         }
 
         [Fact]
-        public void G18_APromotedAppNotInstalledOpensItsStorePageFromTheLoadedDialog()
+        public void G18_ThePromotedAppOfTheServersDataHasItsButtonOnTheMapWhichOpensItsDialog()
         {
-            string images = System.IO.Directory.CreateTempSubdirectory().FullName;
-            System.IO.File.WriteAllBytes(System.IO.Path.Combine(images, "bg_640x960.png"), new byte[] { 1 });
-            System.IO.File.WriteAllBytes(System.IO.Path.Combine(images, "close_640x960.png"), new byte[] { 1 });
-            Singleton<DownloadManager>.Instance.BaseUrl = images;
-            var message = new PromotionAdDialogItemMessage
-            {
-                width = 640, height = 960, backgroundImageUrl = "bg_640x960.png", closeButtonImageUrl = "close_640x960.png",
-                appHandler = "com.other.game", installUrl = "market://details?id=com.other.game"
-            };
-            var presenter = new PromotionAdDialogPresenter(new PromotionAdDialog(message)) { Orientation = PromotionAdDialogPresenter.DialogOrientation.Portrait };
+            XPromoButton promotion = Canvas.GetChildInstance("WorldMapRootView").GetComponentInChildren<XPromoButton>();
+            Assert.True(GameRun.RunUntil(() => promotion != null && promotion.transform.Find("_button").GetComponent<Button>().enabled), "no promotion button");
+            // The player looks at it a moment: its dialog's images arrive meanwhile.
+            DateTime shown = DateTime.Now;
+            GameRun.RunUntil(() => DateTime.Now > shown.AddSeconds(2));
             Application.OpenedUrls.Clear();
 
-            presenter.ShowAdDialog();
+            Tap(promotion.gameObject, "_button");
             Tap(Shown("FullScreenAdDialog"), "_goToAdButton");
 
-            Assert.Equal("market://details?id=com.other.game", Assert.Single(Application.OpenedUrls));
+            Assert.Equal("market://details?id=com.example.puzzlefriends", Assert.Single(Application.OpenedUrls));
         }
     }
 }

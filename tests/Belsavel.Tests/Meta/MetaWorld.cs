@@ -177,11 +177,11 @@ namespace Belsavel.Tests.Meta
         }
 
         /// <summary>
-        /// A touch on a button of a view (by its name in the prefab).
+        /// A touch on a button or toggle of a view (by its name in the prefab).
         /// </summary>
         public static void Tap(GameObject view, string button)
         {
-            Button pressed = view.GetComponentsInChildren<Button>(true).FirstOrDefault(candidate => candidate.name == button);
+            IPointerClickHandler pressed = view.GetComponentsInChildren<Selectable>(true).OfType<IPointerClickHandler>().FirstOrDefault(candidate => ((Selectable)candidate).name == button);
             Assert.True(pressed != null, "no button " + button + " on " + view.name);
             pressed.OnPointerClick(new PointerEventData());
             PlayerLoop.RunFrame();
