@@ -1,8 +1,11 @@
 // G10 (the daily bonus, a notice of the server's shown at the start) and G11 (its reward collected: it flies to the
-// HUD and is credited).
+// HUD and is credited); rewards shown on the map collect themselves and are credited.
 using System.Collections.Generic;
 using Belsavel.Core;
+using Belsavel.Core.GameContext;
 using Belsavel.DisplayNotice;
+using Belsavel.Quests;
+using Belsavel.Rewards;
 using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
@@ -23,6 +26,17 @@ namespace Belsavel.Tests.Meta
 
             Gone("DailyBonusDialog");
             Assert.True(GameRun.RunUntil(() => UserInfoDisplayAdjustmentValues.Instance.AdjustmentValueForCash == 0), "the bonus did not reach the HUD");
+        }
+
+        [Fact]
+        public void G11_RewardsShownOnTheMapCollectThemselvesAndAreCredited()
+        {
+            int cash = UserInfo.Instance.Cash;
+            int gems = UserInfo.Instance.FavorAmount;
+
+            InteractiveRewardManager.Instance.Show(new Quest(new QuestMessage { rewardCash = 40, rewardFavorPoints = 3 }), Vector3.zero);
+
+            Assert.True(GameRun.RunUntil(() => UserInfo.Instance.Cash == cash + 40 && UserInfo.Instance.FavorAmount == gems + 3), "the rewards were not credited");
         }
     }
 }

@@ -19,12 +19,13 @@ namespace Belsavel.UI
 		}
 
 		/// <summary>
-		/// The screen rect covered by world bounds, as the main camera shows them.
+		/// The screen rect covered by world bounds, as the main camera shows them (without one, as on the map, the world
+		/// is the screen, as for GetUIWorldPoint).
 		/// </summary>
 		public static Rect GetScreenRect(this Bounds bounds)
 		{
-			Vector3 min = Camera.main.WorldToScreenPoint(bounds.min);
-			Vector3 max = Camera.main.WorldToScreenPoint(bounds.max);
+			Vector2 min = RectTransformUtility.WorldToScreenPoint(Camera.main, bounds.min);
+			Vector2 max = RectTransformUtility.WorldToScreenPoint(Camera.main, bounds.max);
 			return new Rect(Mathf.Min(min.x, max.x), Mathf.Min(min.y, max.y), Mathf.Abs(max.x - min.x), Mathf.Abs(max.y - min.y));
 		}
 
