@@ -1,5 +1,5 @@
-// G5 (sale and bundle-pack offers); short of gems, buying an item opens the gem shop with the server's products. G4 runs from the start
-// (Start/StartTests), and so does G6 (an energy refill bought with gems, MapTests).
+// G5 (sale and bundle-pack offers); short of gems, buying an item opens the gem shop with the server's products at the
+// store's prices. G4 runs from the start (Start/StartTests), and so does G6 (an energy refill bought with gems, MapTests).
 using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Game.UI;
@@ -61,6 +61,7 @@ namespace Belsavel.Tests.Meta
             GameObject shop = Shown("GemStoreDialog");
             Assert.True(GameRun.RunUntil(() => shop.GetComponentsInChildren<CurrencyItemView>().Length == ((StoreProductListMessage)Run.Server.Data.System["StoreProductList"]).products.Length), "the shop's rows are missing");
             Assert.All(shop.GetComponentsInChildren<CurrencyItemView>(), row => Assert.NotEmpty(row.transform.Find("_currencyAmount").GetComponent<FontController>().text));
+            Assert.All(shop.GetComponentsInChildren<CurrencyItemView>(), row => Assert.StartsWith("$", row.transform.Find("_currentPrice").GetComponent<FontController>().text));
             Assert.False(bought);
             Assert.Equal(5, UserInfo.Instance.FavorAmount);
             Assert.Empty(Queued<AppBuyItemChangeEventMessage>());
