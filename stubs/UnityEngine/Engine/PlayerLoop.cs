@@ -105,10 +105,13 @@ namespace UnityEngine
         public static void SendApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
         internal static void SendApplicationQuit() { Broadcast("OnApplicationQuit"); }
 
-        // Destroys the objects of the scenes (registered assets stay) and clears the loop and Time (between tests).
+        // Destroys the objects of the scenes (registered assets stay), and those their scripts make as they go (a singleton
+        // reached from an OnDestroy), so the next start finds none, as a new process; clears the loop and Time (between tests).
         public static void Reset()
         {
-            GameObject.DestroyTrees(GameObject.LiveObjects().FindAll(go => go.transform.parent == null));
+            List<GameObject> roots;
+            while ((roots = GameObject.LiveObjects().FindAll(go => go.transform.parent == null)).Count > 0)
+                GameObject.DestroyTrees(roots);
             behaviours.Clear();
             coroutines.Clear();
             invokes.Clear();

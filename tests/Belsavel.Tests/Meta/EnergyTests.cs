@@ -1,5 +1,5 @@
-// G7: energy comes back over time (the server's recovery time), counts down to the next unit, and infinite energy lasts
-// its time.
+// G7: energy comes back over time (the server's recovery time) at a start that follows the map's, counts down to the next
+// unit, and infinite energy lasts its time.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Energy;
@@ -10,8 +10,9 @@ namespace Belsavel.Tests.Meta
     public class EnergyTests : MetaWorld
     {
         [Fact]
-        public void G7_EnergyRegeneratesUpToItsMaximum()
+        public void G7_StartedAgainFromTheMapEnergyRegeneratesUpToItsMaximum()
         {
+            StartAgain();
             EnergyManager energy = EnergyManager.Instance;
             int recovery = Constants.energyRecoveryTime;
             energy.AddToEnergy(-3, false);
