@@ -299,8 +299,8 @@ namespace Belsavel.GameServer
 
         /// <summary>
         /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
-        /// acquired, a passed gate (the level behind it opens) and the performance data; every other event counts for
-        /// the version only.
+        /// acquired, a passed gate (the level behind it opens), the player's settings and the performance data; every
+        /// other event counts for the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
@@ -310,6 +310,10 @@ namespace Belsavel.GameServer
             if (changeEvent is PassGateChangeEventMessage)
             {
                 PassGate(account, (PassGateChangeEventMessage)changeEvent);
+            }
+            else if (changeEvent is SoundSettingsChangeEventMessage || changeEvent is NotificationSettingsChangeEventMessage || changeEvent is PuzzleHintsChangeEventMessage)
+            {
+                Settings(account, changeEvent);
             }
             else if (changeEvent is PerformanceTrackingChangeEventMessage)
             {
@@ -354,6 +358,29 @@ namespace Belsavel.GameServer
                 }
                 account.SetModel("OwnedBabies", owned);
             }
+        }
+
+        /// <summary>
+        /// The player's sound, notification or hint setting as the game changed it, kept in the player's UserInfo.
+        /// </summary>
+        private static void Settings(Account account, IChangeEvent changeEvent)
+        {
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            SoundSettingsChangeEventMessage sound = changeEvent as SoundSettingsChangeEventMessage;
+            NotificationSettingsChangeEventMessage notifications = changeEvent as NotificationSettingsChangeEventMessage;
+            if (sound != null)
+            {
+                info.userInfo.settings.soundSettings = sound.settingsMessage;
+            }
+            else if (notifications != null)
+            {
+                info.userInfo.settings.notificationSettings = notifications.notificationSettings;
+            }
+            else
+            {
+                info.puzzleUserInfo.isHintsEnabled = ((PuzzleHintsChangeEventMessage)changeEvent).hintsEnabled;
+            }
+            account.SetModel("UserInfo", info);
         }
 
         /// <summary>

@@ -33,6 +33,7 @@ namespace Belsavel.Tests.Meta
             Assert.False(AppUserInfo.Instance.HintsEnabled);
             Assert.False(Queued<PuzzleHintsChangeEventMessage>().Last().hintsEnabled);
             Run.Send();
+            Assert.False(Run.Player(1).Model<AppUserInfoMessage>("UserInfo").puzzleUserInfo.isHintsEnabled);
         }
 
         [Fact]
