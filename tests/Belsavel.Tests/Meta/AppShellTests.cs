@@ -2,14 +2,9 @@
 using System;
 using System.Linq;
 using Belsavel.Ads;
-using Belsavel.Ads.UI;
 using Belsavel.Audio;
-using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
-using Belsavel.Core.GameContext;
 using Belsavel.Game;
-using Belsavel.Game.UI;
-using Belsavel.Social;
 using Belsavel.Tests.Start;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,8 +34,9 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G18_ThePromotedAppOfTheServersDataHasItsButtonOnTheMapWhichOpensItsDialog()
         {
-            XPromoButton promotion = Canvas.GetChildInstance("WorldMapRootView").GetComponentInChildren<XPromoButton>();
-            Assert.True(GameRun.RunUntil(() => promotion != null && promotion.transform.Find("_button").GetComponent<Button>().enabled), "no promotion button");
+            XPromoButton promotion = null;
+            Assert.True(GameRun.RunUntil(() => (promotion = Canvas.GetChildInstance("WorldMapRootView").GetComponentInChildren<XPromoButton>()) != null
+                && promotion.transform.Find("_button").GetComponent<Button>().enabled), "no promotion button");
             // The player looks at it a moment: its dialog's images arrive meanwhile.
             DateTime shown = DateTime.Now;
             GameRun.RunUntil(() => DateTime.Now > shown.AddSeconds(2));
