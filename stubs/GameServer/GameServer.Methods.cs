@@ -332,15 +332,13 @@ namespace Belsavel.GameServer
             }
             progress.stars = Math.Max(progress.stars, finish.stars);
             progress.highScore = Math.Max(progress.highScore, finish.score);
-            AppLevelDataMessage level = Data.Level(finish.levelNumber);
-            if (level != null)
+            // The levels it opens, as the game's unlock reads them: each of their parents beaten.
+            foreach (AppLevelDataMessage level in Data.Levels.data.Values.OfType<AppLevelDataMessage>())
             {
-                foreach (int child in level.levelData.childIds)
+                List<int> parents = level.levelData.parentIds;
+                if (parents.Contains(finish.levelNumber) && parents.All(parent => Stars(info, parent) > 0) && Gate(level.levelData.levelId) == null)
                 {
-                    if (Gate(child) == null)
-                    {
-                        Progress(info, child);
-                    }
+                    Progress(info, level.levelData.levelId);
                 }
             }
             account.SetModel("UserInfo", info);

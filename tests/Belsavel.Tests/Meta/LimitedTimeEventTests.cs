@@ -33,6 +33,10 @@ namespace Belsavel.Tests.Meta
             Assert.NotNull(Map.WorldMapNodeFromLevelId(EventLevel));
             int eventId = LimitedTimeEventManager.Instance.ActiveEventUserCanParticipateIn().EventId;
             Assert.Contains(Queued<EventStateFinishedChangeEventMessage>(), e => e.eventId == eventId);
+            // Its level is open (level 1, its parent, is won): its node offers to play it.
+            TapNode(EventLevel);
+            Tap(Shown("LevelStartDialog"), "CloseButton");
+            Gone("LevelStartDialog");
 
             Win(EventLevel, 3);
             Tap(Shown("LimitedTimeEventCompletedDialog"), "MainButton");
