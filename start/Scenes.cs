@@ -128,8 +128,7 @@ namespace Belsavel.Start
             Child(gameContext.gameObject, "StoreProductManager").AddComponent<StoreProductManager>();
             Child(gameContext.gameObject, "DisplayNotices").AddComponent<DisplayNotices>().propertyName = "DisplayNotices";
 
-            // The Facebook SDK's helper (it starts the SDK); sign-in and sign-out go on to the server's social sign-on.
-            Child(init, "FacebookHelper").AddComponent<FacebookHelper>();
+            // Sign-in and sign-out go on to the server's social sign-on.
             Child(init, "FBLoginLinker").AddComponent<FBLoginLinker>();
             Child(init, "FBLogoutLinker").AddComponent<FBLogoutLinker>();
             Child(init, "FBFriendUpdater").AddComponent<FBFriendUpdater>();
@@ -228,6 +227,9 @@ namespace Belsavel.Start
                 map.stateController = new WorldMapStateController();
             }
 
+            // The Facebook SDK's helper: it starts the SDK (once a process), whose initialized event the application
+            // controller hears for the app-start prompt.
+            Root("FacebookHelper").AddComponent<FacebookHelper>();
             GameObject application = Root("ApplicationController");
             application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
             application.AddComponent<ApplicationController>();

@@ -67,15 +67,11 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G15_EveryThirdStartOfAPlayerNotConnectedOffersToConnect()
+        public void G15_TheThirdStartOfAPlayerNotConnectedOffersToConnect()
         {
-            Constants.facebookDialogConstants = new FacebookDialogConstantsMessage { connectDialogInterval = 3 };
-
-            AppFacebookManager.Instance.ShowAppStartDialog();
-            AppFacebookManager.Instance.ShowAppStartDialog();
-            PlayerLoop.RunFrames(30);
             Assert.Null(Canvas.GetChildInstance("FBConnectDialog"));
-            AppFacebookManager.Instance.ShowAppStartDialog();
+
+            StartAgain();
 
             Assert.NotNull(Shown("FBConnectDialog"));
         }

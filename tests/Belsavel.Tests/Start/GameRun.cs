@@ -2,6 +2,7 @@
 // process; each run has its own device folder (persistentDataPath) and players.
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.GameServer;
@@ -32,6 +33,8 @@ namespace Belsavel.Tests.Start
         public void Boot(string serverUrl = null)
         {
             PlayerLoop.Reset();
+            // A start is a new process: the Facebook SDK is not started yet (the game starts it once a process).
+            typeof(Belsavel.Social.FacebookHelper).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Scenes.Install(serverUrl ?? Server.Url, Scenes.Game);
             Scenes.Boot();
         }
