@@ -20,8 +20,7 @@ namespace Belsavel.Core
         public static V GetValueOrDefault<K, V>(this Dictionary<K, V> dictionary, K key)
         {
             V value;
-            dictionary.TryGetValue(key, out value);
-            return value;
+            return key != null && dictionary.TryGetValue(key, out value) ? value : default(V);
         }
 
         /// <summary>
