@@ -299,8 +299,8 @@ namespace Belsavel.GameServer
 
         /// <summary>
         /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
-        /// acquired, a passed gate (the level behind it opens) and the performance data; every other event counts for
-        /// the version only.
+        /// acquired, a passed gate (the level behind it opens), the quests' events and the performance data; every other
+        /// event counts for the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
@@ -320,6 +320,7 @@ namespace Belsavel.GameServer
                     account.loadTimes[loadTime.identifier] = loadTime.loadTimeMS;
                 }
             }
+            ApplyQuest(account, changeEvent);
             if (finish == null || finish.stars <= 0)
             {
                 return;
@@ -352,6 +353,73 @@ namespace Belsavel.GameServer
                 }
                 account.SetModel("OwnedBabies", owned);
             }
+        }
+
+        /// <summary>
+        /// A quest event kept in the player's QuestProgress: a quest started, a task's progress, a task skipped (its gems
+        /// paid), a quest completed (its reward's gems granted) or, expired, bought out (its cost paid, its reward granted).
+        /// </summary>
+        private void ApplyQuest(Account account, IChangeEvent changeEvent)
+        {
+            SharedQuestProgressMapMessage quests = account.Model<SharedQuestProgressMapMessage>("QuestProgress") ?? new SharedQuestProgressMapMessage();
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            switch (changeEvent)
+            {
+                case StartQuestChangeEventMessage start:
+                    QuestProgress(quests, start.questId);
+                    break;
+                case QuestTaskChangeEventMessage task:
+                    QuestProgressMessage progress = QuestProgress(quests, task.questId);
+                    List<int> taskIds = new List<int>(progress.taskIds ?? new int[0]);
+                    List<double> values = new List<double>(progress.taskProgress ?? new double[0]);
+                    if (!taskIds.Contains(task.taskIndex))
+                    {
+                        taskIds.Add(task.taskIndex);
+                        values.Add(0);
+                    }
+                    values[taskIds.IndexOf(task.taskIndex)] = task.value;
+                    progress.taskIds = taskIds.ToArray();
+                    progress.taskProgress = values.ToArray();
+                    break;
+                case SkipQuestTaskChangeEventMessage skip:
+                    QuestProgress(quests, skip.questId).skippedTaskIds.Add(skip.taskIndex);
+                    info.userInfo.favorAmount -= skip.skipCost;
+                    break;
+                case QuestCompleteChangeEventMessage complete:
+                    QuestProgress(quests, complete.questId).isComplete = true;
+                    info.userInfo.favorAmount += Quest(complete.questId).rewardFavorPoints;
+                    break;
+                case CompleteExpiredQuestChangeEventMessage expired:
+                    QuestProgress(quests, expired.questId).isComplete = true;
+                    info.userInfo.favorAmount += Quest(expired.questId).rewardFavorPoints - expired.rewardFavorCost;
+                    break;
+                default:
+                    return;
+            }
+            account.SetModel("QuestProgress", quests);
+            account.SetModel("UserInfo", info);
+        }
+
+        /// <summary>
+        /// The player's progress on a quest, started when the server holds none (also a quest bought out unstarted).
+        /// </summary>
+        private QuestProgressMessage QuestProgress(SharedQuestProgressMapMessage quests, int questId)
+        {
+            QuestProgressMessage progress;
+            if (!quests.data.TryGetValue(questId, out progress))
+            {
+                progress = new QuestProgressMessage { startTime = ServerTime };
+                quests.data[questId] = progress;
+            }
+            progress.skippedTaskIds = progress.skippedTaskIds ?? new List<int>();
+            return progress;
+        }
+
+        private QuestMessage Quest(int questId)
+        {
+            QuestMessage quest;
+            ((QuestDictionaryMessage)Data.System["Quests"]).data.TryGetValue(questId, out quest);
+            return quest ?? new QuestMessage();
         }
 
         /// <summary>

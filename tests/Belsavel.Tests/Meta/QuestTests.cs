@@ -4,7 +4,10 @@ using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Game;
+using Belsavel.Game.UI;
+using Belsavel.Puzzle;
 using UnityEngine;
+using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using Belsavel.Quests;
 using Belsavel.Rewards;
@@ -92,6 +95,42 @@ namespace Belsavel.Tests.Meta
             Assert.Equal(8, UserInfo.Instance.FavorAmount);
             Assert.Equal(7, Assert.Single(Queued<CompleteExpiredQuestChangeEventMessage>()).rewardFavorCost);
             Assert.True(QuestManager.Instance.IsQuestIdCompleted(100));
+        }
+    }
+
+    // G13 over two starts: the quest of the server's data (finish any level), started at a new player's first start, is
+    // completed at the next by level 1 won by touches: the server keeps it with its reward, and back on the map its
+    // dialog shows.
+    public class QuestStartTests : System.IDisposable
+    {
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
+
+        [Fact]
+        public void G13_AQuestStartedAtOneStartIsCompletedByAWinAtTheNext()
+        {
+            PuzzleScene.FromStart(_run);
+            _run.Send();
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            int gems = _run.Player(1).Model<AppUserInfoMessage>("UserInfo").userInfo.favorAmount;
+            while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
+            {
+                TileSlot[] swap = WinLoseTests.WantedSwap(scene.board);
+                PuzzleScene.Swap(scene, swap[0], swap[1]);
+            }
+            LevelWinView win = WinLoseTests.Shown<LevelWinView>();
+            Assert.True(GameRun.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(1)), "the quest was not completed");
+            _run.Send();
+
+            Assert.True(_run.Player(1).Model<SharedQuestProgressMapMessage>("QuestProgress").data[1].isComplete);
+            Assert.Equal(gems + 5, _run.Player(1).Model<AppUserInfoMessage>("UserInfo").userInfo.favorAmount);
+            Assert.True(PuzzleScene.RunFor(10f, () => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
+            PuzzleScene.Press(win, "NextButton");
+            MetaWorld.Shown("QuestCompletedDialog");
         }
     }
 }

@@ -93,7 +93,7 @@ namespace Belsavel.Tests.Puzzle
         }
 
         // The dialog of the given view, once shown.
-        static T Shown<T>() where T : MonoBehaviour
+        internal static T Shown<T>() where T : MonoBehaviour
         {
             T view = null;
             Assert.True(PuzzleScene.RunFor(30f, () => (view = Object.FindObjectOfType<T>()) != null
@@ -102,7 +102,7 @@ namespace Belsavel.Tests.Puzzle
         }
 
         // A swap that lines up three, of a colour the level's recipes (colours 1 and 2) want where there is one.
-        static TileSlot[] WantedSwap(AppPuzzleBoard board)
+        internal static TileSlot[] WantedSwap(AppPuzzleBoard board)
         {
             TileSlot[] found = null;
             for (int x = 0; x < PuzzleScene.Width; x++)
