@@ -220,8 +220,7 @@ namespace Belsavel.Tests.Start
         [Fact]
         public void C14_FacebookSignInAndOutLinkAndUnlinkTheIdOnTheServer()
         {
-            _run.Boot();
-            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn));
+            BootToFirstScreen(ApplicationStateBehaviourGame.stateName);
             SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "fb-7", Username = "Ada" };
             SoomlaProfile.Login(Provider.FACEBOOK, "");
             Assert.True(GameRun.RunUntil(() => SocialSignOnManager.Instance.GetSocialId("facebook") == "fb-7"));
