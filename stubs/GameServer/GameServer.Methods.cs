@@ -50,8 +50,14 @@ namespace Belsavel.GameServer
                     return SaveWorld(account, (SaveWorldMessage)request);
                 case "updateFacebookGameFriendsProtobuf":
                     string friends = ((FacebookUpdateGameFriendsMessage)request).facebookGameFriends;
-                    account.friends = new List<string>(JObject.Parse(Uri.UnescapeDataString(friends.Replace('+', ' '))).Properties().Select(p => p.Name));
-                    return Patch(account, null);
+                    JObject list = JObject.Parse(Uri.UnescapeDataString(friends.Replace('+', ' ')));
+                    account.friends = new List<string>(list.Properties().Select(p => p.Name));
+                    account.SetModel("FacebookFriendsPlayingGame", FriendsPlaying(list));
+                    // A user model reaches the game's models with the player's UserInfo beside it.
+                    return Patch(account, null, "FacebookFriendsPlayingGame", "UserInfo");
+                case "getNews2":
+                    account.SetModel("News", News(account));
+                    return Patch(account, null, "News");
                 case "getLeaderboardProtobuf":
                     account.SetModel("Leaderboard", Leaderboard(account));
                     return Patch(account, null, "Leaderboard");
@@ -187,7 +193,7 @@ namespace Belsavel.GameServer
             }
             foreach (string fbuid in players)
             {
-                Account player = Accounts.Find(a => a.socialIds.ContainsKey(FacebookNetwork) && a.socialIds[FacebookNetwork] == fbuid);
+                Account player = ByFacebookId(fbuid);
                 if (player == null)
                 {
                     continue;
@@ -213,6 +219,65 @@ namespace Belsavel.GameServer
                 leaderboard.friends.data[fbuid] = friend;
             }
             return leaderboard;
+        }
+
+        /// <summary>
+        /// The friends who play, as the client lists them from the sign-in SDK (Facebook id and name), with the level of
+        /// the player on this server who has that id.
+        /// </summary>
+        private FacebookFriendPlayingGameDictionaryMessage FriendsPlaying(JObject list)
+        {
+            FacebookFriendPlayingGameDictionaryMessage friends = new FacebookFriendPlayingGameDictionaryMessage();
+            foreach (JProperty friend in list.Properties())
+            {
+                Account player = ByFacebookId(friend.Name);
+                friends.data[friend.Name] = new FacebookFriendPlayingGameMessage
+                {
+                    fbuid = friend.Name,
+                    fbName = (string)friend.Value["displayName"],
+                    level = player == null ? 0 : player.Model<AppUserInfoMessage>("UserInfo").userInfo.level
+                };
+            }
+            return friends;
+        }
+
+        /// <summary>
+        /// A gift (an item, a life) from the player to the player on this server with that Facebook id, in their News.
+        /// </summary>
+        private void SendGift(Account sender, string fbuid, int itemId)
+        {
+            Account receiver = ByFacebookId(fbuid);
+            if (receiver == null)
+            {
+                return;
+            }
+            string senderFbuid;
+            sender.socialIds.TryGetValue(FacebookNetwork, out senderFbuid);
+            NewsMessage news = News(receiver);
+            news.gifts.Add(new GiftMessage
+            {
+                giftId = Guid.NewGuid().ToString("N"),
+                senderAccountId = sender.id.ToString(),
+                senderFbuid = senderFbuid,
+                senderFBName = sender.Model<AppUserInfoMessage>("UserInfo").userInfo.name,
+                itemId = itemId,
+                itemQuantity = 1,
+                receivedTime = ServerTime
+            });
+            receiver.SetModel("News", news);
+        }
+
+        private NewsMessage News(Account account)
+        {
+            NewsMessage news = account.Model<NewsMessage>("News") ?? new NewsMessage();
+            news.gifts = news.gifts ?? new List<GiftMessage>();
+            news.requests = news.requests ?? new List<ReceivedRequestMessage>();
+            return news;
+        }
+
+        private Account ByFacebookId(string fbuid)
+        {
+            return Accounts.Find(a => a.socialIds.ContainsKey(FacebookNetwork) && a.socialIds[FacebookNetwork] == fbuid);
         }
 
         // The network name the client signs in to Facebook with (FacebookSocialSignOnHelper.kNetworkName).
@@ -299,8 +364,8 @@ namespace Belsavel.GameServer
 
         /// <summary>
         /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
-        /// acquired, a passed gate (the level behind it opens), the quests' events and the performance data; every other
-        /// event counts for the version only.
+        /// acquired, a passed gate (the level behind it opens), the gifts sent and collected, the quests' events and the
+        /// performance data; every other event counts for the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
@@ -318,6 +383,23 @@ namespace Belsavel.GameServer
                 foreach (LoadTimeEventMessage loadTime in performance.loadTimes ?? new LoadTimeEventMessage[0])
                 {
                     account.loadTimes[loadTime.identifier] = loadTime.loadTimeMS;
+                }
+            }
+            else if (changeEvent is ThirdPartySendGiftChangeEventMessage)
+            {
+                ThirdPartySendGiftChangeEventMessage gift = (ThirdPartySendGiftChangeEventMessage)changeEvent;
+                gift.fbuids.ForEach(fbuid => SendGift(account, fbuid, gift.giftItemId));
+            }
+            else if (changeEvent is ThirdPartyCollectAndResendGiftChangeEventMessage)
+            {
+                // The gifts collected leave the player's News; each sender gets one back.
+                ThirdPartyCollectAndResendGiftChangeEventMessage collect = (ThirdPartyCollectAndResendGiftChangeEventMessage)changeEvent;
+                NewsMessage news = News(account);
+                news.gifts.RemoveAll(gift => collect.giftIds.Contains(gift.giftId));
+                account.SetModel("News", news);
+                foreach (KeyValuePair<string, int> back in collect.fbuidToGiftItemIdMap.data)
+                {
+                    SendGift(account, back.Key, back.Value);
                 }
             }
             ApplyQuest(account, changeEvent);

@@ -5,16 +5,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Belsavel.Core;
+using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Core.Protobuf;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.Game.ChangeEvents;
+using Belsavel.GameServer;
 using Belsavel.Items;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.Social;
+using Belsavel.Tests.Start;
 using Soomla.Profile;
 using UnityEngine;
 using Xunit;
@@ -27,14 +30,13 @@ namespace Belsavel.Tests.Meta
 
         public FriendsTests()
         {
-            // The player's Facebook account, linked from the map's button.
+            // The player's Facebook account, with a friend who plays, linked from the map's button.
             SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "fb-me", Username = "Ada" };
+            SignInSettings.Friends.Add(new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "f1", Username = "Cy" });
             Tap(Canvas.GetChildInstance("WorldMapRootView"), "FacebookButton");
             Tap(Shown("FBConnectSuccessDialog"), "OkButton");
             Gone("FBConnectSuccessDialog");
-            var friends = new FacebookFriendPlayingGameDictionaryMessage();
-            friends.data["f1"] = new FacebookFriendPlayingGameMessage { fbuid = "f1", fbName = "Cy" };
-            Feed(FacebookFriendsPlayingGame.Instance, friends);
+            Assert.True(GameRun.RunUntil(() => FacebookFriendsPlayingGame.Instance.FriendForFbuid("f1") != null), "the server told no friend who plays");
             var items = new ItemDictionaryMessage();
             items.data[LifeItem] = new AppItemMessage { baseItem = new ItemMessage { itemId = LifeItem, quantity = 1 } };
             Feed(AppItemList.Instance, items);
@@ -47,6 +49,7 @@ namespace Belsavel.Tests.Meta
             SoomlaProfile.Logout(Provider.FACEBOOK);
             SignInSettings.SignedInUser = null;
             SignInSettings.SentAppRequests.Clear();
+            SignInSettings.Friends.Clear();
             PlayerPrefs.DeleteAll();
             base.Dispose();
         }
@@ -84,6 +87,36 @@ namespace Belsavel.Tests.Meta
             Assert.Empty(FBGiftingModel.Instance.RequestEntries());
             Assert.Single(Queued<ThirdPartyCollectAndResendGiftChangeEventMessage>());
             Assert.Single(Queued<ThirdPartyAcceptRequestChangeEventMessage>());
+        }
+
+        [Fact]
+        public void G16_ALifeSentToAFriendWhoPlaysReachesTheirInboxWhereTheyCollectIt()
+        {
+            // The friend plays on this server: their account is linked to f1.
+            Account friend = Run.Server.Accounts.Create("friend-device");
+            friend.socialIds["facebook"] = "f1";
+            friend.SetModel("UserInfo", Run.Server.Data.NewUser["UserInfo"]);
+            AppFacebookManager.Instance.SendGifts(new List<string> { "f1" }, LifeItem, "A life for you", "Send a life");
+            Run.Send();
+            Assert.Equal("fb-me", Assert.Single(friend.Model<NewsMessage>("News").gifts).senderFbuid);
+
+            // The friend on this device: the player disconnects, the friend connects and takes their account.
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
+            Tap(Shown("SettingsDialog"), "_fbDisconnectButton");
+            Tap(Shown("MessageDialog"), "OkButton");
+            Assert.True(GameRun.RunUntil(() => SocialSignOnManager.Instance.GetSocialId("facebook") == null), "the player was not disconnected");
+            SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "f1", Username = "Cy" };
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "FacebookButton");
+            Tap(Shown("GameAccountSelectDialog"), "ConfirmButton");
+            Assert.True(GameRun.RunUntil(() => FBGiftingModel.Instance.AcceptAndResendGiftEntries().Count == 1), "the friend's inbox has no gift");
+
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "_inboxGameObject");
+            GameObject inbox = Shown("InboxDialog");
+            Assert.True(GameRun.RunUntil(() => inbox.GetComponentInChildren<PuzzleInboxRowView>() != null), "the inbox shows no gift");
+            Tap(inbox, "_acceptAndSendButton");
+            ChangeEventController.Instance.FlushChangeEvents();
+
+            Assert.True(GameRun.RunUntil(() => (friend.Model<NewsMessage>("News").gifts ?? new List<GiftMessage>()).Count == 0), "the gift was not collected");
         }
 
         [Fact]
