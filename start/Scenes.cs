@@ -130,8 +130,7 @@ namespace Belsavel.Start
             Child(gameContext.gameObject, "DisplayNotices").AddComponent<DisplayNotices>().propertyName = "DisplayNotices";
             Child(gameContext.gameObject, "PromotionAds").AddComponent<PromotionAds>().propertyName = "PromotionAds";
 
-            // The Facebook SDK's helper (it starts the SDK); sign-in and sign-out go on to the server's social sign-on.
-            Child(init, "FacebookHelper").AddComponent<FacebookHelper>();
+            // Sign-in and sign-out go on to the server's social sign-on.
             Child(init, "FBLoginLinker").AddComponent<FBLoginLinker>();
             Child(init, "FBLogoutLinker").AddComponent<FBLogoutLinker>();
             Child(init, "FBFriendUpdater").AddComponent<FBFriendUpdater>();
@@ -230,6 +229,9 @@ namespace Belsavel.Start
                 map.stateController = new WorldMapStateController();
             }
 
+            // The Facebook SDK's helper: it starts the SDK (once a process), whose initialized event the application
+            // controller hears for the app-start prompt.
+            Root("FacebookHelper").AddComponent<FacebookHelper>();
             GameObject application = Root("ApplicationController");
             application.AddComponent<Animator>().runtimeAnimatorController = StateController(typeof(ApplicationStateBehaviour), ApplicationStateBehaviourInit.stateName);
             application.AddComponent<ApplicationController>();

@@ -36,6 +36,8 @@ namespace Belsavel.Tests.Start
         {
             PlayerLoop.Reset();
             DropTheLastRunsListeners();
+            // A start is a new process: the Facebook SDK is not started yet (the game starts it once a process).
+            typeof(Belsavel.Social.FacebookHelper).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Scenes.Install(serverUrl ?? Server.Url, Scenes.Game);
             Scenes.Boot();
         }
