@@ -100,7 +100,7 @@ namespace UnityEngine
         {
             if (!isActiveAndEnabled)
             {
-                current = null;
+                End();
                 return;
             }
             if (!animators.Contains(this))
@@ -191,20 +191,40 @@ namespace UnityEngine
                     Notify(() => b.OnStateExit(this, last, 0));
         }
 
-        // The behaviours' copies go with the Animator, as the engine destroys them: OnDisable, then OnDestroy.
+        // Disabled (or its object deactivated), the Animator ends its current state as the engine does: OnStateExit of the
+        // state's behaviours, then OnDisable of them all; it enters its default state again once enabled.
+        void End()
+        {
+            RuntimeAnimatorController.State previous = current;
+            current = null;
+            if (previous == null)
+                return;
+            AnimatorStateInfo last = Info(previous);
+            foreach (StateMachineBehaviour b in Instances[previous].ToArray())
+                Notify(() => b.OnStateExit(this, last, 0));
+            Call("OnDisable");
+        }
+
+        // The behaviours' copies go with the Animator, as the engine destroys them: OnDisable (unless ended already), then OnDestroy.
         internal override void BeforeDestroy()
         {
             base.BeforeDestroy();
+            if (current != null)
+                Call("OnDisable");
+            Call("OnDestroy");
+        }
+
+        void Call(string message)
+        {
             if (instances == null)
                 return;
             foreach (List<StateMachineBehaviour> list in instances.Values)
                 foreach (StateMachineBehaviour b in list)
-                    foreach (string n in new[] { "OnDisable", "OnDestroy" })
-                    {
-                        System.Reflection.MethodInfo m = MonoBehaviour.FindMethod(b.GetType(), n, 0);
-                        if (m != null)
-                            Notify(() => m.Invoke(b, null));
-                    }
+                {
+                    System.Reflection.MethodInfo m = MonoBehaviour.FindMethod(b.GetType(), message, 0);
+                    if (m != null)
+                        Notify(() => m.Invoke(b, null));
+                }
         }
 
         void Notify(Action call)

@@ -83,6 +83,28 @@ namespace Belsavel.Tests.Puzzle
             Assert.False(PuzzleLevelProgressDictionary.Instance.HasBeatenLevel(1));
         }
 
+        [Fact]
+        public void ALostLevelReplayedFromItsLoseDialogTakesSwaps()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                level.resourceAmount = 1;
+                PuzzleScene.GoalOutOfReach(level);
+            });
+            PlayOutTheMoves(scene);
+            PuzzleScene.Press(Shown<LevelLoseUpsellView>(), "GiveUpButton");
+
+            PuzzleScene.Press(Shown<LevelLoseView>(), "ReplayButton");
+            LevelStartView start = null;
+            Assert.True(PuzzleScene.RunFor(30f, () => (start = Object.FindObjectOfType<LevelStartView>()) != null), "no level start dialog");
+            PuzzleScene.Press(start, "playButton");
+            Assert.True(PuzzleScene.RunFor(30f, () => scene.game.MovesLeft() == 1 && Belsavel.Start.Report.BoardPlaying()), "level 1 did not start again");
+            MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
+            PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
+
+            Assert.Equal(1, scene.game.PuzzleGame.movesMade);
+        }
+
         static void PlayOutTheMoves(PuzzleScene.Scene scene)
         {
             while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
