@@ -35,6 +35,16 @@ namespace Belsavel.Start
             SetAll(Blank(manifest, "Prefabs/UI/PuzzleRootView", typeof(RectTransform), typeof(RootView)).AddComponent<PuzzleView>());
             PuzzleBoostView boostView = SetAll(Blank(manifest, "Prefabs/UI/PuzzleBoostView", typeof(RectTransform)).AddComponent<PuzzleBoostView>());
             OnClick(boostView, "_boostButton", boostView.BoostPressed);
+            // The offer of a boost the player does not own: in the level (with the player's gems and the shop's button) and
+            // in the level start dialog.
+            foreach (string name in new[] { "BoostInGamePurchaseView", "BoostInGamePurchaseViewLandscape" })
+            {
+                BoostInGamePurchaseView offer = SetAll(Blank(manifest, "Prefabs/UI/" + name, typeof(RectTransform), typeof(Popup)).AddComponent<BoostInGamePurchaseView>());
+                OnClick(offer, "PurchaseButton", offer.PurchaseButtonPressed);
+                OnClick(offer, "CurrencyButton", offer.CurrencyButtonPressed);
+            }
+            BoostPreGamePurchaseView preGameOffer = SetAll(Blank(manifest, "Prefabs/UI/BoostPreGamePurchaseView", typeof(RectTransform), typeof(Popup)).AddComponent<BoostPreGamePurchaseView>());
+            OnClick(preGameOffer, "PurchaseButton", preGameOffer.PurchaseButtonPressed);
 
             RegisterBabies(manifest);
             RegisterBoardEffects(manifest);

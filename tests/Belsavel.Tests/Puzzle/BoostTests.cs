@@ -40,6 +40,30 @@ namespace Belsavel.Tests.Puzzle
         }
 
         [Fact]
+        public void AnUnownedBoostsButtonOffersItForGemsAndTheBoughtBoostIsUsedOnATouchedTile()
+        {
+            // A new player owns no cross blaster: its button offers it, bought at its price in gems.
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            IBoost boost = BoostController.Instance.GetBoostForItemId((int)BonusType.BonusTypeCrossBlaster);
+            int gems = Belsavel.Core.UserInfo.Instance.FavorAmount;
+            PuzzleBoostView button = System.Array.Find(Object.FindObjectsOfType<PuzzleBoostView>(),
+                view => view.Index == scene.game.PuzzleGame.levelData.inGameItemIds.IndexOf((int)BonusType.BonusTypeCrossBlaster));
+            TileSlot slot = scene.board.SlotAtPosition<TileSlot>(4, 4);
+            Tile tile = slot.TileObject;
+
+            PuzzleScene.Press(button, "_boostButton");
+            BoostInGamePurchaseView offer = null;
+            Assert.True(PuzzleScene.RunFor(5f, () => (offer = Object.FindObjectOfType<BoostInGamePurchaseView>()) != null), "no offer");
+            PuzzleScene.Press(offer, "PurchaseButton");
+            Assert.True(PuzzleScene.RunFor(5f, () => BoostController.Instance.WaitingForTouchSelection(scene.board)), "the bought boost is not chosen");
+            PuzzleScene.Tap(scene, slot);
+
+            Assert.DoesNotContain(tile, PuzzleScene.Tiles(scene.board));
+            Assert.Equal(gems - boost.Item.favorCost, Belsavel.Core.UserInfo.Instance.FavorAmount);
+            Assert.Equal(0, BoostController.Instance.QuantityOfBoost(boost));
+        }
+
+        [Fact]
         public void APreGameBombComesOutOfItsBoxOntoTheBoardAndIsSpentAtTheFirstMove()
         {
             // The player's choice in the level start dialog: the bomb a new player owns.
