@@ -1,11 +1,13 @@
-// G1 (pick a level on the world map), G6 (an energy refill bought with gems), G3 (travel between worlds), from the start:
-// a player who has won level 1 starts again on the map of the server's worlds. G2, G14 and G19: back on the map after a
-// win, its chain with the narratives (no sharing offered), after the sale offered at that start (G5).
+// G1 (pick a level on the world map), G6 (an energy refill and a pre-game boost bought with gems), G3 (travel between
+// worlds once level 3 is won), from the start: a player who has won level 1 starts again on the map of the server's
+// worlds. G2, G14 and G19: back on the map after a win, its chain with the narratives (no sharing offered), after the
+// sale offered at that start (G5).
 using Belsavel.Core;
 using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.UI;
+using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using UnityEngine;
 using Xunit;
@@ -54,15 +56,59 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G3_OnceTheSecondWorldIsOpenAndDownloadedItsBoatTakesThePlayerThere()
+        public void G6_ABoostNotOwnedIsBoughtForGemsInTheLevelStartDialogAndPlacedWhenTheLevelStarts()
         {
+            int gems = UserInfo.Instance.FavorAmount;
+            TapNode(2);
+            GameObject start = Shown("LevelStartDialog");
+            PuzzleBoostView crossBlast = System.Array.Find(start.GetComponentsInChildren<PuzzleBoostView>(), view => view.Index == 1);
+
+            Tap(crossBlast.gameObject, "_boostButton");
+            Tap(Shown("BoostPreGamePurchaseView"), "PurchaseButton");
+            Gone("BoostPreGamePurchaseView");
+            Tap(start, "playButton");
+
+            Assert.True(GameRun.RunUntil(() => InLevel(2)), "level 2 did not start");
+            PuzzleScene.Scene level = PuzzleScene.Playing();
+            TileSlot placed = Assert.Single(level.boardController.levelState.tileSlotsForPreGameBoosts);
+            Assert.Equal(SpecialTileType.CrossBlaster, placed.TileObject.PrimaryPropertyForType<TilePrimaryPropertySpecial>().specialTile.Type);
+            Assert.Equal(gems - AppItemList.Instance[(int)BonusType.BonusTypePreGameCrossBlast].favorCost, UserInfo.Instance.FavorAmount);
+        }
+
+        [Fact]
+        public void G3_OnceLevelThreeIsWonTheMapGoesOnToTheSecondWorldAndTheBoatsSailBetweenTheWorlds()
+        {
+            // Level 3, behind the gate the player passes for gems, won by touches.
             Win(2);
-            Win(3);
-            Assert.True(GameRun.RunUntil(() => Worlds.Instance.IsWorldUnlockedAndDownloaded(2)), "world 2 is not open");
+            TapNode(3);
+            Tap(Shown("ViralGateDialog"), "GemButton");
+            Tap(Shown("ViralGateCompleted"), "OkButton");
+            Assert.True(GameRun.RunUntil(MapIdle), "the gate did not open");
+            TapNode(3);
+            Tap(Shown("LevelStartDialog"), "playButton");
+            Assert.True(GameRun.RunUntil(() => InLevel(3)), "level 3 did not start");
+            PuzzleScene.Scene level = PuzzleScene.Playing();
+            while (level.game.IsPlaying() && level.game.MovesLeft() > 0)
+            {
+                TileSlot[] swap = PuzzleScene.WantedSwap(level.board);
+                PuzzleScene.Swap(level, swap[0], swap[1]);
+            }
+            GameObject win = Shown("LevelWinDialog");
+            Assert.True(GameRun.RunUntil(() => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
+            Tap(win, "NextButton");
 
-            Tap(Map.GetComponentInChildren<MapTransitionNode>().gameObject, "Button");
-
+            // The map's chain goes on to the second world, opened and downloaded, and offers its first level; the player
+            // closes the offer. The second world's boat sails back to the first, whose boat sails to the second again.
+            Tap(Shown("LevelStartDialog"), "CloseButton");
             Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == 2 && MapIdle()), "world 2 was not shown");
+            Assert.True(Worlds.Instance.IsWorldUnlockedAndDownloaded(2));
+            foreach (int world in new[] { 1, 2 })
+            {
+                // A page shown in this frame has its boat started in the next, as the player sees it.
+                PlayerLoop.RunFrame();
+                Tap(Map.GetComponentInChildren<MapTransitionNode>().gameObject, "Button");
+                Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == world && MapIdle()), "world " + world + " was not shown");
+            }
             Assert.Equal(new[] { 4, 5, 6 }, System.Array.ConvertAll(Map.GetComponentsInChildren<WorldMapNode>(), node => node.levelId));
         }
     }

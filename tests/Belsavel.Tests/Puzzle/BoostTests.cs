@@ -1,5 +1,5 @@
-// P4: an in-game boost chosen on its button and used on a touched slot, and a pre-game boost placed on the board when
-// the level starts.
+// P4: an in-game boost chosen on its button (or, not owned, bought for gems from its offer) and used on a touched slot,
+// and a pre-game boost placed on the board when the level starts.
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.Puzzle;

@@ -40,10 +40,16 @@ namespace Belsavel.Tests.Puzzle
             }
             run.Boot();
             Assert(GameRun.RunUntil(() => AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null), "level 1 was not set up");
+            return Playing();
+        }
+
+        // The level set up, once its board plays.
+        public static Scene Playing()
+        {
             GameObject board = GameObject.FindWithTag("BoardController");
             var scene = new Scene() { game = AppGameController.Instance, boardController = board.GetComponent<AppBoardController>(), board = board.GetComponent<AppPuzzleBoard>(),
                 boardAnimator = board.GetComponent<Animator>(), gameAnimator = AppGameController.Instance.GetComponent<Animator>() };
-            Assert(RunFor(20f, Report.BoardPlaying), "level 1 did not start: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
+            Assert(RunFor(20f, Report.BoardPlaying), "the level did not start: board " + StateName(scene.boardAnimator) + ", game " + StateName(scene.gameAnimator));
             return scene;
         }
 
@@ -130,6 +136,28 @@ namespace Belsavel.Tests.Puzzle
                 }
             }
             return tiles;
+        }
+
+        // A swap that lines up three, of a colour the level's recipes want where there is one.
+        public static TileSlot[] WantedSwap(AppPuzzleBoard board)
+        {
+            var wanted = new HashSet<int>(AppGameController.Instance.PuzzleGame.levelData.appLevel.goal.recipes.Select(recipe => recipe.data.Keys.Single().recipeType));
+            TileSlot[] found = null;
+            for (int x = 0; x < Width; x++)
+            {
+                for (int y = 0; y < Rows; y++)
+                {
+                    foreach (TileSlot b in new[] { board.SlotAtPosition<TileSlot>(x + 1, y), board.SlotAtPosition<TileSlot>(x, y + 1) })
+                    {
+                        TileSlot a = board.SlotAtPosition<TileSlot>(x, y);
+                        if (b != null && SwapMatches(board, a, b) && (found == null || wanted.Contains((int)a.TileObject.TileColor) || wanted.Contains((int)b.TileObject.TileColor)))
+                        {
+                            found = new[] { a, b };
+                        }
+                    }
+                }
+            }
+            return found;
         }
 
         // Whether swapping the colours of two slots lines up three of a colour through either slot.

@@ -1,6 +1,7 @@
 // P5: level 1 played from the start by touches is won by completing its recipes: the win dialog shows, its continue
 // leads back to the map, and the FinishLevel change event takes the stars to the server; a level whose moves run out
-// offers moves (bought with gems) and, given up, is lost: the lose dialog shows and FinishLevel goes with no stars.
+// offers moves (bought with gems) and, given up, is lost: the lose dialog shows and FinishLevel goes with no stars; its
+// replay takes swaps.
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
@@ -30,7 +31,7 @@ namespace Belsavel.Tests.Puzzle
             PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
             while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
             {
-                TileSlot[] swap = WantedSwap(scene.board);
+                TileSlot[] swap = PuzzleScene.WantedSwap(scene.board);
                 PuzzleScene.Swap(scene, swap[0], swap[1]);
             }
 
@@ -121,27 +122,6 @@ namespace Belsavel.Tests.Puzzle
             Assert.True(PuzzleScene.RunFor(30f, () => (view = Object.FindObjectOfType<T>()) != null
                 && view.GetComponent<Dialog>().DialogViewState() == ViewShowHideHelper.ViewState.ViewStateIdle), typeof(T).Name + " not shown");
             return view;
-        }
-
-        // A swap that lines up three, of a colour the level's recipes (colours 1 and 2) want where there is one.
-        static TileSlot[] WantedSwap(AppPuzzleBoard board)
-        {
-            TileSlot[] found = null;
-            for (int x = 0; x < PuzzleScene.Width; x++)
-            {
-                for (int y = 0; y < PuzzleScene.Rows; y++)
-                {
-                    foreach (TileSlot b in new[] { board.SlotAtPosition<TileSlot>(x + 1, y), board.SlotAtPosition<TileSlot>(x, y + 1) })
-                    {
-                        TileSlot a = board.SlotAtPosition<TileSlot>(x, y);
-                        if (b != null && PuzzleScene.SwapMatches(board, a, b) && (found == null || (int)a.TileObject.TileColor <= 2 || (int)b.TileObject.TileColor <= 2))
-                        {
-                            found = new[] { a, b };
-                        }
-                    }
-                }
-            }
-            return found;
         }
 
         int ServerStars()
