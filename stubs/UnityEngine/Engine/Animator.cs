@@ -100,7 +100,8 @@ namespace UnityEngine
         {
             if (!isActiveAndEnabled)
             {
-                End();
+                current = null;
+                DestroyBehaviours();
                 return;
             }
             if (!animators.Contains(this))
@@ -191,40 +192,27 @@ namespace UnityEngine
                     Notify(() => b.OnStateExit(this, last, 0));
         }
 
-        // Disabled (or its object deactivated), the Animator ends its current state as the engine does: OnStateExit of the
-        // state's behaviours, then OnDisable of them all; it enters its default state again once enabled.
-        void End()
-        {
-            RuntimeAnimatorController.State previous = current;
-            current = null;
-            if (previous == null)
-                return;
-            AnimatorStateInfo last = Info(previous);
-            foreach (StateMachineBehaviour b in Instances[previous].ToArray())
-                Notify(() => b.OnStateExit(this, last, 0));
-            Call("OnDisable");
-        }
-
-        // The behaviours' copies go with the Animator, as the engine destroys them: OnDisable (unless ended already), then OnDestroy.
+        // The behaviours' copies go as the engine destroys them when the Animator is disabled (or its object deactivated)
+        // or destroyed: OnDisable, then OnDestroy. Enabled again, it makes new copies and enters its default state.
         internal override void BeforeDestroy()
         {
             base.BeforeDestroy();
-            if (current != null)
-                Call("OnDisable");
-            Call("OnDestroy");
+            DestroyBehaviours();
         }
 
-        void Call(string message)
+        void DestroyBehaviours()
         {
             if (instances == null)
                 return;
             foreach (List<StateMachineBehaviour> list in instances.Values)
                 foreach (StateMachineBehaviour b in list)
-                {
-                    System.Reflection.MethodInfo m = MonoBehaviour.FindMethod(b.GetType(), message, 0);
-                    if (m != null)
-                        Notify(() => m.Invoke(b, null));
-                }
+                    foreach (string n in new[] { "OnDisable", "OnDestroy" })
+                    {
+                        System.Reflection.MethodInfo m = MonoBehaviour.FindMethod(b.GetType(), n, 0);
+                        if (m != null)
+                            Notify(() => m.Invoke(b, null));
+                    }
+            instances = null;
         }
 
         void Notify(Action call)
