@@ -101,6 +101,7 @@ namespace UnityEngine
             if (!isActiveAndEnabled)
             {
                 current = null;
+                DestroyBehaviours();
                 return;
             }
             if (!animators.Contains(this))
@@ -191,10 +192,16 @@ namespace UnityEngine
                     Notify(() => b.OnStateExit(this, last, 0));
         }
 
-        // The behaviours' copies go with the Animator, as the engine destroys them: OnDisable, then OnDestroy.
+        // The behaviours' copies go as the engine destroys them when the Animator is disabled (or its object deactivated)
+        // or destroyed: OnDisable, then OnDestroy. Enabled again, it makes new copies and enters its default state.
         internal override void BeforeDestroy()
         {
             base.BeforeDestroy();
+            DestroyBehaviours();
+        }
+
+        void DestroyBehaviours()
+        {
             if (instances == null)
                 return;
             foreach (List<StateMachineBehaviour> list in instances.Values)
@@ -205,6 +212,7 @@ namespace UnityEngine
                         if (m != null)
                             Notify(() => m.Invoke(b, null));
                     }
+            instances = null;
         }
 
         void Notify(Action call)

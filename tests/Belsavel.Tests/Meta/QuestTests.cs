@@ -119,7 +119,7 @@ namespace Belsavel.Tests.Meta
             int gems = _run.Player(1).Model<AppUserInfoMessage>("UserInfo").userInfo.favorAmount;
             while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
             {
-                TileSlot[] swap = WinLoseTests.WantedSwap(scene.board);
+                TileSlot[] swap = PuzzleScene.WantedSwap(scene.board);
                 PuzzleScene.Swap(scene, swap[0], swap[1]);
             }
             LevelWinView win = WinLoseTests.Shown<LevelWinView>();

@@ -1,5 +1,5 @@
-// P4: an in-game boost chosen on its button and used on a touched slot, and a pre-game boost placed on the board when
-// the level starts.
+// P4: an in-game boost chosen on its button (or, not owned, bought for gems from its offer) and used on a touched slot,
+// and a pre-game boost placed on the board when the level starts.
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.Puzzle;
@@ -37,6 +37,30 @@ namespace Belsavel.Tests.Puzzle
             Assert.DoesNotContain(tile, PuzzleScene.Tiles(scene.board));
             Assert.Equal(0, BoostController.Instance.QuantityOfBoost(boost));
             Assert.Equal(0, scene.game.PuzzleGame.movesMade);
+        }
+
+        [Fact]
+        public void AnUnownedBoostsButtonOffersItForGemsAndTheBoughtBoostIsUsedOnATouchedTile()
+        {
+            // A new player owns no cross blaster: its button offers it, bought at its price in gems.
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            IBoost boost = BoostController.Instance.GetBoostForItemId((int)BonusType.BonusTypeCrossBlaster);
+            int gems = Belsavel.Core.UserInfo.Instance.FavorAmount;
+            PuzzleBoostView button = System.Array.Find(Object.FindObjectsOfType<PuzzleBoostView>(),
+                view => view.Index == scene.game.PuzzleGame.levelData.inGameItemIds.IndexOf((int)BonusType.BonusTypeCrossBlaster));
+            TileSlot slot = scene.board.SlotAtPosition<TileSlot>(4, 4);
+            Tile tile = slot.TileObject;
+
+            PuzzleScene.Press(button, "_boostButton");
+            BoostInGamePurchaseView offer = null;
+            Assert.True(PuzzleScene.RunFor(5f, () => (offer = Object.FindObjectOfType<BoostInGamePurchaseView>()) != null), "no offer");
+            PuzzleScene.Press(offer, "PurchaseButton");
+            Assert.True(PuzzleScene.RunFor(5f, () => BoostController.Instance.WaitingForTouchSelection(scene.board)), "the bought boost is not chosen");
+            PuzzleScene.Tap(scene, slot);
+
+            Assert.DoesNotContain(tile, PuzzleScene.Tiles(scene.board));
+            Assert.Equal(gems - boost.Item.favorCost, Belsavel.Core.UserInfo.Instance.FavorAmount);
+            Assert.Equal(0, BoostController.Instance.QuantityOfBoost(boost));
         }
 
         [Fact]
