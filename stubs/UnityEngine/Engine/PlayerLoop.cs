@@ -104,7 +104,12 @@ namespace UnityEngine
 
         // Calls OnApplicationPause(paused) on every live script, as the engine does when the app is sent to the background.
         public static void SendApplicationPause(bool paused) { Broadcast("OnApplicationPause", paused); }
-        internal static void SendApplicationQuit() { Broadcast("OnApplicationQuit"); }
+        // Quitting, the engine tells the scripts, then unloads the scenes: their objects are disabled and destroyed.
+        internal static void SendApplicationQuit()
+        {
+            Broadcast("OnApplicationQuit");
+            GameObject.DestroyTrees(GameObject.LiveObjects().FindAll(go => go.transform.parent == null));
+        }
 
         // Destroys the objects of the scenes (registered assets stay), and those their scripts make as they go (a singleton
         // reached from an OnDestroy), so the next start finds none, as a new process; clears the loop and Time (between tests).

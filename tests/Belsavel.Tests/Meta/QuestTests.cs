@@ -34,6 +34,7 @@ namespace Belsavel.Tests.Meta
         private void LoadQuests()
         {
             Feed(Belsavel.Game.Quests.Quests.Instance, _quests);
+            PlayerLoop.RunFrame();
         }
 
         [Fact]

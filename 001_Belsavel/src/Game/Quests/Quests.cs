@@ -19,6 +19,14 @@ namespace Belsavel.Game.Quests
           QuestManager.Instance.AddQuestToMap(new Quest(message));
         }
       }
+      // The models of an update are told one by one, the player's QuestProgress after this one: the quests start once it
+      // is in, or each would be started anew (its start event queued while the cached game context loads, before the
+      // change events cached at the stop are restored).
+      Invoke("StartQuests", 0f);
+    }
+
+    private void StartQuests()
+    {
       QuestManager.Instance.PostQuestMapUpdate();
     }
   }
