@@ -1,11 +1,16 @@
 // B1-B3: the board loaded from the game context; a building placed, moved, rotated, stored and sold; construction
 // sped up and a building upgraded.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
+using Belsavel.Core.GameContext;
+using Belsavel.Game;
 using Belsavel.Items;
+using Belsavel.Tests.Start;
+using TypeReferences;
 using UnityEngine;
 using Xunit;
 
@@ -111,6 +116,50 @@ namespace Belsavel.Tests.CellBoard
             Assert.True(house.Upgrade(new NextLevelUpgrade(), null));
             Assert.Equal(Mansion, SharedBoard.Instance.GetCellById(1).BaseCell.itemId);
             Assert.False(house.Upgrade(new NextLevelUpgrade(), null));
+        }
+    }
+
+    // B1 in a start run: the README's city-board example (its scene made before the login) loads the server's Board
+    // from the login's update and is kept across the post-login scene's load.
+    public class BoardStartRunTests : IDisposable
+    {
+        private readonly GameRun _run = new GameRun();
+
+        public void Dispose()
+        {
+            _run.Dispose();
+        }
+
+        [Fact]
+        public void TheReadmeBoardMadeBeforeTheLoginLoadsTheServersBoardAndIsKeptInTheGameScene()
+        {
+            _run.Boot();
+            PlayerLoop.RunFrame(); // the boot scene is up, the login's answer still to come
+            // The game's model loader registers the Board model.
+            SharedBoard.Instance.InitGameContextModel(UnityEngine.Object.FindObjectOfType<GameContextController>(), "Board", CacheDataType.User);
+            BoardTestBase.CellPrefab();
+
+            // The README's scene code, with the city-board tests' classes and cell prefab.
+            GameObject board = new GameObject("Board");
+            board.SetActive(false);
+            board.AddComponent<DontDestroyOnLoad>();
+            board.AddComponent<TestSlotView>();
+            TestBoardManager manager = board.AddComponent<TestBoardManager>();
+            manager.gridTypeRef = new ClassTypeReference { Type = typeof(BoardGrid) };
+            manager.cellPrefab = Resources.Load<GameObject>("TestCell");
+            board.AddComponent<BoardGround>();
+            board.AddComponent<BoardWallFeature>();
+            board.AddComponent<CellRegistry>();
+            board.SetActive(true);
+            GameObject grants = new GameObject("Grants");
+            grants.AddComponent<DontDestroyOnLoad>();
+            grants.AddComponent<TestGrants>();
+
+            Assert.True(GameRun.RunUntil(() => ApplicationController.IsInstantiated()), "the post-login scene was not loaded");
+            Assert.True(board != null && grants != null);
+            Assert.Equal(new IntRect(0, 0, 10, 10), SharedBoard.Instance.BoundingRect);
+            Assert.False(board.GetComponent<TestSlotView>().IsEmpty());
+            Assert.Same(board, CellRegistry.Instance.gameObject);
         }
     }
 }

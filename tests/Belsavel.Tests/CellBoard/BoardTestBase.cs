@@ -182,7 +182,7 @@ namespace Belsavel.Tests.CellBoard
             boardObject.SetActive(true);
         }
 
-        private static GameObject CellPrefab()
+        internal static GameObject CellPrefab()
         {
             GameObject prefab = Resources.CreatePrefab("TestCell");
             prefab.AddComponent<BoxCollider>();
