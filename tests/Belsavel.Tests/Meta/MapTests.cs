@@ -97,8 +97,10 @@ namespace Belsavel.Tests.Meta
             Assert.True(GameRun.RunUntil(() => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
             Tap(win, "NextButton");
 
-            // The map's chain goes on to the second world, opened and downloaded, and offers its first level; the player
-            // closes the offer. The second world's boat sails back to the first, whose boat sails to the second again.
+            // The map's chain shows the quest the win completed, goes on to the second world, opened and downloaded, and
+            // offers its first level; the player closes both. The second world's boat sails back to the first, whose boat
+            // sails to the second again.
+            Tap(Shown("QuestCompletedDialog"), "CloseButton");
             Tap(Shown("LevelStartDialog"), "CloseButton");
             Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == 2 && MapIdle()), "world 2 was not shown");
             Assert.True(Worlds.Instance.IsWorldUnlockedAndDownloaded(2));

@@ -96,6 +96,9 @@ namespace Belsavel.Tests.Puzzle
             PuzzleScene.Press(Shown<LevelLoseUpsellView>(), "GiveUpButton");
 
             PuzzleScene.Press(Shown<LevelLoseView>(), "ReplayButton");
+            // Back on the map, the start's sale offer and the quest the played level completed show first.
+            PuzzleScene.Press(Shown<CurrencySinglePackageView>(), "CloseButton");
+            PuzzleScene.Press(Shown<QuestCompleteView>(), "CloseButton");
             LevelStartView start = null;
             Assert.True(PuzzleScene.RunFor(30f, () => (start = Object.FindObjectOfType<LevelStartView>()) != null), "no level start dialog");
             PuzzleScene.Press(start, "playButton");
