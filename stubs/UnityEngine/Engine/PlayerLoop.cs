@@ -36,6 +36,12 @@ namespace UnityEngine
         static float fixedAccumulator;
         internal static bool inEndOfFrame;
 
+        // As in the engine, an exception a thread of the game leaves unhandled is logged and ends that thread, not the player.
+        static PlayerLoop()
+        {
+            System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+        }
+
         class Invocation
         {
             public MonoBehaviour target;
