@@ -99,7 +99,7 @@ namespace Belsavel.Tests.Meta
         }
     }
 
-    // G13 over two starts: the quest of the server's data (finish any level), started at a new player's first start, is
+    // G13 over two starts: the quest of the server's data (play any level), started at a new player's first start, is
     // completed at the next by level 1 won by touches: the server keeps it with its reward, and back on the map its
     // dialog shows.
     public class QuestStartTests : System.IDisposable
