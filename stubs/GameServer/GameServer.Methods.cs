@@ -277,7 +277,7 @@ namespace Belsavel.GameServer
 
         private Account ByFacebookId(string fbuid)
         {
-            return Accounts.Find(a => a.socialIds.ContainsKey(FacebookNetwork) && a.socialIds[FacebookNetwork] == fbuid);
+            return Accounts.BySocialIds(new Dictionary<string, string> { { FacebookNetwork, fbuid } });
         }
 
         // The network name the client signs in to Facebook with (FacebookSocialSignOnHelper.kNetworkName).

@@ -114,16 +114,22 @@ namespace UnityEngine
         internal static void SendApplicationQuit()
         {
             Broadcast("OnApplicationQuit");
-            GameObject.DestroyTrees(GameObject.LiveObjects().FindAll(go => go.transform.parent == null));
+            DestroyScenes();
         }
 
         // Destroys the objects of the scenes (registered assets stay), and those their scripts make as they go (a singleton
-        // reached from an OnDestroy), so the next start finds none, as a new process; clears the loop and Time (between tests).
-        public static void Reset()
+        // reached from an OnDestroy), so none is left, as in a new process.
+        static void DestroyScenes()
         {
             List<GameObject> roots;
             while ((roots = GameObject.LiveObjects().FindAll(go => go.transform.parent == null)).Count > 0)
                 GameObject.DestroyTrees(roots);
+        }
+
+        // Destroys the objects of the scenes, so the next start finds none; clears the loop and Time (between tests).
+        public static void Reset()
+        {
+            DestroyScenes();
             behaviours.Clear();
             coroutines.Clear();
             invokes.Clear();

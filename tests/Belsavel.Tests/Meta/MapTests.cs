@@ -87,12 +87,7 @@ namespace Belsavel.Tests.Meta
             TapNode(3);
             Tap(Shown("LevelStartDialog"), "playButton");
             Assert.True(GameRun.RunUntil(() => InLevel(3)), "level 3 did not start");
-            PuzzleScene.Scene level = PuzzleScene.Playing();
-            while (level.game.IsPlaying() && level.game.MovesLeft() > 0)
-            {
-                TileSlot[] swap = PuzzleScene.WantedSwap(level.board);
-                PuzzleScene.Swap(level, swap[0], swap[1]);
-            }
+            PuzzleScene.PlayWantedSwaps(PuzzleScene.Playing());
             GameObject win = Shown("LevelWinDialog");
             Assert.True(GameRun.RunUntil(() => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
             Tap(win, "NextButton");

@@ -5,7 +5,6 @@ using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
 using Belsavel.Game;
 using Belsavel.Game.UI;
-using Belsavel.Puzzle;
 using UnityEngine;
 using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
@@ -118,11 +117,7 @@ namespace Belsavel.Tests.Meta
             _run.Send();
             PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
             int gems = _run.Player(1).Model<AppUserInfoMessage>("UserInfo").userInfo.favorAmount;
-            while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
-            {
-                TileSlot[] swap = PuzzleScene.WantedSwap(scene.board);
-                PuzzleScene.Swap(scene, swap[0], swap[1]);
-            }
+            PuzzleScene.PlayWantedSwaps(scene);
             LevelWinView win = WinLoseTests.Shown<LevelWinView>();
             Assert.True(GameRun.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(1)), "the quest was not completed");
             _run.Send();

@@ -160,6 +160,16 @@ namespace Belsavel.Tests.Puzzle
             return found;
         }
 
+        // The level played by touches, each a wanted swap, until it ends or its moves run out.
+        public static void PlayWantedSwaps(Scene scene)
+        {
+            while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
+            {
+                TileSlot[] swap = WantedSwap(scene.board);
+                Swap(scene, swap[0], swap[1]);
+            }
+        }
+
         // Whether swapping the colours of two slots lines up three of a colour through either slot.
         public static bool SwapMatches(AppPuzzleBoard board, TileSlot a, TileSlot b)
         {

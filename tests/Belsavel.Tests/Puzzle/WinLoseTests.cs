@@ -29,11 +29,7 @@ namespace Belsavel.Tests.Puzzle
         public void PlayingLevelOneToItsRecipesWinsShowsTheWinDialogAndTheServerRecordsTheStars()
         {
             PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
-            while (scene.game.IsPlaying() && scene.game.MovesLeft() > 0)
-            {
-                TileSlot[] swap = PuzzleScene.WantedSwap(scene.board);
-                PuzzleScene.Swap(scene, swap[0], swap[1]);
-            }
+            PuzzleScene.PlayWantedSwaps(scene);
 
             LevelWinView win = Shown<LevelWinView>();
             int stars = scene.game.PuzzleGame.Stars();
