@@ -11,6 +11,7 @@ using Belsavel.GameEditor;
 using Belsavel.UI;
 using UnityEditor.Events;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Belsavel.Start
@@ -51,6 +52,34 @@ namespace Belsavel.Start
             // The level number typed in the browser opens that level once the typing ends.
             InputField levelId = browser.transform.Find("_levelIdInputField").GetComponent<InputField>();
             levelId.onEndEdit.AddListener(text => browser.OnLevelChanged(levelId));
+            EditorButtons(editorUI);
+        }
+
+        /// <summary>
+        /// The editor's buttons: its panels, saves, play-test and history, its tools, and the local variants' toggles (a group
+        /// keeping one on), each passing itself.
+        /// </summary>
+        private static void EditorButtons(LevelEditorUIController editorUI)
+        {
+            OnClick(editorUI, "WorldBrowserButton", editorUI.OnWorldBrowserTapped);
+            OnClick(editorUI, "EditButton", editorUI.OnEditTapped);
+            OnClick(editorUI, "QueueButton", editorUI.OnQueueTapped);
+            OnClick(editorUI, "RevertButton", editorUI.OnRevertTapped);
+            OnClick(editorUI, "SaveServerButton", editorUI.OnSaveServerTapped);
+            OnClick(editorUI, "EraseLocalButton", editorUI.OnEraseLocalTapped);
+            OnClick(editorUI, "SaveLocalButton", editorUI.OnSaveLocalTapped);
+            OnClick(editorUI, "PlayButton", editorUI.OnPlayTapped);
+            OnClick(editorUI, "UndoButton", editorUI.OnUndoTapped);
+            OnClick(editorUI, "RedoButton", editorUI.OnRedoTapped);
+            OnClick(editorUI, "paintButton", editorUI.OnPaintTapped);
+            OnClick(editorUI, "eraseButton", editorUI.OnEraseTapped);
+            OnClick(editorUI, "pickButton", editorUI.OnPickTapped);
+            ToggleGroup variants = editorUI.gameObject.AddComponent<ToggleGroup>();
+            foreach (Toggle variant in new[] { editorUI.localVariant1Toggle, editorUI.localVariant2Toggle, editorUI.localVariant3Toggle })
+            {
+                variant.group = variants;
+                UnityEventTools.AddObjectPersistentListener(variant.onValueChanged, editorUI.OnLocalVariantTapped, variant);
+            }
         }
 
         /// <summary>
@@ -87,20 +116,42 @@ namespace Belsavel.Start
             GameObject swatch = Blank(manifest, "LevelEditor/LevelEditorSwatch");
             Add<Image>(swatch, "Image");
             Add<Button>(swatch, "Button");
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorWarningDialogUI").AddComponent<LevelEditorWarningDialogController>()).gameObject.SetActive(false);
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorWorldBrowserUI").AddComponent<LevelEditorWorldBrowserController>()).gameObject.SetActive(false);
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUI").AddComponent<LevelEditorQueueUIController>()).gameObject.SetActive(false);
+            LevelEditorWarningDialogController warning = SetAll(Blank(manifest, "LevelEditor/LevelEditorWarningDialogUI").AddComponent<LevelEditorWarningDialogController>());
+            warning.gameObject.SetActive(false);
+            OnClick(warning, "CancelButton", warning.OnCancelTapped);
+            OnClick(warning, "DoItButton", warning.OnDoItTapped);
+            LevelEditorWorldBrowserController worlds = SetAll(Blank(manifest, "LevelEditor/LevelEditorWorldBrowserUI").AddComponent<LevelEditorWorldBrowserController>());
+            worlds.gameObject.SetActive(false);
+            OnClick(worlds, "_addButton", worlds.OnAddWorldTapped);
+            OnClick(worlds, "CloseButton", worlds.OnCloseButtonTapped);
+            LevelEditorQueueUIController queue = SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUI").AddComponent<LevelEditorQueueUIController>());
+            queue.gameObject.SetActive(false);
+            OnClick(queue, "CloseButton", queue.OnCloseButtonTapped);
+            // Its add button adds the selected tile when pressed down (an event trigger's pointer-down).
+            EventTrigger.Entry addDown = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+            UnityEventTools.AddVoidPersistentListener(addDown.callback, queue.OnTileAddDown);
+            queue.transform.Find("_addButton").gameObject.AddComponent<EventTrigger>().triggers.Add(addDown);
             LevelEditorEditUIController edit = SetAll(Blank(manifest, "LevelEditor/LevelEditorEditUI").AddComponent<LevelEditorEditUIController>());
             edit.gameObject.SetActive(false);
+            OnClick(edit, "CloseButton", edit.OnCloseButtonTapped);
             edit.propertiesUIController = SetAll(Child(edit.gameObject, "Properties").AddComponent<LevelEditorEditPropertiesUIController>());
             edit.recipesUIController = SetAll(Child(edit.gameObject, "Recipes").AddComponent<LevelEditorEditRecipesUIController>());
-            edit.tileAttributesUIController = SetAll(Child(edit.gameObject, "Tile Attributes").AddComponent<LevelEditorEditTileAttributesUIController>());
-            // The lists' items.
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorLoadUIItem", typeof(RectTransform)).AddComponent<LevelEditorLoadItem>());
+            OnClick(edit.recipesUIController, "_addUpdateButton", edit.recipesUIController.OnRecipeAddUpdateTapped);
+            LevelEditorEditTileAttributesUIController attributes = SetAll(Child(edit.gameObject, "Tile Attributes").AddComponent<LevelEditorEditTileAttributesUIController>());
+            edit.tileAttributesUIController = attributes;
+            OnClick(attributes, "_addButton", attributes.OnTileAddTapped);
+            OnClick(attributes, "NormalizeButton", attributes.OnNormalizeTapped);
+            OnClick(attributes, "CopyFallToFillButton", attributes.OnCopyFallToFillTapped);
+            // The lists' items: a level of the list opens it; a row's delete button deletes it.
+            LevelEditorLoadItem level = SetAll(Blank(manifest, "LevelEditor/LevelEditorLoadUIItem", typeof(RectTransform)).AddComponent<LevelEditorLoadItem>());
+            OnClick(level, "Button", level.OnTap);
             SetAll(Blank(manifest, "LevelEditor/LevelEditorWorldBrowserUIItem", typeof(RectTransform)).AddComponent<LevelEditorWorldBrowserItem>());
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorEditRecipesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditRecipesItem>());
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorEditTileAttributesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditTileAttributesItem>());
-            SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUIItem", typeof(RectTransform)).AddComponent<LevelEditorQueueItem>());
+            LevelEditorEditRecipesItem recipe = SetAll(Blank(manifest, "LevelEditor/LevelEditorEditRecipesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditRecipesItem>());
+            OnClick(recipe, "DeleteButton", recipe.OnDeleteTap);
+            LevelEditorEditTileAttributesItem attribute = SetAll(Blank(manifest, "LevelEditor/LevelEditorEditTileAttributesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditTileAttributesItem>());
+            OnClick(attribute, "DeleteButton", attribute.OnDeleteTap);
+            LevelEditorQueueItem tile = SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUIItem", typeof(RectTransform)).AddComponent<LevelEditorQueueItem>());
+            OnClick(tile, "DeleteButton", tile.OnDeleteTap);
             // What the swatches paint on the board: a slot kind's mark (loaded from Resources) and the slot properties' meshes.
             foreach (string kind in new[] { "Blocked", "Hole", "Spawn", "GopherEditor", "DontFill", "DontSpread" })
             {

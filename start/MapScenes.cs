@@ -228,6 +228,7 @@ namespace Belsavel.Start
             Set(gate, "friendsProfileItemsList", friends);
             OnClick(gate, "FacebookButton", gate.FacebookButtonPressed);
             OnClick(gate, "GemButton", gate.GemButtonPressed);
+            OnClick(gate, "FavorHudButton", gate.FavorHudButtonPressed);
             OnClick(gate, "CloseButton", gate.Hide);
 
             Hides(DialogPrefab(manifest, "ViralGateCompleted").GetComponent<Dialog>(), "OkButton");

@@ -14,6 +14,9 @@ namespace UnityEngine.Events
 
     public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
 
+    // What a listener set in the editor is called with: the event's arguments, none, or an object set with it.
+    public enum PersistentListenerMode { EventDefined, Void, Object }
+
     // A listener set in the editor: a method of an object, by name (a copy of the prefab or scene calls its copy of the object).
     [Serializable]
     class PersistentCall
@@ -21,6 +24,9 @@ namespace UnityEngine.Events
         public Object target;
         public string methodName;
         public UnityEventCallState callState = UnityEventCallState.RuntimeOnly;
+        public PersistentListenerMode mode = PersistentListenerMode.EventDefined;
+        public Object objectArgument;
+        public string objectArgumentTypeName;
     }
 
     [Serializable]
@@ -36,16 +42,35 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { calls.Clear(); }
 
-        internal void AddPersistentCall(Object target, string methodName) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName }); }
+        internal void AddPersistentCall(Object target, string methodName, PersistentListenerMode mode = PersistentListenerMode.EventDefined, Object argument = null, Type argumentType = null)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, mode = mode, objectArgument = argument, objectArgumentTypeName = argumentType == null ? null : argumentType.AssemblyQualifiedName });
+        }
         public int GetPersistentEventCount() { return persistentCalls.Count; }
         public void SetPersistentListenerState(int index, UnityEventCallState state) { persistentCalls[index].callState = state; }
 
-        // Each with the event's arguments (a method taking the event's parameter types, as the editor's dynamic calls do).
+        // Each with the event's arguments (a method taking the event's parameter types, as the editor's dynamic calls do), with
+        // none, or with its object.
         protected void InvokePersistentCalls(Type[] types, params object[] args)
         {
             foreach (PersistentCall call in persistentCalls.ToArray())
-                if (call.callState != UnityEventCallState.Off && call.target != null)
-                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null).Invoke(call.target, args);
+            {
+                if (call.callState == UnityEventCallState.Off || call.target == null)
+                    continue;
+                Type[] callTypes = types;
+                object[] callArgs = args;
+                if (call.mode == PersistentListenerMode.Void)
+                {
+                    callTypes = Type.EmptyTypes;
+                    callArgs = new object[0];
+                }
+                else if (call.mode == PersistentListenerMode.Object)
+                {
+                    callTypes = new[] { Type.GetType(call.objectArgumentTypeName) };
+                    callArgs = new object[] { call.objectArgument };
+                }
+                call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, callTypes, null).Invoke(call.target, callArgs);
+            }
         }
     }
 
@@ -113,6 +138,16 @@ namespace UnityEditor.Events
         public static void AddPersistentListener<T0>(UnityEngine.Events.UnityEvent<T0> unityEvent, UnityEngine.Events.UnityAction<T0> call)
         {
             unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name);
+        }
+
+        public static void AddVoidPersistentListener(UnityEngine.Events.UnityEventBase unityEvent, UnityEngine.Events.UnityAction call)
+        {
+            unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name, UnityEngine.Events.PersistentListenerMode.Void, null, null);
+        }
+
+        public static void AddObjectPersistentListener<T>(UnityEngine.Events.UnityEventBase unityEvent, UnityEngine.Events.UnityAction<T> call, T argument) where T : UnityEngine.Object
+        {
+            unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name, UnityEngine.Events.PersistentListenerMode.Object, argument, typeof(T));
         }
     }
 }

@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine: the UI controls (Selectable, Button, Toggle, InputField, Slider,
+// Stand-in for the Unity engine: the UI controls (Selectable, Button, Toggle, ToggleGroup, InputField, Slider,
 // ScrollRect). They keep their state and call their events as the engine does; nothing is drawn.
 using System;
+using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -71,9 +72,11 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] private bool m_IsOn;
+        [SerializeField] private ToggleGroup m_Group;
 
         public ToggleEvent onValueChanged = new ToggleEvent();
 
+        // Turned on, the others of its group go off (the group keeps one on), each calling its event before this one.
         public bool isOn
         {
             get { return m_IsOn; }
@@ -82,7 +85,22 @@ namespace UnityEngine.UI
                 if (m_IsOn == value)
                     return;
                 m_IsOn = value;
+                if (m_Group != null && IsActive() && (m_IsOn || !m_Group.AnyTogglesOn()))
+                {
+                    m_IsOn = true;
+                    m_Group.NotifyToggleOn(this);
+                }
                 onValueChanged.Invoke(m_IsOn);
+            }
+        }
+
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set
+            {
+                m_Group = value;
+                m_Group.RegisterToggle(this);
             }
         }
 
@@ -91,6 +109,23 @@ namespace UnityEngine.UI
             if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable())
                 return;
             isOn = !isOn;
+        }
+    }
+
+    // A group of toggles of which one is on.
+    public class ToggleGroup : UIBehaviour
+    {
+        private readonly List<Toggle> m_Toggles = new List<Toggle>();
+
+        internal void RegisterToggle(Toggle toggle) { m_Toggles.Add(toggle); }
+
+        internal bool AnyTogglesOn() { return m_Toggles.Exists(toggle => toggle.isOn); }
+
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle other in m_Toggles.ToArray())
+                if (other != toggle)
+                    other.isOn = false;
         }
     }
 

@@ -2,9 +2,11 @@
 // goes on to "EditorScene"; then the editor is driven as a user does, through its buttons, swatches and touches.
 using System;
 using System.IO;
+using System.Linq;
 using Belsavel.Game;
 using Belsavel.GameEditor;
 using Belsavel.Start;
+using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -82,12 +84,23 @@ namespace Belsavel.Tests.Editor
         }
 
         /// <summary>
-        /// Answers the warning dialog the last tap opened.
+        /// Answers the warning dialog the last tap opened, by its button.
         /// </summary>
         public static void Confirm()
         {
             Assert.True(Controls.warningDialogUI.gameObject.activeSelf);
-            Controls.warningDialogUI.OnDoItTapped();
+            PuzzleScene.Press(Controls.warningDialogUI, "DoItButton");
+        }
+
+        /// <summary>
+        /// Taps a level's row in the browser's list, once the list shows it.
+        /// </summary>
+        public static void TapLevelRow(int levelId)
+        {
+            LevelEditorLoadItem row = null;
+            Assert.True(GameRun.RunUntil(() => (row = LevelEditorLoadUIController.Instance.GetComponentsInChildren<LevelEditorLoadItem>()
+                .FirstOrDefault(item => item.transform.Find("_levelText").GetComponent<Text>().text == levelId.ToString())) != null), "no row of level " + levelId);
+            PuzzleScene.Press(row, "Button");
         }
 
         public void Dispose()

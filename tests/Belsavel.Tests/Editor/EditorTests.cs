@@ -1,5 +1,5 @@
-// E1-E7: the level editor opened by the start program against the game-server stand-in, driven through its own
-// controllers; then the rules they rest on (history, variants, new level ids, plates, level copies).
+// E1-E7: the level editor opened by the start program against the game-server stand-in, driven through its buttons,
+// toggles, swatches, typed fields and touches; then the rules they rest on (history, variants, new level ids, plates, level copies).
 using System.IO;
 using System.Linq;
 using Belsavel.Core;
@@ -13,6 +13,7 @@ using Belsavel.Start;
 using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -37,7 +38,7 @@ namespace Belsavel.Tests.Editor
         private static LevelEditorLoadUIController Browser { get { return LevelEditorLoadUIController.Instance; } }
 
         [Fact]
-        public void E1_ALevelTypedInTheBrowserIsLoadedFromItsLocalVariantFileElseAsACopyOfTheGameContexts()
+        public void E1_ALevelTypedInTheBrowserOrTappedInItsListIsLoadedFromItsLocalVariantFileElseAsACopyOfTheGameContexts()
         {
             Assert.Equal(1, Board.LevelId);
             Assert.Equal(ContextLevel(1).appLevel.resourceAmount, Level.resourceAmount);
@@ -52,7 +53,7 @@ namespace Belsavel.Tests.Editor
             Assert.Equal(77, Level.resourceAmount);
             Assert.True(Controls.usingLocalVariant.gameObject.activeSelf);
 
-            Browser.OnLevelItemTapped(3);
+            TapLevelRow(3);
             Assert.Equal(ContextLevel(3).appLevel.resourceAmount, Level.resourceAmount);
             Assert.False(Controls.usingLocalVariant.gameObject.activeSelf);
             Assert.Equal(3, PlayerPrefs.GetInt("Editor - Last Selected Level"));
@@ -84,16 +85,17 @@ namespace Belsavel.Tests.Editor
             Assert.NotNull(Board.board.SlotAtPosition<TileSlot>(3, 0).GetComponentInChildren<Animator>());
             Assert.True(Controls.CurrentLevelDirty);
 
-            Controls.OnEraseTapped();
+            PuzzleScene.Press(Controls, "eraseButton");
             Touch(0, 0);
+            Touch(2, 0);
             Assert.Equal((int)TileSlot.Type.Normal, Slot(0, 0).type);
+            Assert.False(Slot(2, 0).properties.Properties.ContainsKey((int)TileSlotPropertyType.Trapped));
         }
 
         [Fact]
         public void E3_PropertiesGoalsRecipesTileAttributesAndEntranceQueuesAreEdited()
         {
-            Controls.OnEditTapped();
-            PlayerLoop.RunFrame();
+            PuzzleScene.Press(Controls, "EditButton");
             LevelEditorEditUIController edit = UnityEngine.Object.FindObjectOfType<LevelEditorEditUIController>();
             LevelEditorEditPropertiesUIController properties = edit.propertiesUIController;
             properties.moves.text = "31";
@@ -108,27 +110,34 @@ namespace Belsavel.Tests.Editor
             Tap(recipes.transform.Find("_recipeTypeContent").gameObject, 1);
             GameObject.Find("_amountInputField").GetComponent<InputField>().text = "12";
             GameObject.Find("_waveInputField").GetComponent<InputField>().text = "1";
-            recipes.OnRecipeAddUpdateTapped();
+            PuzzleScene.Press(recipes, "_addUpdateButton");
             RecipeAmountMessage recipe = Level.goal.recipes[0].data.Keys.Single();
             Assert.Equal((int)Recipe.RecipeType.RecipeTypeTile1, recipe.recipeType);
             Assert.Equal(12, recipe.amount);
+            PuzzleScene.Press(recipes.GetComponentInChildren<LevelEditorEditRecipesItem>(), "DeleteButton");
+            Assert.Empty(Level.goal.recipes[0].data);
 
             LevelEditorEditTileAttributesUIController attributes = edit.tileAttributesUIController;
             Level.tileAttributes.data.Clear();
             Tap(attributes.transform.Find("_tileTypeContent").gameObject, 1);
             attributes.transform.Find("_fallProbabilityInputField").GetComponent<InputField>().text = "0.5";
-            attributes.OnTileAddTapped();
+            PuzzleScene.Press(attributes, "_addButton");
             Assert.Equal(0.5f, Level.tileAttributes.data.Single().Value.fallProbability);
-            edit.OnCloseButtonTapped();
+            PuzzleScene.Press(attributes, "NormalizeButton");
+            PuzzleScene.Press(attributes, "CopyFallToFillButton");
+            Assert.Equal(1f, Level.tileAttributes.data.Single().Value.fillProbability);
+            PuzzleScene.Press(attributes.GetComponentInChildren<LevelEditorEditTileAttributesItem>(), "DeleteButton");
+            Assert.Empty(Level.tileAttributes.data);
+            PuzzleScene.Press(edit, "CloseButton");
+            Assert.False(edit.gameObject.activeSelf);
 
-            Controls.OnPickTapped();
+            PuzzleScene.Press(Controls, "pickButton");
             Touch(4, 0);
-            Controls.OnQueueTapped();
-            PlayerLoop.RunFrame();
+            PuzzleScene.Press(Controls, "QueueButton");
             LevelEditorQueueUIController queue = UnityEngine.Object.FindObjectOfType<LevelEditorQueueUIController>();
             Tap(queue.transform.Find("_tileQueueTypeContent").gameObject, 3);
             queue.transform.Find("_repeatInputField").GetComponent<InputField>().text = "0";
-            queue.OnTileAddDown();
+            queue.transform.Find("_addButton").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData());
             AppEntranceTileQueuesMessage entrance = Level.entranceTileQueues.Single();
             Assert.Equal(4, entrance.x);
             Assert.Equal((int)Belsavel.Game.Tile.Color.Color1, entrance.tileDescriptors.Single().primary.special.tileColor);
@@ -138,21 +147,19 @@ namespace Belsavel.Tests.Editor
         public void E4_LocalVariantsAreSavedSwitchedAndErased()
         {
             Level.resourceAmount = 55;
-            Controls.OnSaveLocalTapped();
+            PuzzleScene.Press(Controls, "SaveLocalButton");
             Confirm();
             Assert.True(File.Exists(VariantFile(1, 1)));
             Assert.True(Controls.usingLocalVariant.gameObject.activeSelf);
 
             Controls.localVariant2Toggle.isOn = true;
-            Controls.OnLocalVariantTapped(Controls.localVariant2Toggle);
             Assert.Equal(ContextLevel(1).appLevel.resourceAmount, Level.resourceAmount);
             Assert.Equal(2, PlayerPrefs.GetInt("Last Variant Level 1"));
 
             Controls.localVariant1Toggle.isOn = true;
-            Controls.OnLocalVariantTapped(Controls.localVariant1Toggle);
             Assert.Equal(55, Level.resourceAmount);
 
-            Controls.OnEraseLocalTapped();
+            PuzzleScene.Press(Controls, "EraseLocalButton");
             Confirm();
             Assert.False(File.Exists(VariantFile(1, 1)));
             Assert.False(Controls.usingLocalVariant.gameObject.activeSelf);
@@ -163,19 +170,18 @@ namespace Belsavel.Tests.Editor
         {
             Level.resourceAmount = 44;
             Level.editorLevelMessage.name = "windy";
-            Controls.OnSaveServerTapped();
+            PuzzleScene.Press(Controls, "SaveServerButton");
             Confirm();
             AppLevelMessage saved = null;
             Assert.True(GameRun.RunUntil(() => (saved = ProtobufMessage.Deserialize<AppLevelMessage>(_run.Game.Server.Data.Level(1).appLevelRawMessage)).resourceAmount == 44));
             Assert.Equal("windy", saved.editorLevelMessage.name);
             Assert.True(GameRun.RunUntil(() => ContextLevel(1).appLevel.resourceAmount == 44));
 
-            Controls.OnWorldBrowserTapped();
-            PlayerLoop.RunFrame();
+            PuzzleScene.Press(Controls, "WorldBrowserButton");
             LevelEditorWorldBrowserController worlds = UnityEngine.Object.FindObjectOfType<LevelEditorWorldBrowserController>();
             worlds.transform.Find("_worldNameInputField").GetComponent<InputField>().text = "Glade";
             worlds.transform.Find("_numberLevelsInputField").GetComponent<InputField>().text = "2";
-            worlds.OnAddWorldTapped();
+            PuzzleScene.Press(worlds, "_addButton");
             WorldsMessage served = (WorldsMessage)_run.Game.Server.Data.System["Worlds"];
             Assert.True(GameRun.RunUntil(() => served.data.ContainsKey(3)));
             Assert.Equal("Glade", served.data[3].worldName);
@@ -189,18 +195,18 @@ namespace Belsavel.Tests.Editor
             Tap(Controls.slotsContent, (int)TileSlot.Type.Hole);
             Touch(5, 5);
             Touch(6, 5);
-            Controls.OnUndoTapped();
+            PuzzleScene.Press(Controls, "UndoButton");
             Assert.Equal((int)TileSlot.Type.Hole, Slot(5, 5).type);
             Assert.Equal((int)TileSlot.Type.Normal, Slot(6, 5).type);
             Assert.Equal(TileSlot.Type.Normal, Board.board.SlotAtPosition<TileSlot>(6, 5).SlotType);
-            Controls.OnRedoTapped();
+            PuzzleScene.Press(Controls, "RedoButton");
             Assert.Equal((int)TileSlot.Type.Hole, Slot(6, 5).type);
             // The next touch paints the board the redo laid anew, not the one it took away.
             Touch(7, 5);
             Assert.Equal((int)TileSlot.Type.Hole, Slot(7, 5).type);
             Assert.Equal(TileSlot.Type.Hole, Board.board.SlotAtPosition<TileSlot>(7, 5).SlotType);
 
-            Controls.OnRevertTapped();
+            PuzzleScene.Press(Controls, "RevertButton");
             Confirm();
             Assert.Equal((int)TileSlot.Type.Normal, Slot(5, 5).type);
             Assert.False(Controls.CurrentLevelDirty);
@@ -216,13 +222,12 @@ namespace Belsavel.Tests.Editor
         {
             Tap(Controls.slotsContent, (int)TileSlot.Type.Blocked);
             Touch(8, 8);
-            Controls.OnEditTapped();
-            PlayerLoop.RunFrame();
+            PuzzleScene.Press(Controls, "EditButton");
             LevelEditorEditPropertiesUIController properties = Object.FindObjectOfType<LevelEditorEditUIController>().propertiesUIController;
             properties.moves.text = "1";
             properties.SetInput(properties.moves);
             PuzzleScene.GoalOutOfReach(Level);
-            Board.PlayLevel();
+            PuzzleScene.Press(Controls, "PlayButton");
             Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame
                 && AppGameController.IsInstantiated() && AppGameController.Instance.PuzzleGame.levelData != null));
             Assert.Equal((int)TileSlot.Type.Blocked, ((AppLevelDataMessage)AppGameController.Instance.PuzzleGame.levelData).appLevel.slots.Find(s => s.tileSlot.x == 8 && s.tileSlot.y == 8).type);
@@ -243,7 +248,7 @@ namespace Belsavel.Tests.Editor
             Assert.Equal(TileSlot.Type.Blocked, Board.board.SlotAtPosition<TileSlot>(8, 8).SlotType);
 
             // A play-test is left by the scene's button back to the editor.
-            Board.PlayLevel();
+            PuzzleScene.Press(Controls, "PlayButton");
             Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame));
             GameObject.Find("BackToEditorButton").GetComponent<Button>().onClick.Invoke();
             Assert.True(GameRun.RunUntil(Loaded));
@@ -255,12 +260,12 @@ namespace Belsavel.Tests.Editor
         {
             Tap(Controls.slotsContent, (int)TileSlot.Type.Hole);
             Touch(1, 1);
-            Controls.OnUndoTapped();
-            Controls.OnUndoTapped();
+            PuzzleScene.Press(Controls, "UndoButton");
+            PuzzleScene.Press(Controls, "UndoButton");
             Assert.Equal((int)TileSlot.Type.Normal, Slot(1, 1).type);
 
             Touch(2, 2);
-            Controls.OnRedoTapped();
+            PuzzleScene.Press(Controls, "RedoButton");
             Assert.Equal((int)TileSlot.Type.Normal, Slot(1, 1).type);
             Assert.Equal((int)TileSlot.Type.Hole, Slot(2, 2).type);
         }
@@ -279,7 +284,7 @@ namespace Belsavel.Tests.Editor
             Touch(2, 1);
             queue.tileDescriptors.Clear();
 
-            Controls.OnUndoTapped();
+            PuzzleScene.Press(Controls, "UndoButton");
             Assert.Equal(6, Level.maxMatches);
             Assert.Equal(0.25f, Level.recipeProbabilities.data["Sleepy"]);
             Assert.Single(Level.entranceTileQueues.Single().tileDescriptors);
@@ -318,16 +323,15 @@ namespace Belsavel.Tests.Editor
         public void AnUnreadableVariantFallsBackToTheGameContextsCopyAndSwitchingWhenDirtyAsksFirst()
         {
             File.WriteAllBytes(VariantFile(2, 1), new byte[] { 0xff, 0xff, 0xff });
-            LevelEditorLoadUIController.Instance.OnLevelItemTapped(2);
+            TapLevelRow(2);
             Assert.Equal(ContextLevel(2).appLevel.resourceAmount, Level.resourceAmount);
             Assert.False(Controls.usingLocalVariant.gameObject.activeSelf);
 
             Controls.CurrentLevelDirty = true;
             Controls.localVariant3Toggle.isOn = true;
-            Controls.OnLocalVariantTapped(Controls.localVariant3Toggle);
             Assert.True(Controls.warningDialogUI.gameObject.activeSelf);
             Assert.True(Board.disabled);
-            Controls.warningDialogUI.OnCancelTapped();
+            PuzzleScene.Press(Controls.warningDialogUI, "CancelButton");
             Assert.False(Board.disabled);
             Assert.False(PlayerPrefs.HasKey("Last Variant Level 2"));
         }

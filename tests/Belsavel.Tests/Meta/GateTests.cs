@@ -66,13 +66,17 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void ShortOfGemsTheGateStaysLockedAndNothingIsQueued()
+        public void ShortOfGemsNothingIsQueuedAndTheGateDialogsGemCounterOpensTheGemShop()
         {
             User.userInfo.favorAmount = GateManager.Instance.FavorCostToPassGate(_gate) - 1;
             FeedUser();
             Assert.False(GateManager.Instance.PassCurrentGate(true));
             Assert.Equal(User.userInfo.favorAmount, UserInfo.Instance.FavorAmount);
             Assert.Empty(Queued<PassGateChangeEventMessage>());
+
+            TapNode(3);
+            Tap(Shown("ViralGateDialog"), "FavorHudButton");
+            Shown("GemStoreDialog");
         }
     }
 }
