@@ -5,9 +5,11 @@ using System.Collections.Generic;
 using System.Reflection;
 using Belsavel.Ads;
 using Belsavel.Ads.UI;
+using Belsavel.BundlePacks.UI;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
 using Belsavel.DisplayNotice.UI;
+using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.Gate;
 using Belsavel.Game.UI;
@@ -213,6 +215,42 @@ namespace Belsavel.Start
             Set(sale, "_objectsToHideWhenLoading", new GameObject[0]);
             OnClick(sale, "BuyButton", sale.ConfirmPurchase);
             OnClick(sale, "CloseButton", sale.CancelPurchase);
+
+            // What a paid purchase shows: the gems bought, or the bundle pack's contents.
+            MessageView gems = SetAll(DialogPrefab(manifest, "GemsPurchasedDialog").AddComponent<MessageView>());
+            OnClick(gems, "OkButton", gems.OnOkPressed);
+            BundlePackPurchasedView bought = DialogPrefab(manifest, "BundlePackPurchasedDialog").AddComponent<BundlePackPurchasedView>();
+            Set(bought, "_items", BundleItems(bought.gameObject));
+            Hides(bought, "OkButton");
+
+            // The bundle-pack offer: its prices, timer, sale tag (with its label) and contents.
+            BundlePackView pack = DialogPrefab(manifest, "BundlePackDialog").AddComponent<BundlePackView>();
+            Set(pack, "_items", BundleItems(pack.gameObject));
+            SetAll(pack);
+            foreach (string tag in new[] { "_saleTag", "_originalPriceTag" })
+            {
+                Add<FontController>(pack.transform.Find(tag).gameObject, "Label");
+            }
+            OnClick(pack, "PurchaseButton", pack.Purchase);
+            Hides(pack, "CloseButton");
+
+            // The promoted game offered when the energy runs out.
+            OutOfEnergyPromotionsView promotion = DialogPrefab(manifest, "OutOfEnergyPromotionDialog").AddComponent<OutOfEnergyPromotionsView>();
+            Set(promotion, "_launcher", promotion.gameObject.AddComponent<PromotionAdsLauncher>());
+            SetAll(promotion);
+            OnClick(promotion, "InstallButton", promotion.InstallOrPlayPressed);
+            Hides(promotion, "CloseButton");
+        }
+
+        // A bundle pack's item slots (an icon and a quantity each).
+        private static BundleItem[] BundleItems(GameObject view)
+        {
+            BundleItem[] items = new BundleItem[3];
+            for (int i = 0; i < items.Length; i++)
+            {
+                items[i] = new BundleItem { icon = Add<Image>(view, "ItemIcon" + i), quantityLabel = Add<FontController>(view, "ItemQuantity" + i) };
+            }
+            return items;
         }
 
         // ---------------------------------------------------------------- gates and limited-time events
@@ -286,6 +324,9 @@ namespace Belsavel.Start
             SetAll(complete);
             OnClick(complete, "_shareSheetObject", complete.PressedShareSheetButton);
             Hides(complete, "CloseButton");
+            CollectionCompleteView collection = SetAll(DialogPrefab(manifest, "CollectionCompleteDialog").AddComponent<CollectionCompleteView>());
+            OnClick(collection, "_shareSheetObject", collection.PressedShareSheetButton);
+            Hides(collection, "CloseButton");
 
             NarrativeView narrative = SetAll(DialogPrefab(manifest, "NarrativeDialog").AddComponent<NarrativeView>());
             OnClick(narrative, "_shareSheetObject", narrative.PressedShareSheetButton);

@@ -15,6 +15,7 @@ using Belsavel.Levels;
 using Belsavel.PerformanceTracking.ChangeEvents;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.Puzzle;
+using Belsavel.Shop;
 using Newtonsoft.Json.Linq;
 
 namespace Belsavel.GameServer
@@ -63,6 +64,8 @@ namespace Belsavel.GameServer
                     return Patch(account, null, "Leaderboard");
                 case "collectEventCompletedRewards":
                     return CollectEventCompletedRewards(account, ((CollectEventCompletedRewardsMessage)request).eventId);
+                case "googlePlayTransaction":
+                    return Purchased(account, ((GooglePlayTransactionMessage)request).data);
                 case "unlockAllLevels":
                     AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
                     foreach (int levelId in Data.Levels.data.Keys)
@@ -174,6 +177,22 @@ namespace Belsavel.GameServer
             info.userInfo.favorAmount += found.favorRewards;
             account.SetModel("UserInfo", info);
             return Patch(account, new CollectEventCompletedRewardsResponseMessage { eventId = eventId }, "UserInfo");
+        }
+
+        /// <summary>
+        /// A purchase the app store took (its transaction): the player is credited the product's gems.
+        /// </summary>
+        private ResponseMessage Purchased(Account account, string productId)
+        {
+            StoreProductMessage product = Array.Find(((StoreProductListMessage)Data.System["StoreProductList"]).products, p => p.productId == productId);
+            if (product == null)
+            {
+                return Error(account, "No product " + productId, 404);
+            }
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            info.userInfo.favorAmount += product.amount;
+            account.SetModel("UserInfo", info);
+            return Patch(account, null, "UserInfo");
         }
 
         /// <summary>

@@ -1,16 +1,22 @@
-// G5 (sale and bundle-pack offers); short of gems, buying an item opens the gem shop with the server's products at the
-// store's prices. G4 runs from the start (Start/StartTests), and so does G6 (an energy refill bought with gems, MapTests).
+// G5 (sale and bundle-pack offers: the server's bundle-pack notice, its pack paid for); G4 (gems paid for in the HUD's
+// shop: the tests set the store paid); short of gems, buying an item opens the gem shop with the server's products at the
+// store's prices. G4's unpaid buy runs from the start (Start/StartTests), and so does G6 (an energy refill bought with
+// gems, MapTests).
+using System.Collections.Generic;
+using System.Linq;
 using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Game.UI;
 using Belsavel.Shop;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
+using Belsavel.DisplayNotice;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Items;
 using Belsavel.UI;
 using Belsavel.Tests.Start;
+using S8.Storeman;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +71,56 @@ namespace Belsavel.Tests.Meta
             Assert.False(bought);
             Assert.Equal(5, UserInfo.Instance.FavorAmount);
             Assert.Empty(Queued<AppBuyItemChangeEventMessage>());
+        }
+
+        [Fact]
+        public void G4_AGemPackPaidForInTheShopIsCreditedAndItsSuccessDialogClosesOnOk()
+        {
+            int gems = UserInfo.Instance.FavorAmount;
+            Tap(ViewManagerRegistry.NamedViewManager("HUDCanvas").GetChildInstance("HUDRootView"), "_currencyButton");
+            GameObject shop = Shown("GemStoreDialog");
+            CurrencyItemView pack = null;
+            Assert.True(GameRun.RunUntil(() => (pack = shop.GetComponentsInChildren<CurrencyItemView>().FirstOrDefault(row => row.transform.Find("_currencyAmount").GetComponent<FontController>().text == "100")) != null), "the 100 gems row is missing");
+
+            GameObject done = Paid(() => Tap(pack.gameObject, "BuyButton"), "GemsPurchasedDialog");
+            Tap(done, "OkButton");
+
+            Gone("GemsPurchasedDialog");
+            Assert.Equal(gems + 100, UserInfo.Instance.FavorAmount);
+        }
+
+        [Fact]
+        public void G5_TheServersBundlePackNoticeOffersThePackWhosePaidPurchaseShowsItsContents()
+        {
+            BundlePacksInfoMessage packs = (BundlePacksInfoMessage)Run.Server.Data.System["BundlePacksInfo"];
+            packs.bundlePacks.data[1].displayInfo = new BundlePackDisplayInfoMessage { title = "Starter", oldProduct = "gems_550" };
+            Run.Server.Data.SystemChanged();
+            Run.Player(1).SetModel("DisplayNotices", new DisplayNoticesMessage { displayNotices = new List<object> { new BundlePackNoticeMessage() } });
+            StartAgain();
+
+            GameObject offer = Shown("BundlePackDialog");
+            Assert.Equal("$1.99", offer.transform.Find("_newPriceLabel").GetComponent<FontController>().text);
+            GameObject contents = Paid(() => Tap(offer, "PurchaseButton"), "BundlePackPurchasedDialog");
+            Gone("BundlePackDialog");
+            Tap(contents, "OkButton");
+
+            Gone("BundlePackPurchasedDialog");
+            Assert.False(BundlePacksManager.Instance.ShouldShowBundlePack());
+        }
+
+        // A purchase made while the store takes payment, up to the dialog it shows.
+        private static GameObject Paid(System.Action purchase, string dialog)
+        {
+            StoreSettings.Paid = true;
+            try
+            {
+                purchase();
+                return Shown(dialog);
+            }
+            finally
+            {
+                StoreSettings.Paid = false;
+            }
         }
     }
 }
