@@ -290,6 +290,14 @@ namespace Belsavel.Start
             NarrativeView narrative = SetAll(DialogPrefab(manifest, "NarrativeDialog").AddComponent<NarrativeView>());
             OnClick(narrative, "_shareSheetObject", narrative.PressedShareSheetButton);
             Hides(narrative, "CloseButton");
+
+            // The quests of a level, sliding out beside its start dialog (made at a point of the map's view).
+            QuestsSliderView slider = Blank(manifest, "Prefabs/UI/QuestsSlider", typeof(RectTransform)).AddComponent<QuestsSliderView>();
+            Set(slider, "_tableView", Table<VerticalTableView>(slider.gameObject));
+            Set(slider, "_tweenController", slider.gameObject.AddComponent<TweenController>());
+            Set(slider, "_adapter", Add<AnimatorStateMachineAdapter>(slider.gameObject, "_adapter"));
+            SetAll(slider);
+            OnClick(slider, "SlideButton", slider.SlideButtonPressed);
         }
 
         // ---------------------------------------------------------------- social and settings
@@ -344,6 +352,18 @@ namespace Belsavel.Start
             OnToggle(settings, "_hintsToggle", settings.HintsToggled);
             OnToggle(settings, "_rotationToggle", settings.RotationToggled);
             Hides(settings, "CloseButton");
+
+            // The settings' help: the terms, the privacy policy and the help page, each opened after a confirmation.
+            FAQView faq = DialogPrefab(manifest, "HelpFAQDialog").AddComponent<FAQView>();
+            OnClick(faq, "TOSButton", faq.OpenTOSURL);
+            OnClick(faq, "PrivacyButton", faq.OpenPrivacyURL);
+            OnClick(faq, "HelpButton", faq.OpenHelpURL);
+            Hides(faq, "CloseButton");
+
+            // The app-start prompt of a player connected to Facebook: invite friends.
+            InviteIntroDialogView invite = DialogPrefab(manifest, "InviteIntroDialog").AddComponent<InviteIntroDialogView>();
+            OnClick(invite, "InviteButton", invite.OnInviteButtonTapped);
+            Hides(invite, "CloseButton");
 
             PromotionAdMenuView menu = DialogPrefab(manifest, "S8NetworkDialog").AddComponent<PromotionAdMenuView>();
             Set(menu, "_tableView", Table<VerticalTableView>(menu.gameObject));

@@ -29,7 +29,8 @@ namespace Belsavel.Start
             borderTile.AddComponent<BorderTile>();
             foreach (string text in new[] { "EndGameTextFiveMoves", "EndGameTextNoMatches", "EndGameTextYouWin", "EndGameTextFrozenFrenzy", "InGameTextPraise3", "InGameTextPraise4" })
             {
-                Blank(manifest, "Prefabs/UI/" + text, typeof(RectTransform), typeof(Popup));
+                // Each leaves after its moment on screen (until then it holds the back button).
+                Blank(manifest, "Prefabs/UI/" + text, typeof(RectTransform), typeof(Popup), typeof(DismissViewAfterDelay));
             }
             SetAll(Blank(manifest, "Prefabs/UI/HUDRootView", typeof(RectTransform), typeof(RootView)).AddComponent<HUDView>());
             SetAll(Blank(manifest, "Prefabs/UI/PuzzleRootView", typeof(RectTransform), typeof(RootView)).AddComponent<PuzzleView>());
@@ -45,6 +46,10 @@ namespace Belsavel.Start
             }
             BoostPreGamePurchaseView preGameOffer = SetAll(Blank(manifest, "Prefabs/UI/BoostPreGamePurchaseView", typeof(RectTransform), typeof(Popup)).AddComponent<BoostPreGamePurchaseView>());
             OnClick(preGameOffer, "PurchaseButton", preGameOffer.PurchaseButtonPressed);
+            // The pause dialog (the back button in a level): resume, or quit (a second tap confirms it once a move is made).
+            PauseView pause = SetAll(DialogPrefab(manifest, "PauseDialog").AddComponent<PauseView>());
+            OnClick(pause, "ResumeButton", pause.ResumeButtonPressed);
+            OnClick(pause, "QuitButton", pause.QuitButtonPressed);
 
             RegisterBabies(manifest);
             RegisterBoardEffects(manifest);

@@ -7,7 +7,7 @@ namespace Belsavel.Game
 
     /// <summary>
     /// The pause dialog of a level: pauses the game while shown; resume goes back to the game, quit leaves
-    /// the level as lost (asking first when a move was already made, as the level then costs a life).
+    /// the level as lost, back to the map (asking first when a move was already made, as the level then costs a life).
     /// </summary>
     public class PauseViewController : IViewEventSubscriber, IViewDismissSubscriber
     {
@@ -64,6 +64,7 @@ namespace Belsavel.Game
             }
             AppGameController.Instance.SetPaused(false);
             AppGameController.Instance.LoseLevel();
+            ApplicationController.Instance.TransitionToMap(levelDataMessage.LevelData.levelId, 0, false, false, false);
         }
 
         public void OnViewDismiss(GameObject view)

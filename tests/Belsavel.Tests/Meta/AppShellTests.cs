@@ -1,4 +1,4 @@
-// G17 (settings), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
+// G17 (settings and their help), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
 using System;
 using System.Linq;
 using Belsavel.Ads;
@@ -29,6 +29,18 @@ namespace Belsavel.Tests.Meta
             Assert.False(Queued<PuzzleHintsChangeEventMessage>().Last().hintsEnabled);
             Run.Send();
             Assert.False(Run.Player(1).Model<AppUserInfoMessage>("UserInfo").puzzleUserInfo.isHintsEnabled);
+        }
+
+        [Fact]
+        public void G17_TheSettingsHelpOpensTheHelpDialogWhoseTermsOpenOnceConfirmed()
+        {
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
+            Tap(Shown("SettingsDialog"), "HelpButton");
+            Tap(Shown("HelpFAQDialog"), "TOSButton");
+            Application.OpenedUrls.Clear();
+            Tap(Shown("MessageDialog"), "OkButton");
+
+            Assert.Equal("http://www.puzzlemaker.example/terms", Assert.Single(Application.OpenedUrls));
         }
 
         [Fact]

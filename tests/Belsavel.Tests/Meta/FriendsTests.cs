@@ -1,5 +1,5 @@
-// G16: invite friends, send and collect lives, accept friends' requests, the friends' leaderboard of the level start
-// dialog; the player connected Facebook (the Facebook SDK stand-in's user) from the map.
+// G16: invite friends (also from the app-start prompt, G15), send and collect lives, accept friends' requests, the friends'
+// leaderboard of the level start dialog; the player connected Facebook (the Facebook SDK stand-in's user) from the map.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,6 +64,16 @@ namespace Belsavel.Tests.Meta
             Assert.Equal("[\"f1\"]", SignInSettings.SentAppRequests[1]["to"].ToString());
             ThirdPartySendGiftChangeEventMessage sent = Assert.Single(Queued<ThirdPartySendGiftChangeEventMessage>());
             Assert.Equal(new[] { "f1" }, sent.fbuids);
+        }
+
+        [Fact]
+        public void G15_G16_TheConnectedPlayersNextStartAsksThemToInviteFriendsAndTheInviteGoesToFacebook()
+        {
+            StartAgain();
+            Tap(Shown("InviteIntroDialog"), "InviteButton");
+
+            Assert.True(GameRun.RunUntil(() => SignInSettings.SentAppRequests.Count == 1), "no invite was sent");
+            Gone("InviteIntroDialog");
         }
 
         [Fact]

@@ -1,5 +1,5 @@
-// G1 (pick a level on the world map), G6 (an energy refill and a pre-game boost bought with gems), G3 (travel between
-// worlds once level 3 is won), from the start: a player who has won level 1 starts again on the map of the server's
+// G1 (pick a level on the world map), G6 (an energy refill and a pre-game boost bought with gems), G13 (the quests beside
+// the level start dialog from level 3 on), G3 (travel between worlds once level 3 is won), from the start: a player who has won level 1 starts again on the map of the server's
 // worlds. G2, G14 and G19: back on the map after a win, its chain with the narratives (no sharing offered), after the
 // sale offered at that start (G5).
 using Belsavel.Core;
@@ -75,17 +75,41 @@ namespace Belsavel.Tests.Meta
             Assert.Equal(gems - AppItemList.Instance[(int)BonusType.BonusTypePreGameCrossBlast].favorCost, UserInfo.Instance.FavorAmount);
         }
 
-        [Fact]
-        public void G3_OnceLevelThreeIsWonTheMapGoesOnToTheSecondWorldAndTheBoatsSailBetweenTheWorlds()
+        // Level 2 won, level 3's start dialog, behind the gate the player passes for gems.
+        private GameObject LevelThreesStartDialog()
         {
-            // Level 3, behind the gate the player passes for gems, won by touches.
             Win(2);
             TapNode(3);
             Tap(Shown("ViralGateDialog"), "GemButton");
             Tap(Shown("ViralGateCompleted"), "OkButton");
             Assert.True(GameRun.RunUntil(MapIdle), "the gate did not open");
             TapNode(3);
-            Tap(Shown("LevelStartDialog"), "playButton");
+            return Shown("LevelStartDialog");
+        }
+
+        [Fact]
+        public void G13_AtLevelThreeTheLevelStartDialogSlidesOutTheQuestsWhoseButtonSlidesThemBack()
+        {
+            // The player's level as the server sends it.
+            User.userInfo.level = 3;
+            FeedUser();
+            LevelThreesStartDialog();
+            GameObject slider = null;
+            Assert.True(GameRun.RunUntil(() => (slider = Canvas.GetChildInstance("QuestsSlider")) != null
+                && slider.GetComponentInChildren<QuestCellView>() != null), "no quests slider with the quest");
+            Animator sliding = slider.transform.Find("_adapter").GetComponent<Animator>();
+            Assert.True(sliding.GetBool("ViewShouldShow"));
+
+            Tap(slider, "SlideButton");
+
+            Assert.True(sliding.GetBool("ViewShouldHide"));
+        }
+
+        [Fact]
+        public void G3_OnceLevelThreeIsWonTheMapGoesOnToTheSecondWorldAndTheBoatsSailBetweenTheWorlds()
+        {
+            // Level 3 won by touches.
+            Tap(LevelThreesStartDialog(), "playButton");
             Assert.True(GameRun.RunUntil(() => InLevel(3)), "level 3 did not start");
             PuzzleScene.PlayWantedSwaps(PuzzleScene.Playing());
             GameObject win = Shown("LevelWinDialog");

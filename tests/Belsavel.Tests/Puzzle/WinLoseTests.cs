@@ -1,7 +1,8 @@
 // P5: level 1 played from the start by touches is won by completing its recipes: the win dialog shows, its continue
 // leads back to the map, and the FinishLevel change event takes the stars to the server; a level whose moves run out
 // offers moves (bought with gems) and, given up, is lost: the lose dialog shows and FinishLevel goes with no stars; its
-// replay takes swaps.
+// replay takes swaps. C8: the Android back button in a level pauses it in the pause dialog: resume plays on, quit
+// (confirmed once a move is made) loses the level back to the map.
 using System.Linq;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
@@ -103,6 +104,28 @@ namespace Belsavel.Tests.Puzzle
             PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
 
             Assert.Equal(1, scene.game.PuzzleGame.movesMade);
+        }
+
+        [Fact]
+        public void C8_TheBackButtonPausesTheLevelResumePlaysOnAndQuitConfirmedLosesItBackToTheMap()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
+            // The new babies' praise holds the back button while it shows.
+            Assert.True(PuzzleScene.RunFor(10f, () => ViewManagerRegistry.MainViewManager.GetChildInstance("InGameTextPraise4") == null), "the praise stays");
+            Input.PressKey(KeyCode.Escape);
+            PuzzleScene.Press(Shown<PauseView>(), "ResumeButton");
+            MatchedTiles hint = scene.boardController.levelState.suggestedMatch;
+            PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
+            Assert.Equal(1, scene.game.PuzzleGame.movesMade);
+
+            Input.PressKey(KeyCode.Escape);
+            PauseView pause = Shown<PauseView>();
+            Assert.False(scene.game.IsPlaying());
+            PuzzleScene.Press(pause, "QuitButton");
+            Assert.True(pause.transform.Find("_confirmationPanel").gameObject.activeSelf);
+            PuzzleScene.Press(pause, "QuitButton");
+
+            Assert.True(PuzzleScene.RunFor(10f, () => ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourMap.stateName)), "not back on the map");
         }
 
         static void PlayOutTheMoves(PuzzleScene.Scene scene)
