@@ -11,6 +11,7 @@ using Belsavel.GameEditor;
 using Belsavel.UI;
 using UnityEditor.Events;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -52,6 +53,7 @@ namespace Belsavel.Start
             // The level number typed in the browser opens that level once the typing ends.
             InputField levelId = browser.transform.Find("_levelIdInputField").GetComponent<InputField>();
             levelId.onEndEdit.AddListener(text => browser.OnLevelChanged(levelId));
+            OnClick(browser, "NewLevelButton", board.GetComponent<EditorBoardController>().CreateNewLevel);
             EditorButtons(editorUI);
         }
 
@@ -152,6 +154,7 @@ namespace Belsavel.Start
             OnClick(attribute, "DeleteButton", attribute.OnDeleteTap);
             LevelEditorQueueItem tile = SetAll(Blank(manifest, "LevelEditor/LevelEditorQueueUIItem", typeof(RectTransform)).AddComponent<LevelEditorQueueItem>());
             OnClick(tile, "DeleteButton", tile.OnDeleteTap);
+            EditorFields(edit.propertiesUIController, queue, attribute);
             // What the swatches paint on the board: a slot kind's mark (loaded from Resources) and the slot properties' meshes.
             foreach (string kind in new[] { "Blocked", "Hole", "Spawn", "GopherEditor", "DontFill", "DontSpread" })
             {
@@ -166,6 +169,33 @@ namespace Belsavel.Start
             foreach (string image in EditorImages())
             {
                 manifest.data[image] = new AssetMetaInfoMessage { assetName = image, assetPath = "LevelEditor/Images/" + image, bundleName = "Resources", bundleLocation = "" };
+            }
+        }
+
+        /// <summary>
+        /// The editor's typed fields and level-type toggles, each passing itself: the level's properties and a tile attribute's
+        /// row take a field's text when its typing ends, as the queue's value field does (read from its label); a level-type
+        /// toggle sets the level's type.
+        /// </summary>
+        private static void EditorFields(LevelEditorEditPropertiesUIController properties, LevelEditorQueueUIController queue, LevelEditorEditTileAttributesItem attribute)
+        {
+            OnEndEdit(properties, properties.SetInput);
+            OnEndEdit(attribute, attribute.OnInputFieldEntered);
+            foreach (Toggle levelType in properties.GetComponentsInChildren<Toggle>(true))
+            {
+                UnityEventTools.AddObjectPersistentListener(levelType.onValueChanged, properties.SetLevelType, levelType);
+            }
+            InputField value = queue.transform.Find("_valueInputField").GetComponent<InputField>();
+            value.textComponent = Add<Text>(value.gameObject, "Text");
+            UnityEventTools.AddObjectPersistentListener(value.onEndEdit, queue.SetInput, value);
+        }
+
+        // Each typed field of a view calls the target with itself when its typing ends.
+        private static void OnEndEdit(Component view, UnityAction<InputField> target)
+        {
+            foreach (InputField field in view.GetComponentsInChildren<InputField>(true))
+            {
+                UnityEventTools.AddObjectPersistentListener(field.onEndEdit, target, field);
             }
         }
 

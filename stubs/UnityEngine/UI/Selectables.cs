@@ -145,6 +145,8 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public CharacterValidation characterValidation { get; set; }
         public TouchScreenKeyboardType keyboardType { get; set; }
+        // The label that shows the typed text.
+        public Text textComponent { get; set; }
 
         public string text
         {
@@ -155,6 +157,8 @@ namespace UnityEngine.UI
                 if (m_Text == newText)
                     return;
                 m_Text = newText;
+                if (textComponent != null)
+                    textComponent.text = m_Text;
                 onValueChanged.Invoke(m_Text);
             }
         }

@@ -84,6 +84,15 @@ namespace Belsavel.Tests.Editor
         }
 
         /// <summary>
+        /// Types text in a field and ends the typing.
+        /// </summary>
+        public static void Type(InputField field, string text)
+        {
+            field.text = text;
+            field.onEndEdit.Invoke(field.text);
+        }
+
+        /// <summary>
         /// Answers the warning dialog the last tap opened, by its button.
         /// </summary>
         public static void Confirm()

@@ -47,8 +47,7 @@ namespace Belsavel.Tests.Editor
             AppLevelMessage variant = new AppLevelMessage(ContextLevel(2).appLevel) { resourceAmount = 77 };
             new ProtobufCache<AppLevelMessage>(VariantFile(2, 1)).WriteToCache(variant);
             InputField typed = Browser.transform.Find("_levelIdInputField").GetComponent<InputField>();
-            typed.text = "2";
-            typed.onEndEdit.Invoke(typed.text);
+            Type(typed, "2");
             Assert.Equal(2, Board.LevelId);
             Assert.Equal(77, Level.resourceAmount);
             Assert.True(Controls.usingLocalVariant.gameObject.activeSelf);
@@ -98,15 +97,15 @@ namespace Belsavel.Tests.Editor
             PuzzleScene.Press(Controls, "EditButton");
             LevelEditorEditUIController edit = UnityEngine.Object.FindObjectOfType<LevelEditorEditUIController>();
             LevelEditorEditPropertiesUIController properties = edit.propertiesUIController;
-            properties.moves.text = "31";
-            properties.SetInput(properties.moves);
+            Type(properties.moves, "31");
             properties.waveToggle.isOn = true;
-            properties.SetLevelType(properties.waveToggle);
             Assert.Equal(31, Level.resourceAmount);
             Assert.Equal(LevelType.Wave, Level.goal.levelType);
 
+            // Opened again, the panel's recipes show the wave's field.
+            PuzzleScene.Press(edit, "CloseButton");
+            PuzzleScene.Press(Controls, "EditButton");
             LevelEditorEditRecipesUIController recipes = edit.recipesUIController;
-            recipes.Refresh();
             Tap(recipes.transform.Find("_recipeTypeContent").gameObject, 1);
             GameObject.Find("_amountInputField").GetComponent<InputField>().text = "12";
             GameObject.Find("_waveInputField").GetComponent<InputField>().text = "1";
@@ -126,6 +125,8 @@ namespace Belsavel.Tests.Editor
             PuzzleScene.Press(attributes, "NormalizeButton");
             PuzzleScene.Press(attributes, "CopyFallToFillButton");
             Assert.Equal(1f, Level.tileAttributes.data.Single().Value.fillProbability);
+            Type(attributes.GetComponentInChildren<LevelEditorEditTileAttributesItem>().transform.Find("_fillMaxInputField").GetComponent<InputField>(), "4");
+            Assert.Equal(4, Level.tileAttributes.data.Single().Value.numberOnBoardFillMax);
             PuzzleScene.Press(attributes.GetComponentInChildren<LevelEditorEditTileAttributesItem>(), "DeleteButton");
             Assert.Empty(Level.tileAttributes.data);
             PuzzleScene.Press(edit, "CloseButton");
@@ -135,12 +136,13 @@ namespace Belsavel.Tests.Editor
             Touch(4, 0);
             PuzzleScene.Press(Controls, "QueueButton");
             LevelEditorQueueUIController queue = UnityEngine.Object.FindObjectOfType<LevelEditorQueueUIController>();
-            Tap(queue.transform.Find("_tileQueueTypeContent").gameObject, 3);
+            Tap(queue.transform.Find("_tileQueueTypeContent").gameObject, 1 + LevelEditUtils.TileQueueMessages().FindIndex(tile => tile.primary.type == (int)TilePrimaryPropertyType.Breakable));
+            Type(queue.transform.Find("_valueInputField").GetComponent<InputField>(), "3");
             queue.transform.Find("_repeatInputField").GetComponent<InputField>().text = "0";
             queue.transform.Find("_addButton").GetComponent<EventTrigger>().OnPointerDown(new PointerEventData());
             AppEntranceTileQueuesMessage entrance = Level.entranceTileQueues.Single();
             Assert.Equal(4, entrance.x);
-            Assert.Equal((int)Belsavel.Game.Tile.Color.Color1, entrance.tileDescriptors.Single().primary.special.tileColor);
+            Assert.Equal(3, entrance.tileDescriptors.Single().primary.breakable.count);
         }
 
         [Fact]
@@ -211,7 +213,7 @@ namespace Belsavel.Tests.Editor
             Assert.Equal((int)TileSlot.Type.Normal, Slot(5, 5).type);
             Assert.False(Controls.CurrentLevelDirty);
 
-            Board.CreateNewLevel();
+            PuzzleScene.Press(Browser, "NewLevelButton");
             Assert.Equal(81, Level.slots.Count);
             Assert.Equal(81, ContextLevel(7).appLevel.slots.Count);
             Assert.Equal(ContextLevel(6).levelData.regionId, ContextLevel(7).levelData.regionId);
@@ -224,8 +226,7 @@ namespace Belsavel.Tests.Editor
             Touch(8, 8);
             PuzzleScene.Press(Controls, "EditButton");
             LevelEditorEditPropertiesUIController properties = Object.FindObjectOfType<LevelEditorEditUIController>().propertiesUIController;
-            properties.moves.text = "1";
-            properties.SetInput(properties.moves);
+            Type(properties.moves, "1");
             PuzzleScene.GoalOutOfReach(Level);
             PuzzleScene.Press(Controls, "PlayButton");
             Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.EditorGame
@@ -294,14 +295,14 @@ namespace Belsavel.Tests.Editor
         public void ANewLevelTakesTheIdAfterTheFirstRunOfIdsAndLeavesTheOthers()
         {
             int level2Moves = ContextLevel(2).appLevel.resourceAmount;
-            Board.CreateNewLevel();
+            PuzzleScene.Press(Browser, "NewLevelButton");
             Assert.Equal(7, Board.LevelId);
             Assert.Equal(level2Moves, ContextLevel(2).appLevel.resourceAmount);
 
             AppLevelDataMessage later = new AppLevelDataMessage(ContextLevel(6));
             later.levelData.levelId = 10;
             GameContextModel<ILevelDataDictionaryMessage, PuzzleLevelDataDictionary>.Instance[10] = later;
-            Board.CreateNewLevel();
+            PuzzleScene.Press(Browser, "NewLevelButton");
             Assert.Equal(8, Board.LevelId);
             Assert.Same(later, ContextLevel(10));
         }
