@@ -53,6 +53,7 @@ namespace Belsavel.Start
             RegisterNoticesAndRewards(manifest);
             RegisterQuests(manifest);
             RegisterSocialAndSettings(manifest);
+            RegisterFriendRequests(manifest);
         }
 
         // ---------------------------------------------------------------- the world map
@@ -358,6 +359,22 @@ namespace Belsavel.Start
             Hides(ad, "_closeButton");
         }
 
+        // ---------------------------------------------------------------- asking friends for lives and a gate's help
+
+        private static void RegisterFriendRequests(AssetMetaInfoDictionaryMessage manifest)
+        {
+            foreach (string name in new[] { "RequestLivesDialog", "ViralGateRequestDialog" })
+            {
+                PuzzleSocialView friends = SetAll(DialogPrefab(manifest, name).AddComponent<PuzzleSocialView>());
+                OnToggle(friends, "_selectAllToggle", friends.OnSelectAllTapped);
+                OnClick(friends, "_sendButton", friends.OnSendButtonTapped);
+                OnClick(friends, "InviteButton", friends.OnInviteButtonTapped);
+                Hides(friends, "CloseButton");
+            }
+            PuzzleSocialRowView row = SetAll(Blank(manifest, "Prefabs/UI/SocialRow", typeof(RectTransform)).AddComponent<PuzzleSocialRowView>());
+            OnToggle(row, "_checkbox", row.OnCheckboxSelected);
+        }
+
         // ---------------------------------------------------------------- helpers
 
         // A button of a dialog that closes it (the dialog's part of that name, else a new child), with the project's close
@@ -378,6 +395,12 @@ namespace Belsavel.Start
         private static void OnToggle(MonoBehaviour view, string toggle, UnityAction<bool> target)
         {
             UnityEventTools.AddPersistentListener(view.transform.Find(toggle).GetComponent<Toggle>().onValueChanged, target);
+        }
+
+        // A toggle of the prefab calling the view's method that reads the toggle itself, as the prefab file keeps a void target.
+        private static void OnToggle(MonoBehaviour view, string toggle, UnityAction target)
+        {
+            UnityEventTools.AddVoidPersistentListener(view.transform.Find(toggle).GetComponent<Toggle>().onValueChanged, target);
         }
 
         // A scrolling table of a view (the size of a dialog's list), with its content.

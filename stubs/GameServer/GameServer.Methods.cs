@@ -11,6 +11,7 @@ using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Game.Gate;
 using Belsavel.Game.LimitedTimeEvents;
+using Belsavel.Gate;
 using Belsavel.Levels;
 using Belsavel.PerformanceTracking.ChangeEvents;
 using Belsavel.LimitedTimeEvents;
@@ -242,11 +243,43 @@ namespace Belsavel.GameServer
         }
 
         /// <summary>
-        /// A gift (an item, a life) from the player to the player on this server with that Facebook id, in their News.
+        /// A gift (an item, a life) from the player to another player on this server, in their News.
         /// </summary>
-        private void SendGift(Account sender, string fbuid, int itemId)
+        private void SendGift(Account sender, Account receiver, int itemId)
         {
-            Account receiver = ByFacebookId(fbuid);
+            ToNews(sender, receiver, (news, senderFbuid, senderName) => news.gifts.Add(new GiftMessage
+            {
+                giftId = Guid.NewGuid().ToString("N"),
+                senderAccountId = sender.id.ToString(),
+                senderFbuid = senderFbuid,
+                senderFBName = senderName,
+                itemId = itemId,
+                itemQuantity = 1,
+                receivedTime = ServerTime
+            }));
+        }
+
+        /// <summary>
+        /// A request (for a life, for help at a gate: the item asked for) from the player to the player on this server
+        /// with that Facebook id, in their News.
+        /// </summary>
+        private void SendRequest(Account sender, string fbuid, int itemId)
+        {
+            ToNews(sender, ByFacebookId(fbuid), (news, senderFbuid, senderName) => news.requests.Add(new ReceivedRequestMessage
+            {
+                requestId = Guid.NewGuid().ToString("N"),
+                senderAccountId = sender.id.ToString(),
+                senderFbuid = senderFbuid,
+                senderName = senderName,
+                itemId = itemId,
+                itemQuantity = 1,
+                receivedTime = ServerTime
+            }));
+        }
+
+        // Adds what the player sends (given the player's Facebook id and name) to the receiver's News.
+        private void ToNews(Account sender, Account receiver, Action<NewsMessage, string, string> add)
+        {
             if (receiver == null)
             {
                 return;
@@ -254,17 +287,61 @@ namespace Belsavel.GameServer
             string senderFbuid;
             sender.socialIds.TryGetValue(FacebookNetwork, out senderFbuid);
             NewsMessage news = News(receiver);
-            news.gifts.Add(new GiftMessage
-            {
-                giftId = Guid.NewGuid().ToString("N"),
-                senderAccountId = sender.id.ToString(),
-                senderFbuid = senderFbuid,
-                senderFBName = sender.Model<AppUserInfoMessage>("UserInfo").userInfo.name,
-                itemId = itemId,
-                itemQuantity = 1,
-                receivedTime = ServerTime
-            });
+            add(news, senderFbuid, sender.Model<AppUserInfoMessage>("UserInfo").userInfo.name);
             receiver.SetModel("News", news);
+        }
+
+        /// <summary>
+        /// The requests the player accepted leave their News; each sender's account gets what they asked for: a friend's
+        /// help at a gate (the player's Facebook id in their gate's progress), else the item, as a gift.
+        /// </summary>
+        private void AcceptRequests(Account account, List<string> requestIds)
+        {
+            NewsMessage news = News(account);
+            int gateHelp = ((AppConstantsMessage)Data.System["AppConstants"]).thirdPartyConstants.viralGateRequestItemId;
+            foreach (ReceivedRequestMessage request in news.requests.FindAll(request => requestIds.Contains(request.requestId)))
+            {
+                Account sender = Accounts.Find(a => a.id.ToString() == request.senderAccountId);
+                if (request.itemId != gateHelp)
+                {
+                    SendGift(account, sender, request.itemId);
+                }
+                else if (sender != null)
+                {
+                    HelpAtGate(sender, account.socialIds[FacebookNetwork]);
+                }
+            }
+            news.requests.RemoveAll(request => requestIds.Contains(request.requestId));
+            account.SetModel("News", news);
+        }
+
+        /// <summary>
+        /// A friend's help at the player's next gate (the one of the lowest source id whose level is not open to them).
+        /// </summary>
+        private void HelpAtGate(Account account, string friendFbuid)
+        {
+            AppUserInfoMessage info = account.Model<AppUserInfoMessage>("UserInfo");
+            AppGateMessage gate = Gates().Where(g => !info.puzzleUserInfo.levelProgress.data.ContainsKey(g.gateMessage.sourceId))
+                .OrderBy(g => g.gateMessage.sourceId).FirstOrDefault();
+            if (gate == null)
+            {
+                return;
+            }
+            GateProgressListMessage list = account.Model<GateProgressListMessage>("GateProgressList") ?? new GateProgressListMessage();
+            List<GateProgressMessage> values = new List<GateProgressMessage>(list.values ?? new GateProgressMessage[0]);
+            GateProgressMessage progress = values.Find(p => p.sourceId == gate.gateMessage.sourceId);
+            if (progress == null)
+            {
+                progress = new GateProgressMessage { sourceId = gate.gateMessage.sourceId };
+                values.Add(progress);
+            }
+            progress.thirdPartyIds = progress.thirdPartyIds ?? new List<string>();
+            if (!progress.thirdPartyIds.Contains(friendFbuid))
+            {
+                progress.thirdPartyIds.Add(friendFbuid);
+            }
+            list.values = values.ToArray();
+            account.SetModel("GateProgressList", list);
         }
 
         private NewsMessage News(Account account)
@@ -365,7 +442,7 @@ namespace Belsavel.GameServer
         /// <summary>
         /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
         /// acquired, a passed gate (the level behind it opens), the player's settings, the gifts sent and collected, the
-        /// quests' events and the performance data; every other event counts for the version only.
+        /// requests sent and accepted, the quests' events and the performance data; every other event counts for the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
@@ -392,7 +469,16 @@ namespace Belsavel.GameServer
             else if (changeEvent is ThirdPartySendGiftChangeEventMessage)
             {
                 ThirdPartySendGiftChangeEventMessage gift = (ThirdPartySendGiftChangeEventMessage)changeEvent;
-                gift.fbuids.ForEach(fbuid => SendGift(account, fbuid, gift.giftItemId));
+                gift.fbuids.ForEach(fbuid => SendGift(account, ByFacebookId(fbuid), gift.giftItemId));
+            }
+            else if (changeEvent is ThirdPartySendRequestChangeEventMessage)
+            {
+                ThirdPartySendRequestChangeEventMessage request = (ThirdPartySendRequestChangeEventMessage)changeEvent;
+                request.fbuids.ForEach(fbuid => SendRequest(account, fbuid, request.requestItemId));
+            }
+            else if (changeEvent is ThirdPartyAcceptRequestChangeEventMessage)
+            {
+                AcceptRequests(account, ((ThirdPartyAcceptRequestChangeEventMessage)changeEvent).requestIds);
             }
             else if (changeEvent is ThirdPartyCollectAndResendGiftChangeEventMessage)
             {
@@ -403,7 +489,7 @@ namespace Belsavel.GameServer
                 account.SetModel("News", news);
                 foreach (KeyValuePair<string, int> back in collect.fbuidToGiftItemIdMap.data)
                 {
-                    SendGift(account, back.Key, back.Value);
+                    SendGift(account, ByFacebookId(back.Key), back.Value);
                 }
             }
             ApplyQuest(account, changeEvent);
@@ -536,10 +622,14 @@ namespace Belsavel.GameServer
         /// </summary>
         private AppGateMessage Gate(int levelId)
         {
+            return Array.Find(Gates(), gate => gate.gateMessage.sourceId == levelId);
+        }
+
+        private AppGateMessage[] Gates()
+        {
             ProtobufMessage gates;
             Data.System.TryGetValue("AppGateList", out gates);
-            AppGateMessage[] values = gates == null ? null : ((AppGateListMessage)gates).values;
-            return values == null ? null : Array.Find(values, gate => gate.gateMessage.sourceId == levelId);
+            return (gates == null ? null : ((AppGateListMessage)gates).values) ?? new AppGateMessage[0];
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace Belsavel.Puzzle
     public class PuzzleSocialController : ICollectionElementDataProvider<IFBUserProfile>,
         ICollectionElementCallbackSubscriber,
         ICollectionViewDataProvider,
-        IViewEventSubscriber
+        IViewEventSubscriber, IViewShowBeginSubscriber, IViewHideBeginSubscriber, IViewDismissSubscriber
     {
         // Client code for configuration.
         // loadData provides the data to the controller and delegate is responsible for filling the provided `data` parameter.

@@ -14,12 +14,14 @@ namespace UnityEngine.Events
 
     public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
 
-    // A listener set in the editor: a method of an object, by name (a copy of the prefab or scene calls its copy of the object).
+    // A listener set in the editor: a method of an object, by name (a copy of the prefab or scene calls its copy of the object),
+    // called with the event's arguments or, set as a void call, with none.
     [Serializable]
     class PersistentCall
     {
         public Object target;
         public string methodName;
+        public bool isVoid;
         public UnityEventCallState callState = UnityEventCallState.RuntimeOnly;
     }
 
@@ -36,7 +38,7 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { calls.Clear(); }
 
-        internal void AddPersistentCall(Object target, string methodName) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName }); }
+        internal void AddPersistentCall(Object target, string methodName, bool isVoid = false) { persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, isVoid = isVoid }); }
         public int GetPersistentEventCount() { return persistentCalls.Count; }
         public void SetPersistentListenerState(int index, UnityEventCallState state) { persistentCalls[index].callState = state; }
 
@@ -45,7 +47,8 @@ namespace UnityEngine.Events
         {
             foreach (PersistentCall call in persistentCalls.ToArray())
                 if (call.callState != UnityEventCallState.Off && call.target != null)
-                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null).Invoke(call.target, args);
+                    call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, call.isVoid ? Type.EmptyTypes : types, null)
+                        .Invoke(call.target, call.isVoid ? new object[0] : args);
         }
     }
 
@@ -113,6 +116,11 @@ namespace UnityEditor.Events
         public static void AddPersistentListener<T0>(UnityEngine.Events.UnityEvent<T0> unityEvent, UnityEngine.Events.UnityAction<T0> call)
         {
             unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name);
+        }
+
+        public static void AddVoidPersistentListener(UnityEngine.Events.UnityEventBase unityEvent, UnityEngine.Events.UnityAction call)
+        {
+            unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name, true);
         }
     }
 }

@@ -1,5 +1,6 @@
-// G16: invite friends, send and collect lives, accept friends' requests, the friends' leaderboard of the level start
-// dialog; the player connected Facebook (the Facebook SDK stand-in's user) from the map.
+// G16: invite friends, send and collect lives, ask friends for lives and accept friends' requests, the friends' leaderboard
+// of the level start dialog; G8: a gate's friends' help; the player connected Facebook (the Facebook SDK stand-in's user)
+// from the map, a friend who plays on the server taking their account on this device.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,21 +13,23 @@ using Belsavel.Core.SocialSignOn;
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.Game.ChangeEvents;
+using Belsavel.Gate;
 using Belsavel.GameServer;
-using Belsavel.Items;
 using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.Social;
 using Belsavel.Tests.Start;
 using Soomla.Profile;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Belsavel.Tests.Meta
 {
     public class FriendsTests : MetaWorld
     {
-        private const int LifeItem = 9;
+        // The server's gift item (AppConstants.giftItemId): one life.
+        private const int LifeItem = 31;
 
         public FriendsTests()
         {
@@ -37,11 +40,6 @@ namespace Belsavel.Tests.Meta
             Tap(Shown("FBConnectSuccessDialog"), "OkButton");
             Gone("FBConnectSuccessDialog");
             Assert.True(GameRun.RunUntil(() => FacebookFriendsPlayingGame.Instance.FriendForFbuid("f1") != null), "the server told no friend who plays");
-            var items = new ItemDictionaryMessage();
-            items.data[LifeItem] = new AppItemMessage { baseItem = new ItemMessage { itemId = LifeItem, quantity = 1 } };
-            Feed(AppItemList.Instance, items);
-            Constants.giftItemId = LifeItem;
-            Constants.thirdPartyConstants = new ThirdPartyConstantsMessage { thirdPartyMessageCenterDailyGiftRedeemLimit = 5, thirdPartyMessageCenterGiftRedeemHistoryLookback = 86400 };
         }
 
         public override void Dispose()
@@ -92,31 +90,115 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G16_ALifeSentToAFriendWhoPlaysReachesTheirInboxWhereTheyCollectIt()
         {
-            // The friend plays on this server: their account is linked to f1.
-            Account friend = Run.Server.Accounts.Create("friend-device");
-            friend.socialIds["facebook"] = "f1";
-            friend.SetModel("UserInfo", Run.Server.Data.NewUser["UserInfo"]);
+            Account friend = FriendWhoPlays();
             AppFacebookManager.Instance.SendGifts(new List<string> { "f1" }, LifeItem, "A life for you", "Send a life");
             Run.Send();
             Assert.Equal("fb-me", Assert.Single(friend.Model<NewsMessage>("News").gifts).senderFbuid);
 
-            // The friend on this device: the player disconnects, the friend connects and takes their account.
+            PlayAs("f1", "Cy");
+            Tap(Shown("GameAccountSelectDialog"), "ConfirmButton");
+            Assert.True(GameRun.RunUntil(() => FBGiftingModel.Instance.AcceptAndResendGiftEntries().Count == 1), "the friend's inbox has no gift");
+            Tap(Inbox(), "_acceptAndSendButton");
+            ChangeEventController.Instance.FlushChangeEvents();
+
+            Assert.True(GameRun.RunUntil(() => (friend.Model<NewsMessage>("News").gifts ?? new List<GiftMessage>()).Count == 0), "the gift was not collected");
+        }
+
+        [Fact]
+        public void G16_TheLivesThePlayerAsksAFriendForFromTheInboxComeOnceTheFriendAcceptsInTheirs()
+        {
+            Account friend = FriendWhoPlays();
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "_inboxGameObject");
+            Tap(Shown("InboxDialog"), "AskForLivesButton");
+            Ask("RequestLivesDialog");
+            Assert.Equal(LifeItem, Assert.Single(friend.Model<NewsMessage>("News").requests).itemId);
+            Tap(Shown("InboxDialog"), "CloseButton");
+            Gone("InboxDialog");
+
+            FriendAccepts();
+
+            Assert.True(GameRun.RunUntil(() => Run.Player(1).Model<NewsMessage>("News")?.gifts?.Exists(gift => gift.senderFbuid == "f1" && gift.itemId == LifeItem) == true), "no life came");
+        }
+
+        [Fact]
+        public void G8_TheGatesHelpThePlayerAsksAFriendForFromTheGateCountsThereOnceTheFriendAcceptsInTheirInbox()
+        {
+            FriendWhoPlays();
+            Win(2);
+            TapNode(3);
+            Tap(Shown("ViralGateDialog"), "FacebookButton");
+            Ask("ViralGateRequestDialog");
+            Tap(Shown("ViralGateDialog"), "CloseButton");
+            Gone("ViralGateDialog");
+
+            FriendAccepts();
+            Assert.True(GameRun.RunUntil(() => Run.Player(1).Model<GateProgressListMessage>("GateProgressList").values != null), "the friend's help was not kept");
+            // The player back on this device: their account holds their Facebook id (as connected on a device of theirs), so
+            // connecting takes them to it.
+            Run.Player(1).socialIds["facebook"] = "fb-me";
+            PlayAs("fb-me", "Ada");
+            Tap(Shown("FBConnectSuccessDialog"), "OkButton");
+            Assert.True(GameRun.RunUntil(() => SocialSignOnManager.Instance.GetSocialId("facebook") == "fb-me" && MapIdle()), "the player did not come back");
+            TapNode(3);
+
+            Assert.Equal(new[] { "f1" }, GateManager.Instance.FriendsCollectedForGate(3));
+            Assert.Equal("10", Shown("ViralGateDialog").transform.Find("_unlockGemText").GetComponent<Text>().text);
+        }
+
+        // The friend plays on this server: their account is linked to f1.
+        private Account FriendWhoPlays()
+        {
+            Account friend = Run.Server.Accounts.Create("friend-device");
+            friend.socialIds["facebook"] = "f1";
+            friend.SetModel("UserInfo", Run.Server.Data.NewUser["UserInfo"]);
+            return friend;
+        }
+
+        // Another player on this device: the one connected disconnects Facebook in the settings, the other connects from the map.
+        private static void PlayAs(string fbuid, string name)
+        {
             Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
             Tap(Shown("SettingsDialog"), "_fbDisconnectButton");
             Tap(Shown("MessageDialog"), "OkButton");
             Assert.True(GameRun.RunUntil(() => SocialSignOnManager.Instance.GetSocialId("facebook") == null), "the player was not disconnected");
-            SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "f1", Username = "Cy" };
+            Tap(Shown("SettingsDialog"), "CloseButton");
+            Gone("SettingsDialog");
+            SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = fbuid, Username = name };
             Tap(Canvas.GetChildInstance("WorldMapRootView"), "FacebookButton");
-            Tap(Shown("GameAccountSelectDialog"), "ConfirmButton");
-            Assert.True(GameRun.RunUntil(() => FBGiftingModel.Instance.AcceptAndResendGiftEntries().Count == 1), "the friend's inbox has no gift");
+        }
 
+        // The map's inbox, once it lists a row.
+        private static GameObject Inbox()
+        {
             Tap(Canvas.GetChildInstance("WorldMapRootView"), "_inboxGameObject");
             GameObject inbox = Shown("InboxDialog");
-            Assert.True(GameRun.RunUntil(() => inbox.GetComponentInChildren<PuzzleInboxRowView>() != null), "the inbox shows no gift");
-            Tap(inbox, "_acceptAndSendButton");
-            ChangeEventController.Instance.FlushChangeEvents();
+            Assert.True(GameRun.RunUntil(() => inbox.GetComponentInChildren<PuzzleInboxRowView>() != null), "the inbox shows no row");
+            return inbox;
+        }
 
-            Assert.True(GameRun.RunUntil(() => (friend.Model<NewsMessage>("News").gifts ?? new List<GiftMessage>()).Count == 0), "the gift was not collected");
+        // The friends' dialog the player asks with: sent to every friend listed (all ticked), and closed.
+        private void Ask(string dialog)
+        {
+            GameObject ask = Shown(dialog);
+            Assert.True(GameRun.RunUntil(() => ask.GetComponentInChildren<PuzzleSocialRowView>() != null), dialog + " lists no friend");
+            Tap(ask, "_sendButton");
+            Run.Send();
+            Tap(ask, "CloseButton");
+            Gone(dialog);
+        }
+
+        // The friend takes their account on this device and accepts the player's request from their inbox.
+        private static void FriendAccepts()
+        {
+            PlayAs("f1", "Cy");
+            Tap(Shown("GameAccountSelectDialog"), "ConfirmButton");
+            Tap(Shown("FBConnectSuccessDialog"), "OkButton");
+            Assert.True(GameRun.RunUntil(() => FBGiftingModel.Instance.RequestEntries().Count == 1), "the friend's inbox has no request");
+            GameObject inbox = Inbox();
+            Tap(inbox, "_acceptRequestButton");
+            ChangeEventController.Instance.FlushChangeEvents();
+            Tap(inbox, "CloseButton");
+            Gone("InboxDialog");
         }
 
         [Fact]
