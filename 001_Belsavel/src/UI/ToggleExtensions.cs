@@ -16,11 +16,11 @@ namespace Belsavel.UI
 		}
 
 		/// <summary>
-		/// Sets the toggle from code, to show a state.
+		/// Sets the toggle from code, to show a state: its listeners are not called, as they are for the player's change.
 		/// </summary>
 		public static void SetIsOn(this Toggle toggle, bool isOn)
 		{
-			toggle.isOn = isOn;
+			toggle.SetIsOnWithoutNotify(isOn);
 		}
 	}
 }

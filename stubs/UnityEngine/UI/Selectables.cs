@@ -86,6 +86,12 @@ namespace UnityEngine.UI
             }
         }
 
+        // The state set without calling the listeners.
+        public void SetIsOnWithoutNotify(bool value)
+        {
+            m_IsOn = value;
+        }
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable())

@@ -1,6 +1,5 @@
 // G17 (settings), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
 using System;
-using System.Linq;
 using Belsavel.Ads;
 using Belsavel.Audio;
 using Belsavel.Core.ChangeEvents;
@@ -15,10 +14,14 @@ namespace Belsavel.Tests.Meta
     public class AppShellTests : MetaWorld
     {
         [Fact]
-        public void G17_ASettingsToggleTappedChangesItsOptionAndTheServerGetsIt()
+        public void G17_C11_TheSettingsShownChangeNothingAToggleTappedChangesItsOptionAndTheServerGetsIt()
         {
             Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
             GameObject settings = Shown("SettingsDialog");
+            // Shown, the player's settings change nothing.
+            Assert.Empty(Queued<SoundSettingsChangeEventMessage>());
+            Assert.Empty(Queued<NotificationSettingsChangeEventMessage>());
+            Assert.Empty(Queued<PuzzleHintsChangeEventMessage>());
 
             Tap(settings, "_musicToggle");
             Tap(settings, "_hintsToggle");
@@ -26,7 +29,8 @@ namespace Belsavel.Tests.Meta
             Assert.Equal(0f, AudioController.Instance.MasterVolumeMusic);
             Assert.Equal(0f, PlayerPrefs.GetFloat("MasterVolumeMusic"));
             Assert.False(AppUserInfo.Instance.HintsEnabled);
-            Assert.False(Queued<PuzzleHintsChangeEventMessage>().Last().hintsEnabled);
+            Assert.Single(Queued<SoundSettingsChangeEventMessage>());
+            Assert.False(Assert.Single(Queued<PuzzleHintsChangeEventMessage>()).hintsEnabled);
             Run.Send();
             Assert.False(Run.Player(1).Model<AppUserInfoMessage>("UserInfo").puzzleUserInfo.isHintsEnabled);
         }
