@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Belsavel.BundlePacks;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
@@ -364,8 +365,8 @@ namespace Belsavel.GameServer
 
         /// <summary>
         /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
-        /// acquired, a passed gate (the level behind it opens), the player's settings, the gifts sent and collected, the
-        /// quests' events and the performance data; every other event counts for the version only.
+        /// acquired, a passed gate (the level behind it opens), the player's settings, the bundle pack shown, the gifts sent
+        /// and collected, the quests' events and the performance data; every other event counts for the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
@@ -379,6 +380,10 @@ namespace Belsavel.GameServer
             else if (changeEvent is SoundSettingsChangeEventMessage || changeEvent is NotificationSettingsChangeEventMessage || changeEvent is PuzzleHintsChangeEventMessage)
             {
                 Settings(account, changeEvent);
+            }
+            else if (changeEvent is ShownPackChangeEventMessage)
+            {
+                ShownPack(account, (ShownPackChangeEventMessage)changeEvent);
             }
             else if (changeEvent is PerformanceTrackingChangeEventMessage)
             {
@@ -462,6 +467,26 @@ namespace Belsavel.GameServer
                 info.puzzleUserInfo.isHintsEnabled = ((PuzzleHintsChangeEventMessage)changeEvent).hintsEnabled;
             }
             account.SetModel("UserInfo", info);
+        }
+
+        /// <summary>
+        /// The bundle pack shown to the player, kept in the player's BundlePacksInfo as the game sets it: the pack, ending
+        /// its duration after it was seen.
+        /// </summary>
+        private void ShownPack(Account account, ShownPackChangeEventMessage shown)
+        {
+            if (!account.models.ContainsKey("BundlePacksInfo"))
+            {
+                account.SetModel("BundlePacksInfo", Data.System["BundlePacksInfo"]);
+            }
+            BundlePacksInfoMessage packs = account.Model<BundlePacksInfoMessage>("BundlePacksInfo");
+            BundlePackMessage pack;
+            if (!packs.bundlePacks.data.TryGetValue(shown.packId, out pack))
+            {
+                return;
+            }
+            packs.userBundlePack = new UserBundlePackMessage { bundleId = shown.packId, endTime = shown.seenTime + pack.duration };
+            account.SetModel("BundlePacksInfo", packs);
         }
 
         /// <summary>

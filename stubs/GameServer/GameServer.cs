@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -347,7 +348,8 @@ namespace Belsavel.GameServer
             ResponseMessage response = Success(account, returnMessage);
             response.gameContext = Context(account, true).Serialize();
             List<string> keys = new List<string>(Data.System.Keys);
-            keys.AddRange(account.models.Keys);
+            // A model of the player's own in place of the system's (their BundlePacksInfo) is sent once.
+            keys.AddRange(account.models.Keys.Where(key => !Data.System.ContainsKey(key)));
             SetModels(response, account, keys);
             return response;
         }

@@ -48,6 +48,21 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
+        public void G5_C6_ThePackShownAtAStartIsKeptWithItsEndTimeAtTheNext()
+        {
+            // The server's pack, shown at this start; the player starts again a moment later.
+            Assert.True(BundlePacksManager.Instance.ShouldShowBundlePack());
+            long end = BundlePacksInfo.Instance.Data.userBundlePack.endTime;
+            long now = TimeUtils.Now;
+            Assert.True(GameRun.RunUntil(() => TimeUtils.Now > now));
+
+            StartAgain();
+
+            Assert.Equal(end, BundlePacksInfo.Instance.Data.userBundlePack.endTime);
+            Assert.Empty(Queued<ShownPackChangeEventMessage>());
+        }
+
+        [Fact]
         public void ShortOfGemsBuyingAnItemOpensTheGemShopAndSpendsNothing()
         {
             User.userInfo.favorAmount = 5;

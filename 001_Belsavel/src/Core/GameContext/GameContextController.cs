@@ -504,7 +504,9 @@ namespace Belsavel.Core.GameContext
 
             public void SaveDeserializedPropertiesToOfflineCacheAsynchonized(Dictionary<string, object> deserializedProperties)
             {
-                new System.Threading.Thread(() => SaveToOfflineCacheSyncronized(false, deserializedProperties)).Start();
+                // The thread reads this update's properties: the game context's record of them is cleared at the next update.
+                Dictionary<string, object> properties = new Dictionary<string, object>(deserializedProperties);
+                new System.Threading.Thread(() => SaveToOfflineCacheSyncronized(false, properties)).Start();
             }
 
             public void SaveAllDataToOfflineCacheAsynchronized()
