@@ -1,9 +1,10 @@
 // G9: the limited-time event of the server's data (a special world of one side-path level off level 1), introduced at the
-// start (MetaWorld closes its intro): entered from the HUD's event button, its level won, its reward collected, and left
-// from the same button.
+// start (MetaWorld closes its intro): entered from the HUD's event button, its level started from its node and won by
+// touches, its reward collected, and left from the same button.
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
 using Belsavel.LimitedTimeEvents;
+using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using Belsavel.UI;
 using UnityEngine;
@@ -25,7 +26,7 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G9_TheEventIsEnteredCompletedCollectedAndLeft()
+        public void G9_TheEventIsEnteredItsLevelPlayedToAWinItsRewardCollectedAndLeft()
         {
             Tap(EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
             Assert.True(GameRun.RunUntil(() => Map.IsInSpecialWorld() && MapIdle()), "the event's world was not entered");
@@ -33,16 +34,21 @@ namespace Belsavel.Tests.Meta
             Assert.NotNull(Map.WorldMapNodeFromLevelId(EventLevel));
             int eventId = LimitedTimeEventManager.Instance.ActiveEventUserCanParticipateIn().EventId;
             Assert.Contains(Queued<EventStateFinishedChangeEventMessage>(), e => e.eventId == eventId);
-            // Its level is open (level 1, its parent, is won): its node offers to play it.
+            // Its level is open (level 1, its parent, is won): its node starts it, and it is won by touches.
             TapNode(EventLevel);
-            Tap(Shown("LevelStartDialog"), "CloseButton");
-            Gone("LevelStartDialog");
+            Tap(Shown("LevelStartDialog"), "playButton");
+            Assert.True(GameRun.RunUntil(() => MapTests.InLevel(EventLevel)), "the event's level did not start");
+            PuzzleScene.PlayWantedSwaps(PuzzleScene.Playing());
+            GameObject win = Shown("LevelWinDialog");
+            Assert.True(GameRun.RunUntil(() => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
+            Tap(win, "NextButton");
 
-            Win(EventLevel, 3);
             Tap(Shown("LimitedTimeEventCompletedDialog"), "MainButton");
             Assert.Equal(1, LimitedTimeEventProgressDictionary.Instance.GetEventProgressById(eventId).CurrentTaskIndex);
             // The server's answer to the reward's collection, told as the player sees it.
             Tap(Shown("MessageDialog"), "OkButton");
+            // The play completed the server's quest (play any level): the map's chain shows it next.
+            Tap(Shown("QuestCompletedDialog"), "CloseButton");
 
             Tap(EventButtons("_staticExitEventButton"), "_staticExitEventButton");
             Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle()), "the event's world was not left");

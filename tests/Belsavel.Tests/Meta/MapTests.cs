@@ -16,7 +16,7 @@ namespace Belsavel.Tests.Meta
 {
     public class MapTests : MetaWorld
     {
-        private static bool InLevel(int levelId)
+        internal static bool InLevel(int levelId)
         {
             AppPuzzleGame game = AppGameController.IsInstantiated() ? AppGameController.Instance.PuzzleGame : null;
             return ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourGame.stateName) && game != null && game.levelData != null
