@@ -7,6 +7,7 @@ using Belsavel.CellBoard;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
+using Belsavel.Core.Initialization;
 using Belsavel.Game;
 using Belsavel.Items;
 using Belsavel.Tests.Start;
@@ -120,7 +121,7 @@ namespace Belsavel.Tests.CellBoard
     }
 
     // B1 in a start run: the README's city-board example (its scene made before the login) loads the server's Board
-    // from the login's update and is kept across the post-login scene's load.
+    // from the login's update, to the end (a wall on each edge slot), and is kept across the post-login scene's load.
     public class BoardStartRunTests : IDisposable
     {
         private readonly GameRun _run = new GameRun();
@@ -160,6 +161,8 @@ namespace Belsavel.Tests.CellBoard
             Assert.Equal(new IntRect(0, 0, 10, 10), SharedBoard.Instance.BoundingRect);
             Assert.False(board.GetComponent<TestSlotView>().IsEmpty());
             Assert.Same(board, CellRegistry.Instance.gameObject);
+            // Its load completes: each feature's tiles are in.
+            Assert.True(GameRun.RunUntil(() => board.GetComponents<IProgressNotifier>().All(feature => feature.IsProgressComplete())), "the board's load did not complete");
         }
     }
 }
