@@ -107,9 +107,6 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G5_TheServersBundlePackNoticeOffersThePackWhosePaidPurchaseShowsItsContents()
         {
-            BundlePacksInfoMessage packs = (BundlePacksInfoMessage)Run.Server.Data.System["BundlePacksInfo"];
-            packs.bundlePacks.data[1].displayInfo = new BundlePackDisplayInfoMessage { title = "Starter", oldProduct = "gems_550" };
-            Run.Server.Data.SystemChanged();
             Run.Player(1).SetModel("DisplayNotices", new DisplayNoticesMessage { displayNotices = new List<object> { new BundlePackNoticeMessage() } });
             StartAgain();
 
