@@ -53,6 +53,7 @@ namespace Belsavel.Start
             RegisterNoticesAndRewards(manifest);
             RegisterQuests(manifest);
             RegisterSocialAndSettings(manifest);
+            RegisterServerNotices(manifest);
         }
 
         // ---------------------------------------------------------------- the world map
@@ -356,6 +357,34 @@ namespace Belsavel.Start
             close.image = close.gameObject.AddComponent<Image>();
             OnClick(ad, "_goToAdButton", ad.GoToApp);
             Hides(ad, "_closeButton");
+        }
+
+        // ---------------------------------------------------------------- what the server's answer opens
+
+        private static void RegisterServerNotices(AssetMetaInfoDictionaryMessage manifest)
+        {
+            // A limited-time event's reward call failing, the event nearly ended or ended, a player below its minimum level.
+            EventNotice<AppLimitedTimeEventConnectionDialogView>(manifest, "LimitedTimeEventConnectDialog", view => view.OnMainButtonPressed);
+            EventNotice<AppLimitedTimeEventExpiringDialogView>(manifest, "LimitedTimeEventExpiringDialog", view => view.OnMainButtonPressed);
+            EventNotice<AppLimitedTimeEventExpiredDialogView>(manifest, "LimitedTimeEventExpiredDialog", view => view.OnMainButtonPressed);
+            EventNotice<AppLimitedTimeEventLockedDialogView>(manifest, "LimitedTimeEventLockedDialog", view => view.OnMainButtonPressed);
+
+            // The server's display notices: an item's offer, and the rating asked for, whose decline shows how to reach
+            // customer service.
+            DynamicItemNoticeView item = SetAll(DialogPrefab(manifest, "DynamicItemNoticeDialog").AddComponent<DynamicItemNoticeView>());
+            OnClick(item, "MainButton", item.ButtonPressed);
+            RateThisGameNoticeView rate = SetAll(DialogPrefab(manifest, "RateThisGameDialog").AddComponent<RateThisGameNoticeView>());
+            OnClick(rate, "RateButton", rate.Rate);
+            OnClick(rate, "DeclineButton", rate.Decline);
+            CustomerServiceInfoView service = DialogPrefab(manifest, "CustomerServiceInfoDialog").AddComponent<CustomerServiceInfoView>();
+            OnClick(service, "CloseButton", service.OnClosePressed);
+        }
+
+        // A limited-time event's dialog: its image, header and text, and its main button.
+        private static void EventNotice<T>(AssetMetaInfoDictionaryMessage manifest, string name, System.Func<T, UnityAction> mainButton) where T : MonoBehaviour
+        {
+            T view = SetAll(DialogPrefab(manifest, name).AddComponent<T>());
+            OnClick(view, "MainButton", mainButton(view));
         }
 
         // ---------------------------------------------------------------- helpers

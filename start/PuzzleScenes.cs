@@ -1,6 +1,6 @@
 // The puzzle's prefabs as the project's prefab files hold them, without their art: the board's slots and borders, the
 // babies (with their animated meshes, recipe bubbles and fly targets), the effects the board loads during play, the
-// puzzle's views and the end-of-level dialogs with their serialized children and their buttons' targets.
+// puzzle's views, the end-of-level dialogs and a level's tutorial with their serialized children and their buttons' targets.
 using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.Core.Protobuf;
@@ -49,6 +49,7 @@ namespace Belsavel.Start
             RegisterBabies(manifest);
             RegisterBoardEffects(manifest);
             RegisterLevelEndDialogs(manifest);
+            RegisterTutorial(manifest);
         }
 
         // ---------------------------------------------------------------- babies
@@ -221,6 +222,22 @@ namespace Belsavel.Start
             SetAll(lose);
             OnClick(lose, "GiveUpButton", lose.GiveUpButtonPressed);
             OnClick(lose, "ReplayButton", lose.ReplayButtonPressed);
+        }
+
+        // ---------------------------------------------------------------- a level's tutorial
+
+        // A step's dialog (over the level start dialog or the level: its header, text and video; a tap closes it) and its
+        // arrow, tooltip and spotlight, made on the tutorial's object.
+        private static void RegisterTutorial(AssetMetaInfoDictionaryMessage manifest)
+        {
+            Popup popup = Blank(manifest, "Prefabs/UI/TutorialDialog", typeof(RectTransform)).AddComponent<Popup>();
+            TutorialDialogView dialog = SetAll(popup.gameObject.AddComponent<TutorialDialogView>());
+            Set(dialog, "_videoCtrl", Add<MediaPlayerCtrl>(dialog.gameObject, "_videoCtrl"));
+            OnClick(popup, "CloseButton", popup.Hide);
+            foreach (string component in new[] { "TutorialArrow", "TutorialTooltip", "TutorialSpotlight" })
+            {
+                Blank(manifest, "Prefabs/Puzzle/" + component);
+            }
         }
 
         // A dialog prefab of the main view manager.

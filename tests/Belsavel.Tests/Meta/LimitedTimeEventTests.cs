@@ -1,8 +1,12 @@
 // G9: the limited-time event of the server's data (a special world of one side-path level off level 1), introduced at the
 // start (MetaWorld closes its intro): entered from the HUD's event button, its level won, its reward collected, and left
-// from the same button.
+// from the same button. The event as the server sets it for a start: locked below its minimum level, and near its end and
+// ended.
+using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
+using Belsavel.Game.LimitedTimeEvents;
+using Belsavel.GameServer;
 using Belsavel.LimitedTimeEvents;
 using Belsavel.Tests.Start;
 using Belsavel.UI;
@@ -17,11 +21,17 @@ namespace Belsavel.Tests.Meta
         private const int EventLevel = 101;
 
         // The HUD's event buttons, once the one named is shown.
-        private static GameObject EventButtons(string shown)
+        internal static GameObject EventButtons(string shown)
         {
             Transform buttons = ViewManagerRegistry.NamedViewManager("HUDCanvas").GetChildInstance("HUDRootView").transform.Find("LimitedTimeEventHUD");
             Assert.True(GameRun.RunUntil(() => buttons.Find(shown).gameObject.activeInHierarchy), "the HUD shows no " + shown);
             return buttons.gameObject;
+        }
+
+        // The server's event.
+        internal static SpecialWorldEventMessage EventOf(GameData data)
+        {
+            return ((AppLimitedTimeEventListMessage)data.System["AppLimitedTimeEventList"]).values[0];
         }
 
         [Fact]
@@ -47,6 +57,47 @@ namespace Belsavel.Tests.Meta
             Tap(EventButtons("_staticExitEventButton"), "_staticExitEventButton");
             Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle()), "the event's world was not left");
             Assert.Equal(1, Map.CurrentWorldId);
+        }
+    }
+
+    // The server's event opens at level 3 (the player is below it).
+    public class LimitedTimeEventLockedTests : MetaWorld
+    {
+        public LimitedTimeEventLockedTests() : base(false, data => LimitedTimeEventTests.EventOf(data).eventMessage.minLevel = 3)
+        {
+            StartAgain();
+        }
+
+        [Fact]
+        public void G9_BelowTheEventsLevelItsButtonTellsThatItIsLocked()
+        {
+            Tap(LimitedTimeEventTests.EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
+            Tap(Shown("LimitedTimeEventLockedDialog"), "MainButton");
+
+            Gone("LimitedTimeEventLockedDialog");
+            Assert.False(Map.IsInSpecialWorld());
+        }
+    }
+
+    // The server's event ends in two hours.
+    public class LimitedTimeEventEndTests : MetaWorld
+    {
+        public LimitedTimeEventEndTests() : base(true, data => LimitedTimeEventTests.EventOf(data).eventMessage.endTime = (int)TimeUtils.Now + 7200)
+        {
+        }
+
+        [Fact]
+        public void G9_NearItsEndTheEventSaysSoAndOnceEndedItsDialogLeavesItsWorld()
+        {
+            Tap(Shown("LimitedTimeEventExpiringDialog"), "MainButton");
+            Gone("LimitedTimeEventExpiringDialog");
+            Tap(LimitedTimeEventTests.EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
+            Assert.True(GameRun.RunUntil(() => Map.IsInSpecialWorld() && MapIdle()), "the event's world was not entered");
+
+            TimeUtils.timeSkew += 7201;
+            Tap(Shown("LimitedTimeEventExpiredDialog"), "MainButton");
+
+            Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle()), "the event's world was not left");
         }
     }
 }

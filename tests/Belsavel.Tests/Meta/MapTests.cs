@@ -1,11 +1,12 @@
 // G1 (pick a level on the world map), G6 (an energy refill and a pre-game boost bought with gems), G3 (travel between
 // worlds once level 3 is won), from the start: a player who has won level 1 starts again on the map of the server's
 // worlds. G2, G14 and G19: back on the map after a win, its chain with the narratives (no sharing offered), after the
-// sale offered at that start (G5).
+// sale offered at that start (G5). C10: a level's tutorial of the server's data, before the level and in it.
 using Belsavel.Core;
 using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.UI;
+using Belsavel.GameServer;
 using Belsavel.UI;
 using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
@@ -107,6 +108,53 @@ namespace Belsavel.Tests.Meta
                 Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == world && MapIdle()), "world " + world + " was not shown");
             }
             Assert.Equal(new[] { 4, 5, 6 }, System.Array.ConvertAll(Map.GetComponentsInChildren<WorldMapNode>(), node => node.levelId));
+        }
+    }
+
+    public class TutorialLevelTests : MetaWorld
+    {
+        // Level 2 has a tutorial: a dialog before the level, and in it a dialog with an arrow, a tooltip and a spotlight.
+        public TutorialLevelTests() : base(true, data => data.Level(2).tutorial = new TutorialMessage
+        {
+            preGameSteps = { DialogStep() },
+            inGameSteps = { DialogStep(TutorialComponentType.Arrow, TutorialComponentType.Tooltip, TutorialComponentType.Spotlight) }
+        })
+        {
+        }
+
+        // A step shown until its dialog is closed, with its dialog and the other components named.
+        private static TutorialStepMessage DialogStep(params TutorialComponentType[] components)
+        {
+            TutorialStepMessage step = new TutorialStepMessage();
+            step.action.actionType = (int)TutorialActionType.TutorialActionTypeShowDialog;
+            step.components.types.Add(TutorialComponentType.Dialog);
+            step.components.types.AddRange(components);
+            step.components.dialog = new TutorialComponentDialogMessage { headerText = "Feed the babies", text = "Match their food." };
+            step.components.arrow = new TutorialComponentArrowMessage();
+            step.components.tooltip = new TutorialComponentTooltipMessage();
+            step.components.spotlight = new TutorialComponentSpotlightMessage();
+            return step;
+        }
+
+        [Fact]
+        public void C10_ALevelsTutorialShowsItsDialogBeforeTheLevelAndItsDialogArrowTooltipAndSpotlightInIt()
+        {
+            TapNode(2);
+            GameObject start = Shown("LevelStartDialog");
+            Assert.False(start.transform.Find("playButton").gameObject.activeSelf);
+            Tap(Shown("TutorialDialog"), "CloseButton");
+            Assert.True(GameRun.RunUntil(() => start.transform.Find("playButton").gameObject.activeSelf), "the tutorial did not end");
+            Tap(start, "playButton");
+
+            GameObject dialog = Shown("TutorialDialog");
+            foreach (string component in new[] { "TutorialArrow", "TutorialTooltip", "TutorialSpotlight" })
+            {
+                Assert.True(GameRun.RunUntil(() => Tutorial.Instance.transform.Find(component + "(Clone)") != null), component + " is missing");
+            }
+            Assert.Equal("Feed the babies", dialog.transform.Find("_headerText").GetComponent<UnityEngine.UI.Text>().text);
+            Tap(dialog, "CloseButton");
+
+            Assert.True(GameRun.RunUntil(() => !Tutorial.Instance.InTutorial), "the tutorial did not end");
         }
     }
 

@@ -13,6 +13,7 @@ using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.ChangeEvents;
 using Belsavel.Game.UI;
+using Belsavel.GameServer;
 using Belsavel.Puzzle;
 using Belsavel.Tests.Start;
 using Belsavel.UI;
@@ -32,11 +33,17 @@ namespace Belsavel.Tests.Meta
         }
 
         /// <summary>
-        /// The game's first start, level 1 won; then, when asked, the second start.
+        /// The game's first start, level 1 won; then, when asked, the second start. The server's data may be changed before
+        /// (both starts then have it).
         /// </summary>
-        protected MetaWorld(bool startAgain)
+        protected MetaWorld(bool startAgain, Action<GameData> serverData = null)
         {
             TimeUtils.timeSkew = 0;
+            if (serverData != null)
+            {
+                serverData(Run.Server.Data);
+                Run.Server.Data.SystemChanged();
+            }
             // The first start: a new player plays level 1 and wins it.
             Run.Boot();
             Assert.True(GameRun.RunUntil(() => ApplicationController.IsInstantiated() && ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourGame.stateName)));

@@ -1,5 +1,6 @@
 // G10 (the daily bonus, a notice of the server's shown at the start) and G11 (its reward collected: it flies to the
-// HUD and is credited); rewards shown on the map collect themselves and are credited.
+// HUD and is credited); rewards shown on the map collect themselves and are credited. G10: a rating asked for by the
+// server, declined.
 using System.Collections.Generic;
 using Belsavel.Core;
 using Belsavel.Core.GameContext;
@@ -26,6 +27,20 @@ namespace Belsavel.Tests.Meta
 
             Gone("DailyBonusDialog");
             Assert.True(GameRun.RunUntil(() => UserInfoDisplayAdjustmentValues.Instance.AdjustmentValueForCash == 0), "the bonus did not reach the HUD");
+        }
+
+        [Fact]
+        public void G10_ARatingAskedForAndDeclinedShowsHowToReachCustomerService()
+        {
+            Run.Player(1).SetModel("DisplayNotices", new DisplayNoticesMessage { displayNotices = new List<object> { new RateThisGameNoticeMessage { headerText = "Having fun?" } } });
+            StartAgain();
+
+            Tap(Shown("RateThisGameDialog"), "DeclineButton");
+            Tap(Shown("CustomerServiceInfoDialog"), "CloseButton");
+
+            Gone("CustomerServiceInfoDialog");
+            Gone("RateThisGameDialog");
+            Assert.Single(Queued<RateThisGameDeclinedChangeEventMessage>());
         }
 
         [Fact]
