@@ -6,7 +6,7 @@ namespace Belsavel.Game
     using Belsavel.UI;
 
     /// <summary>
-    /// The pause dialog of a level: pauses the game while shown; resume goes back to the game, quit leaves
+    /// The pause dialog of a level: pauses the game while shown; resume (or the back button) goes back to the game, quit leaves
     /// the level as lost, back to the map (asking first when a move was already made, as the level then costs a life).
     /// </summary>
     public class PauseViewController : IViewEventSubscriber, IViewDismissSubscriber
@@ -75,6 +75,10 @@ namespace Belsavel.Game
             }
             _dialog.UnsubscribeToViewEvents(this);
             _dialog = null;
+            if (AppGameController.IsInstantiated())
+            {
+                AppGameController.Instance.SetPaused(false);
+            }
         }
     }
 }

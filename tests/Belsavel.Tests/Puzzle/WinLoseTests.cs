@@ -107,7 +107,7 @@ namespace Belsavel.Tests.Puzzle
         }
 
         [Fact]
-        public void C8_TheBackButtonPausesTheLevelResumePlaysOnAndQuitConfirmedLosesItBackToTheMap()
+        public void C8_TheBackButtonPausesTheLevelResumeOrBackPlaysOnAndQuitConfirmedLosesItBackToTheMap()
         {
             PuzzleScene.Scene scene = PuzzleScene.FromStart(_run);
             // The new babies' praise holds the back button while it shows.
@@ -118,9 +118,15 @@ namespace Belsavel.Tests.Puzzle
             PuzzleScene.Swap(scene, hint.slot1ToSwap, hint.slot2ToSwap);
             Assert.Equal(1, scene.game.PuzzleGame.movesMade);
 
+            // Back again closes the dialog as resume does.
+            Input.PressKey(KeyCode.Escape);
+            Shown<PauseView>();
+            Assert.False(scene.game.IsPlaying());
+            Input.PressKey(KeyCode.Escape);
+            Assert.True(PuzzleScene.RunFor(10f, () => scene.game.IsPlaying()), "still paused");
+
             Input.PressKey(KeyCode.Escape);
             PauseView pause = Shown<PauseView>();
-            Assert.False(scene.game.IsPlaying());
             PuzzleScene.Press(pause, "QuitButton");
             Assert.True(pause.transform.Find("_confirmationPanel").gameObject.activeSelf);
             PuzzleScene.Press(pause, "QuitButton");
