@@ -232,17 +232,19 @@ namespace Belsavel.Start
         // ---------------------------------------------------------------- a level's tutorial
 
         // A step's dialog (over the level start dialog or the level: its header, text and video; a tap closes it) and its
-        // arrow, tooltip and spotlight, made on the tutorial's object.
+        // arrow (its image) and tooltip (its text), made on the tutorial's object, and spotlight (an image), which goes among
+        // the main canvas's views.
         private static void RegisterTutorial(AssetMetaInfoDictionaryMessage manifest)
         {
             Popup popup = Blank(manifest, "Prefabs/UI/TutorialDialog", typeof(RectTransform)).AddComponent<Popup>();
             TutorialDialogView dialog = SetAll(popup.gameObject.AddComponent<TutorialDialogView>());
             Set(dialog, "_videoCtrl", Add<MediaPlayerCtrl>(dialog.gameObject, "_videoCtrl"));
             OnClick(popup, "CloseButton", popup.Hide);
-            foreach (string component in new[] { "TutorialArrow", "TutorialTooltip", "TutorialSpotlight" })
-            {
-                Blank(manifest, "Prefabs/Puzzle/" + component);
-            }
+            SetAll(Blank(manifest, "Prefabs/Puzzle/TutorialArrow").AddComponent<TutorialArrow>());
+            SetAll(Blank(manifest, "Prefabs/Puzzle/TutorialTooltip", typeof(RectTransform)).AddComponent<TutorialTooltip>());
+            // The spotlight's image, with the material its filter sets up.
+            GameObject spotlight = Blank(manifest, "Prefabs/Puzzle/TutorialSpotlight", typeof(RectTransform), typeof(TutorialSpotlight));
+            spotlight.AddComponent<Image>().material = new Material(Shader.Find("UI/Default"));
         }
 
         // A dialog prefab of the main view manager.

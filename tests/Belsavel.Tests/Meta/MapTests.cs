@@ -7,6 +7,7 @@ using Belsavel.Energy;
 using Belsavel.Game;
 using Belsavel.Game.UI;
 using Belsavel.GameServer;
+using Belsavel.Puzzle;
 using Belsavel.UI;
 using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
@@ -137,26 +138,32 @@ namespace Belsavel.Tests.Meta
 
     public class TutorialLevelTests : MetaWorld
     {
-        // Level 2 has a tutorial: a dialog before the level, and in it a dialog with an arrow, a tooltip and a spotlight.
+        // Level 2 has a tutorial: a dialog before the level, and in it a dialog with an arrow on a slot, a tooltip and a
+        // spotlight on the first baby.
         public TutorialLevelTests() : base(true, data => data.Level(2).tutorial = new TutorialMessage
         {
             preGameSteps = { DialogStep() },
-            inGameSteps = { DialogStep(TutorialComponentType.Arrow, TutorialComponentType.Tooltip, TutorialComponentType.Spotlight) }
+            inGameSteps = { InGameStep() }
         })
         {
         }
 
-        // A step shown until its dialog is closed, with its dialog and the other components named.
-        private static TutorialStepMessage DialogStep(params TutorialComponentType[] components)
+        // A step shown until its dialog is closed.
+        private static TutorialStepMessage DialogStep()
         {
             TutorialStepMessage step = new TutorialStepMessage();
             step.action.actionType = (int)TutorialActionType.TutorialActionTypeShowDialog;
-            step.components.types.Add(TutorialComponentType.Dialog);
-            step.components.types.AddRange(components);
-            step.components.dialog = new TutorialComponentDialogMessage { headerText = "Feed the babies", text = "Match their food." };
-            step.components.arrow = new TutorialComponentArrowMessage();
-            step.components.tooltip = new TutorialComponentTooltipMessage();
-            step.components.spotlight = new TutorialComponentSpotlightMessage();
+            step.components.Add(TutorialComponentType.Dialog, new TutorialComponentDialogMessage { headerText = "Feed the babies", text = "Match their food." });
+            return step;
+        }
+
+        // The dialog's step with an arrow on slot (2, 3), a tooltip at a phone's position and a spotlight on the first baby.
+        private static TutorialStepMessage InGameStep()
+        {
+            TutorialStepMessage step = DialogStep();
+            step.components.Add(TutorialComponentType.Arrow, new TutorialComponentArrowMessage { keyPoints = { new TileSlotMessage { x = 2, y = 3 } } });
+            step.components.Add(TutorialComponentType.Tooltip, new TutorialComponentTooltipMessage { text = "Swap here", retinaPortraitX = 40, retinaPortraitY = 300 });
+            step.components.Add(TutorialComponentType.Spotlight, new TutorialComponentSpotlightMessage { highlightType = TutorialHighlightType.TutorialHighlightTypeGameHudBaby1 });
             return step;
         }
 
@@ -171,14 +178,21 @@ namespace Belsavel.Tests.Meta
             Tap(start, "playButton");
 
             GameObject dialog = Shown("TutorialDialog");
-            foreach (string component in new[] { "TutorialArrow", "TutorialTooltip", "TutorialSpotlight" })
-            {
-                Assert.True(GameRun.RunUntil(() => Tutorial.Instance.transform.Find(component + "(Clone)") != null), component + " is missing");
-            }
             Assert.Equal("Feed the babies", dialog.transform.Find("_headerText").GetComponent<UnityEngine.UI.Text>().text);
+            Transform tutorial = Tutorial.Instance.transform;
+            Assert.True(GameRun.RunUntil(() => tutorial.childCount == 2 && Canvas.GetChildInstance("tutorial_spotlight") != null), "a component is missing");
+            Transform arrow = tutorial.Find("TutorialArrow(Clone)"), tooltip = tutorial.Find("TutorialTooltip(Clone)");
+            Assert.Equal(GameObject.FindWithTag("BoardController").GetComponent<AppPuzzleBoard>().SlotAtPosition<TileSlot>(2, 3).transform.position, arrow.position);
+            Assert.Equal("Swap here", tooltip.GetComponentInChildren<UnityEngine.UI.Text>().text);
+            Assert.Equal(new Vector2(40, 300), ((RectTransform)tooltip).anchoredPosition);
+            GameObject spotlight = Canvas.GetChildInstance("tutorial_spotlight");
+            Vector3 baby = CameraManager.Instance.ForegroundCamera.WorldToScreenPoint(PuzzleViewController.BabyPositionForIndex(0));
+            Assert.Equal(baby.x, spotlight.GetComponent<UnityEngine.UI.Image>().material.GetFloat("_CenterX"));
+            Assert.True(spotlight.transform.GetSiblingIndex() < dialog.transform.GetSiblingIndex(), "the spotlight covers the dialog");
             Tap(dialog, "CloseButton");
 
-            Assert.True(GameRun.RunUntil(() => !Tutorial.Instance.InTutorial), "the tutorial did not end");
+            Assert.True(GameRun.RunUntil(() => !Tutorial.Instance.InTutorial && tutorial.childCount == 0), "the tutorial did not end");
+            Gone("tutorial_spotlight");
         }
     }
 

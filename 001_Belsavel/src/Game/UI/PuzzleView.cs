@@ -9,9 +9,10 @@ namespace Belsavel.Game.UI
 {
 	/// <summary>
 	/// The puzzle screen around the board: level, score, moves and stars, the babies and boosts holders, the
-	/// orangutan progress bar and the notices of new babies and completed quests.
+	/// orangutan progress bar and the notices of new babies and completed quests. It gives a tutorial's spotlight
+	/// on a baby, the gopher or a boost.
 	/// </summary>
-	public class PuzzleView : MonoBehaviour, IConfigurable<PuzzleViewController>
+	public class PuzzleView : MonoBehaviour, IConfigurable<PuzzleViewController>, ITutorialSpotlightProvider
 	{
 		/// <summary>
 		/// Where the moves counter is in the world (flying pieces and butterflies aim at it).
@@ -78,6 +79,26 @@ namespace Belsavel.Game.UI
 			if (_questCompleteNotice != null)
 			{
 				_questCompleteNotice.SetActive(true);
+			}
+		}
+
+		public ITutorialSpotlightFilter SpotlightFilterForType(TutorialHighlightType highlightType)
+		{
+			switch (highlightType)
+			{
+			case TutorialHighlightType.TutorialHighlightTypeGameHudBaby1:
+			case TutorialHighlightType.TutorialHighlightTypeGameHudBaby2:
+			case TutorialHighlightType.TutorialHighlightTypeGameHudBaby3:
+				return _controller.SpotlightFilterForBabyAtIndex(highlightType - TutorialHighlightType.TutorialHighlightTypeGameHudBaby1);
+			case TutorialHighlightType.TutorialHighlightTypeFlyingGopher:
+				return _controller.SpotlightFilterForOrangutan();
+			case TutorialHighlightType.TutorialHighlightTypePowerUp1:
+			case TutorialHighlightType.TutorialHighlightTypePowerUp2:
+			case TutorialHighlightType.TutorialHighlightTypePowerUp3:
+				return _controller.SpotlightFilterForBoostAtIndex(highlightType - TutorialHighlightType.TutorialHighlightTypePowerUp1,
+					GetComponentInParent<Canvas>().worldCamera);
+			default:
+				return null;
 			}
 		}
 
