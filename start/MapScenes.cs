@@ -499,7 +499,9 @@ namespace Belsavel.Start
         {
             GameObject table = Child(view, name);
             table.AddComponent<RectTransform>().sizeDelta = new Vector2(600f, 900f);
-            table.AddComponent<ScrollRect>().content = Child(table, "Content").AddComponent<RectTransform>();
+            RectTransform content = table.AddComponent<ScrollRect>().content = Child(table, "Content").AddComponent<RectTransform>();
+            // Its content starts at the view's top left, where the table places its cells (scroll 0 at the first).
+            content.anchorMin = content.anchorMax = content.pivot = new Vector2(0f, 1f);
             return table.AddComponent<T>();
         }
     }

@@ -223,6 +223,8 @@ namespace Belsavel.Start
             map.worldMapTableTransform.sizeDelta = new Vector2(Screen.width, Screen.height);
             ScrollRect scroll = table.AddComponent<ScrollRect>();
             scroll.content = Child(table, "Content").AddComponent<RectTransform>();
+            // Its content starts at the view's top left, where the table places its cells (scroll 0 at the first).
+            scroll.content.anchorMin = scroll.content.anchorMax = scroll.content.pivot = new Vector2(0f, 1f);
             Set(map, "_tableView", table.AddComponent<HorizontalTableView>());
             if (map.stateController == null)
             {

@@ -1,7 +1,7 @@
 // G9: the limited-time event of the server's data (a special world of one side-path level off level 1), introduced at the
 // start (MetaWorld closes its intro): entered from the HUD's event button, its level started from its node and won by
 // touches, its reward collected, and left from the same button. The event as the server sets it for a start: locked below
-// its minimum level, and near its end and ended.
+// its minimum level (entered once it is reached), and near its end and ended.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
@@ -66,7 +66,7 @@ namespace Belsavel.Tests.Meta
         }
     }
 
-    // The server's event opens at level 3 (the player is below it).
+    // The server's event opens at level 3 (the player is below it, then reaches it).
     public class LimitedTimeEventLockedTests : MetaWorld
     {
         public LimitedTimeEventLockedTests() : base(false, data => LimitedTimeEventTests.EventOf(data).eventMessage.minLevel = 3)
@@ -75,13 +75,20 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G9_BelowTheEventsLevelItsButtonTellsThatItIsLocked()
+        public void G9_BelowTheEventsLevelItsButtonTellsThatItIsLockedAndAtItItEntersItsWorld()
         {
             Tap(LimitedTimeEventTests.EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
             Tap(Shown("LimitedTimeEventLockedDialog"), "MainButton");
 
             Gone("LimitedTimeEventLockedDialog");
             Assert.False(Map.IsInSpecialWorld());
+
+            // At level 3 the map is scrolled further on than the event's world is wide.
+            Tap(LevelThreesStartDialog(), "CloseButton");
+            Tap(LimitedTimeEventTests.EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
+            // Its intro, now, leads into its world.
+            Tap(Shown("LimitedTimeEventDialog"), "MainButton");
+            Assert.True(GameRun.RunUntil(() => Map.IsInSpecialWorld() && MapIdle()), "the event's world was not entered");
         }
     }
 

@@ -76,18 +76,6 @@ namespace Belsavel.Tests.Meta
             Assert.Equal(gems - AppItemList.Instance[(int)BonusType.BonusTypePreGameCrossBlast].favorCost, UserInfo.Instance.FavorAmount);
         }
 
-        // Level 2 won, level 3's start dialog, behind the gate the player passes for gems.
-        private GameObject LevelThreesStartDialog()
-        {
-            Win(2);
-            TapNode(3);
-            Tap(Shown("ViralGateDialog"), "GemButton");
-            Tap(Shown("ViralGateCompleted"), "OkButton");
-            Assert.True(GameRun.RunUntil(MapIdle), "the gate did not open");
-            TapNode(3);
-            return Shown("LevelStartDialog");
-        }
-
         [Fact]
         public void G13_AtLevelThreeTheLevelStartDialogSlidesOutTheQuestsWhoseButtonSlidesThemBack()
         {

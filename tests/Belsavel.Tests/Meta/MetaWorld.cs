@@ -96,6 +96,20 @@ namespace Belsavel.Tests.Meta
             Run.Send();
         }
 
+        /// <summary>
+        /// Level 2 won, level 3's start dialog, behind the gate the player passes for gems.
+        /// </summary>
+        public GameObject LevelThreesStartDialog()
+        {
+            Win(2);
+            TapNode(3);
+            Tap(Shown("ViralGateDialog"), "GemButton");
+            Tap(Shown("ViralGateCompleted"), "OkButton");
+            Assert.True(GameRun.RunUntil(MapIdle), "the gate did not open");
+            TapNode(3);
+            return Shown("LevelStartDialog");
+        }
+
         // The game writes its cache on threads of its own: the next start reads it once it holds the levels won (the start
         // goes to the map or into level 1 by them).
         private static bool CacheHoldsTheWins()
