@@ -83,7 +83,7 @@ namespace Belsavel.Tests.Meta
             // The player's level as the server sends it.
             User.userInfo.level = 3;
             FeedUser();
-            LevelThreesStartDialog();
+            GameObject dialog = LevelThreesStartDialog();
             GameObject slider = null;
             Assert.True(GameRun.RunUntil(() => (slider = Canvas.GetChildInstance("QuestsSlider")) != null
                 && slider.GetComponentInChildren<QuestCellView>() != null), "no quests slider with the quest");
@@ -93,6 +93,9 @@ namespace Belsavel.Tests.Meta
             Tap(slider, "SlideButton");
 
             Assert.True(sliding.GetBool("ViewShouldHide"));
+            // Closed, the dialog takes the slider with it (its controller stops listening to the quests).
+            Tap(dialog, "CloseButton");
+            Assert.True(GameRun.RunUntil(() => Canvas.GetChildInstance("QuestsSlider") == null), "the slider stays");
         }
 
         [Fact]
