@@ -217,15 +217,11 @@ namespace Belsavel.Start
             GameObject worldMap = Root("WorldMap", "WorldMap");
             WorldMapController map = worldMap.AddComponent<WorldMapController>();
             // The map's scrolling table: its content holds the world's cell (the world prefab, loaded by name).
-            GameObject table = Child(worldMap, "WorldMapTable");
-            map.worldMapTableTransform = table.AddComponent<RectTransform>();
+            HorizontalTableView table = Table<HorizontalTableView>(worldMap, "WorldMapTable");
+            map.worldMapTableTransform = table.GetComponent<RectTransform>();
             // It fills the screen (the map scrolls the world's page within it).
             map.worldMapTableTransform.sizeDelta = new Vector2(Screen.width, Screen.height);
-            ScrollRect scroll = table.AddComponent<ScrollRect>();
-            scroll.content = Child(table, "Content").AddComponent<RectTransform>();
-            // Its content starts at the view's top left, where the table places its cells (scroll 0 at the first).
-            scroll.content.anchorMin = scroll.content.anchorMax = scroll.content.pivot = new Vector2(0f, 1f);
-            Set(map, "_tableView", table.AddComponent<HorizontalTableView>());
+            Set(map, "_tableView", table);
             if (map.stateController == null)
             {
                 map.stateController = new WorldMapStateController();
