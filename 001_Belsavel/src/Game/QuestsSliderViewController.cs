@@ -17,6 +17,7 @@ namespace Belsavel.Game
         private QuestsSliderView _questsSlider;
         private GameObject _sliderObject;
         private int levelId;
+        private ViewLoadRequest _loadRequest;
 
         int ITableViewDataSource.GetNumberOfCellsForTableView(TableViewBase tableView)
         {
@@ -60,7 +61,7 @@ namespace Belsavel.Game
             SetupQuests();
 
             Vector3 position = (parent != null) ? parent.transform.position : new Vector3(0.0f, -4.5f, 2.0f);
-            ViewManagerRegistry.MainViewManager.CreateAtWorldPoint("QuestsSlider", position, delegate(GameObject gameObject)
+            _loadRequest = ViewManagerRegistry.MainViewManager.CreateAtWorldPoint("QuestsSlider", position, delegate(GameObject gameObject)
             {
                 _sliderObject = gameObject;
                 _sliderObject.SetActive(true);
@@ -78,6 +79,8 @@ namespace Belsavel.Game
 
         public void Cleanup()
         {
+            // A slider still coming when the dialog leaves does not come.
+            _loadRequest.Cancel();
             UnityEngine.Object.Destroy(_sliderObject);
             RemoveListeners();
         }

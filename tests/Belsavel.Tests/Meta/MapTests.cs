@@ -115,6 +115,8 @@ namespace Belsavel.Tests.Meta
             Tap(Shown("QuestCompletedDialog"), "CloseButton");
             Tap(Shown("LevelStartDialog"), "CloseButton");
             Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == 2 && MapIdle()), "world 2 was not shown");
+            // Closed before its quests slider had come, the dialog left no slider behind.
+            Assert.Null(Canvas.GetChildInstance("QuestsSlider"));
             Assert.True(Worlds.Instance.IsWorldUnlockedAndDownloaded(2));
             foreach (int world in new[] { 1, 2 })
             {
