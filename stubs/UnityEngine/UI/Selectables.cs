@@ -200,12 +200,9 @@ namespace UnityEngine.UI
         [Serializable]
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        public enum MovementType { Unrestricted, Elastic, Clamped }
-
         [SerializeField] private RectTransform m_Content;
         [SerializeField] private RectTransform m_Viewport;
-        // The engine's defaults.
-        [SerializeField] private MovementType m_MovementType = MovementType.Elastic;
+        // The engine's defaults (its movement type Elastic).
         [SerializeField] private float m_Elasticity = 0.1f;
         [SerializeField] private bool m_Inertia = true;
         [SerializeField] private float m_DecelerationRate = 0.135f;
@@ -233,18 +230,16 @@ namespace UnityEngine.UI
 
         private Bounds ViewBounds() { Rect r = viewRect.rect; return new Bounds(r.center, r.size); }
 
-        // How far the content, moved by delta, must move to stay inside the view (none when Unrestricted). A content
-        // smaller than the view counts as the view's size, placed by its pivot.
-        private Vector2 CalculateOffset(Vector2 delta)
+        // How far the content must move to stay inside the view. A content smaller than the view counts as the view's
+        // size, placed by its pivot.
+        private Vector2 CalculateOffset()
         {
             Vector2 offset = Vector2.zero;
-            if (m_MovementType == MovementType.Unrestricted)
-                return offset;
             Bounds content = ContentBounds(), view = ViewBounds();
             for (int axis = 0; axis < 2; axis++)
             {
                 float size = Mathf.Max(content.size[axis], view.size[axis]);
-                float center = content.center[axis] - Mathf.Max(0f, view.size[axis] - content.size[axis]) * (m_Content.pivot[axis] - 0.5f) + delta[axis];
+                float center = content.center[axis] - Mathf.Max(0f, view.size[axis] - content.size[axis]) * (m_Content.pivot[axis] - 0.5f);
                 float minOffset = view.min[axis] - (center - size / 2f), maxOffset = view.max[axis] - (center + size / 2f);
                 bool outMin = minOffset < -0.001f, outMax = maxOffset > 0.001f;
                 // Horizontally the content's left edge comes first, vertically its top.
@@ -256,20 +251,20 @@ namespace UnityEngine.UI
             return offset;
         }
 
-        // As the engine each frame (nothing drags here): a content out of the view is pulled back, by a spring (Elastic)
-        // or at once (Clamped); a velocity left goes on, slowing down (inertia).
+        // As the engine each frame (nothing drags here): a content out of the view is pulled back by a spring; a velocity
+        // left goes on, slowing down (inertia).
         protected virtual void LateUpdate()
         {
             if (m_Content == null)
                 return;
             float deltaTime = Time.unscaledDeltaTime;
-            Vector2 offset = CalculateOffset(Vector2.zero);
+            Vector2 offset = CalculateOffset();
             if (deltaTime <= 0f || offset == Vector2.zero && m_Velocity == Vector2.zero)
                 return;
             Vector2 position = m_Content.anchoredPosition;
             for (int axis = 0; axis < 2; axis++)
             {
-                if (m_MovementType == MovementType.Elastic && offset[axis] != 0f)
+                if (offset[axis] != 0f)
                 {
                     float speed = m_Velocity[axis];
                     position[axis] = Mathf.SmoothDamp(position[axis], position[axis] + offset[axis], ref speed, m_Elasticity, Mathf.Infinity, deltaTime);
@@ -283,8 +278,6 @@ namespace UnityEngine.UI
                     position[axis] += m_Velocity[axis] * deltaTime;
                 }
             }
-            if (m_MovementType == MovementType.Clamped)
-                position += CalculateOffset(position - m_Content.anchoredPosition);
             m_Content.anchoredPosition = position;
             onValueChanged.Invoke(new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition));
         }
