@@ -58,8 +58,8 @@ namespace Belsavel.Start
         }
 
         /// <summary>
-        /// The editor's buttons: its panels, saves, play-test and history, its tools, and the local variants' toggles (a group
-        /// keeping one on), each passing itself.
+        /// The editor's buttons: its panels, saves, play-test and history, its tools and swatch tabs, and the local variants'
+        /// toggles (a group keeping one on), each passing itself.
         /// </summary>
         private static void EditorButtons(LevelEditorUIController editorUI)
         {
@@ -76,6 +76,15 @@ namespace Belsavel.Start
             OnClick(editorUI, "paintButton", editorUI.OnPaintTapped);
             OnClick(editorUI, "eraseButton", editorUI.OnEraseTapped);
             OnClick(editorUI, "pickButton", editorUI.OnPickTapped);
+            // Each tool is also kept off while it is the one chosen; each swatch tab shows its list alone.
+            foreach (string tool in new[] { "paintButton", "eraseButton", "pickButton" })
+            {
+                OnClick(editorUI, tool, editorUI.ToggleToolButtons);
+            }
+            foreach (string tab in new[] { "navigatorTab", "slotsTab", "tilesTab", "propertiesTab", "obstaclesTab" })
+            {
+                OnClick(editorUI, tab, editorUI.OnSwatchesTabPressed);
+            }
             ToggleGroup variants = editorUI.gameObject.AddComponent<ToggleGroup>();
             foreach (Toggle variant in new[] { editorUI.localVariant1Toggle, editorUI.localVariant2Toggle, editorUI.localVariant3Toggle })
             {
@@ -139,16 +148,19 @@ namespace Belsavel.Start
             edit.propertiesUIController = SetAll(Child(edit.gameObject, "Properties").AddComponent<LevelEditorEditPropertiesUIController>());
             edit.recipesUIController = SetAll(Child(edit.gameObject, "Recipes").AddComponent<LevelEditorEditRecipesUIController>());
             OnClick(edit.recipesUIController, "_addUpdateButton", edit.recipesUIController.OnRecipeAddUpdateTapped);
+            RecipeStates(edit.recipesUIController);
             LevelEditorEditTileAttributesUIController attributes = SetAll(Child(edit.gameObject, "Tile Attributes").AddComponent<LevelEditorEditTileAttributesUIController>());
             edit.tileAttributesUIController = attributes;
             OnClick(attributes, "_addButton", attributes.OnTileAddTapped);
             OnClick(attributes, "NormalizeButton", attributes.OnNormalizeTapped);
             OnClick(attributes, "CopyFallToFillButton", attributes.OnCopyFallToFillTapped);
-            // The lists' items: a level of the list opens it; a row's delete button deletes it.
+            // The lists' items: a level of the list opens it, a recipe's row selects it (passing its button); a row's delete
+            // button deletes it.
             LevelEditorLoadItem level = SetAll(Blank(manifest, "LevelEditor/LevelEditorLoadUIItem", typeof(RectTransform)).AddComponent<LevelEditorLoadItem>());
             OnClick(level, "Button", level.OnTap);
             SetAll(Blank(manifest, "LevelEditor/LevelEditorWorldBrowserUIItem", typeof(RectTransform)).AddComponent<LevelEditorWorldBrowserItem>());
             LevelEditorEditRecipesItem recipe = SetAll(Blank(manifest, "LevelEditor/LevelEditorEditRecipesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditRecipesItem>());
+            OnClick(recipe, "Button", recipe.OnItemTap);
             OnClick(recipe, "DeleteButton", recipe.OnDeleteTap);
             LevelEditorEditTileAttributesItem attribute = SetAll(Blank(manifest, "LevelEditor/LevelEditorEditTileAttributesUIItem", typeof(RectTransform)).AddComponent<LevelEditorEditTileAttributesItem>());
             OnClick(attribute, "DeleteButton", attribute.OnDeleteTap);
@@ -169,6 +181,27 @@ namespace Belsavel.Start
             foreach (string image in EditorImages())
             {
                 manifest.data[image] = new AssetMetaInfoMessage { assetName = image, assetPath = "LevelEditor/Images/" + image, bundleName = "Resources", bundleLocation = "" };
+            }
+        }
+
+        /// <summary>
+        /// A recipe's state buttons, each made the controller's current one and opening its list of choices (a child of the
+        /// recipes panel, hidden until then); a choice is a button of the text the controller reads, giving the button its
+        /// text and closing the list.
+        /// </summary>
+        private static void RecipeStates(LevelEditorEditRecipesUIController recipes)
+        {
+            foreach (string state in new[] { "_sleepyButton", "_thirstyButton", "_butterflyButton", "_plateButton" })
+            {
+                GameObject choices = Child(recipes.gameObject, state + "Choices");
+                choices.SetActive(false);
+                UnityEventTools.AddBoolPersistentListener(OnClick(recipes, state, recipes.SetCurrentButton).onClick, choices.SetActive, true);
+                foreach (string text in state == "_plateButton" ? new[] { "None", "Normal", "Silver", "Gold", "Holiday" } : new[] { "Yes", "No", "Maybe" })
+                {
+                    Button choice = OnClick(choices.transform, text, recipes.OnDropdownItemTapped);
+                    choice.GetComponentInChildren<Text>(true).text = text;
+                    UnityEventTools.AddBoolPersistentListener(choice.onClick, choices.SetActive, false);
+                }
             }
         }
 

@@ -139,6 +139,13 @@ namespace Belsavel.Start
             // The gopher on the board, with its animated mesh.
             TilePrimaryPropertyGopherBoardView gopher = Blank(manifest, "Prefabs/Puzzle/Gopher").AddComponent<TilePrimaryPropertyGopherBoardView>();
             Set(gopher, "_animation", AnimatedChild(gopher, "Animation"));
+            // A slot's chain (its regions' text) and the pieces it shows towards the sides no chain of its regions joins; a
+            // drop target's mark.
+            Add<TextMesh>(Blank(manifest, "Prefabs/Puzzle/chain"), "RegionText");
+            foreach (string part in new[] { "chain_top", "chain_bottom", "chain_left", "chain_right", "drop_target" })
+            {
+                Blank(manifest, "Prefabs/Puzzle/" + part);
+            }
 
             // The tiles (the tile prefabs of the game's constants: colours, specials, obstacles; the animated obstacles with
             // their Animator), the board's backgrounds of the regions' day and night, and the particles and pieces the
@@ -180,7 +187,7 @@ namespace Belsavel.Start
                 "chain_break_v", "clock_ring_particle", "collect_trail_0", "default_damage_particle", "dirt_break", "honey_burst", "match_trail",
                 "rainbow_destination_activate", "rainbow_origin_activate", "rainbow_trail", "special_creation", "water_drink_splash", "baby_eat",
                 "baby_new", "Baby_zzz", "rainbowTrail", "FlyingPreGameBoost", "boost_spoon", "boost_knife", "x_blast", "jumping_piece", "butterfly",
-                "water_activate" })
+                "water_activate", "wall_frag_v", "wall_frag_h", "wall_frag_v_1st", "wall_frag_h_1st" })
             {
                 Blank(manifest, "Prefabs/Effects/" + effect);
             }
@@ -255,7 +262,20 @@ namespace Belsavel.Start
 
         // A button of the prefab (the view's part of that name, a button where it is an object, else a new child) calling
         // the view's method when clicked, as the prefab file keeps its onClick target.
-        private static void OnClick(MonoBehaviour view, string button, UnityAction target)
+        private static void OnClick(Component view, string button, UnityAction target)
+        {
+            UnityEventTools.AddPersistentListener(Pressed(view, button).onClick, target);
+        }
+
+        // The same, calling the method with the button itself.
+        private static Button OnClick(Component view, string button, UnityAction<Button> target)
+        {
+            Button pressed = Pressed(view, button);
+            UnityEventTools.AddObjectPersistentListener(pressed.onClick, target, pressed);
+            return pressed;
+        }
+
+        private static Button Pressed(Component view, string button)
         {
             Transform part = view.transform.Find(button);
             Button pressed = part != null ? part.GetComponent<Button>() : null;
@@ -264,7 +284,7 @@ namespace Belsavel.Start
                 pressed = part != null ? part.gameObject.AddComponent<Button>() : Add<Button>(view.gameObject, button);
                 Add<Text>(pressed.gameObject, "Text");
             }
-            UnityEventTools.AddPersistentListener(pressed.onClick, target);
+            return pressed;
         }
     }
 }

@@ -14,8 +14,8 @@ namespace UnityEngine.Events
 
     public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
 
-    // What a listener set in the editor is called with: the event's arguments, none, or an object set with it.
-    public enum PersistentListenerMode { EventDefined, Void, Object }
+    // What a listener set in the editor is called with: the event's arguments, none, or an object or bool set with it.
+    public enum PersistentListenerMode { EventDefined, Void, Object, Bool }
 
     // A listener set in the editor: a method of an object, by name (a copy of the prefab or scene calls its copy of the object).
     [Serializable]
@@ -27,6 +27,7 @@ namespace UnityEngine.Events
         public PersistentListenerMode mode = PersistentListenerMode.EventDefined;
         public Object objectArgument;
         public string objectArgumentTypeName;
+        public bool boolArgument;
     }
 
     [Serializable]
@@ -42,15 +43,15 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { calls.Clear(); }
 
-        internal void AddPersistentCall(Object target, string methodName, PersistentListenerMode mode = PersistentListenerMode.EventDefined, Object argument = null, Type argumentType = null)
+        internal void AddPersistentCall(Object target, string methodName, PersistentListenerMode mode = PersistentListenerMode.EventDefined, Object argument = null, Type argumentType = null, bool boolArgument = false)
         {
-            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, mode = mode, objectArgument = argument, objectArgumentTypeName = argumentType == null ? null : argumentType.AssemblyQualifiedName });
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, mode = mode, objectArgument = argument, objectArgumentTypeName = argumentType == null ? null : argumentType.AssemblyQualifiedName, boolArgument = boolArgument });
         }
         public int GetPersistentEventCount() { return persistentCalls.Count; }
         public void SetPersistentListenerState(int index, UnityEventCallState state) { persistentCalls[index].callState = state; }
 
         // Each with the event's arguments (a method taking the event's parameter types, as the editor's dynamic calls do), with
-        // none, or with its object.
+        // none, or with its object or bool.
         protected void InvokePersistentCalls(Type[] types, params object[] args)
         {
             foreach (PersistentCall call in persistentCalls.ToArray())
@@ -68,6 +69,11 @@ namespace UnityEngine.Events
                 {
                     callTypes = new[] { Type.GetType(call.objectArgumentTypeName) };
                     callArgs = new object[] { call.objectArgument };
+                }
+                else if (call.mode == PersistentListenerMode.Bool)
+                {
+                    callTypes = new[] { typeof(bool) };
+                    callArgs = new object[] { call.boolArgument };
                 }
                 call.target.GetType().GetMethod(call.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, callTypes, null).Invoke(call.target, callArgs);
             }
@@ -148,6 +154,11 @@ namespace UnityEditor.Events
         public static void AddObjectPersistentListener<T>(UnityEngine.Events.UnityEventBase unityEvent, UnityEngine.Events.UnityAction<T> call, T argument) where T : UnityEngine.Object
         {
             unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name, UnityEngine.Events.PersistentListenerMode.Object, argument, typeof(T));
+        }
+
+        public static void AddBoolPersistentListener(UnityEngine.Events.UnityEventBase unityEvent, UnityEngine.Events.UnityAction<bool> call, bool argument)
+        {
+            unityEvent.AddPersistentCall((UnityEngine.Object)call.Target, call.Method.Name, UnityEngine.Events.PersistentListenerMode.Bool, null, null, argument);
         }
     }
 }

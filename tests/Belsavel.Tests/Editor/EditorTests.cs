@@ -35,6 +35,14 @@ namespace Belsavel.Tests.Editor
             return (AppLevelDataMessage)GameContextModel<ILevelDataDictionaryMessage, PuzzleLevelDataDictionary>.Instance[levelId];
         }
 
+        // The first recipe's row, once the list shows it.
+        private static LevelEditorEditRecipesItem Row(LevelEditorEditRecipesUIController recipes)
+        {
+            LevelEditorEditRecipesItem row = null;
+            Assert.True(GameRun.RunUntil(() => (row = recipes.GetComponentInChildren<LevelEditorEditRecipesItem>()) != null), "no recipe row");
+            return row;
+        }
+
         private static LevelEditorLoadUIController Browser { get { return LevelEditorLoadUIController.Instance; } }
 
         [Fact]
@@ -89,6 +97,13 @@ namespace Belsavel.Tests.Editor
             Touch(2, 0);
             Assert.Equal((int)TileSlot.Type.Normal, Slot(0, 0).type);
             Assert.False(Slot(2, 0).properties.Properties.ContainsKey((int)TileSlotPropertyType.Trapped));
+            // Paint again lays the last swatch's obstacle; a tab shows its swatches alone.
+            PuzzleScene.Press(Controls, "paintButton");
+            Touch(7, 2);
+            Assert.Equal((int)TilePrimaryPropertyType.Alarm, Tile(7, 2).primary.type);
+            PuzzleScene.Press(Controls, "tilesTab");
+            Assert.Equal(new[] { false, true, false, false, false }, new[] { Controls.slotsContent, Controls.tilesContent,
+                Controls.propertiesContent, Controls.obstaclesContent, Controls.navigatorContent }.Select(list => list.activeSelf));
         }
 
         [Fact]
@@ -107,13 +122,28 @@ namespace Belsavel.Tests.Editor
             PuzzleScene.Press(Controls, "EditButton");
             LevelEditorEditRecipesUIController recipes = edit.recipesUIController;
             Tap(recipes.transform.Find("_recipeTypeContent").gameObject, 1);
-            GameObject.Find("_amountInputField").GetComponent<InputField>().text = "12";
+            GameObject.Find("_amountInputField").GetComponent<InputField>().text = "5";
             GameObject.Find("_waveInputField").GetComponent<InputField>().text = "1";
+            PuzzleScene.Press(recipes, "_thirstyButton");
+            PuzzleScene.Press(recipes.transform.Find("_thirstyButtonChoices"), "Yes");
+            PuzzleScene.Press(recipes, "_plateButton");
+            PuzzleScene.Press(recipes.transform.Find("_plateButtonChoices"), "Silver");
+            Assert.False(recipes.transform.Find("_plateButtonChoices").gameObject.activeSelf);
+            PuzzleScene.Press(recipes, "_addUpdateButton");
+            // The recipe's row, tapped twice, selected and let go, then tapped again, is updated.
+            LevelEditorEditRecipesItem row = Row(recipes);
+            PuzzleScene.Press(row, "Button");
+            PuzzleScene.Press(row, "Button");
+            Assert.Equal(LevelEditorEditRecipesUIController.ADD_BUTTON_STR, recipes.transform.Find("_addUpdateButton").GetComponentInChildren<Text>().text);
+            PuzzleScene.Press(row, "Button");
+            GameObject.Find("_amountInputField").GetComponent<InputField>().text = "12";
             PuzzleScene.Press(recipes, "_addUpdateButton");
             RecipeAmountMessage recipe = Level.goal.recipes[0].data.Keys.Single();
             Assert.Equal((int)Recipe.RecipeType.RecipeTypeTile1, recipe.recipeType);
             Assert.Equal(12, recipe.amount);
-            PuzzleScene.Press(recipes.GetComponentInChildren<LevelEditorEditRecipesItem>(), "DeleteButton");
+            Assert.True(recipe.HasState(Recipe.RecipeState.RecipeStateThirsty));
+            Assert.Equal((int)Plate.SilverPlate, recipe.plate);
+            PuzzleScene.Press(Row(recipes), "DeleteButton");
             Assert.Empty(Level.goal.recipes[0].data);
 
             LevelEditorEditTileAttributesUIController attributes = edit.tileAttributesUIController;
