@@ -10,6 +10,7 @@ namespace Belsavel.Game
 {
   public class CollectionCompleteViewController: IViewEventSubscriber, IViewDismissSubscriber
   {
+    public static event QuestCompleteViewController.QuestCompleteDelegate OnCollectionCompleteDialogClosed = delegate { };
     private Quest _quest;
     private Dialog _dialog;
 
@@ -56,6 +57,7 @@ namespace Belsavel.Game
         Singleton<ViewPresentationManager>.Instance.Remove(ShowView);
       }
       _dialog.UnsubscribeToViewEvents(this);
+      OnCollectionCompleteDialogClosed();
     }
   }
 }

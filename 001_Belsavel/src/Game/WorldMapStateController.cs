@@ -38,6 +38,7 @@ namespace Belsavel.Game
 			{
 				NarrativeViewController.OnNarrativeDialogClosed -= _onNarrativeDialogClosed;
 				QuestCompleteViewController.OnQuestCompleteDialogClosed -= _onQuestCompleteDialogClosed;
+				CollectionCompleteViewController.OnCollectionCompleteDialogClosed -= _onQuestCompleteDialogClosed;
 				GateDialogViewController.OnGateDialogViewCreate -= _onGateDialogOpen;
 				GateDialogViewController.OnGateDialogViewDestroy -= _onGateDialogClosed;
 				GateManager.OnGatePassed -= _onGatePassed;
@@ -66,6 +67,7 @@ namespace Belsavel.Game
 			NarrativeViewController.OnNarrativeDialogClosed += new NarrativeViewController.NarrativeDelegate(OnNarrativeDialogClosed);
 			GateManager.OnGatePassed += HandleOnGatePassed;
 			QuestCompleteViewController.OnQuestCompleteDialogClosed += new QuestCompleteViewController.QuestCompleteDelegate(OnQuestCompleteDialogClosed);
+			CollectionCompleteViewController.OnCollectionCompleteDialogClosed += new QuestCompleteViewController.QuestCompleteDelegate(OnQuestCompleteDialogClosed);
 			GateDialogViewController.OnGateDialogViewCreate += OnGateDialogOpen;
 			GateDialogViewController.OnGateDialogViewDestroy += OnGateDialogClosed;
 			Energy.OutOfEnergyPromotionsViewController.OnOutOfEnergyPromotionsDialogClosed += OnOutOfEnergyPromotionsDialogClosed;

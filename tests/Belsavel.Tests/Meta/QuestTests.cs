@@ -10,6 +10,7 @@ using Belsavel.Tests.Puzzle;
 using Belsavel.Tests.Start;
 using Belsavel.Quests;
 using Belsavel.Rewards;
+using Belsavel.UI;
 using Xunit;
 
 namespace Belsavel.Tests.Meta
@@ -127,6 +128,35 @@ namespace Belsavel.Tests.Meta
             Assert.True(PuzzleScene.RunFor(10f, () => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
             PuzzleScene.Press(win, "NextButton");
             MetaWorld.Shown("QuestCompletedDialog");
+        }
+    }
+
+    // G13, G12 back on the map: a collect-babies quest of the server's data, completed alone in level 1 (a baby acquired),
+    // shows only its collection dialog; once it is closed, the map's chain goes on to level 2's unlock.
+    public class CollectionQuestChainTests : MetaWorld
+    {
+        public CollectionQuestChainTests() : base(false, data => ((QuestDictionaryMessage)data.System["Quests"]).data[2] = new QuestMessage
+        {
+            questId = 2, title = "Collect a baby", rewardFavorPoints = 5,
+            tasks = new[] { new QuestTaskMessage { questId = 2, taskIndex = 0, taskType = QuestTaskType.QuestTaskCollectBabies.GetIntValue(), value = 1 } }
+        })
+        {
+        }
+
+        [Fact]
+        public void G12_G2_ACollectBabiesQuestCompletedAloneShowsItsCollectionDialogThenTheMapUnlocksTheNextLevel()
+        {
+            BabyManager.Instance.AcquireBabyWithBabyId(2);
+            Assert.True(GameRun.RunUntil(() => QuestManager.Instance.IsQuestIdCompleted(2)), "the quest was not completed");
+            ApplicationController.Instance.TransitionToMap(1, 2, true, false, true);
+            Tap(Shown("SaleDialog"), "CloseButton");
+
+            Tap(Shown("CollectionCompleteDialog"), "CloseButton");
+
+            Assert.Null(Canvas.GetChildInstance("QuestCompletedDialog"));
+            Tap(Shown("NarrativeDialog"), "CloseButton");
+            Assert.EndsWith(" 2", Shown("LevelStartDialog").transform.Find("_headerText").GetComponent<FontController>().text);
+            Assert.Equal(WorldMapState.WorldMapStateNone, Map.stateController.CurrentState);
         }
     }
 }
