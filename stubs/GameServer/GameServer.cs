@@ -1,6 +1,6 @@
 // Stand-in for the game server and its CDN (see /work/notes/protocol.md): an HTTP listener on 127.0.0.1. A game call
 // is POST /<method> with a SelfDescribingProtobufMessage of the request and is answered with a ResponseMessage; the CDN
-// is GET /cdn/<os>/... (CdnFiles). Answers come from the request, the data folder (GameData) and the players' state
+// is GET /cdn/<os>/... (CdnFiles); GET /help is the help page (the data's help.html). Answers come from the request, the data folder (GameData) and the players' state
 // (Accounts).
 using System;
 using System.Collections.Generic;
@@ -77,6 +77,10 @@ namespace Belsavel.GameServer
                 probe.Stop();
             }
             Url = "http://127.0.0.1:" + port;
+            // The help page's address in the data is relative to the server: made whole with its URL.
+            Belsavel.Game.AppConstantsMessage constants = (Belsavel.Game.AppConstantsMessage)Data.System["AppConstants"];
+            constants.sharedConstants.helpUrl = Url + "/" + constants.sharedConstants.helpUrl;
+            Data.SystemChanged();
             _listener.Prefixes.Add(Url + "/");
             _listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
@@ -122,7 +126,7 @@ namespace Belsavel.GameServer
                 }
                 else
                 {
-                    answer = CdnFile(path);
+                    answer = path == "help" ? File.ReadAllBytes(Path.Combine(Data.Folder, "help.html")) : CdnFile(path);
                     if (answer == null)
                     {
                         status = 404;
@@ -140,7 +144,7 @@ namespace Belsavel.GameServer
             try
             {
                 context.Response.StatusCode = status;
-                context.Response.ContentType = status == 200 && path.StartsWith("cdn/") ? "application/octet-stream" : "application/x-protobuf";
+                context.Response.ContentType = status == 200 && path.StartsWith("cdn/") ? "application/octet-stream" : path == "help" ? "text/html" : "application/x-protobuf";
                 context.Response.OutputStream.Write(answer, 0, answer.Length);
                 context.Response.Close();
             }

@@ -36,15 +36,20 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G17_TheSettingsHelpOpensTheHelpDialogWhoseTermsOpenOnceConfirmed()
+        public void G17_TheSettingsHelpOpensTheHelpDialogWhoseTermsAndHelpPageOpenOnceConfirmed()
         {
             Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
             Tap(Shown("SettingsDialog"), "HelpButton");
-            Tap(Shown("HelpFAQDialog"), "TOSButton");
+            GameObject help = Shown("HelpFAQDialog");
+            Tap(help, "TOSButton");
             Application.OpenedUrls.Clear();
             Tap(Shown("MessageDialog"), "OkButton");
+            Gone("MessageDialog");
+            Tap(help, "HelpButton");
+            Tap(Shown("MessageDialog"), "OkButton");
 
-            Assert.Equal("http://www.puzzlemaker.example/terms", Assert.Single(Application.OpenedUrls));
+            // The help page is the server's own.
+            Assert.Equal(new[] { "http://www.puzzlemaker.example/terms", Run.Server.Url + "/help" }, Application.OpenedUrls);
         }
 
         [Fact]

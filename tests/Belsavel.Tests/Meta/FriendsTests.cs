@@ -19,6 +19,7 @@ using Belsavel.Levels;
 using Belsavel.Puzzle;
 using Belsavel.Social;
 using Belsavel.Tests.Start;
+using Belsavel.UI;
 using Soomla.Profile;
 using UnityEngine;
 using UnityEngine.UI;
@@ -95,6 +96,20 @@ namespace Belsavel.Tests.Meta
             Assert.Empty(FBGiftingModel.Instance.RequestEntries());
             Assert.Single(Queued<ThirdPartyCollectAndResendGiftChangeEventMessage>());
             Assert.Single(Queued<ThirdPartyAcceptRequestChangeEventMessage>());
+        }
+
+        [Fact]
+        public void G16_AnInboxRowNamesItsSender()
+        {
+            // A friend's request as the server keeps it in the player's News, with the friend's name.
+            Feed(News.Instance, new NewsMessage
+            {
+                requests = new List<ReceivedRequestMessage> { new ReceivedRequestMessage { requestId = "r1", senderFbuid = "f1", senderName = "Cy", itemId = LifeItem, receivedTime = (int)TimeUtils.Now } }
+            });
+
+            PuzzleInboxRowView row = Inbox().GetComponentInChildren<PuzzleInboxRowView>();
+
+            Assert.Equal("Cy needs a life.", row.transform.Find("_text").GetComponent<FontController>().text);
         }
 
         [Fact]
