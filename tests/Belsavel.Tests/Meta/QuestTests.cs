@@ -131,7 +131,7 @@ namespace Belsavel.Tests.Meta
         }
     }
 
-    // G13, G12 back on the map: a collect-babies quest of the server's data, completed alone in level 1 (a baby acquired),
+    // G12, G2 back on the map: a collect-babies quest of the server's data, completed alone in level 1 (a baby acquired),
     // shows only its collection dialog; once it is closed, the map's chain goes on to level 2's unlock.
     public class CollectionQuestChainTests : MetaWorld
     {
