@@ -1,6 +1,7 @@
 /*
  * Stand-in for the Facebook SDK's AccessToken (Facebook.Unity): the token of the current session.
- * The Soomla Profile stand-in sets it at login and clears it at logout.
+ * The Soomla Profile stand-in sets it at login, restores the one kept on the device at its start
+ * and clears it at logout.
  */
 namespace Facebook.Unity
 {

@@ -1,8 +1,10 @@
 /*
  * Stand-in for Soomla Profile's SoomlaProfile (social sign-in over Facebook). Nothing leaves the
  * machine: a login signs in SignInSettings.SignedInUser, or fails when none is set, and the other
- * calls answer from SignInSettings through ProfileEvents at once, or fail without a session. App
- * requests and invites the user sends are kept in SignInSettings; app events are dropped.
+ * calls answer from SignInSettings through ProfileEvents at once, or fail without a session. As the
+ * SDK does, it keeps the session (the user and the token) on the device, here in the engine's
+ * PlayerPrefs, restores it at Initialize and clears it at logout. App requests and invites the user
+ * sends are kept in SignInSettings; app events are dropped.
  */
 using System;
 using System.Collections.Generic;
@@ -14,6 +16,8 @@ namespace Soomla.Profile
     public static class SoomlaProfile
     {
         const string kNotLoggedIn = "Not logged in";
+        const string kSessionUserKey = "SoomlaProfile.User";
+        const string kSessionTokenKey = "SoomlaProfile.AccessToken";
 
         static UserProfile _user;
         static readonly HashSet<string> _grantedPermissions = new HashSet<string>();
@@ -24,6 +28,11 @@ namespace Soomla.Profile
             GameObject events = new GameObject("ProfileEvents");
             UnityEngine.Object.DontDestroyOnLoad(events);
             events.AddComponent<ProfileEvents>();
+            if (PlayerPrefs.HasKey(kSessionUserKey))
+            {
+                _user = System.Text.Json.JsonSerializer.Deserialize<UserProfile>(PlayerPrefs.GetString(kSessionUserKey));
+                AccessToken.CurrentAccessToken = new AccessToken(PlayerPrefs.GetString(kSessionTokenKey), _user.ProfileId);
+            }
         }
 
         public static bool IsLoggedIn(Provider provider)
@@ -54,6 +63,8 @@ namespace Soomla.Profile
             }
             _user = user;
             AccessToken.CurrentAccessToken = new AccessToken(SignInSettings.AccessToken ?? "token-" + user.ProfileId, user.ProfileId);
+            PlayerPrefs.SetString(kSessionUserKey, System.Text.Json.JsonSerializer.Serialize(user));
+            PlayerPrefs.SetString(kSessionTokenKey, AccessToken.CurrentAccessToken.TokenString);
             ProfileEvents.OnLoginFinished(user, payload);
         }
 
@@ -62,6 +73,8 @@ namespace Soomla.Profile
             _user = null;
             _grantedPermissions.Clear();
             AccessToken.CurrentAccessToken = null;
+            PlayerPrefs.DeleteKey(kSessionUserKey);
+            PlayerPrefs.DeleteKey(kSessionTokenKey);
             ProfileEvents.OnLogoutFinished(provider);
         }
 

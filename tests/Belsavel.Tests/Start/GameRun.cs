@@ -38,6 +38,9 @@ namespace Belsavel.Tests.Start
             DropTheLastRunsListeners();
             // A start is a new process: the Facebook SDK is not started yet (the game starts it once a process).
             typeof(Belsavel.Social.FacebookHelper).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            // Nor does it hold a session in memory: it reads the one kept on the device when it starts.
+            typeof(Soomla.Profile.SoomlaProfile).GetField("_user", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Facebook.Unity.AccessToken).GetProperty("CurrentAccessToken").SetValue(null, null);
             Scenes.Install(serverUrl ?? Server.Url, Scenes.Game);
             Scenes.Boot();
         }
