@@ -96,18 +96,13 @@ namespace Belsavel.Game.ChangeEvents {
 [global::ProtoBuf.ProtoContract]
 public class ThirdPartySendRequestChangeEventMessage : ProtobufMessage, Core.ChangeEvents.IChangeEvent
 {
-	/// <summary>
-	/// This parameterless constructor leaves ChangeEventMessage null, so an event built this way
-	/// and serialized before deserialization fills it has no field 1 to write; only the
-	/// two-argument constructor fills it.
-	/// </summary>
 	public ThirdPartySendRequestChangeEventMessage()
 	{
+		ChangeEventMessage = new Core.ChangeEvents.ChangeEventMessage();
 	}
 	
 	public ThirdPartySendRequestChangeEventMessage(List<string> fbuids, int requestItemId) : this()
 	{
-		ChangeEventMessage = new Core.ChangeEvents.ChangeEventMessage();
 		// The caller's list is kept by reference, so later changes to it show up in this event.
 		this.fbuids = fbuids;
 		this.requestItemId = requestItemId;
@@ -156,16 +151,13 @@ namespace Belsavel.Game.ChangeEvents {
 [global::ProtoBuf.ProtoContract]
 public class ThirdPartySendGiftChangeEventMessage : ProtobufMessage, Core.ChangeEvents.IChangeEvent
 {
-	/// <summary>
-	/// As with the request event, only the two-argument constructor fills ChangeEventMessage.
-	/// </summary>
 	public ThirdPartySendGiftChangeEventMessage()
 	{
+		ChangeEventMessage = new Core.ChangeEvents.ChangeEventMessage();
 	}
 	
 	public ThirdPartySendGiftChangeEventMessage(List<string> fbuids, int giftItemId) : this()
 	{
-		ChangeEventMessage = new Core.ChangeEvents.ChangeEventMessage();
 		this.fbuids = fbuids;
 		this.giftItemId = giftItemId;
 	}
@@ -183,16 +175,13 @@ namespace Belsavel.Game.ChangeEvents {
 [global::ProtoBuf.ProtoContract]
 public class ThirdPartyAcceptRequestChangeEventMessage : ProtobufMessage, Core.ChangeEvents.IChangeEvent
 {
-	/// <summary>
-	/// Only the constructor that takes request ids fills ChangeEventMessage.
-	/// </summary>
 	public ThirdPartyAcceptRequestChangeEventMessage()
 	{
+		ChangeEventMessage = new Core.ChangeEvents.ChangeEventMessage();
 	}
 	
 	public ThirdPartyAcceptRequestChangeEventMessage(List<string> requestIds) : this()
 	{
-		ChangeEventMessage = new Core.ChangeEvents.ChangeEventMessage();
 		this.requestIds = requestIds;
 	}
 	

@@ -1,5 +1,5 @@
-// G16: invite friends (also from the app-start prompt, G15), send and collect lives, ask friends for lives and accept friends'
-// requests, the friends' leaderboard of the level start dialog; G8: a gate's friends' help; the player connected Facebook (the
+// G16: invite friends (also from the app-start prompt, G15), send and collect lives, ask friends for lives (also sent after a
+// stop, C4) and accept friends' requests, the friends' leaderboard of the level start dialog; G8: a gate's friends' help; the player connected Facebook (the
 // Facebook SDK stand-in's user) from the map, a friend who plays on the server taking their account on this device.
 using System;
 using System.Collections.Generic;
@@ -128,6 +128,25 @@ namespace Belsavel.Tests.Meta
             FriendAccepts();
 
             Assert.True(GameRun.RunUntil(() => Run.Player(1).Model<NewsMessage>("News")?.gifts?.Exists(gift => gift.senderFbuid == "f1" && gift.itemId == LifeItem) == true), "no life came");
+        }
+
+        [Fact]
+        public void G16_C4_ALivesRequestStillQueuedWhenTheGameStopsIsSentAfterTheNextStartsLogin()
+        {
+            Account friend = FriendWhoPlays();
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "_inboxGameObject");
+            Tap(Shown("InboxDialog"), "AskForLivesButton");
+            GameObject ask = Shown("RequestLivesDialog");
+            Assert.True(GameRun.RunUntil(() => ask.GetComponentInChildren<PuzzleSocialRowView>() != null), "RequestLivesDialog lists no friend");
+            Tap(ask, "_sendButton");
+            Assert.Single(Queued<ThirdPartySendRequestChangeEventMessage>());
+
+            // The game stops before its timer sends the request; the next start finds it in changeEvents.pb.
+            Run.Boot();
+            Assert.True(GameRun.RunUntil(() => LoginController.Instance.isLoggedIn), "the next start did not log in");
+            Run.Send();
+
+            Assert.Equal(LifeItem, Assert.Single(friend.Model<NewsMessage>("News").requests).itemId);
         }
 
         [Fact]
