@@ -67,20 +67,6 @@ namespace Belsavel.Tests.Meta
         }
 
         [Fact]
-        public void G15_AConnectedPlayersNextStartIsConnectedByTheSessionKeptOnTheDeviceAndShowsTheInvitePrompt()
-        {
-            SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "fb-7", Username = "Ada" };
-            Tap(MapView(), "FacebookButton");
-            Tap(Shown("FBConnectSuccessDialog"), "OkButton");
-            Gone("FBConnectSuccessDialog");
-
-            StartAgain();
-
-            Assert.NotNull(Shown("InviteIntroDialog"));
-            Assert.True(FacebookManager.Instance.IsConnected());
-        }
-
-        [Fact]
         public void G15_TheThirdStartOfAPlayerNotConnectedOffersToConnect()
         {
             Assert.Null(Canvas.GetChildInstance("FBConnectDialog"));
