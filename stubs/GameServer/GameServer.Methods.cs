@@ -178,8 +178,13 @@ namespace Belsavel.GameServer
             account.collectedEvents.Add(eventId);
             info.userInfo.favorAmount += found.favorRewards;
             account.SetModel("UserInfo", info);
-            return Patch(account, new CollectEventCompletedRewardsResponseMessage { eventId = eventId }, "UserInfo");
+            // The game waits for the server to mark the event's complete dialog seen.
+            EventProgress(account, eventId, progress => progress.eventDialogSeenFlag |= CompleteDialogSeen);
+            return Patch(account, new CollectEventCompletedRewardsResponseMessage { eventId = eventId }, "UserInfo", "LimitedTimeEventProgressList");
         }
+
+        // The game's seen state of an event's complete dialog (LimitedTimeEventDialogSeenState.DialogSeenStateComplete).
+        private const int CompleteDialogSeen = 0x02;
 
         /// <summary>
         /// A purchase the app store took (its transaction): the player is credited the product's gems.
@@ -461,9 +466,9 @@ namespace Belsavel.GameServer
 
         /// <summary>
         /// What the server keeps of a change event: a finished level's progress (and the levels it opens), the babies
-        /// acquired, a passed gate (the level behind it opens), the player's settings, the bundle pack shown, the gifts sent
-        /// and collected, the requests sent and accepted, the quests' events and the performance data; every other event
-        /// counts for the version only.
+        /// acquired, a passed gate (the level behind it opens), the player's settings, the bundle pack shown, the dialogs seen
+        /// and tasks finished of a limited-time event, the gifts sent and collected, the requests sent and accepted, the
+        /// quests' events and the performance data; every other event counts for the version only.
         /// </summary>
         private void Apply(Account account, IChangeEvent changeEvent)
         {
@@ -490,6 +495,20 @@ namespace Belsavel.GameServer
                 {
                     account.loadTimes[loadTime.identifier] = loadTime.loadTimeMS;
                 }
+            }
+            else if (changeEvent is EventStateFinishedChangeEventMessage)
+            {
+                EventStateFinishedChangeEventMessage state = (EventStateFinishedChangeEventMessage)changeEvent;
+                EventProgress(account, state.eventId, seen =>
+                {
+                    seen.eventDialogSeenFlag |= state.eventState;
+                    seen.lastEventDialogSeenTime = (int)state.ChangeEventMessage.time;
+                });
+            }
+            else if (changeEvent is EventTaskFinishedChangeEventMessage)
+            {
+                EventTaskFinishedChangeEventMessage task = (EventTaskFinishedChangeEventMessage)changeEvent;
+                EventProgress(account, task.eventId, finished => finished.currentTaskId = task.taskIndex + 1);
             }
             else if (changeEvent is ThirdPartySendGiftChangeEventMessage)
             {
@@ -593,6 +612,23 @@ namespace Belsavel.GameServer
             }
             packs.userBundlePack = new UserBundlePackMessage { bundleId = shown.packId, endTime = shown.seenTime + pack.duration };
             account.SetModel("BundlePacksInfo", packs);
+        }
+
+        /// <summary>
+        /// The player's progress on a limited-time event, kept in their LimitedTimeEventProgressList (answered at login).
+        /// </summary>
+        private static void EventProgress(Account account, int eventId, Action<LimitedTimeEventProgressMessage> change)
+        {
+            LimitedTimeEventProgressListMessage list = account.Model<LimitedTimeEventProgressListMessage>("LimitedTimeEventProgressList")
+                ?? new LimitedTimeEventProgressListMessage { values = new LimitedTimeEventProgressMessage[0] };
+            LimitedTimeEventProgressMessage progress = Array.Find(list.values, p => p.eventId == eventId);
+            if (progress == null)
+            {
+                progress = new LimitedTimeEventProgressMessage { eventId = eventId };
+                list.values = list.values.Concat(new[] { progress }).ToArray();
+            }
+            change(progress);
+            account.SetModel("LimitedTimeEventProgressList", list);
         }
 
         /// <summary>

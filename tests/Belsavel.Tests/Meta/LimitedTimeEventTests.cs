@@ -1,7 +1,7 @@
 // G9: the limited-time event of the server's data (a special world of one side-path level off level 1), introduced at the
 // start (MetaWorld closes its intro): entered from the HUD's event button, its level started from its node and won by
-// touches, its reward collected, and left from the same button. The event as the server sets it for a start: locked below
-// its minimum level (entered once it is reached), and near its end and ended.
+// touches, its reward collected (its completed dialog does not come back), and left from the same button. The event as the
+// server sets it for a start: locked below its minimum level (entered once it is reached), and near its end and ended.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Game;
@@ -63,6 +63,21 @@ namespace Belsavel.Tests.Meta
             Tap(EventButtons("_staticExitEventButton"), "_staticExitEventButton");
             Assert.True(GameRun.RunUntil(() => !Map.IsInSpecialWorld() && MapIdle()), "the event's world was not left");
             Assert.Equal(1, Map.CurrentWorldId);
+        }
+
+        [Fact]
+        public void G9_OnceItsRewardsAreCollectedTheEventsCompletedDialogDoesNotComeBack()
+        {
+            Win(EventLevel);
+            Tap(Shown("LimitedTimeEventCompletedDialog"), "MainButton");
+            Tap(Shown("MessageDialog"), "OkButton");
+            Gone("MessageDialog");
+
+            // Past the time the game waits for the server to mark the event's completion seen.
+            TimeUtils.timeSkew += EventOf(Run.Server.Data).secondsForOfflineSuccess + 1;
+
+            Assert.False(GameRun.RunUntil(() => Canvas.GetChildInstance("LimitedTimeEventCompletedDialog") != null || Canvas.GetChildInstance("LimitedTimeEventConnectDialog") != null, 3f),
+                "the event's completed dialog came back");
         }
     }
 
