@@ -29,7 +29,9 @@ namespace Belsavel.GameServer
             switch (method)
             {
                 case "applyChanges":
-                    return Patch(account, null);
+                    // A pack shown: the player's BundlePacksInfo, as the login answers it.
+                    bool shown = request.RequestMessage.ContainsChangeEvents && request.RequestMessage.changeEvents.Any(changeEvent => changeEvent.GetContainedMessage() is ShownPackChangeEventMessage);
+                    return shown ? Patch(account, null, "BundlePacksInfo") : Patch(account, null);
                 case "setDeviceToken":
                     account.deviceToken = ((SetDeviceTokenMessage)request).deviceToken;
                     return Patch(account, null);

@@ -356,7 +356,7 @@ namespace Belsavel.GameServer
 
         /// <summary>
         /// A patch of the game context (the change-event version, and the system data version when the call changed
-        /// the data) with the models the call changed.
+        /// the data, not a player's own copy of it) with the models the call changed.
         /// </summary>
         private ResponseMessage Patch(Account account, ProtobufMessage returnMessage, params string[] changedModels)
         {
@@ -364,7 +364,7 @@ namespace Belsavel.GameServer
             bool systemChanged = false;
             foreach (string key in changedModels)
             {
-                systemChanged |= Data.System.ContainsKey(key);
+                systemChanged |= Data.System.ContainsKey(key) && !account.models.ContainsKey(key);
             }
             response.patchGameContext = Context(account, systemChanged).Serialize();
             SetModels(response, account, changedModels);

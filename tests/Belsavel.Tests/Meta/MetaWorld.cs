@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Core.GameContext;
@@ -68,7 +69,7 @@ namespace Belsavel.Tests.Meta
             {
                 Run.Send();
             }
-            Assert.True(GameRun.RunUntil(CacheHoldsTheWins), "the levels won are not in the device's cache");
+            Assert.True(GameRun.RunUntil(CacheHoldsTheWins), "the levels won or the pack shown are not in the device's cache");
             Run.Boot();
             Assert.True(GameRun.RunUntil(MapIdle), "the world map did not load");
             ChangeEventController.Instance.cantSendOnTimer = true;
@@ -111,21 +112,31 @@ namespace Belsavel.Tests.Meta
         }
 
         // The game writes its cache on threads of its own: the next start reads it once it holds the levels won (the start
-        // goes to the map or into level 1 by them).
-        private static bool CacheHoldsTheWins()
+        // goes to the map or into level 1 by them) and the pack shown (a start that finds none there shows a pack anew).
+        public static bool CacheHoldsTheWins()
         {
-            AppUserInfoMessage cached;
-            try
+            AppUserInfoMessage cached = Cached<AppUserInfoMessage>("UserInfo");
+            BundlePacksInfoMessage packs = Cached<BundlePacksInfoMessage>("BundlePacksInfo");
+            if (cached == null || BundlePacksInfo.Instance.HasUserBundlePack()
+                && (packs == null || packs.userBundlePack == null || packs.userBundlePack.endTime != BundlePacksInfo.Instance.Data.userBundlePack.endTime))
             {
-                cached = (AppUserInfoMessage)ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "UserInfo.pb"))).GetContainedMessage();
-            }
-            catch (Exception)
-            {
-                // Not written yet, or being written.
                 return false;
             }
             return PuzzleLevelDataDictionary.Instance.AllLevelIds().All(levelId => !PuzzleLevelProgressDictionary.Instance.HasBeatenLevel(levelId)
                 || cached.puzzleUserInfo.levelProgress.data.ContainsKey(levelId) && ((AppLevelProgressMessage)cached.puzzleUserInfo.levelProgress.data[levelId]).levelProgress.stars > 0);
+        }
+
+        private static T Cached<T>(string key) where T : ProtobufMessage
+        {
+            try
+            {
+                return (T)ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, key + ".pb"))).GetContainedMessage();
+            }
+            catch (Exception)
+            {
+                // Not written yet, or being written.
+                return null;
+            }
         }
 
         public static WorldMapController Map { get { return ApplicationController.Instance.WorldMapController; } }

@@ -1,7 +1,7 @@
 // G5 (sale and bundle-pack offers: the server's bundle-pack notice, its pack paid for); G4 (gems paid for in the HUD's
 // shop: the tests set the store paid); short of gems, buying an item opens the gem shop with the server's products at the
-// store's prices. G4's unpaid buy runs from the start (Start/StartTests), and so does G6 (an energy refill bought with
-// gems, MapTests).
+// store's prices. G4's unpaid buy runs from the start (Start/StartTests), and so does the pack shown at a win and kept at
+// the next starts (G5, C6); G6 (an energy refill bought with gems) runs in MapTests.
 using System.Collections.Generic;
 using System.Linq;
 using Belsavel.BundlePacks;
@@ -51,21 +51,6 @@ namespace Belsavel.Tests.Meta
             Assert.False(BundlePacksManager.Instance.ShouldShowBundlePack());
             UserInfo.Instance.Level = 3;
             Assert.Single(Queued<ShownPackChangeEventMessage>(), shown => shown.packId == 5);
-        }
-
-        [Fact]
-        public void G5_C6_ThePackShownAtAStartIsKeptWithItsEndTimeAtTheNext()
-        {
-            // The server's pack, shown at this start; the player starts again a moment later.
-            Assert.True(BundlePacksManager.Instance.ShouldShowBundlePack());
-            long end = BundlePacksInfo.Instance.Data.userBundlePack.endTime;
-            long now = TimeUtils.Now;
-            Assert.True(GameRun.RunUntil(() => TimeUtils.Now > now));
-
-            StartAgain();
-
-            Assert.Equal(end, BundlePacksInfo.Instance.Data.userBundlePack.endTime);
-            Assert.Empty(Queued<ShownPackChangeEventMessage>());
         }
 
         [Fact]

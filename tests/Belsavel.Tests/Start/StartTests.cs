@@ -1,8 +1,9 @@
-// C1, C3, C6, C7, C12, C13, C14, G4, G8, G16: the game started as the start program starts it, against the game-server
+// C1, C3, C6, C7, C12, C13, C14, G4, G5, G8, G16: the game started as the start program starts it, against the game-server
 // stand-in; then the rules and error paths they rest on (change-event order, an account that owns the social id).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Belsavel.BundlePacks;
 using Belsavel.Core;
 using Belsavel.Core.API;
 using Belsavel.Core.ChangeEvents;
@@ -17,6 +18,8 @@ using Belsavel.Gate;
 using Belsavel.PerformanceTracking;
 using Belsavel.Puzzle;
 using Belsavel.Start;
+using Belsavel.Tests.Meta;
+using Belsavel.Tests.Puzzle;
 using Soomla.Profile;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -183,6 +186,56 @@ namespace Belsavel.Tests.Start
             MandatoryNoticeView notice = Object.FindObjectOfType<MandatoryNoticeView>();
             Assert.Equal("Back at noon", notice.transform.Find("bodyText").GetComponent<Text>().text);
             ConnectionErrorHandler.lastErrorMessage = null;
+        }
+
+        // Level 1 won by touches at a new player's first start: the player's level goes up and the server's pack is shown;
+        // its shown event reaches the server, and the device's cache holds the server's answer when the game stops.
+        private void ShowThePackAndStop()
+        {
+            PuzzleScene.PlayWantedSwaps(PuzzleScene.FromStart(_run));
+            Assert.True(GameRun.RunUntil(BundlePacksManager.Instance.ShouldShowBundlePack), "the pack was not shown");
+            _run.Send();
+            Assert.True(GameRun.RunUntil(MetaWorld.CacheHoldsTheWins), "the device's cache does not hold the win and the pack");
+        }
+
+        [Fact]
+        public void G5_C6_ThePackShownAtAWinIsKeptWithItsEndTimeAtTheNextStart()
+        {
+            ShowThePackAndStop();
+            long end = BundlePacksInfo.Instance.Data.userBundlePack.endTime;
+            long now = TimeUtils.Now;
+            Assert.True(GameRun.RunUntil(() => TimeUtils.Now > now));
+
+            BootToFirstScreen(ApplicationStateBehaviourMap.stateName);
+
+            Assert.Equal(end, BundlePacksInfo.Instance.Data.userBundlePack.endTime);
+            Assert.Empty(ChangeEventController.Instance.ChangeEvents.OfType<ShownPackChangeEventMessage>());
+        }
+
+        [Fact]
+        public void G5_C6_AfterThePackWasShownAStartInMaintenanceLogsInAtTheRetryOnceItEndsAndReportsTheError()
+        {
+            ShowThePackAndStop();
+            _run.Server.MaintenanceMessage = "Back soon";
+            _run.Boot();
+            Assert.True(GameRun.RunUntil(() => SceneManager.GetActiveScene().name == Scenes.ConnectionError));
+
+            // The retry's login carries the error's change event, and the server applies it.
+            bool reported = false;
+            StormAPI.APIRequestCallback applied = (request, response) => reported |= request.RequestMessage.ContainsChangeEvents
+                && request.RequestMessage.changeEvents.Any(changeEvent => changeEvent.GetContainedMessage() is ConnectionErrorChangeEventMessage);
+            StormAPI.OnAPIRequestSuccess += applied;
+            try
+            {
+                _run.Server.MaintenanceMessage = null;
+                Object.FindObjectOfType<ConnectionErrorView>().transform.Find("RetryButton").GetComponent<Button>().onClick.Invoke();
+                Assert.True(GameRun.RunUntil(() => reported), "the error's change event was not applied");
+            }
+            finally
+            {
+                StormAPI.OnAPIRequestSuccess -= applied;
+                ConnectionErrorHandler.lastErrorMessage = null;
+            }
         }
 
         [Fact]
