@@ -333,6 +333,10 @@ namespace Belsavel.Game
                 {
                     _levelIdToOpen = levelIdToGoTo;
                 }
+                else
+                {
+                    _levelIdToOpen = levelIdCompleted;
+                }
             }
             else if (shouldReplay || levelIdToGoTo == 0)
             {

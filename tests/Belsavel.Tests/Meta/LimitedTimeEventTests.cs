@@ -38,6 +38,12 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G9_TheEventIsEnteredItsLevelPlayedToAWinItsRewardCollectedAndLeft()
         {
+            PlayTheEventAndLeaveIt();
+        }
+
+        // From the map: the event entered, its level won by touches, its reward collected, and left.
+        internal static void PlayTheEventAndLeaveIt()
+        {
             Tap(EventButtons("_staticEnterEventButton"), "_staticEnterEventButton");
             Assert.True(GameRun.RunUntil(() => Map.IsInSpecialWorld() && MapIdle()), "the event's world was not entered");
             Assert.Equal(EventWorld, Map.CurrentWorldId);

@@ -1,5 +1,5 @@
 // G1 (pick a level on the world map), G6 (an energy refill and a pre-game boost bought with gems), G13 (the quests beside
-// the level start dialog from level 3 on), G3 (travel between worlds once level 3 is won), from the start: a player who has won level 1 starts again on the map of the server's
+// the level start dialog from level 3 on), G3 (travel between worlds once level 3 is won, also after the event's level was played and its world left), from the start: a player who has won level 1 starts again on the map of the server's
 // worlds. G2, G14 and G19: back on the map after a win, its chain with the narratives (no sharing offered), after the
 // sale offered at that start (G5). C10: a level's tutorial of the server's data, before the level and in it.
 using Belsavel.Core;
@@ -101,8 +101,21 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G3_OnceLevelThreeIsWonTheMapGoesOnToTheSecondWorldAndTheBoatsSailBetweenTheWorlds()
         {
+            WinLevelThreeAndSailBetweenTheWorlds(LevelThreesStartDialog(), true);
+        }
+
+        [Fact]
+        public void G3_AfterTheEventsLevelPlayedAndItsWorldLeftTheMapStillGoesOnToTheSecondWorld()
+        {
+            // The event's level completed the quest (play any level): the win of level 3 completes none.
+            LimitedTimeEventTests.PlayTheEventAndLeaveIt();
+            WinLevelThreeAndSailBetweenTheWorlds(LevelThreesStartDialog(), false);
+        }
+
+        private static void WinLevelThreeAndSailBetweenTheWorlds(GameObject startDialog, bool questCompleted)
+        {
             // Level 3 won by touches.
-            Tap(LevelThreesStartDialog(), "playButton");
+            Tap(startDialog, "playButton");
             Assert.True(GameRun.RunUntil(() => InLevel(3)), "level 3 did not start");
             PuzzleScene.PlayWantedSwaps(PuzzleScene.Playing());
             GameObject win = Shown("LevelWinDialog");
@@ -112,7 +125,10 @@ namespace Belsavel.Tests.Meta
             // The map's chain shows the quest the win completed, goes on to the second world, opened and downloaded, and
             // offers its first level; the player closes both. The second world's boat sails back to the first, whose boat
             // sails to the second again.
-            Tap(Shown("QuestCompletedDialog"), "CloseButton");
+            if (questCompleted)
+            {
+                Tap(Shown("QuestCompletedDialog"), "CloseButton");
+            }
             Tap(Shown("LevelStartDialog"), "CloseButton");
             Assert.True(GameRun.RunUntil(() => Map.CurrentWorldId == 2 && MapIdle()), "world 2 was not shown");
             // Closed before its quests slider had come, the dialog left no slider behind.
