@@ -101,7 +101,7 @@ namespace Belsavel.Tests.Meta
         [Fact]
         public void G3_OnceLevelThreeIsWonTheMapGoesOnToTheSecondWorldAndTheBoatsSailBetweenTheWorlds()
         {
-            WinLevelThreeAndSailBetweenTheWorlds(LevelThreesStartDialog(), true);
+            WinLevelThreeAndSailBetweenTheWorlds(true);
         }
 
         [Fact]
@@ -109,20 +109,20 @@ namespace Belsavel.Tests.Meta
         {
             // The event's level completed the quest (play any level): the win of level 3 completes none.
             LimitedTimeEventTests.PlayTheEventAndLeaveIt();
-            WinLevelThreeAndSailBetweenTheWorlds(LevelThreesStartDialog(), false);
+            WinLevelThreeAndSailBetweenTheWorlds(false);
         }
 
-        private static void WinLevelThreeAndSailBetweenTheWorlds(GameObject startDialog, bool questCompleted)
+        private void WinLevelThreeAndSailBetweenTheWorlds(bool questCompleted)
         {
             // Level 3 won by touches.
-            Tap(startDialog, "playButton");
+            Tap(LevelThreesStartDialog(), "playButton");
             Assert.True(GameRun.RunUntil(() => InLevel(3)), "level 3 did not start");
             PuzzleScene.PlayWantedSwaps(PuzzleScene.Playing());
             GameObject win = Shown("LevelWinDialog");
             Assert.True(GameRun.RunUntil(() => !win.transform.Find("_collectionBadge").gameObject.activeSelf));
             Tap(win, "NextButton");
 
-            // The map's chain shows the quest the win completed, goes on to the second world, opened and downloaded, and
+            // The map's chain shows the quest the win completed (if it completed one), goes on to the second world, opened and downloaded, and
             // offers its first level; the player closes both. The second world's boat sails back to the first, whose boat
             // sails to the second again.
             if (questCompleted)
