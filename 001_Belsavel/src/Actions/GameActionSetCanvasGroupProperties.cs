@@ -93,9 +93,12 @@ namespace Belsavel.Actions
 				// The snapshot is taken before GetOrAddComponent, so an object without a
 				// CanvasGroup is recorded as having none.
 				CanvasGroupState cachedState = new CanvasGroupState(gameObject);
-				// Dictionary.Add throws ArgumentException if the same object appears twice in the
-				// array or if Execute runs twice.
-				_previousCanvasStateMap.Add(gameObject, cachedState);
+				// Only the first snapshot of an object is kept, since a later one would record
+				// values that Execute has already changed.
+				if(!_previousCanvasStateMap.ContainsKey(gameObject))
+				{
+					_previousCanvasStateMap.Add(gameObject, cachedState);
+				}
 				
 				CanvasGroup canvasGroupComponent = gameObject.GetOrAddComponent<CanvasGroup>();
 				
@@ -126,6 +129,7 @@ namespace Belsavel.Actions
 				CanvasGroupState cachedState = _previousCanvasStateMap[gameObject];
 				cachedState.Restore(gameObject);
 			}
+			_previousCanvasStateMap.Clear();
 		}
     }
 }
