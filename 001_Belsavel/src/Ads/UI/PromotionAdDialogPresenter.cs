@@ -79,6 +79,10 @@ namespace Belsavel.Ads.UI {
                 // Hides a dialog that is already on screen before its sprites are cleared.
                 _controller.Dismiss();
             }
+            GameObject.Destroy(_backgroundSpritePortrait);
+            GameObject.Destroy(_closeButtonSpritePortrait);
+            GameObject.Destroy(_backgroundSpriteLandscape);
+            GameObject.Destroy(_closeButtonSpriteLandscape);
             _backgroundSpritePortrait = null;
             _closeButtonSpritePortrait = null;
             _backgroundSpriteLandscape = null;
@@ -177,6 +181,7 @@ namespace Belsavel.Ads.UI {
 
         private void HandleLoadFailed() {
             ClearLoadingTasks();
+            _showWhenLoaded = false;
             DialogFailedLoading();
         }
 
