@@ -74,7 +74,7 @@ namespace Belsavel.Audio
         #region Audio Streaming Handling
         public void PlayBGMusic( string filename, bool forceReplay = true, bool loop = true, bool resume = false, float delay = 0 )
         {
-            PlayBGMusic( filename, 1f, forceReplay, loop, resume, 0 );
+            PlayBGMusic( filename, 1f, forceReplay, loop, resume, delay );
         }
 
         private void PlayBGMusic( string filename, float volume, bool forceReplay, bool loop, bool resume, float delay = 0 )
@@ -96,7 +96,7 @@ namespace Belsavel.Audio
             _sourceMusic.SetVolume( volume, MasterVolumeMusic );
 
             float startTime = resume && _lastMusicTime.ContainsKey( _sourceMusic.FileName ) ? _lastMusicTime[ _sourceMusic.FileName ] : 0.0f;
-            AudioOptions options = startTime == 0.0f ? DEFAULT_AUDIO_OPTIONS : new AudioOptions() { delay = delay , startTime = startTime};
+            AudioOptions options = startTime == 0.0f && delay == 0 ? DEFAULT_AUDIO_OPTIONS : new AudioOptions() { delay = delay , startTime = startTime};
             _sourceMusic.Play( options );
         }
 
