@@ -30,7 +30,7 @@ namespace Belsavel.Audio
                 {
                     return 0f;
                 }
-                if ( _killTime > 0f && Time > _killTime ) 
+                if ( _killTime > 0f && _shouldPlay && UnityEngine.Time.unscaledTime > _killTime ) 
                 {
                     return 1f;
                 }
@@ -95,7 +95,7 @@ namespace Belsavel.Audio
                 try
                 {
                     _source.time = options.startTime >= _cachedClip.length || options.startTime < 0 ? 0.0f: options.startTime;
-                    _killTime = Time + options.delay + _source.clip.length + 1;
+                    _killTime = UnityEngine.Time.unscaledTime + options.delay + _source.clip.length + 1;
                     _source.PlayDelayed( options.delay );
                 }
                 catch( System.Exception )
