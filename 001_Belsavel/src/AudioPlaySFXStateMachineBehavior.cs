@@ -15,6 +15,5 @@ public class AudioPlaySFXStateMachineBehavior : StateMachineBehaviour {
     }
 
     override public void OnStateExit (Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
-        clipName = null;
     }
 }
