@@ -36,7 +36,7 @@ namespace Belsavel.CameraTools
 
         private void Start() {
             _groundPlaneNormal = _groundColliderSmaller.transform.TransformVector(Vector3.up);
-            _groundPlane = new Plane(_groundPlaneNormal, _groundColliderSmaller.center);
+            _groundPlane = new Plane(_groundPlaneNormal, _groundColliderSmaller.transform.TransformPoint(_groundColliderSmaller.center));
         }
 
         #region Ground Position Methods
@@ -95,10 +95,10 @@ namespace Belsavel.CameraTools
             }
 
             var targetPositionLocal = _groundColliderSmaller.transform.InverseTransformPoint(targetedPosition);
-            isOutOfBounds = isOutOfBounds || !_groundColliderSmaller.bounds.Contains(targetPositionLocal);
+            isOutOfBounds = isOutOfBounds || !LocalBounds(_groundColliderSmaller).Contains(targetPositionLocal);
 
             if (isOutOfBounds) {
-                var pointInsideBounds = _groundColliderSmaller.bounds.ClosestPoint(targetPositionLocal);
+                var pointInsideBounds = LocalBounds(_groundColliderSmaller).ClosestPoint(targetPositionLocal);
                 var pointInsideWorldBounds = _groundColliderSmaller.transform.TransformPoint(pointInsideBounds);
                 correctedPos = pointInsideWorldBounds  - attachedCamera.transform.forward * correctedHeight;
             }
@@ -129,7 +129,7 @@ namespace Belsavel.CameraTools
             var targetedPosition = targetRay.GetPoint(rayLength);
 
             var targetPositionLocal = groundCollider.transform.InverseTransformPoint(targetedPosition);
-            var isOutOfBounds = !groundCollider.bounds.Contains(targetPositionLocal);
+            var isOutOfBounds = !LocalBounds(groundCollider).Contains(targetPositionLocal);
 
             return isOutOfBounds;
         }
@@ -153,10 +153,10 @@ namespace Belsavel.CameraTools
             var correctedHeight = rayLength;
 
             var targetPositionLocal = colliderToUse.transform.InverseTransformPoint(targetedPosition);
-            var isOutOfBounds = !colliderToUse.bounds.Contains(targetPositionLocal);
+            var isOutOfBounds = !LocalBounds(colliderToUse).Contains(targetPositionLocal);
 
             if (isOutOfBounds) {
-                var pointInsideBounds = colliderToUse.bounds.ClosestPoint(targetPositionLocal);
+                var pointInsideBounds = LocalBounds(colliderToUse).ClosestPoint(targetPositionLocal);
                 var pointInsideWorldBounds = colliderToUse.transform.TransformPoint(pointInsideBounds);
                 correctedPos = pointInsideWorldBounds  - attachedCamera.transform.forward * correctedHeight;
             }
@@ -165,6 +165,11 @@ namespace Belsavel.CameraTools
             }
 
             return correctedPos;
+        }
+
+        private static Bounds LocalBounds(Collider collider) {
+            var box = (BoxCollider)collider;
+            return new Bounds(box.center, box.size);
         }
     }
 }
