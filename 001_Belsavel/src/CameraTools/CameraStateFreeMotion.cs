@@ -84,8 +84,9 @@ namespace Belsavel.CameraTools
 					if (moveAmount.sqrMagnitude < SNAPPING_THRESHOLD) {
 						transform.position = _correctedTargetPosition;
 					}
-					
-					transform.position +=  moveAmount * edgeReboundSpeed;
+					else {
+						transform.position +=  moveAmount * edgeReboundSpeed;
+					}
 
 					_cameraTargetPosition = _correctedTargetPosition;
 				}
@@ -151,7 +152,7 @@ namespace Belsavel.CameraTools
 		{
 
 			//evaluate where the camera height is on the animation curve
-			float pointOnCurve = angleTranslationCurve.Evaluate((boundaryChecker.CameraHeight - _zoomMin) / (_zoomMax - _zoomMin));
+			float pointOnCurve = angleTranslationCurve.Evaluate((cameraHeight - _zoomMin) / (_zoomMax - _zoomMin));
 
 			//apply pointOnCurve to zoom range to get angle magnitude
 			return (angleZoomMin + (angleZoomMax - angleZoomMin) * pointOnCurve);
