@@ -53,7 +53,7 @@ namespace Belsavel.CameraTools
 					
 					//Protect from NaN (float math is imprecise) when the value of moveFromActualTargetPositionToCorrectTo is very low!
 					float correctionMultiplier = 1f - 1f / Mathf.Pow(edgeSlowdownModifier, -moveFromActualTargetPositionToCorrectTo.magnitude);
-					correctionMultiplier = Mathf.Max(0.999f, correctionMultiplier); //Do not permit high division (The rebound turns zero!)
+					correctionMultiplier = Mathf.Min(0.999f, correctionMultiplier); //Do not permit high division (The rebound turns zero!)
 					
 					Vector3 correctedTargetPosition = _cameraTargetPosition - moveFromActualTargetPositionToCorrectTo * correctionMultiplier;
 					
