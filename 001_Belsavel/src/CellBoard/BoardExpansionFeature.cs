@@ -41,7 +41,7 @@ namespace Belsavel.CellBoard
 
 		protected override void HandleAwake ()
 		{
-			if (featureModelType == null) {
+			if (featureModelType == null || featureModelType.Type == null) {
 				Destroy(gameObject);
 				return;
 			}
