@@ -46,8 +46,10 @@ namespace Belsavel.CellBoard
 		void HandleOnExpansionAdded (int expansionId)
 		{
 			foreach (GroundBlockMessage block in Model.Ground.groundBlocks) {
-				if (block.expansionId == expansionId)
+				if (block.expansionId == expansionId) {
+					_numLoadedTiles -= block.GetNumTilesX() * block.GetNumTilesZ();
 					InstantiateGroundBlock (block);
+				}
 			}
 		}
 		protected override void ReloadData ()
