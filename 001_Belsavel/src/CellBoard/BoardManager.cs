@@ -112,7 +112,11 @@ namespace Belsavel.CellBoard
             Grid.SetParent(this.transform);
             Grid.SetupWithBoundingRects(Model.BoundingRect, Model.ValidBoundingRects);
 
-            var highlighter = this.gameObject.AddComponent<HighlightGridOnCellDrag>();
+            var highlighter = this.gameObject.GetComponent<HighlightGridOnCellDrag>();
+            if (highlighter == null)
+            {
+                highlighter = this.gameObject.AddComponent<HighlightGridOnCellDrag>();
+            }
             highlighter.SetGrid(Grid);
         }
 
@@ -120,6 +124,9 @@ namespace Belsavel.CellBoard
         {
             if (Model.Cells == null)
             {
+                _totalCellsToLoad = 0;
+                _totalCellsLoaded = 0;
+                ProgressCompleteEvent(this);
                 return;
             }
 
@@ -148,6 +155,11 @@ namespace Belsavel.CellBoard
             }
 
             OnInitialCellsAddedToBoard(loadedCells);
+
+            if (_totalCellsToLoad == 0)
+            {
+                ProgressCompleteEvent(this);
+            }
         }
 
 		private int _totalCellsToLoad = 0;
