@@ -160,10 +160,11 @@ public class BoardWallFeature : BoardFeature, IWallDataSource, IWallDecoDataSour
 		_walls[Z_INDEX] = new WallBlock[wallZLength];
 
 		_numWallTilesToLoad = wallXLength + wallZLength;
+		_numLoadedWallTiles = 0;
 
 		foreach (var wallMessage in Model.Walls.walls)
 			{
-			if(wallMessage.RoundedClientX > wallXLength || wallMessage.RoundedClientZ > wallZLength)
+			if(wallMessage.RoundedClientX >= wallXLength || wallMessage.RoundedClientZ >= wallZLength)
 				{
 				continue;
 				}
