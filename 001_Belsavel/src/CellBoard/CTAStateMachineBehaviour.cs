@@ -32,6 +32,8 @@ namespace Belsavel.CellBoard
 			if (_cta != null)
 			{
 				_cta.HideCTA();
+				Destroy(_cta.gameObject);
+				_cta = null;
 			}
 		}
 
