@@ -97,6 +97,8 @@ namespace Belsavel.CellBoard
         public static Cell GetCellWithCellId(ulong cellId)
         {
             ICellMessage cellMessage = GameContextModel<BoardMessage, SharedBoard>.Instance.GetCellById(cellId);
+            if (cellMessage == null)
+                return null;
             return GetFirstValidCell(new ICellMessage[] { cellMessage });
         }
 
