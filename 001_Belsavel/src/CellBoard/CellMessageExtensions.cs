@@ -57,7 +57,7 @@ namespace Belsavel.CellBoard
 			if(cellMessage != null) {
 				// The list and cache are updated together so lookups match the cells list.
 				boardMessage.cells.Add(cellMessage);
-				boardMessage._cellIdToCellDict[cellMessage.BaseCell.cellId] = cellMessage;
+				boardMessage.GetCellsAsDictionary()[cellMessage.BaseCell.cellId] = cellMessage;
 			}
 		}
 		
