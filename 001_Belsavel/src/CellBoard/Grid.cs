@@ -89,9 +89,9 @@ namespace Belsavel.CellBoard
 
             _objectsOnGrid = new Dictionary<IGridObject, List<IGridSlot>>();
 
-            for (int z = bounds.min.y; z < dimY; z++)
+            for (int z = 0; z < dimY; z++)
             {
-                for (int x = bounds.min.x; x < dimX; x++)
+                for (int x = 0; x < dimX; x++)
                 {
                     Vector3 localPosition = new Vector3(x, 0, z);
                     GameObject slot = _view.transform.AddChild(
@@ -115,7 +115,7 @@ namespace Belsavel.CellBoard
             SimpleGridSlot[,] slots = new SimpleGridSlot[dimX, dimY];
             for (int x = 0; x < dimX; ++x)
             {
-                for (int z = bounds.min.y; z < dimY; ++z)
+                for (int z = 0; z < dimY; ++z)
                 {
                     if (x < oldNumSlotsX && z < oldNumSlotsY) {
                         slots[x, z] = _slots[x, z];
