@@ -26,7 +26,7 @@ namespace Belsavel.CellBoard
         public void HighlightSlot(Color color)
         {
             frame.material = frameHighlightMaterial;
-            frame.sortingOrder = frame.sortingOrder + 1;
+            frame.sortingOrder = origSortOrder + 1;
             body.color = color;
             body.gameObject.SetActive(true);
         }
