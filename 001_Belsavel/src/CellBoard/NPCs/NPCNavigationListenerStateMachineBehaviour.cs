@@ -80,6 +80,11 @@ namespace Belsavel.CellBoard.NPCs
 			NPCEventManager.NPCNavigationResumed += HandleNPCNavigationResumed;
 		}
 		
+		void OnDestroy()
+		{
+			RemoveListeners(_animator);
+		}
+
 		void RemoveListeners(Animator animator)
 		{
 			NPC.NPCArrivedToWaypoint -= HandleNPCArrivedToWaypoint;
