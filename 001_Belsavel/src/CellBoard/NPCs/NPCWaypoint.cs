@@ -74,10 +74,11 @@ namespace Belsavel.CellBoard.NPCs
 			rb.useGravity = false;
 			
 			var waypoint = go.AddComponent<T>();
+			NPCWaypointManager.UnregisterWaypoint(waypoint);
 			waypoint.waypointType = waypointType;
 			
-			// Registered again in Awake, which AddComponent runs first; the set ignores the
-			// duplicate.
+			// Awake, which AddComponent runs first, registered it under the default type; it is
+			// registered again here under the type just set.
 			NPCWaypointManager.RegisterWaypoint(waypoint);
 			return waypoint;
 		}
