@@ -78,6 +78,8 @@ namespace Belsavel.Core.API {
 				StartAsyncHttpResult(iar);
 			} catch (IOException ioException) {
 				_requestState.HandleIOException(ioException, true);
+			} catch (WebException webException) {
+				_requestState.HandleWebException(webException);
 			} finally {
 				stream.Close();
 			}
