@@ -23,6 +23,9 @@ namespace Belsavel.Core.API {
 			try {
 				uri = new Uri(url);
 			} catch (UriFormatException) {
+				this.ByteStream = new MemoryStream();
+				ExceptionStatus = WebExceptionStatus.UnknownError;
+				IsCompleted = true;
 				return;
 			}
 			if (!uri.Host.Equals(host)) {
