@@ -88,7 +88,11 @@ namespace Belsavel.Core.API {
 			UpdateProgress();
 
 			if (TimeUtils.Now - _startTime > _timeout) {
+				bool completed = _isDisposed || _request.isDone;
 				Dispose ();
+				if (!completed) {
+					_errorMessage = "Request timed out";
+				}
 				return false;
 			}
 
