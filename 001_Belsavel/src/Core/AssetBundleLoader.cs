@@ -61,6 +61,8 @@ namespace Belsavel.Core
 
 		private AssetLoadRequest TryLoadCachedAsset( string assetKey )
 		{
+			_lastAccessTime = Time.time;
+			
 			if ( _cachedAssets.ContainsKey ( assetKey ) == false )
 			{
 				return null;
