@@ -437,15 +437,21 @@ namespace Belsavel.Core
 			List< IAsyncRequest > requests = new List< IAsyncRequest >(dependencies.Length + 1);
 			foreach ( string dependentLoader in dependencies) {
 				if ( _assetLoaders.ContainsKey ( dependentLoader ) == false ) {
+					bool isDependentPending = _pendingAssetBundleRequests.ContainsKey ( dependentLoader );
 					DownloadRequest<AssetBundle> dependentRequest = DownloadAssetBundle ( dependentLoader );
 					requests.Add ( dependentRequest );
-					StartCoroutine ( LoadDownloadingAsset ( dependentLoader, dependentRequest ) );
+					if ( isDependentPending == false ) {
+						StartCoroutine ( LoadDownloadingAsset ( dependentLoader, dependentRequest ) );
+					}
 				}
 			}
 
 			if ( _assetLoaders.ContainsKey ( loaderName ) == false ) {
+				bool isPending = _pendingAssetBundleRequests.ContainsKey ( loaderName );
 				DownloadRequest<AssetBundle> downloadRequest = DownloadAssetBundle ( loaderName );
-				StartCoroutine ( LoadDownloadingAsset ( loaderName, downloadRequest ) );
+				if ( isPending == false ) {
+					StartCoroutine ( LoadDownloadingAsset ( loaderName, downloadRequest ) );
+				}
 				requests.Add ( downloadRequest );
 			}
 
