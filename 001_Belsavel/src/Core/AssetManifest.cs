@@ -50,6 +50,13 @@ namespace Belsavel.Core
 					//BootstrapView mainView
 					//Bootstrap StartGame0 112 fails unless downloaded
 
+					AssetMetaInfoMessage clientBundleAsset = clientManifest[key];
+					AssetMetaInfoMessage serverBundleAsset = serverManifest[key];
+					if ( clientBundleAsset.md5 != null && serverBundleAsset.md5 != null && clientBundleAsset.md5.SequenceEqual ( serverBundleAsset.md5 ) ) {
+						_locationManifest[key] = clientBundleAsset;
+					} else {
+						_locationManifest[key] = serverBundleAsset;
+					}
 					continue;
 				}
 				if ( clientStreamingAssetsManifest.ContainsKey ( key ) ) {
