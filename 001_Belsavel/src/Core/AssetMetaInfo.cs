@@ -32,7 +32,14 @@ namespace Belsavel.Core {
 
             public static string GetAssetBundleLocation(this string bundleLocation) {
                 if (bundleLocation.StartsWith(kStreamingAssetPathPrefix)) {
+                    if (UnityEngine.Application.isEditor) {
+                        return BundleLocationEditor(bundleLocation);
+                    }
+#if UNITY_IPHONE
+                    return BundleLocationIOS(bundleLocation);
+#else
                     return BundleLocationAndroid(bundleLocation);
+#endif
                 }
 
                 return bundleLocation;
