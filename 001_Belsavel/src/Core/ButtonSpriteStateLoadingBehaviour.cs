@@ -30,6 +30,11 @@ namespace Belsavel.Core
             StartSpriteLoad();
         }
 
+        private void OnDisable()
+        {
+            _isLoading = false;
+        }
+
         public void LoadButtonSpritesWhenActive(string pressedSpriteName, string disabledSpriteName)
         {
             _buttonPressedSpriteName = pressedSpriteName;
@@ -74,12 +79,10 @@ namespace Belsavel.Core
                     }
 
                     Texture2D loadedTexture = request.Asset<Texture2D>();
-                    if(loadedTexture == null)
+                    if(loadedTexture != null)
                     {
-                        yield break;
+                        pressedSprite = Sprite.Create(loadedTexture, new Rect(0, 0, loadedTexture.width, loadedTexture.height), defaultCenter);
                     }
-
-                    pressedSprite = Sprite.Create(loadedTexture, new Rect(0, 0, loadedTexture.width, loadedTexture.height), defaultCenter);
                 }
             }
 
