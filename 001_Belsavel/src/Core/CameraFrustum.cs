@@ -11,6 +11,7 @@ namespace Belsavel.Core
         private void Awake()
         {
             _camera = gameObject.GetRequiredComponent<Camera>();
+            _frustumPlanes = GeometryUtility.CalculateFrustumPlanes(_camera);
         }
 
         private void OnPreCull()
