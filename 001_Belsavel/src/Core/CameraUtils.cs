@@ -140,7 +140,7 @@ namespace Belsavel.Core
         public static bool IsOnScreen(this Camera camera, Vector3 worldPosition)
         {
             Vector3 viewport = camera.WorldToViewportPoint(worldPosition);
-            return viewport.x > 0 && viewport.x < 1 && viewport.y > 0 && viewport.y < 1;
+            return viewport.z > 0 && viewport.x > 0 && viewport.x < 1 && viewport.y > 0 && viewport.y < 1;
         }
     }
 }
