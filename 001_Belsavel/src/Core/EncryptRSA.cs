@@ -44,8 +44,10 @@ namespace Belsavel.Core {
 			int pos = 0;
 
 			// Encrypt plaintext.
-			for(int chunkStart = 0; chunkStart < plainText.Length; chunkStart += chunkSize) {
+			for(int chunkStart = 0; chunkStart < plainText.Length; ) {
 				int chunkLength = Math.Min(chunkSize, plainText.Length - chunkStart);
+				while (Encoding.UTF8.GetByteCount(plainText.Substring(chunkStart, chunkLength)) > chunkSize)
+					chunkLength--;
 
 				byte[] bytesToEncrypt = Encoding.UTF8.GetBytes(
 					plainText.Substring(chunkStart, chunkLength));
@@ -53,8 +55,11 @@ namespace Belsavel.Core {
 				byte[] enc1 = publicKey.Encrypt(bytesToEncrypt,false);
 				if(enc1 == null)
 					return null;
+				if (pos + blockSize > encrypted.Length)
+					Array.Resize(ref encrypted, pos + blockSize);
 				Array.Copy(enc1, 0, encrypted, pos, blockSize);
 				pos += blockSize;
+				chunkStart += chunkLength;
 			}
 
 			return Convert.ToBase64String(encrypted);
