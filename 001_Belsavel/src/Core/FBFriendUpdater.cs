@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text;
 using Soomla.Profile;
 using Belsavel.Core.API;
 using Belsavel.Social;
@@ -61,7 +62,7 @@ namespace Belsavel.Core
 
             foreach (FBUserProfile friend in fbFriends)
             {
-                json += "\"" + friend.Fbuid + "\":{\"displayName\": \"" + friend.Username + "\"}";
+                json += "\"" + friend.Fbuid + "\":{\"displayName\": \"" + EscapeJsonString(friend.Username) + "\"}";
 
                 count++;
                 if (count < fbFriends.Count)
@@ -71,6 +72,34 @@ namespace Belsavel.Core
             json += "}";
 
             return json;
+        }
+
+        private static string EscapeJsonString(string value)
+        {
+            if (value == null)
+                return "";
+
+            StringBuilder sb = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    case '\b': sb.Append("\\b"); break;
+                    case '\f': sb.Append("\\f"); break;
+                    default:
+                        if (c < ' ')
+                            sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else
+                            sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
         }
 
         void SendFBFriendListToServer(string json)
