@@ -81,6 +81,7 @@ namespace Belsavel.Core
                     appRequestsJson += ",";
                 }
             }
+            appRequestsJson = appRequestsJson.TrimEnd(',');
             appRequestsJson += "}";
 
             _appRequests = WWW.EscapeURL(appRequestsJson);
@@ -89,6 +90,8 @@ namespace Belsavel.Core
 
         public void GetAllAppRequestFailure(string errorMessage)
         {
+            _appRequests = null;
+            _appRequestIds = null;
             PerformLoginRequest();
         }
 
