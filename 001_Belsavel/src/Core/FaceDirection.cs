@@ -9,7 +9,8 @@ namespace Belsavel.Core
 
         public Vector3 Direction
         {
-            get; set;
+            get { return _direction; }
+            set { _direction = value; }
         }
 
         [SerializeField]
@@ -40,7 +41,10 @@ namespace Belsavel.Core
         
         void OnEnable()
         {
-            BillboardManager.Instance.RegisterBillboard(this);
+            if (AutoRegister)
+            {
+                BillboardManager.Instance.RegisterBillboard(this);
+            }
             _mainCamera = Camera.main;
         }
     
