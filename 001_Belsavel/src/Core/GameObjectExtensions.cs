@@ -22,7 +22,7 @@ namespace Belsavel.Core
         public static T GetRequiredComponent<T>(this GameObject gameObject)
         {
             T toReturn = gameObject.GetComponent<T>();
-            if(toReturn == null)
+            if((toReturn as UnityEngine.Object) == null)
             {
                 throw new MissingComponentException(String.Format("Trying to get missing component of type {0}", typeof(T).FullName));
             }
