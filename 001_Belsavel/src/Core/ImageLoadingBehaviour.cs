@@ -107,7 +107,8 @@ namespace Belsavel.Core
                     yield return StartCoroutine(request);
                     
                     loadedTexture = request.DownloadAsset;
-                    _cachedImages[_spriteNameOrURL] = loadedTexture;
+                    if(loadedTexture != null)
+                        _cachedImages[_spriteNameOrURL] = loadedTexture;
                 }                
             }
             else
@@ -123,6 +124,9 @@ namespace Belsavel.Core
 
             if(loadedTexture == null)
             {
+                StopAllCoroutines();
+                Cleanup();
+                ImageComponent.enabled = ImageComponent.sprite != null;
                 ImageFinishedLoadingCallback(false);
                 yield break;
             }
