@@ -48,7 +48,6 @@ namespace Belsavel.Core.Initialization
                 if (item.IsProgressComplete())
                 {
                     HandleProgressUpdatedEvent(item);
-                    HandleProgressCompleteEvent(item);
                     continue;
                 }
 
