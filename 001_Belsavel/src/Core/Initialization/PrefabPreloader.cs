@@ -11,6 +11,7 @@ namespace Belsavel.Core.Initialization
         private int _prefabsLoaded;
         private PrefabLoader _prefabLoader;
         private bool _isInitialized;
+        private bool _preloadRequested;
 
         public event System.Action<IProgressNotifier> ProgressUpdatedEvent = delegate { };
         public event System.Action<IProgressNotifier> ProgressCompleteEvent = delegate { };
@@ -22,7 +23,7 @@ namespace Belsavel.Core.Initialization
         {
             TryLoadSettingsFromGameContext();
 
-            if (PreloadPrefabsOnStart)
+            if (PreloadPrefabsOnStart && !_preloadRequested)
             {
                 PreloadPrefabs();
             }
@@ -53,12 +54,14 @@ namespace Belsavel.Core.Initialization
 
         public void PreloadPrefabs()
         {
+            _preloadRequested = true;
             TryLoadSettingsFromGameContext();
             StartCoroutine(PreloadPrefabsAmortized());
         }
 
         private IEnumerator PreloadPrefabsAmortized()
         {
+            _prefabsLoaded = 0;
             _prefabCount = GetTotalPreloadCount();
             if (_prefabCount <= 0)
             {
