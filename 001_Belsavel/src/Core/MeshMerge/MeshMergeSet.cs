@@ -126,10 +126,12 @@ namespace Belsavel.Core.MeshMerge
                 combineInstances[i].transform = meshFilters[i].gameObject.transform.localToWorldMatrix;
             }
 
+            Mesh previousMesh = CombinedMeshFilter.sharedMesh;
             CombinedMeshFilter.mesh = new Mesh();
             CombinedMeshFilter.sharedMesh.CombineMeshes(combineInstances);
             CombinedMeshFilter.sharedMesh.RecalculateBounds();
             CombinedMeshFilter.sharedMesh.MarkDynamic();
+            if (previousMesh != null) { Object.Destroy(previousMesh); }
 
             _meshFiltersStagedForMerge.Clear();
         }
@@ -163,10 +165,12 @@ namespace Belsavel.Core.MeshMerge
                 TotalVertexCount -= DeletedVertexCount;
                 DeletedVertexCount = 0;
 
+                Mesh previousMesh = CombinedMeshFilter.sharedMesh;
                 CombinedMeshFilter.mesh = new Mesh();
                 CombinedMeshFilter.sharedMesh.CombineMeshes(combineInstances);
                 CombinedMeshFilter.sharedMesh.RecalculateBounds();
                 CombinedMeshFilter.sharedMesh.MarkDynamic();
+                Object.Destroy(previousMesh);
             }
         }
 
