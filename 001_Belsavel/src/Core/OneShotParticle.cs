@@ -27,7 +27,10 @@ namespace Belsavel.Core
         {
             if(shouldPool)
             {
-                ObjectPool.Instance.AddObject(gameObject, prefabName, limit);
+                if (!ObjectPool.Instance.AddObject(gameObject, prefabName, limit))
+                {
+                    Destroy(gameObject);
+                }
             }
             else
             {
