@@ -22,7 +22,8 @@ namespace Belsavel.Core
 
             // A zero raw JNI reference means the Java array was null; the callback then ends
             // without notifying anyone.
-            if(permissionsRequestedStrings.GetRawObject().ToInt32() == 0 || permissionsRequestedStatuses.GetRawObject().ToInt32() == 0)
+            if(permissionsRequestedStrings == null || permissionsRequestedStatuses == null
+               || permissionsRequestedStrings.GetRawObject() == System.IntPtr.Zero || permissionsRequestedStatuses.GetRawObject() == System.IntPtr.Zero)
                 return;
 
             string[] permissionsRequested = AndroidJNIHelper.ConvertFromJNIArray<string[]>(permissionsRequestedStrings.GetRawObject());
