@@ -84,6 +84,8 @@ namespace Belsavel.Core
             var props = type.GetProperties(flags);
             foreach(var prop in props)
             {
+                if (!prop.CanWrite)
+                    continue;
                 prop.SetValue(copy, prop.GetValue(original, null), null);
             }
 
