@@ -59,10 +59,11 @@ namespace Belsavel.Core
         {
             if (_queue.Count > 0)
             {
-                // The item stays at index 0 while Process runs and is removed only after Process
-                // returns.
-                CurrentItem.Process(ProcessNext);
+                // The item is removed from index 0 before Process runs, so a continuation
+                // invoked from within Process moves on to the next item.
+                TQueueableItemType item = CurrentItem;
                 _queue.RemoveAt(0);
+                item.Process(ProcessNext);
             }
             else
             {
