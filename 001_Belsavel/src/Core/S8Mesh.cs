@@ -130,6 +130,9 @@ public class S8Mesh : MonoBehaviour
 
 	void OnDestroy()
 	{
+		if (mesh != null) {
+			Destroy(mesh);
+		}
 		mesh = null;
 	}
 
@@ -236,6 +239,9 @@ public class S8Mesh : MonoBehaviour
 		Marshal.Copy(triangleResults, _meshData.triangles, 0, resultLength);
 
 		// prepare mesh
+		if (mesh != null) {
+			Destroy(mesh);
+		}
 		mesh = new Mesh();
 		GetComponent<MeshFilter>().mesh = mesh;
 		
@@ -274,6 +280,7 @@ public class S8Mesh : MonoBehaviour
 		WWW reader = new WWW(fromPath);
 		while (!reader.isDone) { }
 		if (!string.IsNullOrEmpty(reader.error)) {
+			return;
 		}
 		File.WriteAllBytes(path, reader.bytes);
 	}
@@ -383,6 +390,9 @@ public class S8Mesh : MonoBehaviour
 
 		if( animationProgress >= numberOfPlays && numberOfPlays != 0 )
 		{
+			if (!loopedAnimation) {
+				Pause();
+			}
 			animationDelegate.AnimationDidFinish();
 		}
 	}
