@@ -111,7 +111,7 @@ namespace Belsavel.Core
         /// </summary>
         public TValue GetValueAtStep(TKey currentStep)
         {
-            return _scheduleData.GetValueOrDefault(currentStep);
+            return _scheduleData == null ? default(TValue) : _scheduleData.GetValueOrDefault(currentStep);
         }
     }
 
