@@ -106,7 +106,8 @@ namespace Belsavel.Core
                     yield return StartCoroutine(request);
                     
                     loadedTexture = request.DownloadAsset;
-                    _cachedImages[_spriteNameOrURL] = loadedTexture;
+                    if(loadedTexture != null)
+                        _cachedImages[_spriteNameOrURL] = loadedTexture;
                 }                
             }
             else
@@ -122,6 +123,8 @@ namespace Belsavel.Core
 
             if(loadedTexture == null)
             {
+                StopAllCoroutines();
+                Cleanup();
                 ImageFinishedLoadingCallback(false);
                 yield break;
             }
