@@ -42,7 +42,7 @@ namespace Belsavel.Core
     {
       // Because the pattern has a capture group, Split puts the captured hex digits at the odd
       // indexes, which is why the loop starts at 1 and steps by 2.
-      string[] strArray = Regex.Split(str, @"[Uu]\+(10|[0-9A-Fa-f]?[0-9A-Fa-f]{4})");
+      string[] strArray = Regex.Split(str, @"[Uu]\+(10[0-9A-Fa-f]{4}|[0-9A-Fa-f]?[0-9A-Fa-f]{4})");
 
       for (int i = 1; i < strArray.Length; i += 2)
       {
