@@ -63,6 +63,7 @@ namespace Belsavel.Core
 
         public void StartGrow()
         {
+            StopAllCoroutines();
             startTime = Time.time;
             endTime = Time.time + growTime;
 
@@ -75,6 +76,7 @@ namespace Belsavel.Core
         
         public void StartShrink()
         {
+            StopAllCoroutines();
             startTime = Time.time;
             endTime = Time.time + shrinkTime;
             
