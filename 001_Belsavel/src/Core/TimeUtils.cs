@@ -261,24 +261,25 @@ namespace Belsavel.Core
 
     public static string FormatLongTimeString(int remainingSeconds)
     {
-      // TimeSpan.Hours is only 0–23, so whole days are dropped: 90000 s shows as 1 hour.
+      // Whole days fold into the hour count: 90000 s shows as 25 hours.
       TimeSpan totalTime = new TimeSpan(0, 0, remainingSeconds);
+      int totalHours = (int)totalTime.TotalHours;
       StringBuilder resultBuilder = new StringBuilder();
 
       bool needsComma = false;
 
       // Exactly 1 picks the singular key and larger counts pick the plural key, so 3661 s gives
       // HOUR, MINUTE, SECOND.
-      if (totalTime.Hours == 1)
+      if (totalHours == 1)
       {
         // needsComma makes every later part start with ", ".
         needsComma = true;
-        resultBuilder.AppendFormat(GameContextModel<AppStringsMessage, AppStrings>.Instance.StringForKey("TIME:HOUR", totalTime.Hours));
+        resultBuilder.AppendFormat(GameContextModel<AppStringsMessage, AppStrings>.Instance.StringForKey("TIME:HOUR", totalHours));
       }
-      else if (totalTime.Hours > 1)
+      else if (totalHours > 1)
       {
         needsComma = true;
-        resultBuilder.AppendFormat(GameContextModel<AppStringsMessage, AppStrings>.Instance.StringForKey("TIME:HOURS", totalTime.Hours));
+        resultBuilder.AppendFormat(GameContextModel<AppStringsMessage, AppStrings>.Instance.StringForKey("TIME:HOURS", totalHours));
       }
 
       if (totalTime.Minutes == 1)
