@@ -8,7 +8,7 @@ namespace Belsavel.Core
 
         public static bool EqualsVector3(this Vector3 a, Vector3 b, float precision = kVector3Epsilon)
         {
-            return Vector3.SqrMagnitude(a - b) < Mathf.Sqrt(precision);
+            return Vector3.SqrMagnitude(a - b) < precision * precision;
         }
     }
 }
