@@ -40,6 +40,7 @@ namespace Belsavel.Core
 
 		protected override void OnDestroy()
 		{
+			SharedInit.OnSharedInitFinished -= HandleOnSharedInitFinished;
 			Application.logMessageReceived -= HandlelogMessageReceived;
 
 			base.OnDestroy();
