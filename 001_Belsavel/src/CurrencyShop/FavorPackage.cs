@@ -10,6 +10,7 @@
 #region Using Statements
 
 using System;
+using System.Globalization;
 using UnityEngine;
 using Belsavel.Shop;
 using Belsavel.Currency;
@@ -45,10 +46,10 @@ namespace Belsavel.CurrencyShop
         {
             get 
             {
-                // If the price text does not parse under the current culture, TryParse leaves
+                // If the price text does not parse under the invariant culture, TryParse leaves
                 // result at 0 and Price is 0. For example, "4.99" gives 4.99 * 100 = 499.
                 float result = 0f;
-                float.TryParse(_storeProduct.Price, out result);
+                float.TryParse(_storeProduct.Price, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
                 return Mathf.RoundToInt(result * 100f);
             }
         }
