@@ -69,6 +69,9 @@ namespace Belsavel.DecorationNodes {
 
 			List<DecorationNodeSpecifier> nodeSpecifiers = DecorationNodesParser.ParseNodes(Config.targetGO);
 			if (nodeSpecifiers != null) {
+				// Holds one extra count while starting loads, so a synchronous load cannot finish
+				// the batch early.
+				++_asyncNodeLoadCount;
 				for (int i = 0; i < nodeSpecifiers.Count; ++i) {
 					DecorationNodeSpecifier decorationNodeSpecifier = nodeSpecifiers[i];
 					// Counts before the call, because the load callback may run synchronously and
@@ -82,6 +85,8 @@ namespace Belsavel.DecorationNodes {
 						--_asyncNodeLoadCount;
 					}
 				}
+				// Releases the extra count and completes the batch if every load has finished.
+				DecorationNodeLoadedCallback(null, null);
 			}
 
 			// Covers the case of no nodes, or of every load finishing synchronously, when no load
