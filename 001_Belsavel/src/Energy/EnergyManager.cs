@@ -29,7 +29,7 @@ namespace Belsavel.Energy
 
 		public int TimeUntilNextEnergy()
 		{
-			if (Energy() == MaxEnergy()) {
+			if (Energy() == MaxEnergy() || (MaxEnergy() != 0 && Energy() > MaxEnergy())) {
 				return 0;
 			}
 
@@ -183,7 +183,7 @@ namespace Belsavel.Energy
 				energyRecoveryTime, energyIncrement, energyMax, now
 			);
 
-			newCheckpoint.value = Mathf.Min(newCheckpoint.value, energyMax);
+			newCheckpoint.value = energyMax == 0 ? newCheckpoint.value : Mathf.Min(newCheckpoint.value, energyMax);
 			Data.UserInfo.energyLastCheckpoint = newCheckpoint.checkpointTime;
 
 			if (currentEnergy < energyMax || energyMax == 0) {
