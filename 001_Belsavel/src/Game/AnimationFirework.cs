@@ -81,6 +81,7 @@ public class AnimationFirework : MonoBehaviour {
 	
 	public void StartAnimation(Vector3 endPosition, float animationDuration) {
 		_animating = true;
+		_bezierParameter = 0.0f;
 		// The flight starts from wherever the object is when this is called.
 		_startPosition = gameObject.transform.position;
 		_endPosition = endPosition;
