@@ -77,6 +77,7 @@ public class AnimationThrownObstacle : MonoBehaviour {
 		
 		_animationDuration = animationDuration;
 		_endTime = Time.time + _animationDuration;
+		_bezierParameter = 0.0f;
 	}
 }
 }
