@@ -40,7 +40,7 @@ namespace Belsavel.Game
                 int row = boardLogic.topVisibleRow;
                 while (row < boardLogic.FirstNonInteractableRow) {
                     TileSlot slot = boardController.Board.SlotAtPosition<TileSlot>(x, row);
-                    if (slot.SlotType == TileSlot.Type.Hole) {
+                    if (slot != null && slot.SlotType == TileSlot.Type.Hole) {
                         TileSlot bottomOutSlot = boardController.Board.SlotAtPosition<TileSlot>(slot.X, slot.Y + 1);
                         while (bottomOutSlot != null && bottomOutSlot.SlotType == TileSlot.Type.Hole) {
                             bottomOutSlot = boardController.Board.SlotAtPosition<TileSlot>(bottomOutSlot.X, bottomOutSlot.Y + 1);
@@ -55,6 +55,8 @@ namespace Belsavel.Game
                             }
 
                             row = bottomOutSlot.Y + 1;
+                        } else {
+                            break;
                         }
                     } else {
                         row++;
