@@ -59,6 +59,9 @@ namespace Belsavel.Game
         {
             var boardLogic = AppBoardControllerObject.BoardAsType<AppPuzzleBoard>();
             Tile gopherTile = boardLogic.gopherTile;
+            if (gopherTile == null) {
+                return;
+            }
             TileSlot gopherTileSlot = boardLogic.SlotAtPosition<TileSlot>(gopherTile.SlotX, gopherTile.SlotY);
             if (this.nextGopherSlot != null && Time.time - this.gopherDigStartTime >= GOPHER_DIG_TIME) {
                 Tile nextTile = this.nextGopherSlot.TileObject;
