@@ -163,7 +163,7 @@ namespace Belsavel.Game
                 for( int j = 0; j < startIndexes.Length; j++ ) {
                     TileSlot checkSlot = null;
 
-                    if( direction_y > 0 ) {
+                    if( direction_y != 0 ) {
                         checkSlot = board.SlotAtPosition<TileSlot>(neighborSlot.X+startIndexes[j], neighborSlot.Y+direction_y);
                     } else {
                         checkSlot = board.SlotAtPosition<TileSlot>(neighborSlot.X+direction_x, neighborSlot.Y+startIndexes[j]);
@@ -172,7 +172,7 @@ namespace Belsavel.Game
                     if( checkSlot == null )
                         continue;
 
-                    var slot2 = board.SlotAtPosition<TileSlot>(slot.X, checkSlot.Y);
+                    var slot2 = direction_y != 0 ? board.SlotAtPosition<TileSlot>(slot.X, checkSlot.Y) : board.SlotAtPosition<TileSlot>(checkSlot.X, slot.Y);
                     if( ValidateTileSlots(slot, neighborSlot, checkSlot, slot2, slots) )
                         return true;
                 }
@@ -214,7 +214,7 @@ namespace Belsavel.Game
                     if( slot1 == null )
                         continue;
 
-                    var slot2 = board.SlotAtPosition<TileSlot>(slot1.X, slot1.Y+startIndexes2[i]);
+                    var slot2 = board.SlotAtPosition<TileSlot>(slot1.X, slot1.Y+startIndexes2[j]);
                     if( slot2 == null )
                         continue;
 
@@ -274,7 +274,7 @@ namespace Belsavel.Game
                 var direction_x = neighborSlot.X - slot.X;
                 var direction_y = neighborSlot.Y - slot.Y;
 
-                var slot1 = board.SlotAtPosition<TileSlot>(slot.X+direction_x, slot.Y+direction_y);
+                var slot1 = board.SlotAtPosition<TileSlot>(neighborSlot.X+direction_x, neighborSlot.Y+direction_y);
                 if( slot1 == null )
                     continue;
 
