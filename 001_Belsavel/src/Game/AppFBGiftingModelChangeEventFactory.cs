@@ -54,7 +54,7 @@ namespace Belsavel.Game
 			for (int i = 0; i < receivedGifts.Count; i++)
 			{
 				giftIds.Add(receivedGifts[i].giftId);	
-				senderFbuidToItemId.Add(receivedGifts[i].senderFbuid, receivedGifts[i].itemId);
+				senderFbuidToItemId[receivedGifts[i].senderFbuid] = receivedGifts[i].itemId;
 			}
 
 			return new ThirdPartyCollectAndResendGiftChangeEventMessage(giftIds, senderFbuidToItemId);
