@@ -87,6 +87,7 @@ namespace Belsavel.Game
 		{
 			if (updatedKeys.ContainsKey("ContentPackages")) {
 				_packages = null;
+				_shouldUpdateEligiblePackages = true;
 			}
 		}
 
