@@ -921,6 +921,7 @@ namespace Belsavel.Game {
 				for (int j = 0; j < recipeTypes.Count; j++) {
 					if (vortices[i].message.MatchesRecipe(recipeTypes[j])) {
 						_vorticesThatMatch.Add(vortices[i]);
+						break;
 					}
 				}
 			}
