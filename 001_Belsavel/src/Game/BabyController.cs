@@ -456,6 +456,7 @@ namespace Belsavel.Game
                 if (_queuedState != BabyState.BabyStateNone)
                 {
                     State = _queuedState;
+                    _queuedState = BabyState.BabyStateNone;
                 }
             }
         }
