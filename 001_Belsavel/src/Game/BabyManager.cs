@@ -519,6 +519,10 @@ namespace Belsavel.Game
             _cachedNewBabiesDirty = true;
 
             MetaBabyMessage metaBaby = Babies.Instance.BabyForBabyId(babyId);
+            if (metaBaby == null)
+            {
+                return true;
+            }
             // The world used for the count comes from the acquired baby's meta entry.
             int worldId = metaBaby.worldId;
             
