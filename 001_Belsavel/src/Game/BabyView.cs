@@ -463,10 +463,16 @@ namespace Belsavel.Game
 				return;
 			}
 
+			DestroyParticle();
 			_currentParticleName = particleName;
 			_currentlyLoadingParticleName = particleName;
 			PrefabLoader.InstantiateOnObject(gameObject, particleName, delegate (GameObject loadedObject)
 			{
+				if (!particleName.Equals(_currentlyLoadingParticleName))
+				{
+					UnityEngine.Object.Destroy(loadedObject);
+					return;
+				}
 				_currentlyLoadingParticleName = null;
 				_particle = loadedObject;
 			});
@@ -474,6 +480,7 @@ namespace Belsavel.Game
 
 		void DestroyParticle()
 		{
+			_currentlyLoadingParticleName = null;
 			if (_particle == null)
 			{
 				return;
