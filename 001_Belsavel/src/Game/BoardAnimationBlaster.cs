@@ -219,12 +219,12 @@ namespace Belsavel.Game
         public bool ShouldDestroy()
 		{
 			// Until the arm prefab has loaded (including during the delay) there is no controller,
-			// and this returns true.
+			// and this returns false; once the arm has destroyed itself it returns true.
 			if (_blasterControl != null)
 			{
 				return _blasterControl.shouldCleanup;
 			}
-			return true;
+			return (object)_blasterControl != null;
 		}
 
 		public void StartAnimation()
