@@ -44,6 +44,7 @@ namespace Belsavel.Game
 		{
 			BoardAnimationBomb bomb = new BoardAnimationBomb();
 			bomb.tileColor = tileColor;
+			bomb.animationStartTime = Time.time + delay;
 
 			slot.StartCoroutine(ShowBombAfterDelay(bomb, slot, delay, scale));
 			return bomb;
@@ -66,7 +67,7 @@ namespace Belsavel.Game
 			});
 
 			// The start time is set when the load is requested, not when the callback runs. Before
-			// the delay ends it keeps its default 0.
+			// the delay ends it holds the expected end of the delay.
 			obj.animationStartTime = Time.time;
 		}
 
