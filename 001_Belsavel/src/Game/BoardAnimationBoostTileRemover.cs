@@ -58,21 +58,21 @@ namespace Belsavel.Game
 
         private GameObject Duplicate(TileBehaviour behaviour)
         {
-            // MaterialLoader and PrefabLoader components are removed from the live tile's
-            // hierarchy before it is cloned, not from the clone.
-            MaterialLoader[] materialLoaderToDestroy = behaviour.GetComponentsInChildren<MaterialLoader>();
+            GameObject tileClone = behaviour.Duplicate();
+
+            // MaterialLoader and PrefabLoader components are removed from the clone's
+            // hierarchy, not from the live tile.
+            MaterialLoader[] materialLoaderToDestroy = tileClone.GetComponentsInChildren<MaterialLoader>();
             for (int i = 0; i < materialLoaderToDestroy.Length; i++)
             {
-                Destroy(materialLoaderToDestroy[i]);
+                DestroyImmediate(materialLoaderToDestroy[i]);
             }
 
-            PrefabLoader[] prefabLoaderToDestroy = behaviour.GetComponentsInChildren<PrefabLoader>();
+            PrefabLoader[] prefabLoaderToDestroy = tileClone.GetComponentsInChildren<PrefabLoader>();
             for (int i = 0; i < prefabLoaderToDestroy.Length; i++)
             {
-                Destroy(prefabLoaderToDestroy[i]);
+                DestroyImmediate(prefabLoaderToDestroy[i]);
             }
-
-            GameObject tileClone = behaviour.Duplicate();
 
             Animator[] animatorsToDisable = tileClone.GetComponentsInChildren<Animator>();
             for (int i = 0; i < animatorsToDisable.Length; i++)
