@@ -69,11 +69,11 @@ namespace Belsavel.Game
 			{
 				if (DeviceUtils.IsGamePortraitOrientation())
 				{
-					_targetCameraYOffset = GAMEBOARD_CAMERA_START_Y_PORTRAIT+_animatingOffset;
+					_targetCameraYOffset = _animatingOffset;
 				}
 				else
 				{
-					_targetCameraYOffset = GAMEBOARD_CAMERA_START_Y_LANDSCAPE+_animatingOffset;
+					_targetCameraYOffset = _animatingOffset;
 				}
 			}
 			
@@ -160,11 +160,11 @@ namespace Belsavel.Game
 		{
 			if (DeviceUtils.IsGamePortraitOrientation())
 			{
-				_targetCameraYOffset = GAMEBOARD_CAMERA_START_Y_PORTRAIT+offset;
+				_targetCameraYOffset = offset;
 			}
 			else
 			{
-				_targetCameraYOffset = GAMEBOARD_CAMERA_START_Y_LANDSCAPE+offset;
+				_targetCameraYOffset = offset;
 			}
 			
 			_currentCameraYOffset = _targetCameraYOffset;
