@@ -404,13 +404,13 @@ namespace Belsavel.Game {
         }
 
 		// this is called everytime we do a slot selection for a boost. it will add the effect if it's null. if it's not null
-        // it will destroy it.
+        // it will destroy it once no boost is waiting.
         private void AddOrRemoveBoostActivatedBoardEffect() {
             // The asset name is resolved on every call because both loading and the pooled destroy
             // need it.
             string effect = AssetRegistry.Instance.GetAssetName("BOOST_ACTIVATED");
             
-            // Adds the effect only when none exists and a boost is waiting; in every other case an
+            // Adds the effect only when none exists and a boost is waiting; when no boost is waiting an
             // existing effect is removed. The field is set only inside the load callback.
             if (_boostActivationEffect == null && _waitingForSlotSelection) {
                 PuzzleBoard puzzleBoard = BoardController.BoardAsType<PuzzleBoard>();
@@ -421,7 +421,7 @@ namespace Belsavel.Game {
                     _boostActivationEffect = loadedObject;
                 });
             }
-            else if (_boostActivationEffect != null) {
+            else if (_boostActivationEffect != null && !_waitingForSlotSelection) {
                 // Hands the object back to PrefabLoader together with the pool limits from the app
                 // constants.
                 PrefabLoader.DestroyObject(_boostActivationEffect, effect, 
