@@ -54,7 +54,7 @@ namespace Belsavel.Game
 				{
 					IStoreProduct iterProduct = productList[i];
 					int diff = iterProduct.Amount - (proposedAmount);
-					if (selectedProduct == null || ((diff >= 0) && (diff < packageDiff || packageDiff < 0)))
+					if (selectedProduct == null || ((diff >= 0) && (diff < packageDiff || packageDiff < 0)) || (diff < 0 && packageDiff < 0 && diff > packageDiff))
 					{
 						packageDiff = diff;
 						selectedProduct = iterProduct;
@@ -113,6 +113,8 @@ namespace Belsavel.Game
 					_dialog = dialog;
 					if (_iapRequestFailed)
 					{
+						dialog.SubscribeToViewEvents(this);
+						dialog.GetOrAddComponent<SnapshotRemovalBehavior>();
 						_dialog.Hide();
 						return;
 					}
