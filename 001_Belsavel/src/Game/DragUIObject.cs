@@ -28,6 +28,8 @@ namespace Belsavel.Game
         {
             // Move the dragging object to the front not other uis.
             transform.SetParent(ViewManagerRegistry.MainViewManager.transform);
+            _startingLocalPosition = transform.localPosition;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(transform.parent as RectTransform, eventData.pressPosition, eventData.pressEventCamera, out _startingPointerPosition);
             if (Listener != null)
             {
                 Listener.OnUIObjectBeginDrag(eventData);

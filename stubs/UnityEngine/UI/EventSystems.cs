@@ -64,6 +64,7 @@ namespace UnityEngine.EventSystems
 
         public InputButton button { get; set; }
         public Vector2 position { get; set; }
+        public Vector2 pressPosition { get; set; }
         public Vector2 scrollDelta { get; set; }
         public Camera pressEventCamera { get; set; }
     }
