@@ -95,6 +95,7 @@ namespace Belsavel.Game
 			if (EnergyManager.Instance.IsInfiniteEnergyActive ())
 			{
 				_cachedEnergyString = "∞";
+				_cachedEnergy = -1;
 			}
 			else
 			{
@@ -154,6 +155,10 @@ namespace Belsavel.Game
 						if (shouldBuyEnergy && _dialog != null)
 						{
 							_dialog.StartCoroutine(BuyEnergyAfterFrame());
+						}
+						else if (_dialog != null)
+						{
+							_dialog.GetComponent<EnergyStoreView>().Configure(this);
 						}
 					},
 					null
