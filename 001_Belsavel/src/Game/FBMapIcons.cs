@@ -86,7 +86,7 @@ namespace Belsavel.Game
                 return;
             }
 
-            if (_myPicture != null)
+            if (_myPicture != null && _myPicture != picture)
             {
                 GameObject.Destroy(_myPicture);
             }
