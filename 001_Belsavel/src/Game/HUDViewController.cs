@@ -35,6 +35,8 @@ namespace Belsavel.Game {
 
 		private void AddListeners() {
 			if(_worldMapController != null) {
+				_worldMapController.HUDShouldShow -= ShowHUD;
+				_worldMapController.HUDShouldHide -= HideHUD;
 				_worldMapController.HUDShouldShow += ShowHUD;
 				_worldMapController.HUDShouldHide += HideHUD;
 			}
@@ -102,9 +104,9 @@ namespace Belsavel.Game {
 			if(this.IsInfiniteEnergyActive()) {
 				int timeLeft = GameContextModel<IUserInfoMessage, EnergyManager>.Instance.TimeUntilInfiniteEnergyStop();
 				TimeSpan ts = TimeSpan.FromSeconds(timeLeft);
-				if (ts.Hours > 0)
+				if ((int)ts.TotalHours > 0)
 				{
-					return string.Format(GameContextModel<AppStringsMessage, AppStrings>.Instance.StringForKey("INFINITE_ENERGY:TIME_UNTIL_STOP"), ts.Hours, ts.Minutes, ts.Seconds);
+					return string.Format(GameContextModel<AppStringsMessage, AppStrings>.Instance.StringForKey("INFINITE_ENERGY:TIME_UNTIL_STOP"), (int)ts.TotalHours, ts.Minutes, ts.Seconds);
 				}
 				else
 				{
