@@ -140,6 +140,8 @@ namespace Belsavel.Game
 
 				dialog.GetOrAddComponent<SnapshotRemovalBehavior>();
 				
+				AddListeners();
+
 				_didUpsell = true;
 				this._dialog.Show();
 			});
