@@ -45,6 +45,7 @@ public class LevelEditorCameraMovement : MonoBehaviour
                     }
                 }
                 break;
+            case TouchPhase.Ended:
             case TouchPhase.Canceled:
                 _canMove = false;
                 break;
