@@ -138,13 +138,19 @@ namespace Belsavel.Game
 
         public void FBLoginSuccess()
         {
-            _mapIcons.SetupMyPicture();
+            if (_mapIcons != null)
+            {
+                _mapIcons.SetupMyPicture();
+            }
         }
 
         public void FBLogoutSuccess()
         {
-            _mapIcons.SetupMyPicture();
-            _mapIcons.DestroyFriends();
+            if (_mapIcons != null)
+            {
+                _mapIcons.SetupMyPicture();
+                _mapIcons.DestroyFriends();
+            }
         }
 
         private string GetPrefabName()
@@ -155,7 +161,11 @@ namespace Belsavel.Game
 
             if (levelDataMessage != null)
             {
-                _LEVEL_PREFAB_NAMES.TryGetValue(levelDataMessage.appLevel.goal.levelType, out prefabName);
+                string mappedName;
+                if (_LEVEL_PREFAB_NAMES.TryGetValue(levelDataMessage.appLevel.goal.levelType, out mappedName))
+                {
+                    prefabName = mappedName;
+                }
             }
             return prefabName;
         }
@@ -240,7 +250,7 @@ namespace Belsavel.Game
         
         public void HandleOnGameContextUpdated(Dictionary<string, object> updatedKeys)
         {
-            if (updatedKeys.ContainsKey("Leaderboard"))
+            if (updatedKeys.ContainsKey("Leaderboard") && _mapIcons != null)
             {
                 _mapIcons.LoadFriends();
             }
