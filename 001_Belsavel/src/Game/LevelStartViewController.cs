@@ -73,7 +73,7 @@ namespace Belsavel.Game
                 itemIds.AddRange(preGameTutorialItemIds);
             }
 
-            for (var i = preGameTutorialItemIds.Count; i < levelDataMessage.preGameItemIds.Count; i++)
+            for (var i = 0; i < levelDataMessage.preGameItemIds.Count; i++)
             {
                 var itemID = levelDataMessage.preGameItemIds[i];
 
