@@ -243,6 +243,15 @@ namespace Belsavel.Game.LimitedTimeEvents
                     }
                 }
  
+                foreach (ILimitedTimeEvent limitedTimeEvent in LimitedTimeEventManager.Instance.incomingEvents.Values)
+                {
+                    if (limitedTimeEvent.IsActiveEvent())
+                    {
+                        hasNoOutstandingEvents = false;
+                        break;
+                    }
+                }
+ 
                 if (hasNoExpiredEvents && hasNoOutstandingEvents)
                 {
                     return;
@@ -443,7 +452,7 @@ namespace Belsavel.Game.LimitedTimeEvents
             if (_currentEvent != null)
             {
                 var workingProgress = _currentEvent.GetEventProgress();
-                if (_currentEvent.IsExpiredEvent() && workingProgress.HasSeenExpiredDialog())
+                if (_currentEvent.IsExpiredEvent() && (workingProgress.HasSeenExpiredDialog() || !workingProgress.HasSeenIntroDialog()))
                 {
                     _currentEvent = null;
                 }
