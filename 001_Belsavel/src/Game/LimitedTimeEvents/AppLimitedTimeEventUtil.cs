@@ -134,7 +134,8 @@ namespace Belsavel.Game.LimitedTimeEvents
 			if (limitedTimeEvent != null)
 			{
 				SpecialWorldEventTask task = limitedTimeEvent.GetSpecialWorldEventTask();
-				return task.WorldId;
+				if (task != null)
+					return task.WorldId;
 			}
 			return 0;
 		}
