@@ -366,6 +366,21 @@ namespace Belsavel.Game
 			_dialog.UnsubscribeToViewEvents( this );
 
 			_minimapView.TableView.ScrollRect.onValueChanged.RemoveListener( TableScrollViewChanged );
+
+			// Destroy map icons that were never attached to the icon holder
+			var iconEnumerator = _fbMapIcons.GetEnumerator();
+			while ( iconEnumerator.MoveNext() )
+			{
+				var iconNode = iconEnumerator.Current.parentNode;
+				if ( iconNode != null && iconNode.transform.parent == null )
+				{
+					GameObject.Destroy( iconNode );
+				}
+			}
+
+			_fbMapIcons.Clear();
+			_fbMapIconsToBeAttachedToIconHolder.Clear();
+			_needToAttachFBMapIconsToIconHolder = false;
 		}
 
 		#endregion
