@@ -698,7 +698,7 @@ namespace Belsavel.Game
 		{ 
 			get
 			{
-				if (babyId != RecipeManager.GOPHER_BABY_ID)
+				if (babyId != RecipeManager.GOPHER_BABY_ID && babyId != RecipeManager.ORANGUTAN_BABY_ID)
 				{
 					if (babyController == null)
 					{
