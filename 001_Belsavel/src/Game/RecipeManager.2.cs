@@ -147,7 +147,7 @@ namespace Belsavel.Game
 					
 					if (message.recipeProbabilities != null)
 					{
-						recipeState = CalculatedRecipeStateForRecipe(recipeData, message.recipeProbabilities.data);
+						recipeState |= CalculatedRecipeStateForRecipe(recipeData, message.recipeProbabilities.data);
 					}
 					
 					int babyId = recipeData.babyId == 0 ? recipeToBabyIdMap.GetValueOrDefault(recipeData.GetRecipeType()) : recipeData.babyId;
