@@ -200,6 +200,7 @@ namespace Belsavel.Game.S8Log
 		public static void TrySocialLogin(string viewName, string viewDetail) {
 			kCurrentLoginViewName = viewName;
 			kCurrentLoginViewDetail = viewDetail;
+			RemoveFacebookListeners();
 			Belsavel.Social.FacebookManager.OnLoginSuccess += FacebookLoginSuccess;
 			Belsavel.Social.FacebookManager.OnLoginFailure += FacebookLoginFailure;
 		}
