@@ -126,7 +126,7 @@ namespace Belsavel.Game
         }
       }
 
-      if (!hasTargetTileColor) {
+      if (!hasTargetTileColor && tileSlots.Count > 0) {
         Tile.Color targetTileColor = tileSlots.Keys.ElementAt(UnityEngine.Random.Range(0, tileSlots.Keys.Count));
         List<TileSlot> slots = tileSlots[targetTileColor];
         foreach(TileSlot rainbowMatchSlot in slots) {
