@@ -220,7 +220,7 @@ namespace Belsavel.Game
 			// Distance in the direction we want to use
 			float dx = Mathf.Abs(p.x - _touchBeganPosition.x);
 			float dy = Mathf.Abs(p.y - _touchBeganPosition.y);
-			double ccl = System.Math.Atan2((double)dx, (double)((dy * 180) / System.Math.PI));
+			double ccl = (System.Math.Atan2((double)dx, (double)dy) * 180) / System.Math.PI;
 			if (thresholdDistance > _tileSwapDistanceThreshold) {
 				if (ccl < 15) {
 					return true;
