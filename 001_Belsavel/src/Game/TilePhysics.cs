@@ -95,7 +95,7 @@ namespace Belsavel.Game
 				if (_bounceVelocity.magnitude > minimumBounceSpeed)
 				{
 					_bounceOffset = Vector3.zero;
-					_bounceVelocity = new Vector3(0, -_bounceVelocity.y * (1 - bounceDampeningFactor), 0);
+					_bounceVelocity = new Vector3(0, -_bounceVelocity.y / bounceDampeningFactor, 0);
 				}
 				else
 				{
