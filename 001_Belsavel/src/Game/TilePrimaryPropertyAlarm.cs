@@ -243,15 +243,27 @@ namespace Belsavel.Game
             int previousValue = _currentValue;
             _currentValue = System.Math.Max(0, _currentValue-1);
             if (previousValue == _currentValue) {
-                TriggerUpdate();
+                ScheduleUpdate(delay);
             } else {
                 if (_currentValue > 0) {
                     ScoreCalculator.TriggerScoreUpdatedForType(ScoreCalculator.ScoreType.PropertyDamage);
                 } else {
                     AppGameController.TriggerOnBlockedBabiesNeedUpdating();
                 }
-                TriggerUpdate();
+                ScheduleUpdate(delay);
             }
+        }
+
+        private void ScheduleUpdate(float delay)
+        {
+            if (delay > 0 && gameObject != null) {
+                MonoBehaviour runner = gameObject.GetComponentInParent<MonoBehaviour>();
+                if (runner != null && runner.isActiveAndEnabled) {
+                    runner.StartCoroutine(TriggerUpdateAfterDelay(delay));
+                    return;
+                }
+            }
+            TriggerUpdate();
         }
 
         public void Reset()
