@@ -113,6 +113,7 @@ namespace Belsavel.Game
                 this._tileGameObject = null;
                 GameObjectUtil.DestroyOrAddToObjectPool(this.gameObject);
                 this.gameObject = null;
+                this._animator = null;
                 if (shouldScore)
                 {
                     if (isBlastRemoval)
@@ -127,6 +128,7 @@ namespace Belsavel.Game
                 if (this._matchCoroutineHelper != null)
                 {
                     this._matchCoroutineHelper.Stop();
+                    this._matchCoroutineHelper = null;
                 }
             }
         }
