@@ -117,6 +117,7 @@ namespace Belsavel.Game
                 }
                 int num = UnityEngine.Random.Range(0, this.kSpreadableAnimationTypes);
                 this.currentSpreadableType = num;
+                this._removalParticles = null;
                 this._animator.SetTrigger(this._spawnState[num]);
             }
         }
