@@ -64,7 +64,7 @@ namespace Belsavel.Game
 
         public void StartAnimation(Vector3 startPosition_, Vector3 endPosition_, Image image_)
         {
-            _state = TutorialArrowAnimationOneDirectionState.FadeIn;
+            _state = TutorialArrowAnimationOneDirectionState.None;
             _startPosition = startPosition_;
             _endPosition = endPosition_;
             _image = image_;
