@@ -125,7 +125,7 @@ namespace Belsavel.Game.UI
             if (pageIndex != -1)
             {
                 PageIndex = pageIndex;
-                _scrollRect.horizontalNormalizedPosition = (float)PageIndex / (float)(_numberOfPages - 1);
+                _scrollRect.horizontalNormalizedPosition = _numberOfPages > 1 ? (float)PageIndex / (float)(_numberOfPages - 1) : 0f;
                 WorldId = worldId;
             }
             // the requested world was not found, show the first one instead
@@ -360,6 +360,10 @@ namespace Belsavel.Game.UI
                         if(_rowsToColumns[i] < babiesForWorld.Count)
                         {
                             _allBabies.Insert(i, babiesForWorld[_rowsToColumns[i]]);
+                        }
+                        else
+                        {
+                            _allBabies.Insert(i, null);
                         }
                     }
                 }
