@@ -80,6 +80,7 @@ namespace Belsavel.Game.UI {
 			this.Energy = _controller.GetCurrentEnergy();
 			if(_controller.IsInfiniteEnergyActive()) {
 				_energyAmountText.text = "∞";
+				_cachedEnergy = -1;
 			}
 		}
 
