@@ -84,7 +84,8 @@ namespace Belsavel.Game.UI
 				_coroutineHelpers = new List<CoroutineHelper>();
 
 			_newBabyAnimatingWaveIndex = 0;
-			SetupNewBabies(_newBabyAnimatingWaveIndex);
+			if(_controller.babiesAcquired != null)
+				SetupNewBabies(_newBabyAnimatingWaveIndex);
 		}
 
 		public void SetupNewBabies(int wave)
