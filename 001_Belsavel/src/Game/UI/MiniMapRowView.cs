@@ -47,6 +47,8 @@ namespace Belsavel.Game.UI
 
 		private bool _willStartCoroutine = false;
 
+		private bool _checkingLockState = false;
+
 		// Unity events
 		void OnEnable()
 		{
@@ -59,7 +61,8 @@ namespace Belsavel.Game.UI
 
 		void OnDisable()
 		{
-			_willStartCoroutine = false;
+			_willStartCoroutine = _willStartCoroutine || _checkingLockState;
+			_checkingLockState = false;
 			StopAllCoroutines();
 		}
 
@@ -131,6 +134,7 @@ namespace Belsavel.Game.UI
 		
 		IEnumerator CheckLockState()
 		{
+			_checkingLockState = true;
 			var progress = _config.controller.PackageDownloadProgress( _config.worldId );
 
 			while ( progress < 1 )
@@ -143,6 +147,7 @@ namespace Belsavel.Game.UI
 				progress = _config.controller.PackageDownloadProgress( _config.worldId );
 			}
 			
+			_checkingLockState = false;
 			ConfigureIcon();
 		}
 
