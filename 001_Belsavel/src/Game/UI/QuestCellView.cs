@@ -69,6 +69,10 @@ namespace Belsavel.Game.UI
                     }
                 }
             }
+            else if (_crossPromoButton != null)
+            {
+                _crossPromoButton.SetActive(false);
+            }
 
             Quest quest = config.quest as Quest;
             if (quest.ItemId > 0)
