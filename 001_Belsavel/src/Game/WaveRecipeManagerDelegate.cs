@@ -44,7 +44,10 @@ namespace Belsavel.Game
         RecipesInHud.Add(baseRecipes[i]);
       }
       
-      _queuedRecipes.RemoveAt(0);
+      baseRecipes.RemoveRange(0, numberOfRecipesUpTo3);
+      if ( baseRecipes.Count == 0 ) {
+        _queuedRecipes.RemoveAt(0);
+      }
     }
 
     public void UpdateVisibleRecipes(RecipeManager manager) {
