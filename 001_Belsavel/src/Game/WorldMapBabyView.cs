@@ -19,6 +19,7 @@ namespace Belsavel.Game
         private WorldMapBabyContainer _controller;
 
         private bool _playingTapped;
+        private bool _waitingForDialog;
         public static bool pendingDialog = false;
 
         public void Configure(WorldMapBabyContainer controller)
@@ -75,6 +76,7 @@ namespace Belsavel.Game
             {
                 LoadAsset("happy", 1, false);
                 _playingTapped = true;
+                _waitingForDialog = true;
                 StartCoroutine(OpenShareDialogInternal());
             }
         }
@@ -82,7 +84,17 @@ namespace Belsavel.Game
         private IEnumerator OpenShareDialogInternal()
         {
             yield return new WaitForSeconds(0.9f);
+            _waitingForDialog = false;
             _controller.OpenShareDialog();
+        }
+
+        private void OnDisable()
+        {
+            if (_waitingForDialog)
+            {
+                _waitingForDialog = false;
+                pendingDialog = false;
+            }
         }
 
         private void LoadAsset(string assetName, int numberOfPlays, bool looping)
