@@ -88,7 +88,7 @@ namespace Belsavel.Game
 		{
 			// Restore to defaults
 			_rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, _defaultSize.width);
-			_rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, _defaultSize.height);
+			_rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, _defaultSize.height);
 		}
 
 		/// <summary>
