@@ -194,6 +194,7 @@ namespace Belsavel.Game
 					_dialogToOpenLevelId = 0;
 					_levelToUnlock = 0;
 					_reachedEndOfContent = false;
+					_shouldSuppressGateDialog = false;
 					worldMapController.Interactable = true;
 					break;
 				case WorldMapState.WorldMapStateLevelComplete:
