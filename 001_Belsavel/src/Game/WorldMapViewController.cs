@@ -189,9 +189,9 @@ namespace Belsavel.Game
 			{
 				int secondsRemaining = EnergyManager.Instance.TimeUntilInfiniteEnergyStop();
 				TimeSpan span = TimeSpan.FromSeconds(secondsRemaining);
-				if (span.Hours > 0) 
+				if ((int)span.TotalHours > 0) 
 				{
-					return string.Format(AppStrings.Instance.StringForKey("INFINITE_ENERGY:TIME_UNTIL_STOP"), span.Hours, span.Minutes, span.Seconds);
+					return string.Format(AppStrings.Instance.StringForKey("INFINITE_ENERGY:TIME_UNTIL_STOP"), (int)span.TotalHours, span.Minutes, span.Seconds);
 				} 
 				else 
 				{
