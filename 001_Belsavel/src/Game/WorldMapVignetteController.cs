@@ -148,6 +148,8 @@ namespace Belsavel.Game
 		/// <param name="autoPlay">Decide whether to play unlock effect.</param>
 		private void SetupAnimations(bool autoPlay)
 		{					
+			var unlockEffectStarted = false;
+
 			for (var index = 0; index < _message.animationNames.Count; index++)
 			{	
 				PrefabLoader.InstantiateOnObject(gameObject, _message.animationNames[index], delegate(GameObject animation)
@@ -160,6 +162,12 @@ namespace Belsavel.Game
 
 						if (autoPlay)
 						{
+							if (unlockEffectStarted)
+							{
+								return;
+							}
+							unlockEffectStarted = true;
+
 							PrefabLoader.InstantiateOnObject(gameObject, AssetRegistry.Instance.GetAssetName("WORLD_MAP_SCENE_UNLOCK"), delegate(GameObject loadedObject)
 							{
 								DisablePlaceholders();
