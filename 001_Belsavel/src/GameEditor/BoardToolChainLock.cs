@@ -16,8 +16,12 @@ namespace Belsavel.GameEditor
 
 		public void TouchMovedOnSlot (EditorTileSlot slot, IPuzzleBoard board)
 		{
-			message.region = System.Convert.ToInt32 (worldField.text);
-			message.count = System.Convert.ToInt32 (countField.text);
+			int region, count;
+			if (!int.TryParse (worldField.text, out region) || !int.TryParse (countField.text, out count)) {
+				return;
+			}
+			message.region = region;
+			message.count = count;
 
 			var puzzleBoard = (AppPuzzleBoard)board;
 
