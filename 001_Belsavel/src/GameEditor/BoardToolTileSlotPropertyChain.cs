@@ -18,7 +18,12 @@ namespace Belsavel.GameEditor
         
         public void TouchMovedOnSlot(EditorTileSlot slot, IPuzzleBoard board) 
         {
-            world = System.Convert.ToInt32(this.worldField.text);	
+            int parsedWorld;
+            if (!int.TryParse(this.worldField.text, out parsedWorld))
+            {
+                return;
+            }
+            world = parsedWorld;
 
             AppPuzzleBoard appBoard = (AppPuzzleBoard)board;
             
