@@ -149,6 +149,7 @@ namespace Belsavel.GameEditor {
 		
 		public void OnAPIRequestError(IAPIRequest request, ResponseMessage response) {
 			ProcessingViewController.Dismiss();
+			Debug.LogError("Level export failed for level " + LevelId + ": " + response);
 		}
 
 		public void LoadLevel() {
