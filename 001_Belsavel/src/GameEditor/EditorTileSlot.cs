@@ -87,6 +87,11 @@ namespace Belsavel.GameEditor
 
                 _slotType = value;
                 DestroySlotChildren();
+                if (_slotType != Type.Normal)
+                {
+                    _dontFill = false;
+                    _dontSpread = false;
+                }
                 TypeToPrefabDictionary.TryGetValue(_slotType, out var value2);
                 if (!(value2 == null))
                 {
