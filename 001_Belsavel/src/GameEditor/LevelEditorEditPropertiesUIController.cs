@@ -44,6 +44,18 @@ namespace Belsavel.GameEditor
             orangutanMaxPiecesLabel.enabled = active;
         }
 
+        private static int ParseInt(string text)
+        {
+            int value;
+            return int.TryParse(text, out value) ? value : 0;
+        }
+
+        private static float ParseFloat(string text)
+        {
+            float value;
+            return float.TryParse(text, out value) ? value : 0.0f;
+        }
+
         private void SetupLevelInfo()
         {
             AppLevelMessage level = EditorBoardController.Instance.editedLevel;
@@ -94,6 +106,9 @@ namespace Belsavel.GameEditor
             height.keyboardType = TouchScreenKeyboardType.NumberPad;
             height.characterValidation = InputField.CharacterValidation.Integer;            
 
+            sleepyProbability.text = "";
+            thirstyProbability.text = "";
+            butterflyProbability.text = "";
             if (level.recipeProbabilities != null)
             {
                 if (level.recipeProbabilities.data.ContainsKey("Sleepy"))
@@ -143,6 +158,8 @@ namespace Belsavel.GameEditor
             orangutanMaxPieces.keyboardType = TouchScreenKeyboardType.NumberPad;
             orangutanMaxPieces.characterValidation = InputField.CharacterValidation.Integer;
 
+            nameInputField.text = "";
+            commentInputField.text = "";
             if (level.editorLevelMessage.name != null)
             {
                 nameInputField.text = level.editorLevelMessage.name;
@@ -215,26 +232,31 @@ namespace Belsavel.GameEditor
         {
             AppLevelMessage level = EditorBoardController.Instance.editedLevel;
 
+            if (level.recipeProbabilities == null && (input == sleepyProbability || input == thirstyProbability || input == butterflyProbability))
+            {
+                level.recipeProbabilities = new Belsavel.Core.Protobuf.StringToFloatDictionaryMessage();
+            }
+
             if (input == moves)
             {
-                level.resourceAmount = Mathf.Max(System.Convert.ToInt32(input.text), 0);
+                level.resourceAmount = Mathf.Max(ParseInt(input.text), 0);
                 moves.text = "" + level.resourceAmount;
             }
             else if (input == maxMatches)
             {
-                level.maxMatches = Mathf.Max(System.Convert.ToInt32(input.text), 0);
+                level.maxMatches = Mathf.Max(ParseInt(input.text), 0);
                 maxMatches.text = "" + level.maxMatches;
             }
             else if (input == minMatches)
             {
-                level.minMatches = Mathf.Max(System.Convert.ToInt32(input.text), 0);
+                level.minMatches = Mathf.Max(ParseInt(input.text), 0);
                 minMatches.text = "" + level.minMatches;
             }
             else if (input == height)
             {
                 if (EditorBoardController.Instance.editedLevel.goal.levelType == LevelType.Mining)
                 {
-                    level.height = Mathf.Max(System.Convert.ToInt32(input.text), 1);
+                    level.height = Mathf.Max(ParseInt(input.text), 1);
 
                     //Make slot count match...
                     EditorBoardController.Instance.UpdateEditedLevelSlots();
@@ -251,47 +273,47 @@ namespace Belsavel.GameEditor
             }
             else if (input == star1Score)
             {
-                level.targetScores[0] = Mathf.Max(System.Convert.ToInt32(input.text), 0);
+                level.targetScores[0] = Mathf.Max(ParseInt(input.text), 0);
                 star1Score.text = "" + level.targetScores[0];
             }
             else if (input == star2Score)
             {
-                level.targetScores[1] = Mathf.Max(System.Convert.ToInt32(input.text), level.targetScores[0] + 1);
+                level.targetScores[1] = Mathf.Max(ParseInt(input.text), level.targetScores[0] + 1);
                 star2Score.text = "" + level.targetScores[1];
             }
             else if (input == star3Score)
             {
-                level.targetScores[2] = Mathf.Max(System.Convert.ToInt32(input.text), level.targetScores[1] + 1);
+                level.targetScores[2] = Mathf.Max(ParseInt(input.text), level.targetScores[1] + 1);
                 star3Score.text = "" + level.targetScores[2];
             }
             else if (input == sleepyProbability)
             {
-                level.recipeProbabilities.data["Sleepy"] = Mathf.Min(System.Convert.ToSingle(input.text), 1.0f);
+                level.recipeProbabilities.data["Sleepy"] = Mathf.Min(ParseFloat(input.text), 1.0f);
                 sleepyProbability.text = "" + level.recipeProbabilities.data["Sleepy"];
             }
             else if (input == thirstyProbability)
             {
-                level.recipeProbabilities.data["Thirsty"] = Mathf.Min(System.Convert.ToSingle(input.text), 1.0f);
+                level.recipeProbabilities.data["Thirsty"] = Mathf.Min(ParseFloat(input.text), 1.0f);
                 thirstyProbability.text = "" + level.recipeProbabilities.data["Thirsty"];
             }
             else if (input == butterflyProbability)
             {
-                level.recipeProbabilities.data["Butterfly"] = Mathf.Min(System.Convert.ToSingle(input.text), 1.0f);
+                level.recipeProbabilities.data["Butterfly"] = Mathf.Min(ParseFloat(input.text), 1.0f);
                 butterflyProbability.text = "" + level.recipeProbabilities.data["Butterfly"];
             }
             else if (input == rareProbability)
             {
-                level.babyRareProbability = Mathf.Min(System.Convert.ToSingle(input.text), 1.0f);
+                level.babyRareProbability = Mathf.Min(ParseFloat(input.text), 1.0f);
                 rareProbability.text = "" + level.babyRareProbability;
             }
             else if (input == orangutanThreshold)
             {
-                level.orangutanThreshold = Mathf.Max(System.Convert.ToInt32(input.text), 0);
+                level.orangutanThreshold = Mathf.Max(ParseInt(input.text), 0);
                 orangutanThreshold.text = "" + level.orangutanThreshold;
             }
             else if (input == orangutanMaxPieces)
             {
-                level.orangutanMaxPieces = Mathf.Max(System.Convert.ToInt32(input.text), 0);
+                level.orangutanMaxPieces = Mathf.Max(ParseInt(input.text), 0);
                 orangutanMaxPieces.text = "" + level.orangutanMaxPieces;
             }
             else if (input == nameInputField)
