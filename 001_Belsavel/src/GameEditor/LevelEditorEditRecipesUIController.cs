@@ -144,6 +144,7 @@ namespace Belsavel.GameEditor
 			if (_recipeTypeImage != null)
 			{
 				_recipeTypeImage.AsyncLoadSprite(RecipeTypeImages[Recipe.RecipeType.RecipeTypeNone]);
+				_recipeType = (int)Recipe.RecipeType.RecipeTypeNone;
 			}
 			
 			if (_amountInputField != null)
@@ -262,8 +263,9 @@ namespace Belsavel.GameEditor
 					}
 					else
 					{
-						_sleepyButton.gameObject.SetActive(false);
-						_sleepyLabel.gameObject.SetActive(false);
+						_sleepyButton.gameObject.SetActive(true);
+						_sleepyButton.GetComponentInChildren<Text>().text = "No";
+						_sleepyLabel.gameObject.SetActive(true);
 					}
 				}
 				else
@@ -494,6 +496,13 @@ namespace Belsavel.GameEditor
 			{
 				int waveId = Convert.ToInt32(_waveInputField.text);
 				int waveIndex = waveId - 1;
+				int parsedValue;
+				if (waveIndex < 0 || waveIndex > Singleton<EditorBoardController>.Instance.editedLevel.goal.recipes.Count
+					|| (_amountInputField != null && !int.TryParse(_amountInputField.text, out parsedValue))
+					|| (_babyIdInputField != null && !int.TryParse(_babyIdInputField.text, out parsedValue)))
+				{
+					return;
+				}
 				for (int i = Singleton<EditorBoardController>.Instance.editedLevel.goal.recipes.Count - 1; i >= waveIndex; i--)
 				{
 					List<KeyValuePair<RecipeAmountMessage, int>> recipeList = Singleton<EditorBoardController>.Instance.editedLevel.goal.recipes[i].data.ToList<KeyValuePair<RecipeAmountMessage,int>>();
