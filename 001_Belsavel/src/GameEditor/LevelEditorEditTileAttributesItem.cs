@@ -100,41 +100,43 @@ namespace Belsavel.GameEditor
         public void OnInputFieldEntered(InputField inputField)
         {
             TileAttributeMessage tileAttributeMessage = Singleton<EditorBoardController>.Instance.editedLevel.tileAttributes.data[_appTileMessage];
+            float floatValue;
+            int intValue;
             if (_fallProbabilityInputField == inputField)
             {
-                tileAttributeMessage.fallProbability = Convert.ToSingle(inputField.text);
+                if (float.TryParse(inputField.text, out floatValue)) tileAttributeMessage.fallProbability = floatValue;
             }
             else if (_fillProbabilityInputField == inputField)
             {
-                tileAttributeMessage.fillProbability = Convert.ToSingle(inputField.text);
+                if (float.TryParse(inputField.text, out floatValue)) tileAttributeMessage.fillProbability = floatValue;
             }
             else if (_fillMaxInputField == inputField)
             {
-                tileAttributeMessage.numberOnBoardFillMax = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.numberOnBoardFillMax = intValue;
             }
             else if (_valueInputField == inputField)
             {
-                tileAttributeMessage.obstacleValue = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.obstacleValue = intValue;
             }
             else if (_boardNumberMaxInputField == inputField)
             {
-                tileAttributeMessage.numberOnBoardMax = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.numberOnBoardMax = intValue;
             }
             else if (_boardNumberMinInputField == inputField)
             {
-                tileAttributeMessage.numberOnBoardMin = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.numberOnBoardMin = intValue;
             }
             else if (_refillIntervalMaxInputField == inputField)
             {
-                tileAttributeMessage.refillIntervalMax = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.refillIntervalMax = intValue;
             }
             else if (_refillIntervalMinInputField == inputField)
             {
-                tileAttributeMessage.refillIntervalMin = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.refillIntervalMin = intValue;
             }
             else if (_skipNumberInputField == inputField)
             {
-                tileAttributeMessage.numberToSkip = Convert.ToInt32(inputField.text);
+                if (int.TryParse(inputField.text, out intValue)) tileAttributeMessage.numberToSkip = intValue;
             }
         }
 
