@@ -6,6 +6,7 @@ using Belsavel.Core;
 using UnityEngine.UI;
 using Belsavel.Game;
 using System.Linq;
+using System.Globalization;
 using UnityEngine.Events;
 
 namespace Belsavel.GameEditor
@@ -101,21 +102,35 @@ namespace Belsavel.GameEditor
         void ConstructTileAttributeMessage(TileAttributeMessage tileAttributeMessage)
         {
             if (_fallProbabilityInputField != null)
-                tileAttributeMessage.fallProbability = Convert.ToSingle(_fallProbabilityInputField.text);
+                tileAttributeMessage.fallProbability = ParseFloat(_fallProbabilityInputField.text);
             if (_fillProbabilityInputField != null)
-                tileAttributeMessage.fillProbability = Convert.ToSingle(_fillProbabilityInputField.text);
+                tileAttributeMessage.fillProbability = ParseFloat(_fillProbabilityInputField.text);
             if (_valueInputField != null)
-                tileAttributeMessage.obstacleValue = Convert.ToInt32(_valueInputField.text);
+                tileAttributeMessage.obstacleValue = ParseInt(_valueInputField.text);
             if (_skipNumberInputField != null)
-                tileAttributeMessage.numberToSkip = Convert.ToInt32(_skipNumberInputField.text);
+                tileAttributeMessage.numberToSkip = ParseInt(_skipNumberInputField.text);
             if (_boardNumberMinInputField != null)
-                tileAttributeMessage.numberOnBoardMin = Convert.ToInt32(_boardNumberMinInputField.text);
+                tileAttributeMessage.numberOnBoardMin = ParseInt(_boardNumberMinInputField.text);
             if (_boardNumberMaxInputField != null)
-                tileAttributeMessage.numberOnBoardMax = Convert.ToInt32(_boardNumberMaxInputField.text);
+                tileAttributeMessage.numberOnBoardMax = ParseInt(_boardNumberMaxInputField.text);
             if (_refillIntervalMinInputField != null)
-                tileAttributeMessage.refillIntervalMin = Convert.ToInt32(_refillIntervalMinInputField.text);
+                tileAttributeMessage.refillIntervalMin = ParseInt(_refillIntervalMinInputField.text);
             if (_refillIntervalMaxInputField != null)
-                tileAttributeMessage.refillIntervalMax = Convert.ToInt32(_refillIntervalMaxInputField.text);
+                tileAttributeMessage.refillIntervalMax = ParseInt(_refillIntervalMaxInputField.text);
+        }
+
+        static float ParseFloat(string text)
+        {
+            float value;
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+            return value;
+        }
+
+        static int ParseInt(string text)
+        {
+            int value;
+            int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+            return value;
         }
 
         public void TileAttributeDeleteTapped(AppTileMessage appTileMessage)
@@ -272,6 +287,7 @@ namespace Belsavel.GameEditor
                     }
                     else
                     {
+                        _currentAppTileMessage = null;
                         _tileTypeImage.sprite = null;
                     }
                 });
