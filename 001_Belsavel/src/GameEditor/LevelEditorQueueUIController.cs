@@ -163,14 +163,14 @@ namespace Belsavel.GameEditor
                 return;
             }
 
-            int repeatCount = Convert.ToInt32(_repeatInputField.text);
+            int repeatCount = string.IsNullOrEmpty(_repeatInputField.text) ? 0 : Convert.ToInt32(_repeatInputField.text);
             if (_currentTileQueue.tileDescriptors.Count < repeatCount)
             {
                 return;
             }
             if (repeatCount == 0)
             {
-                _currentTileQueue.tileDescriptors.Add(_currentAppTileMessage);
+                _currentTileQueue.tileDescriptors.Add(new AppTileMessage(_currentAppTileMessage));
             }
             else
             {
@@ -295,6 +295,7 @@ namespace Belsavel.GameEditor
                     }
                     else
                     {
+                        _currentAppTileMessage = null;
                         _tileTypeImage.sprite = null;
                     }
                 });
