@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Belsavel.Core;
 using Belsavel.Core.API;
@@ -94,10 +95,10 @@ namespace Belsavel.GameEditor {
 		public void OnAddWorldTapped() {
 			var msg = new SaveWorldMessage();
 			msg.id = _newWorldId;
-			msg.height = Convert.ToSingle(_heightInputField.text);
-			msg.width = Convert.ToSingle(_widthInputField.text);
-			msg.positionX = Convert.ToSingle(_xPositionInputField.text);
-			msg.positionY = Convert.ToSingle(_yPositionInputField.text);
+			msg.height = Convert.ToSingle(_heightInputField.text, CultureInfo.InvariantCulture);
+			msg.width = Convert.ToSingle(_widthInputField.text, CultureInfo.InvariantCulture);
+			msg.positionX = Convert.ToSingle(_xPositionInputField.text, CultureInfo.InvariantCulture);
+			msg.positionY = Convert.ToSingle(_yPositionInputField.text, CultureInfo.InvariantCulture);
 			msg.worldName = _worldNameInputField.text;
 			msg.minimapIcon = _iconInputField.text;
 
@@ -171,6 +172,11 @@ namespace Belsavel.GameEditor {
 		/********** API **********/
 		public void OnAPIRequestSuccess(IAPIRequest request, Belsavel.Core.API.ResponseMessage response) {
 			ProcessingViewController.Dismiss();
+			_worldIds = Belsavel.Core.GameContextModel<Belsavel.Game.WorldsMessage, Belsavel.Game.Worlds>.Instance.SortedWorldIds();
+			RefreshWorldInputField();
+			if (_collectionView != null && _collectionView.DataProvider != null) {
+				_collectionView.ReloadData();
+			}
 		}
 
 		public void OnAPIRequestError(IAPIRequest request, ResponseMessage response) {
