@@ -38,12 +38,12 @@ namespace Belsavel.GameModes
 
         public void WillReenterGameMode()
         {
-            gameObject.SendMessage("UserWillReenterBoardDesignMode", SendMessageOptions.DontRequireReceiver);
+            gameObject.SendMessage("UserWillReenterCellEditMode", SendMessageOptions.DontRequireReceiver);
         }
 
         public void DidReenterGameMode()
         {
-            gameObject.SendMessage("UserDidReenterBoardDesignMode", SendMessageOptions.DontRequireReceiver);
+            gameObject.SendMessage("UserDidReenterCellEditMode", SendMessageOptions.DontRequireReceiver);
         }
     }
 }
