@@ -255,6 +255,7 @@ namespace Belsavel.Items
             ICurrencyCost cost = message.GetCurrencyCost();
             if (cost.IsValid()) {
                 CurrencyManager.Instance.SpendAllCurrency(cost);
+                return;
             }
             CurrencyManager.Instance.SpendCurrency(message.GetLegacyCurrencyCost(), message.GetLegacyCurrencyType());
         }
