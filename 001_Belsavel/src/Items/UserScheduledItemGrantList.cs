@@ -50,7 +50,7 @@ namespace Belsavel.Items
                 _grantedThresholdMap[scheduleKey] = new Dictionary<int, bool>();
             }
 
-            _grantedThresholdMap[scheduleKey][thresholdId] = true;
+            _grantedThresholdMap[scheduleKey].Remove(thresholdId);
 
             UserScheduledItemGrantsPerScheduleMessage scheduleMsg = null;
             if (!Data.data.TryGetValue(scheduleKey, out scheduleMsg))
