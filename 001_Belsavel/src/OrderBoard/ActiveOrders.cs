@@ -36,11 +36,11 @@ namespace Belsavel.OrderBoard
 				{
 					order = (T)OrderFactory.MakeOrder( orderMessage );
 				}
-				catch( InvalidCastException ) 
+				catch( InvalidCastException e ) 
 				{
-					// The first order that cannot be cast to T stops loading, so it and every
-					// later entry are dropped, not just the bad one.
-					break ;
+					// An order that cannot be cast to T is skipped; later entries still load.
+					Debug.LogWarning( "Skipping saved order for key " + key + ": " + e.Message );
+					continue ;
 				}
 				
 				_activeOrdersMap[key] = order;
