@@ -92,13 +92,13 @@ namespace Belsavel.OrderBoard
                 }
                 catch(InvalidCastException)
                 {
-                    break;
+                    continue;
                 }
                 
                 if(order == null)
                 {
                     // encountered an order we don't know how to handle (i.e. failed to instantiate such an order)
-                    return;
+                    continue;
                 }
                 
                 _bufferedOrderMap[order.BaseOrder.hash] = order;
