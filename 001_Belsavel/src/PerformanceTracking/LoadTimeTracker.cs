@@ -134,6 +134,19 @@ namespace Belsavel.PerformanceTracking
             }
         }
 
+        private void OnEnable()
+        {
+            if(_activeTimers.Count > 0) {
+                StartCleanUpTimersIfNecessary();
+            }
+        }
+
+        private void OnDisable()
+        {
+            StopAllCoroutines();
+            _cleaningTimers = false;
+        }
+
         private IEnumerator CleanUpTimers()
         {
             _cleaningTimers = true;
