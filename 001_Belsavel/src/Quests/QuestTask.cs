@@ -293,11 +293,11 @@ namespace Belsavel.Quests
                     _criteria.Add(matcher);
                 }
 
-                // This matcher gets no value to compare; the exact target string is not passed to
-                // it.
+                // The exact target is compared with the event's exact value, as in the subclasses.
                 if (taskCriteria.exactTarget != null && taskCriteria.exactTarget != "")
                 {
                     var matcher = new MinRatingMatcher();
+                    matcher.SetValueToCompare("QuestCriterionMessage.exact", int.Parse(taskCriteria.exactTarget));
                     _criteria.Add(matcher);
                 }
             }
