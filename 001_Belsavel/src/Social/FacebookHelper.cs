@@ -384,7 +384,7 @@ namespace Belsavel.Social
             }
 
             // The user id is read straight from the current token.
-            string appInviteUrl = String.Format("{0}?name={1}&fbuid={2}", appLinkUrl, fbName, AccessToken.CurrentAccessToken.UserId);
+            string appInviteUrl = String.Format("{0}?name={1}&fbuid={2}", appLinkUrl, fbName, AccessToken.CurrentAccessToken == null ? null : AccessToken.CurrentAccessToken.UserId);
             Uri appLinkUri = null;
             Uri previewImageUri = null;
 
@@ -831,6 +831,7 @@ namespace Belsavel.Social
         {
             ProfileEvents.OnLoginCancelled += HandleLoginCanceled;
             ProfileEvents.OnLoginFailed += HandleLoginFailed;
+            ProfileEvents.OnLoginFinished += HandleLoginFinished;
             ProfileEvents.OnLogoutFailed += HandleLogoutFailed;
             ProfileEvents.OnLogoutFinished += HandleLogoutFinished;
 
@@ -874,6 +875,7 @@ namespace Belsavel.Social
         {
             ProfileEvents.OnLoginCancelled -= HandleLoginCanceled;
             ProfileEvents.OnLoginFailed -= HandleLoginFailed;
+            ProfileEvents.OnLoginFinished -= HandleLoginFinished;
             ProfileEvents.OnLogoutFailed -= HandleLogoutFailed;
             ProfileEvents.OnLogoutFinished -= HandleLogoutFinished;
 
@@ -942,6 +944,14 @@ namespace Belsavel.Social
             if(provider == Provider.FACEBOOK)
             {
                 OnLoginFailed(message,false);
+            }
+        }
+
+        private void HandleLoginFinished(UserProfile userProfile, string payload)
+        {
+            if(userProfile != null && userProfile.Provider == Provider.FACEBOOK)
+            {
+                OnLoginFinished(new FBUserProfile(userProfile));
             }
         }
 
