@@ -308,11 +308,11 @@ namespace Belsavel.Social {
 
         #region Public Interface
         /// <summary>
-        /// This assigns rather than adds: numRequests becomes the new accepted total. The three
-        /// methods below add to their counts instead.
+        /// This adds numRequests to the accepted total, as the three methods below add to their
+        /// counts.
         /// </summary>
         public void OnGiftsAccepted(int numRequests) {
-            _giftAcceptModel.CurrentAmount = numRequests;
+            _giftAcceptModel.CurrentAmount += numRequests;
             DebugCurrentState();
         }
 
