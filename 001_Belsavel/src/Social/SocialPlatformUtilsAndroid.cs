@@ -80,8 +80,8 @@ namespace Belsavel.Social
             {
                 coroutine.Stop();
                 // If the timeout has already handled the attempt, _authenticating is false, and
-                // this late callback is ignored.
-                if(_authenticating)
+                // this late callback is ignored unless it reports a successful login.
+                if(_authenticating || success)
                 {   
                     HandleAuthentication(success);
                 }
