@@ -102,7 +102,14 @@ namespace Belsavel.Tutorials
 			GameObject gameObject = new GameObject("Tutorial_" + TutorialId);
 			_behaviour = gameObject.AddComponent<TutorialBehaviour>();
 			_behaviour.OnUpdateEvent += HandleBehaviourUpdate;
-			_behaviour.OnDestroyEvent += HandleBehaviourDestroy;
+			TutorialBehaviour behaviour = _behaviour;
+			_behaviour.OnDestroyEvent += () =>
+			{
+				if (ReferenceEquals(_behaviour, null) || ReferenceEquals(_behaviour, behaviour))
+				{
+					HandleBehaviourDestroy();
+				}
+			};
 			
 			foreach (var @action in _actions)
 			{
@@ -232,7 +239,7 @@ namespace Belsavel.Tutorials
 			// The guard lets Stop run on a tutorial that never played.
 			if (_behaviour != null)
 			{
-				Object.Destroy(_behaviour);
+				Object.Destroy(_behaviour.gameObject);
 				_behaviour = null;
 			}
 		}
