@@ -15,6 +15,7 @@ namespace Belsavel.Tutorials {
         GameObject[] _cachedObjects;
         Transform[] _cachedTransforms;
         Component[] _cachedComponents;
+        System.Type _cachedComponentsType;
         public string[] layerNames = new string[0];
         public string[] objectNames = new string[0];
 
@@ -61,7 +62,7 @@ namespace Belsavel.Tutorials {
         }
 
         public Component[] GetComponentList<T>() where T : Component {
-            if (_cachedComponents != null)
+            if (_cachedComponents != null && _cachedComponentsType == typeof(T))
                 return _cachedComponents;
 
             GameObject[] gameObjectsList = GetObjectList();
@@ -70,6 +71,7 @@ namespace Belsavel.Tutorials {
             _cachedComponents = gameObjectsList.Where(gameObject => gameObject != null && gameObject.HasComponent<T>())
                     .Select(gameObject => gameObject.GetComponent<T>())
                     .ToArray();
+            _cachedComponentsType = typeof(T);
 
             return _cachedComponents;
         }
