@@ -16,6 +16,10 @@ namespace Belsavel.UI
         private void OnDestroy()
         {
             UnsubscribeToViewEvents();
+            if(AndroidBackButtonManager.Instance != null)
+            {
+                AndroidBackButtonManager.Instance.AndroidBackButtonPressedStack -= OnBackButtonPressed;
+            }
         }
 
         private void OnBackButtonPressed()
