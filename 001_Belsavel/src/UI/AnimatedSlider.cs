@@ -24,6 +24,7 @@ namespace Belsavel.UI
 
     public void Reset()
     {
+      StopAllCoroutines();
       _slider.value = 0;
       _progressBarMoving = false;
     }
