@@ -237,6 +237,10 @@ namespace Belsavel.UI {
 				}
 				_elementRecycler.StoreElementForReuse(element);
 			}
+			else {
+				element.transform.SetParent(null, false);
+				Destroy(element);
+			}
 		}
 		
 		private void ReplaceRectTransform(RectTransform current, RectTransform replacement) {
