@@ -59,6 +59,10 @@ namespace Belsavel.UI
 			{
 				_elementFactory = gameObject.AddComponent<ElementFactory>();
 			}
+			if( _dataProvider != null )
+			{
+				_elementFactory.DataProvider = _dataProvider;
+			}
 		}
 
 
@@ -91,8 +95,8 @@ namespace Belsavel.UI
 				_dataProvider = value;
 				if( _elementFactory != null )
 				{
-					// A factory added in Awake after this setter ran does not receive the
-					// provider.
+					// A factory added in Awake after this setter ran receives the provider
+					// in Awake.
 					_elementFactory.DataProvider = _dataProvider;
 				}
 			}
@@ -149,6 +153,7 @@ namespace Belsavel.UI
 			for( int i = Content.childCount - 1; i >= elementsAllocatedCount ; --i )
 			{
 				Transform element = Content.GetChild(i);
+				element.SetParent( null, false );
 				Destroy( element.gameObject );
 			}
 
@@ -164,9 +169,8 @@ namespace Belsavel.UI
 				numHasAllocated++;
 				if( numHasAllocated >= elementsAllocatedCount )
 				{
-					// Inside the loop this starts when the count is reached; Destroy being
-					// deferred means childCount can exceed the allocated count and start it more
-					// than once.
+					// Inside the loop this starts when the count is reached; extra children are
+					// detached before Destroy, so childCount does not exceed the allocated count.
 					StartCoroutine( DelayedOnAllocationComplete() );
 				}
 
@@ -175,8 +179,8 @@ namespace Belsavel.UI
 			// Load new elements
 			for( int elementPosition = Content.childCount; elementPosition < elementsAllocatedCount; ++elementPosition )
 			{
-				string elementName = DataProvider.GetElementName( elementPosition );
 				int elementIndex = (startingWrappedIndex + elementPosition ) % DataProvider.GetElementsCount();
+				string elementName = DataProvider.GetElementName( elementIndex );
 				// Loading may complete later, so completion is counted inside the callback;
 				// numHasAllocated is captured and shared by all callbacks.
 				_elementFactory.LoadElement( elementName, delegate(GameObject loadedElement)
