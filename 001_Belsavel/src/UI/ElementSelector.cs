@@ -69,10 +69,11 @@ namespace Belsavel.UI
 			ISelectableElement element = GetElementAtIndex( SelectedIndex );
 			if( element != null )
 			{
-				// SelectedIndex is left unchanged, so a later SetupSelectionObject for the same
-				// index selects the element again.
+				// SelectedIndex is reset below, so a later SetupSelectionObject for the same
+				// index leaves the element unselected.
 				element.Selected = false;
 			}
+			SelectedIndex = -1;
 		}
 
 
