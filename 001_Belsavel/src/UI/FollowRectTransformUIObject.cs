@@ -69,7 +69,7 @@ namespace Belsavel.UI
                 return;
             }
 
-            RectTransform.position = TargetTransform.position + Offset;
+            RectTransform.position = TargetTransform.position + WorldSpaceOffset + Offset;
         }
     }
 }
