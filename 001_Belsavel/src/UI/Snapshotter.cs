@@ -117,6 +117,10 @@ namespace Belsavel.UI
 		void OnDestroy()
 		{
 			RemoveListeners();
+			if (_canvasImage != null && _canvasImage.texture != null)
+			{
+				Destroy(_canvasImage.texture);
+			}
 		}
 
 		private void AddListeners()
