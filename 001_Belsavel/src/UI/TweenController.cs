@@ -93,8 +93,9 @@ namespace Belsavel.UI
                 UpdateChildren();
                 if (doCallback && this.OnComplete != null)
                 {
-                    this.OnComplete();
+                    var callback = this.OnComplete;
                     this.OnComplete = null;
+                    callback();
                 }
             }
             if (!Application.isPlaying)
