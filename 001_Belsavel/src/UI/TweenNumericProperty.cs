@@ -12,7 +12,7 @@ namespace Belsavel.UI
     public class TweenNumericProperty : TweenBase, ITargetable<float>
     {
         [SerializeField] float _source;
-        [SerializeField] AnimationCurve _timingCurve = AnimationCurve.Linear(.1f, .1f, 1f, 1f);
+        [SerializeField] AnimationCurve _timingCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
         [SerializeField] Component _targetComponent;
         [HideInInspector, SerializeField] string _propertyName;
         [SerializeField] float _target = 1f;
