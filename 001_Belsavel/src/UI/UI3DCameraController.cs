@@ -85,6 +85,7 @@ namespace Belsavel.UI {
         #region Performance Tracking Methods
         public void UpdateOnTierChange(PerformanceTier lastTier, PerformanceTier newTier) {
             _currentPerformanceTier = newTier;
+            Refresh();
         }
 
         public int TrackingPriority() {
