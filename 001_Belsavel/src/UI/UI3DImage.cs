@@ -57,6 +57,7 @@ namespace Belsavel.UI
     /// </summary>
     bool _hasLoaded;
     bool _hasSetup;
+    int _loadRequestId;
     
     UI3DCameraController _cameraController;
     ViewShowHideHelper _parentShowHideHelper;
@@ -255,11 +256,13 @@ namespace Belsavel.UI
     /// </summary>
     public void Setup(string prefabName, string fallbackSpriteName = null)
     {
+      CleanupModel();
+      RemoveLoadingSpinner();
+      _loadRequestId++;
       _prefabName = prefabName;
       _fallbackSpriteName = fallbackSpriteName;
       _hasLoaded = false;
       _hasSetup = false;
-      CleanupModel();
       LoadPrefab();
     }
 
@@ -294,8 +297,15 @@ namespace Belsavel.UI
 
         // The callback resets the local pose, then SetupModel may still wait for the parent view
         // to finish showing.
+        int requestId = _loadRequestId;
+        string requestedPrefab = _prefabName;
         PrefabLoader.InstantiateObject(_prefabName, (loadedGO) =>
           {
+            if (requestId != _loadRequestId)
+            {
+              PrefabLoader.DestroyObject(loadedGO, requestedPrefab);
+              return;
+            }
             _loadedGameObject = loadedGO;
             _loadedGameObject.transform.localPosition = Vector3.zero;
             _loadedGameObject.transform.localRotation = Quaternion.identity;
