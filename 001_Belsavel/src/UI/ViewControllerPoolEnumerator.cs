@@ -35,7 +35,7 @@ namespace Belsavel.UI
                 {
                     return _viewControllers[_position];
                 }
-                catch (IndexOutOfRangeException)
+                catch (ArgumentOutOfRangeException)
                 {
                     throw new InvalidOperationException();
                 }
