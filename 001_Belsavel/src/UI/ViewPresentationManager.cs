@@ -170,6 +170,8 @@ namespace Belsavel.UI
                 {
                     foundAction = _queue[indexTmp];
                     _queue.RemoveAt(indexTmp);
+                    if (indexTmp == 0)
+                        StopBackgroundCoroutine();
                 }
             }
 
