@@ -116,6 +116,7 @@ namespace UnityEngine.UI
     /// Gains one cell offset per page call, so three quick PageForward calls aim three cells ahead.
     /// </summary>
     private Vector2 _pageTarget = Vector2.zero;
+    private Vector2 _pageVelocity = Vector2.zero;
 
     /// <summary>
     /// Spans between the outermost child anchors along x and y, recomputed on every move; they feed
@@ -695,22 +696,22 @@ namespace UnityEngine.UI
         {
           if (posDelta.x <= 0f)
           {
-            updatedChild = MoveChildLeftToRight(child);
+            updatedChild |= MoveChildLeftToRight(child);
           }
           else
           {
-            updatedChild = MoveChildRightToLeft(child);
+            updatedChild |= MoveChildRightToLeft(child);
           }
         }
         else
         {
           if (posDelta.y > 0f)
           {
-            updatedChild = MoveChildTopToBottom(child);
+            updatedChild |= MoveChildTopToBottom(child);
           }
           else
           {
-            updatedChild = MoveChildBottomToTop(child);
+            updatedChild |= MoveChildBottomToTop(child);
           }
         }
 
@@ -745,16 +746,18 @@ namespace UnityEngine.UI
         else
         {
           // Otherwise, use smooth damp and set to target
-          Vector2 _velocity = Vector2.zero;
+          Vector2 _velocity = _pageVelocity;
           // Moves part of the remaining distance toward the target each frame, paced by
           // _pageSmoothTime.
           Vector2 position = Vector2.SmoothDamp(_tempAnchorPosition, _pageTarget, ref _velocity, _pageSmoothTime);
+          _pageVelocity = _velocity;
           SetContentAnchoredPosition(position);
         }
 
         if (finished)
         {
           _isPaging = false;
+          _pageVelocity = Vector2.zero;
         }
 
       }
