@@ -932,7 +932,7 @@ namespace Belsavel
                 WorldMapNode startNode = WorldMapNodeFromLevelId(startLevel);
                 WorldMapNode endNode = WorldMapNodeFromLevelId(endLevel);
 
-                if (startNode == null || endNode == null)
+                if (startNode == null)
                 {
                     stateController.HandleStateCompleted(WorldMapState.WorldMapStateFlyUserProfile);
                     yield break;
@@ -952,6 +952,7 @@ namespace Belsavel
 
                     if(nextLevel == null)
                     {
+                        stateController.HandleStateCompleted(WorldMapState.WorldMapStateFlyUserProfile);
                         yield break;
                     }
 
