@@ -167,9 +167,8 @@ public class RecipeAmountMessage : ProtobufMessage
 	}
 
 	/// <summary>
-	/// Equality looks only at index, while GetHashCode mixes in other fields too; two recipes with
-	/// the same index but different types count as equal yet can hash apart, so dictionary and set
-	/// lookups on this type can miss.
+	/// Equality compares the same fields that GetHashCode mixes in, so recipes that count as equal
+	/// always hash alike and dictionary and set lookups on this type hold.
 	/// </summary>
 	public override bool Equals(object obj)
 	{
@@ -185,9 +184,16 @@ public class RecipeAmountMessage : ProtobufMessage
 			return false;
 		}
 
-		// Two recipes are equal here whenever their index matches, whatever the other nine fields
-		// hold.
-		return p.index == this.index;
+		// Two recipes are equal here when every hashed field matches; amount is not compared.
+		return p.index == this.index
+			&& p.recipeType == this.recipeType
+			&& p.recipeStateSet == this.recipeStateSet
+			&& p.recipeState == this.recipeState
+			&& p.babyId == this.babyId
+			&& p.waveId == this.waveId
+			&& p.backupRecipeType == this.backupRecipeType
+			&& p.backupAmount == this.backupAmount
+			&& p.plate == this.plate;
 	}
 
 	/// <summary>
