@@ -159,7 +159,9 @@ namespace Belsavel.CameraTools
 			if (moveAmount.sqrMagnitude < kEpsilon) {
 				transform.position = _correctedTargetPosition + moveAmount * kEpsilon;
 			}
-			transform.position +=  moveAmount * edgeReboundSpeed;
+			else {
+				transform.position +=  moveAmount * edgeReboundSpeed;
+			}
 			_cameraTargetPosition = _correctedTargetPosition;
 			_panVelocity = Vector3.zero;
 		}
