@@ -59,6 +59,19 @@ namespace Belsavel.Tests.Core
         }
 
         [Fact]
+        public void MusicGivenADelayStartsOnceTheDelayHasPassed()
+        {
+            AudioController audio = MakeController(AudioClip.Create("win", 44100, 1, 44100, false));
+            audio.PlayBGMusic("win", true, true, false, 0.5f); // as a won level's music
+
+            AudioSource music = MusicSource(audio);
+            PlayerLoop.RunFrames(15);
+            Assert.Equal(0f, music.time);
+            PlayerLoop.RunFrames(30);
+            Assert.True(music.time > 0f);
+        }
+
+        [Fact]
         public void EffectsPlayFromAButtonUnlessMutedAndAreRemovedWhenDone()
         {
             AudioController audio = MakeController(AudioClip.Create("click", 44100, 1, 44100, false));
