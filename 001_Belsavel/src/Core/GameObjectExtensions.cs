@@ -37,7 +37,7 @@ namespace Belsavel.Core
         public static void RemoveRequiredComponent<T>(this GameObject gameObject)
         {
             T component = gameObject.GetComponent<T>();
-            if(component == null)
+            if((component as UnityEngine.Object) == null)
             {
                 throw new MissingComponentException(String.Format("Trying to remove missing component of type {0}", typeof(T).FullName));
             }
