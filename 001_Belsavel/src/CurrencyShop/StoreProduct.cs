@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Belsavel.Shop;
 
 namespace Belsavel.CurrencyShop
@@ -31,7 +32,7 @@ namespace Belsavel.CurrencyShop
             get
             {
                 float price;
-                float.TryParse(Price, out price);
+                float.TryParse(Price, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out price);
                 return price;
             }
         }
