@@ -116,7 +116,7 @@ namespace Belsavel.Game.Gate
 			{
 				_lastTimerSeconds = time;
 				TimeSpan timeSpan = TimeSpan.FromSeconds(time);
-				string timerString = string.Format(AppStrings.Instance.StringForKey("VIRAL_GATE:UNLOCK_COUNTDOWN"), timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
+				string timerString = string.Format(AppStrings.Instance.StringForKey("VIRAL_GATE:UNLOCK_COUNTDOWN"), (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
 				
 				if (_timerText != null)
 				{
