@@ -82,6 +82,22 @@ namespace Belsavel.Tests.Puzzle
         }
 
         [Fact]
+        public void TheBackButtonOnTheMovesOfferGivesUpTheLevel()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                level.resourceAmount = 1;
+                PuzzleScene.GoalOutOfReach(level);
+            });
+            PlayOutTheMoves(scene);
+            Shown<LevelLoseUpsellView>();
+
+            Input.PressKey(KeyCode.Escape);
+
+            Shown<LevelLoseView>();
+        }
+
+        [Fact]
         public void ALostLevelReplayedFromItsLoseDialogTakesSwaps()
         {
             PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
