@@ -1,8 +1,10 @@
 // G7: energy comes back over time (the server's recovery time) at a start that follows the map's, counts down to the next
-// unit, and infinite energy lasts its time.
+// unit, and infinite energy lasts its time; once it ends the HUD shows the count again.
 using Belsavel.Core;
 using Belsavel.Core.ChangeEvents;
 using Belsavel.Energy;
+using Belsavel.Tests.Start;
+using Belsavel.UI;
 using Xunit;
 
 namespace Belsavel.Tests.Meta
@@ -43,6 +45,20 @@ namespace Belsavel.Tests.Meta
             Assert.False(energy.IsInfiniteEnergyActive());
             Assert.Equal(5, energy.Energy());
             Assert.Equal(2, Queued<InfiniteEnergyChangeEventMessage>().Count);
+        }
+
+        [Fact]
+        public void TheHUDShowsTheEnergyAgainOnceInfiniteEnergyStartedAtFullEnergyEnds()
+        {
+            EnergyManager energy = EnergyManager.Instance;
+            energy.AddToEnergy(5, false);
+            FontController label = ViewManagerRegistry.NamedViewManager("HUDCanvas").GetChildInstance("HUDRootView").transform.Find("_energyAmountText").GetComponent<FontController>();
+            Assert.True(GameRun.RunUntil(() => label.text == "5"), "the HUD does not show full energy");
+            energy.StartInfiniteEnergy(3600);
+            Assert.True(GameRun.RunUntil(() => label.text == "\u221e"), "the HUD does not show infinite energy");
+
+            TimeUtils.timeSkew = 3601;
+            Assert.True(GameRun.RunUntil(() => label.text == "5"), "the HUD still shows infinite energy");
         }
     }
 }
