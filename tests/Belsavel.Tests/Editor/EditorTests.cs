@@ -113,8 +113,10 @@ namespace Belsavel.Tests.Editor
             LevelEditorEditUIController edit = UnityEngine.Object.FindObjectOfType<LevelEditorEditUIController>();
             LevelEditorEditPropertiesUIController properties = edit.propertiesUIController;
             Type(properties.moves, "31");
+            Type(properties.sleepyProbability, "0.5");
             properties.waveToggle.isOn = true;
             Assert.Equal(31, Level.resourceAmount);
+            Assert.Equal(0.5f, Level.recipeProbabilities.data["Sleepy"]);
             Assert.Equal(LevelType.Wave, Level.goal.levelType);
 
             // Opened again, the panel's recipes show the wave's field.
