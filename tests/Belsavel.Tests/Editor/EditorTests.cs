@@ -221,6 +221,11 @@ namespace Belsavel.Tests.Editor
             Assert.Equal("Glade", served.data[3].worldName);
             Assert.Equal(new[] { 7, 8 }, served.data[3].levels);
             Assert.True(GameRun.RunUntil(() => ContextLevel(8) != null));
+            // The next world added takes the next id.
+            worlds.transform.Find("_worldNameInputField").GetComponent<InputField>().text = "Dune";
+            PuzzleScene.Press(worlds, "_addButton");
+            Assert.True(GameRun.RunUntil(() => served.data.ContainsKey(4)));
+            Assert.Equal("Glade", served.data[3].worldName);
         }
 
         [Fact]
