@@ -9,7 +9,7 @@ namespace Belsavel.UI
         [SerializeField]
         private BaseCurve _curve;
         [SerializeField]
-        private AnimationCurve _timingCurve = AnimationCurve.Linear(0.1f, 0.1f, 1f, 1f);
+        private AnimationCurve _timingCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
         #endregion Inspector
 
         protected override void Awake()
