@@ -92,6 +92,18 @@ namespace Belsavel.Tests.Core
         }
 
         [Fact]
+        public void ABackgroundActionRemovedDuringItsDelayIsNotPresented()
+        {
+            var order = new List<int>();
+            _presentation.Push(new TestAction(1, order, 1f), ViewPresentation.Background);
+            PlayerLoop.RunFrames(10);
+            _presentation.Remove(new TestAction(1, order));
+            PlayerLoop.RunFrames(120);
+            Assert.Empty(order);
+            Assert.False(_presentation.IsPresenting());
+        }
+
+        [Fact]
         public void BackButtonHidesADismissableDialogButNotABlockingOne()
         {
             PoolDialog("MessageDialog");
@@ -143,15 +155,17 @@ namespace Belsavel.Tests.Core
         private class TestAction : IPresentationAction
         {
             private readonly List<int> _order;
+            private readonly float _delay;
 
-            public TestAction(int priority, List<int> order)
+            public TestAction(int priority, List<int> order, float delay = 0f)
             {
                 Priority = priority;
                 _order = order;
+                _delay = delay;
             }
 
             public int Priority { get; private set; }
-            public float BackgroundDelay { get { return 0f; } }
+            public float BackgroundDelay { get { return _delay; } }
             public Action PresentationAction { get { return Process; } }
             public void Process() { _order.Add(Priority); }
             public bool ShouldPushAction(IViewPresentationManager manager) { return true; }
