@@ -1,5 +1,6 @@
 // G15: Facebook connect (the map's button), disconnect (the settings' button, confirmed), an account conflict and the
-// app-start prompt, with the Facebook SDK stand-in's signed-in user and the game-server stand-in's social sign-on.
+// app-start prompt, and (G16) an invite that signs in first, with the Facebook SDK stand-in's signed-in user and the
+// game-server stand-in's social sign-on.
 using System;
 using Belsavel.Core.SocialSignOn;
 using Belsavel.Game;
@@ -18,6 +19,7 @@ namespace Belsavel.Tests.Meta
         {
             SoomlaProfile.Logout(Provider.FACEBOOK);
             SignInSettings.SignedInUser = null;
+            SignInSettings.SentAppRequests.Clear();
             PlayerPrefs.DeleteAll();
             base.Dispose();
         }
@@ -74,6 +76,16 @@ namespace Belsavel.Tests.Meta
             StartAgain();
 
             Assert.NotNull(Shown("FBConnectDialog"));
+        }
+
+        [Fact]
+        public void G16_AnInviteOfAPlayerNotConnectedSignsInToFacebookFirstAndThenGoesOut()
+        {
+            SignInSettings.SignedInUser = new UserProfile { Provider = Provider.FACEBOOK, ProfileId = "fb-7", Username = "Ada" };
+
+            new FBInviteViewController().Invite();
+
+            Assert.True(GameRun.RunUntil(() => SignInSettings.SentAppRequests.Count == 1), "no invite was sent");
         }
     }
 }
