@@ -113,8 +113,10 @@ namespace Belsavel.Tests.Editor
             LevelEditorEditUIController edit = UnityEngine.Object.FindObjectOfType<LevelEditorEditUIController>();
             LevelEditorEditPropertiesUIController properties = edit.propertiesUIController;
             Type(properties.moves, "31");
+            Type(properties.sleepyProbability, "0.5");
             properties.waveToggle.isOn = true;
             Assert.Equal(31, Level.resourceAmount);
+            Assert.Equal(0.5f, Level.recipeProbabilities.data["Sleepy"]);
             Assert.Equal(LevelType.Wave, Level.goal.levelType);
 
             // Opened again, the panel's recipes show the wave's field.
@@ -219,6 +221,11 @@ namespace Belsavel.Tests.Editor
             Assert.Equal("Glade", served.data[3].worldName);
             Assert.Equal(new[] { 7, 8 }, served.data[3].levels);
             Assert.True(GameRun.RunUntil(() => ContextLevel(8) != null));
+            // The next world added takes the next id.
+            worlds.transform.Find("_worldNameInputField").GetComponent<InputField>().text = "Dune";
+            PuzzleScene.Press(worlds, "_addButton");
+            Assert.True(GameRun.RunUntil(() => served.data.ContainsKey(4)));
+            Assert.Equal("Glade", served.data[3].worldName);
         }
 
         [Fact]
