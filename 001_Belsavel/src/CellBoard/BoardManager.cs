@@ -112,11 +112,7 @@ namespace Belsavel.CellBoard
             Grid.SetParent(this.transform);
             Grid.SetupWithBoundingRects(Model.BoundingRect, Model.ValidBoundingRects);
 
-            var highlighter = this.gameObject.GetComponent<HighlightGridOnCellDrag>();
-            if (highlighter == null)
-            {
-                highlighter = this.gameObject.AddComponent<HighlightGridOnCellDrag>();
-            }
+            var highlighter = this.gameObject.GetOrAddComponent<HighlightGridOnCellDrag>();
             highlighter.SetGrid(Grid);
         }
 

@@ -45,22 +45,11 @@ namespace Belsavel.Core
 			List<string> keys = serverManifest.Keys.ToList();
 			for ( int i = 0; i < keys.Count; ++i ) {
 				string key = keys[i];
-				if ( clientManifest.ContainsKey ( key ) ) {
-					//Example of client in bundle and not in resources:
-					//BootstrapView mainView
-					//Bootstrap StartGame0 112 fails unless downloaded
-
-					AssetMetaInfoMessage clientBundleAsset = clientManifest[key];
-					AssetMetaInfoMessage serverBundleAsset = serverManifest[key];
-					if ( clientBundleAsset.md5 != null && serverBundleAsset.md5 != null && clientBundleAsset.md5.SequenceEqual ( serverBundleAsset.md5 ) ) {
-						_locationManifest[key] = clientBundleAsset;
-					} else {
-						_locationManifest[key] = serverBundleAsset;
-					}
-					continue;
-				}
-				if ( clientStreamingAssetsManifest.ContainsKey ( key ) ) {
-					AssetMetaInfoMessage clientAsset = clientStreamingAssetsManifest[key];
+				//Example of client in bundle and not in resources:
+				//BootstrapView mainView
+				//Bootstrap StartGame0 112 fails unless downloaded
+				if ( clientManifest.ContainsKey ( key ) || clientStreamingAssetsManifest.ContainsKey ( key ) ) {
+					AssetMetaInfoMessage clientAsset = clientManifest.ContainsKey ( key ) ? clientManifest[key] : clientStreamingAssetsManifest[key];
 					
 					AssetMetaInfoMessage serverAsset = serverManifest[key];
 					

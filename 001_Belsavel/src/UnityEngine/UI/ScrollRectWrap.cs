@@ -746,11 +746,9 @@ namespace UnityEngine.UI
         else
         {
           // Otherwise, use smooth damp and set to target
-          Vector2 _velocity = _pageVelocity;
           // Moves part of the remaining distance toward the target each frame, paced by
           // _pageSmoothTime.
-          Vector2 position = Vector2.SmoothDamp(_tempAnchorPosition, _pageTarget, ref _velocity, _pageSmoothTime);
-          _pageVelocity = _velocity;
+          Vector2 position = Vector2.SmoothDamp(_tempAnchorPosition, _pageTarget, ref _pageVelocity, _pageSmoothTime);
           SetContentAnchoredPosition(position);
         }
 
