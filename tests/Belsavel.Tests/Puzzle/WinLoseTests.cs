@@ -48,11 +48,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void RunningOutOfMovesOffersMovesForGemsThenGivenUpLoses()
         {
-            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
-            {
-                level.resourceAmount = 1;
-                PuzzleScene.GoalOutOfReach(level);
-            });
+            PuzzleScene.Scene scene = OneMoveAndTheGoalOutOfReach();
             int gems = UserInfo.Instance.FavorAmount;
             PlayOutTheMoves(scene);
 
@@ -84,11 +80,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void TheBackButtonOnTheMovesOfferGivesUpTheLevel()
         {
-            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
-            {
-                level.resourceAmount = 1;
-                PuzzleScene.GoalOutOfReach(level);
-            });
+            PuzzleScene.Scene scene = OneMoveAndTheGoalOutOfReach();
             PlayOutTheMoves(scene);
             Shown<LevelLoseUpsellView>();
 
@@ -100,11 +92,7 @@ namespace Belsavel.Tests.Puzzle
         [Fact]
         public void ALostLevelReplayedFromItsLoseDialogTakesSwaps()
         {
-            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
-            {
-                level.resourceAmount = 1;
-                PuzzleScene.GoalOutOfReach(level);
-            });
+            PuzzleScene.Scene scene = OneMoveAndTheGoalOutOfReach();
             PlayOutTheMoves(scene);
             PuzzleScene.Press(Shown<LevelLoseUpsellView>(), "GiveUpButton");
 
@@ -148,6 +136,15 @@ namespace Belsavel.Tests.Puzzle
             PuzzleScene.Press(pause, "QuitButton");
 
             Assert.True(PuzzleScene.RunFor(10f, () => ApplicationController.Instance.IsCurrentState(ApplicationStateBehaviourMap.stateName)), "not back on the map");
+        }
+
+        PuzzleScene.Scene OneMoveAndTheGoalOutOfReach()
+        {
+            return PuzzleScene.FromStart(_run, level =>
+            {
+                level.resourceAmount = 1;
+                PuzzleScene.GoalOutOfReach(level);
+            });
         }
 
         static void PlayOutTheMoves(PuzzleScene.Scene scene)
