@@ -46,8 +46,11 @@ namespace Belsavel.Game
                 return false;
             }
     
-            // Only count takes part in equality here.
+            // Count and color both take part in equality here.
             if (count != a.count)
+                return false;
+            
+            if (color != a.color)
                 return false;
             
             return true;
