@@ -124,6 +124,11 @@ namespace Belsavel.Game
                 return false;
             }
             
+            if (type != a.type)
+            {
+                return false;
+            }
+            
             // Only the payloads selected by each side's type are compared. Payload fields not
             // chosen by type never affect equality.
             ProtobufMessage property1 = Property;
