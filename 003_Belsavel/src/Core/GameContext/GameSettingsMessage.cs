@@ -4,7 +4,7 @@ namespace Belsavel.Core.GameContext
     [ProtoBuf.ProtoContract]
     public class GameSettingsMessage : Belsavel.Core.Protobuf.ProtobufMessage
     {
-        [ProtoBuf.ProtoMember(1)]
+        [ProtoBuf.ProtoMember(1, IsRequired = true)]
         [S8ServerDefaultValue(0)]
         public bool isHintsEnabled;
         
