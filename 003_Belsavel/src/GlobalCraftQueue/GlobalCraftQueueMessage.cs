@@ -41,12 +41,11 @@ namespace Belsavel.GlobalCraftQueue
 
 
         /// <summary>
-        /// Returns false if craftId is not listed; Array.IndexOf throws ArgumentNullException when
-        /// crafts was never populated.
+        /// Returns false if craftId is not listed, including when crafts was never populated.
         /// </summary>
         public bool CanQueueMakeCraft(int craftId)
         {
-            return Array.IndexOf(crafts, craftId) > -1;
+            return crafts != null && Array.IndexOf(crafts, craftId) > -1;
         }
     }
 }
