@@ -11,7 +11,7 @@ namespace Belsavel.Game
     [Serializable]
     public class TileSlotPropertyPlateMessage : ProtobufMessage
     {
-        [ProtoMember(1)]
+        [ProtoMember(1, IsRequired = true)]
         public int count;
         
         /// <summary>
