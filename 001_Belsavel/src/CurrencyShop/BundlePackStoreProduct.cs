@@ -5,7 +5,6 @@
  * amount.
  */
 using System;
-using System.Globalization;
 using Belsavel.Currency;
 using Belsavel.Shop;
 using Belsavel.UI;
@@ -35,10 +34,8 @@ namespace Belsavel.CurrencyShop
         {
             get
             {
-                var price = 0f;
-                // Parses with the invariant culture. On failure TryParse sets price to 0, so an
-                // unparsable price reports 0.
-                float.TryParse(_storeProduct.Price, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out price);
+                // The product's numeric price; an unparsable price reports 0.
+                var price = _storeProduct.NumericPrice;
                 // Converts to hundredths. For example "4.99" parses to about 498.99997, which
                 // rounds to 499.
                 return Mathf.RoundToInt(price * 100);

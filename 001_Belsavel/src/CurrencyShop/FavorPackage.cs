@@ -10,7 +10,6 @@
 #region Using Statements
 
 using System;
-using System.Globalization;
 using UnityEngine;
 using Belsavel.Shop;
 using Belsavel.Currency;
@@ -46,10 +45,9 @@ namespace Belsavel.CurrencyShop
         {
             get 
             {
-                // If the price text does not parse under the invariant culture, TryParse leaves
-                // result at 0 and Price is 0. For example, "4.99" gives 4.99 * 100 = 499.
-                float result = 0f;
-                float.TryParse(_storeProduct.Price, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result);
+                // The product's numeric price; an unparsable price gives 0. For example, "4.99"
+                // gives 4.99 * 100 = 499.
+                float result = _storeProduct.NumericPrice;
                 return Mathf.RoundToInt(result * 100f);
             }
         }
