@@ -67,14 +67,7 @@ namespace Belsavel.Game
 		{
 			if( _animatingOffset > 0 )
 			{
-				if (DeviceUtils.IsGamePortraitOrientation())
-				{
-					_targetCameraYOffset = _animatingOffset;
-				}
-				else
-				{
-					_targetCameraYOffset = _animatingOffset;
-				}
+				_targetCameraYOffset = _animatingOffset;
 			}
 			
 			if( !Animating )
@@ -158,14 +151,7 @@ namespace Belsavel.Game
 		
 		public void JumpToOffset(float offset)
 		{
-			if (DeviceUtils.IsGamePortraitOrientation())
-			{
-				_targetCameraYOffset = offset;
-			}
-			else
-			{
-				_targetCameraYOffset = offset;
-			}
+			_targetCameraYOffset = offset;
 			
 			_currentCameraYOffset = _targetCameraYOffset;
 			_finalCameraYOffset = _currentCameraYOffset;
