@@ -105,7 +105,7 @@ namespace Belsavel.Game
         {
             int hash = 0;
             hash = (hash * 397) ^ tileSlot.GetHashCode();
-            hash = (hash * 397) ^ Convert.ToInt32(type);
+            hash = (hash * 397) ^ type;
             hash = (hash * 397) ^ Convert.ToInt32(dontFill);
             hash = (hash * 397) ^ properties.GetHashCode();
             hash = (hash * 397) ^ Convert.ToInt32(dontSpread);

@@ -82,7 +82,7 @@ namespace Belsavel.Game
             hash = (hash * 397) ^ x;
             hash = (hash * 397) ^ y;
             hash = (hash * 397) ^ region;
-            hash = (hash * 397) ^ Convert.ToInt32(color);
+            hash = (hash * 397) ^ color;
             hash = (hash * 397) ^ count;
 
             return hash;

@@ -207,15 +207,15 @@ public class RecipeAmountMessage : ProtobufMessage
 		{
 			// The multiply-by-397 then XOR pattern spreads each field; unchecked lets the product
 			// wrap instead of throwing on overflow.
-			hash = (hash * 397) ^ Convert.ToInt32(recipeType);
-			hash = (hash * 397) ^ Convert.ToInt32(index);
-			hash = (hash * 397) ^ Convert.ToInt32(recipeStateSet);
-			hash = (hash * 397) ^ Convert.ToInt32(recipeState);
-			hash = (hash * 397) ^ Convert.ToInt32(babyId);
-			hash = (hash * 397) ^ Convert.ToInt32(waveId);
-			hash = (hash * 397) ^ Convert.ToInt32(backupRecipeType);
-			hash = (hash * 397) ^ Convert.ToInt32(backupAmount);
-			hash = (hash * 397) ^ Convert.ToInt32(plate);
+			hash = (hash * 397) ^ recipeType;
+			hash = (hash * 397) ^ index;
+			hash = (hash * 397) ^ recipeStateSet;
+			hash = (hash * 397) ^ recipeState;
+			hash = (hash * 397) ^ babyId;
+			hash = (hash * 397) ^ waveId;
+			hash = (hash * 397) ^ backupRecipeType;
+			hash = (hash * 397) ^ backupAmount;
+			hash = (hash * 397) ^ plate;
 		}
 
 		return hash;

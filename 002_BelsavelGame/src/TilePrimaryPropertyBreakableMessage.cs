@@ -62,7 +62,7 @@ namespace Belsavel.Game
        
             // Hash mixes count first, then color. Swapping the order changes every hash.
             hash = (hash * 397) ^ count;
-            hash = (hash * 397) ^ Convert.ToInt32(color);
+            hash = (hash * 397) ^ color;
             
             return hash;
         }

@@ -49,7 +49,7 @@ namespace Belsavel.Game
        
             // Hash from 0 is 0*397 ^ color, so it equals the color value itself. For example,
             // color 3 hashes to 3.
-            hash = (hash * 397) ^ Convert.ToInt32(color);
+            hash = (hash * 397) ^ color;
             
             return hash;
         }

@@ -148,7 +148,7 @@ namespace Belsavel.Game
        
             // Type is hashed even when Property is null, so messages that differ only by type
             // usually hash apart.
-            hash = (hash * 397) ^ Convert.ToInt32(type);
+            hash = (hash * 397) ^ type;
             
             ProtobufMessage property = Property;
             // A null payload adds nothing further, leaving the hash at type*1 for a null-payload

@@ -48,7 +48,7 @@ namespace Belsavel.Game
             int hash = 0;
        
             // The hash is just the color. For example, color 4 gives 4.
-            hash = (hash * 397) ^ Convert.ToInt32(color);
+            hash = (hash * 397) ^ color;
             
             return hash;
         }

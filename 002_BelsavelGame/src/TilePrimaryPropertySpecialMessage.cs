@@ -56,8 +56,8 @@ namespace Belsavel.Game
             int hash = 0;
        
             // Example: tileColor 1 and specialType 2 give (0^1)=1, then 397^2 = 399.
-            hash = (hash * 397) ^ Convert.ToInt32(tileColor);
-            hash = (hash * 397) ^ Convert.ToInt32(specialType);
+            hash = (hash * 397) ^ tileColor;
+            hash = (hash * 397) ^ specialType;
             
             return hash;
         }

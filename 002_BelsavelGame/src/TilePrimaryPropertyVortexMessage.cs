@@ -64,8 +64,8 @@ namespace Belsavel.Game
             // Mixing order is count, color, slot type. Hashes depend on this order, so keep it in
             // step with any new field.
             hash = (hash * 397) ^ count;
-            hash = (hash * 397) ^ Convert.ToInt32(color);
-            hash = (hash * 397) ^ Convert.ToInt32(tileSlotPropertyType);
+            hash = (hash * 397) ^ color;
+            hash = (hash * 397) ^ tileSlotPropertyType;
             
             return hash;
         }

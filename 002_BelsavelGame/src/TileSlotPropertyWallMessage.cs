@@ -62,7 +62,7 @@ namespace Belsavel.Game
         {
             int hash = 0;
        
-            hash = (hash * 397) ^ Convert.ToInt32(type);
+            hash = (hash * 397) ^ type;
             // Convert.ToInt32 maps the bool to 1 or 0. Example: type 2, permanent true and count 3
             // give 2, then 794^1=795, then (795*397)^3=315615^3=315612.
             hash = (hash * 397) ^ Convert.ToInt32(permanent);

@@ -410,11 +410,11 @@ public class ConveyorBeltSectionMessage : ProtobufMessage
 	    int hash = 0;
 	    unchecked
 		{
-		    hash = (hash * 397) ^ (int)x;
-		    hash = (hash * 397) ^ (int)y;
+		    hash = (hash * 397) ^ x;
+		    hash = (hash * 397) ^ y;
 		    // The enum is converted to its underlying int so it can join the hash.
 		    int dir = Convert.ToInt32(direction);
-			hash = (hash * 397) ^ (int)dir;
+			hash = (hash * 397) ^ dir;
 	    }
 	    return hash;
 	}
