@@ -413,8 +413,7 @@ public class ConveyorBeltSectionMessage : ProtobufMessage
 		    hash = (hash * 397) ^ x;
 		    hash = (hash * 397) ^ y;
 		    // The enum is converted to its underlying int so it can join the hash.
-		    int dir = Convert.ToInt32(direction);
-			hash = (hash * 397) ^ dir;
+			hash = (hash * 397) ^ Convert.ToInt32(direction);
 	    }
 	    return hash;
 	}
