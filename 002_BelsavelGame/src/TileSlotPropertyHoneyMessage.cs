@@ -15,8 +15,7 @@ namespace Belsavel.Game
         public int count;
         
         /// <summary>
-        /// Defaults to one layer. The wire default for int is 0, so a decoded message with no count
-        /// field may differ from a new one.
+        /// Defaults to one layer, not to the int default of 0.
         /// </summary>
         public TileSlotPropertyHoneyMessage()
         {
