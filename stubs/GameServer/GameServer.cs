@@ -1,6 +1,6 @@
-// Stand-in for the game server and its CDN (see /work/notes/protocol.md): an HTTP listener on 127.0.0.1. A game call
+// Stand-in for the game server and its CDN: an HTTP listener on 127.0.0.1. A game call
 // is POST /<method> with a SelfDescribingProtobufMessage of the request and is answered with a ResponseMessage; the CDN
-// is GET /cdn/<os>/... (CdnFiles); GET /help is the help page (the data's help.html). Answers come from the request,
+// is GET /cdn/<os>/... (CdnFile); GET /help is the help page (the data's help.html). Answers come from the request,
 // the data folder (GameData) and the players' state (Accounts).
 using System;
 using System.Collections.Generic;
