@@ -152,7 +152,7 @@ namespace Belsavel.Start
             // board's animations show.
             foreach (string kind in new[] { "Color", "RowBlaster", "ColumnBlaster", "CrossBlaster", "Bomb" })
             {
-                for (int color = 1; color <= 6; color++)
+                for (int color = (int)Tile.Color.Color1; color <= (int)Tile.Color.Color6; color++)
                 {
                     Blank(manifest, "Prefabs/Tiles/Tile" + kind + color);
                 }
