@@ -351,6 +351,9 @@ namespace Belsavel.Loot
 {
 public interface IItemIdLootConditionChangeEvent
 {
+	/// <summary>
+	/// Carries a primary and a secondary item id for loot conditions.
+	/// </summary>
 	int ItemId { get; }
 	int SecondaryItemId { get; }
 }
@@ -360,6 +363,9 @@ namespace Belsavel.Loot
 {
 public interface ILootDropChangeEvent
 {
+	/// <summary>
+	/// A change event supplies a hash prefix, an event name and a world drop position.
+	/// </summary>
 	string LootHashPrefix();
 	string EventName();
 	Vector3 DropPosition();
