@@ -77,8 +77,7 @@ namespace Belsavel.OrderBoard
 			foreach( var kvp in Data.data ) 
 			{
 				var boardId = kvp.Key;
-				// Each value must be an ActiveOrdersDictionaryMessage; any other type throws here.
-				var dictionaryMessage = (ActiveOrdersDictionaryMessage)kvp.Value;
+				var dictionaryMessage = kvp.Value;
 				
 				var activeOrders = new ActiveOrders<T>( dictionaryMessage );
 				_activeOrdersBoardMap[boardId] = activeOrders;

@@ -416,7 +416,7 @@ namespace Belsavel.OrderBoard
 		{
 			// Creates a child object under the parent and attaches the model component, which is
 			// stored as the optional, user-cached "ActiveOrdersPerBoard" property.
-			var activeOrdersPerBoardGo = ((Component)parent).transform.AddChild( "ActiveOrdersPerBoard" );
+			var activeOrdersPerBoardGo = parent.transform.AddChild( "ActiveOrdersPerBoard" );
 			_activeOrdersPerBoard = activeOrdersPerBoardGo.AddComponent<TActiveOrdersPerBoard>();
 			_activeOrdersPerBoard.propertyName = ActiveOrdersPerBoard.kPropertyName;
 			_activeOrdersPerBoard.optional = true;
@@ -471,7 +471,7 @@ namespace Belsavel.OrderBoard
 		public override void InitGameContextModel (GameContextController gcController, MonoBehaviour parent)
 		{
 			// Same setup as the active orders, stored under the "BufferedOrders" property.
-			var prioritizedOrdersMapGo = ((Component)parent).transform.AddChild( "BufferedOrders" );
+			var prioritizedOrdersMapGo = parent.transform.AddChild( "BufferedOrders" );
 			_bufferedOrders = prioritizedOrdersMapGo.AddComponent<TBufferedOrders>();
 			_bufferedOrders.propertyName = BufferedOrders.kPropertyName;
 			_bufferedOrders.optional = true;
