@@ -11,7 +11,7 @@ namespace Belsavel.Quests
 		/// <summary>
 		/// The parameterless constructor lets instances be built without a message.
 		/// </summary>
-		public NotImplementedQuestTask() : this((QuestTaskMessage)null, (IQuest)null) { }
+		public NotImplementedQuestTask() : this(null, null) { }
 
 		public NotImplementedQuestTask (QuestTaskMessage message, IQuest quest) : base(message, quest)
 		{

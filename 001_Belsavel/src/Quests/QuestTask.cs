@@ -183,7 +183,7 @@ namespace Belsavel.Quests
                 return GetTarget();
             }
 
-            return _progressMessage.GetProgressForTaskIndex((int) _taskMessage.taskIndex);
+            return _progressMessage.GetProgressForTaskIndex(_taskMessage.taskIndex);
         }
 
         public int GetProgressAsInt()
@@ -198,7 +198,7 @@ namespace Belsavel.Quests
                 return GetTargetAsInt();
             }
 
-            double progress = _progressMessage.GetProgressForTaskIndex((int)_taskMessage.taskIndex);
+            double progress = _progressMessage.GetProgressForTaskIndex(_taskMessage.taskIndex);
             return MathUtils.RoundDoubleToInt(progress);
         }
 
@@ -206,7 +206,7 @@ namespace Belsavel.Quests
         {
             if (_progressMessage != null)
             {
-                _progressMessage.SetProgressForTaskIndex((int)_taskMessage.taskIndex, newValue);
+                _progressMessage.SetProgressForTaskIndex(_taskMessage.taskIndex, newValue);
             }
         }
 
@@ -216,7 +216,7 @@ namespace Belsavel.Quests
             {
                 // GetProgress returns the target for a skipped task, so adding to a skipped task
                 // stores target plus delta.
-                _progressMessage.SetProgressForTaskIndex((int)_taskMessage.taskIndex,  GetProgress() + delta);
+                _progressMessage.SetProgressForTaskIndex(_taskMessage.taskIndex,  GetProgress() + delta);
             }
         }
 
@@ -249,7 +249,7 @@ namespace Belsavel.Quests
                 return 0;
             }
 
-            double result = _progressMessage.GetCustomTargetForTaskIndex( (int)_taskMessage.taskIndex);
+            double result = _progressMessage.GetCustomTargetForTaskIndex( _taskMessage.taskIndex);
             return result;
         }
 
