@@ -637,13 +637,12 @@ namespace Belsavel.CellBoard
         public Rect GetBoundingRect(int distanceToCell = 0)
         {
             var corner = Vector2.one * -0.5f;
-            var rect = new Rect(
+            return new Rect(
                 transform.position.x + corner.x - distanceToCell,
                 transform.position.z + corner.y - distanceToCell,
                 (Size.x) + (2 * distanceToCell),
                 (Size.y) + (2 * distanceToCell)
             );
-            return rect;
         }
 
         public bool ContainsPoint(Vector3 point)
