@@ -19,14 +19,12 @@ namespace Belsavel.Crafting
 			// The remaining time is cast to int here, while FertilizeCostInfo keeps the full long
 			// value for the hooks.
 			int originalCost = converter.ProratedFertilizeCost(message.GetMaturity(), message.fertilizeCost, (int)timeRemaining, 1);
-			int modifiedCost = CraftHooks.fertilizeCostHooks.Apply(info, originalCost);
-			return modifiedCost;
+			return CraftHooks.fertilizeCostHooks.Apply(info, originalCost);
 		}
 
 		public static int GetMaturity(this CraftMessage message)
 		{
-			int maturity = CraftHooks.maturityHooks.Apply(message, message.maturity);
-			return maturity;
+			return CraftHooks.maturityHooks.Apply(message, message.maturity);
 		}
 
 		public static string GetCraftKey(this CraftMessage message)

@@ -25,8 +25,7 @@ namespace Belsavel.DecorationNodes {
 
 		static Dictionary<string, int> _decorationNodeNameMap;
 		public static List<DecorationNodeSpecifier> ParseNodes(GameObject targetGO) {
-			var nodeSpecifiers = ParseDecorationNodesRecursive (targetGO);
-			return nodeSpecifiers;
+			return ParseDecorationNodesRecursive (targetGO);
 		}
 
 		private static List<DecorationNodeSpecifier> ParseDecorationNodesRecursive(GameObject go) {

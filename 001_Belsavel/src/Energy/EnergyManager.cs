@@ -17,8 +17,7 @@ namespace Belsavel.Energy
 
 		public int MaxEnergy()
 		{
-			int maxEnergy = Data.UserInfo.maxEnergy;
-			return maxEnergy;
+			return Data.UserInfo.maxEnergy;
 		}
 
 		public bool IsInfiniteEnergyActive()

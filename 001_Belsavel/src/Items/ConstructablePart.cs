@@ -237,8 +237,7 @@ namespace Belsavel.Items
             if (message.CellBoardItem.costCurrencyGroup == null) {
                 return NullCurrencyCost.Instance;
             }
-            GameCurrencyCost res = new GameCurrencyCost(message.CellBoardItem.costCurrencyGroup);
-            return res;
+            return new GameCurrencyCost(message.CellBoardItem.costCurrencyGroup);
         }
 
         public static bool CanPurchase(this ICellBoardItemMessage message)

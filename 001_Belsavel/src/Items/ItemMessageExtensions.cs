@@ -11,8 +11,7 @@ namespace Belsavel.Items
 		/// </summary>
 		public static int GetQuantity(this ItemMessage message)
 		{
-			int result = ItemHooks.quantityHooks.Apply(message, message.quantity);
-			return result;
+			return ItemHooks.quantityHooks.Apply(message, message.quantity);
 		}
 
 		/// <summary>

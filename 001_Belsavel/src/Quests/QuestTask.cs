@@ -249,8 +249,7 @@ namespace Belsavel.Quests
                 return 0;
             }
 
-            double result = _progressMessage.GetCustomTargetForTaskIndex( _taskMessage.taskIndex);
-            return result;
+            return _progressMessage.GetCustomTargetForTaskIndex( _taskMessage.taskIndex);
         }
 
         // protected function
