@@ -19,8 +19,8 @@ namespace Belsavel.Quests
 		
 		protected override bool HandleReceivedEvent(IEvent eventReceived)
 		{
-			DestroyTilesAndWinEvent completePuzzleLevelEvent = eventReceived as DestroyTilesAndWinEvent;
-			if (completePuzzleLevelEvent == null)
+			DestroyTilesAndWinEvent destroyTilesAndWinEvent = eventReceived as DestroyTilesAndWinEvent;
+			if (destroyTilesAndWinEvent == null)
 			{
 				return false;
 			}

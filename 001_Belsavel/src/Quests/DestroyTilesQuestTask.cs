@@ -23,8 +23,8 @@ namespace Belsavel.Quests
         
         protected override bool HandleReceivedEvent(IEvent eventReceived)
         {
-            DestroyTilesEvent objCollectedEvent = eventReceived as DestroyTilesEvent;
-            if (objCollectedEvent == null)
+            DestroyTilesEvent destroyTilesEvent = eventReceived as DestroyTilesEvent;
+            if (destroyTilesEvent == null)
             {
                 return false;
             }

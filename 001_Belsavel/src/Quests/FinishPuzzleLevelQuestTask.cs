@@ -21,8 +21,8 @@ namespace Belsavel.Quests
         protected override bool HandleReceivedEvent(IEvent eventReceived)
         {
             // Any event other than FinishPuzzleLevelEvent is rejected and returns false.
-            FinishPuzzleLevelEvent objCollectedEvent = eventReceived as FinishPuzzleLevelEvent;
-            if (objCollectedEvent == null)
+            FinishPuzzleLevelEvent finishPuzzleLevelEvent = eventReceived as FinishPuzzleLevelEvent;
+            if (finishPuzzleLevelEvent == null)
             {
                 return false;
             }

@@ -22,8 +22,8 @@ namespace Belsavel.Quests
         
         protected override bool HandleReceivedEvent(IEvent eventReceived)
         {
-            StartCraftEvent harvestEvent = eventReceived as StartCraftEvent;
-            if (harvestEvent == null)
+            StartCraftEvent startCraftEvent = eventReceived as StartCraftEvent;
+            if (startCraftEvent == null)
             {
                 return false;
             }
