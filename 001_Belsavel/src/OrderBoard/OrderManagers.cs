@@ -311,14 +311,14 @@ namespace Belsavel.OrderBoard
 		{
 			time = time ?? TimeUtils.Now;
 			
-			// Time left in the cooldown, not time elapsed; e.g. assigned at 1000, 300 s cooldown,
+			// Time left in the cooldown; e.g. assigned at 1000, 300 s cooldown,
 			// now 1100 gives 200. The casts to int truncate large values.
-			long elapsed = order.BaseOrder.assignedTime + order.BaseOrder.cooldownDurationSeconds - time.Value;
+			long timeLeft = order.BaseOrder.assignedTime + order.BaseOrder.cooldownDurationSeconds - time.Value;
 			
 			var currencyConverter = CurrencyConverterFactory.GetFactory();
 			int fpCost = currencyConverter.ProratedFertilizeCost( order.BaseOrder.cooldownDurationSeconds, 
 			                                                      GetBaseFertilizeCostToSpeedUpCooldown(), 
-			                                                      (int)elapsed, 
+			                                                      (int)timeLeft, 
 			                                                      (int)CurrencyType.CASH );
 			return fpCost;
 		}
@@ -471,8 +471,8 @@ namespace Belsavel.OrderBoard
 		public override void InitGameContextModel (GameContextController gcController, MonoBehaviour parent)
 		{
 			// Same setup as the active orders, stored under the "BufferedOrders" property.
-			var prioritizedOrdersMapGo = parent.transform.AddChild( "BufferedOrders" );
-			_bufferedOrders = prioritizedOrdersMapGo.AddComponent<TBufferedOrders>();
+			var bufferedOrdersGo = parent.transform.AddChild( "BufferedOrders" );
+			_bufferedOrders = bufferedOrdersGo.AddComponent<TBufferedOrders>();
 			_bufferedOrders.propertyName = BufferedOrders.kPropertyName;
 			_bufferedOrders.optional = true;
 			_bufferedOrders.cacheType = CacheDataType.User;
