@@ -32,9 +32,9 @@ namespace Belsavel.CellBoard.PositionFinders
                     }
                 }
             
-                Cell lastCell = sortedCells.GetFirst();
-                Vector3? pos = boardManager.GetNearestFreePositionFromCell(lastCell);
-                return TransformData.MakeNullable(pos, lastCell.transform.rotation);
+                Cell firstCell = sortedCells.GetFirst();
+                Vector3? pos = boardManager.GetNearestFreePositionFromCell(firstCell);
+                return TransformData.MakeNullable(pos, firstCell.transform.rotation);
             }
             else
             {
