@@ -218,7 +218,7 @@ namespace Belsavel.Game
 		//--------------------------------------------------
 		public void UpdateGameWithTileRemovalAtSlot(TileSlot slot, MatchedTiles match, ITilePrimaryProperty primaryProperty)
         {
-            AppPuzzleBoard appBoard = (AppPuzzleBoard)_board;
+            AppPuzzleBoard appBoard = _board;
             appBoard.UpdateLocksForRemovedTile(slot.TileObject, match != null ? match.RemovalDelay : 0f);
             _gameController.UpdateWinConditionWithTileRemoval(slot, match, primaryProperty);
 

@@ -410,7 +410,7 @@ namespace Belsavel.Game
             if(didFall) {
                 ColorPicker pickerSpecific = (ColorPicker)Board.TilePicker;
                 var seedTile = logic.AddFallingTile(fallTarget, logic.WorldPositionFromGamePosition(fallTarget.X + xOffset, fallTarget.Y - 1), pickerSpecific.NextFallingAppTileMessage(logic)) as Tile;
-                TileSlot slot = (TileSlot)logic.SlotAtPosition<TileSlot>(fallTarget.X + xOffset, fallTarget.Y + 1);
+                TileSlot slot = logic.SlotAtPosition<TileSlot>(fallTarget.X + xOffset, fallTarget.Y + 1);
                 if(slot != null && slot.TileObject != null) {
                     // apply a fraction of velocity as initial velocity
                     seedTile.speed = slot.TileObject.speed * Tile.TILE_DIAGONAL_ENTRANCE_VELOCITY_SHARE_RATIO;
@@ -470,8 +470,8 @@ namespace Belsavel.Game
             foreach (var fallTarget in AppBoardControllerObject.levelState.entrances) {
                 didFall |= this.HandleFallToEntranceTarget(fallTarget);
                 
-				TileSlot leftSlot = (TileSlot)logic.SlotAtPosition<TileSlot>(fallTarget.X - 1, fallTarget.Y);
-				TileSlot rightSlot = (TileSlot)logic.SlotAtPosition<TileSlot>(fallTarget.X + 1, fallTarget.Y);
+				TileSlot leftSlot = logic.SlotAtPosition<TileSlot>(fallTarget.X - 1, fallTarget.Y);
+				TileSlot rightSlot = logic.SlotAtPosition<TileSlot>(fallTarget.X + 1, fallTarget.Y);
                 
                 if(leftSlot != null) {
 					didFall |= HandleFallToDiagonalEntranceTarget(leftSlot, -1);

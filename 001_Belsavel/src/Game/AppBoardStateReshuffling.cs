@@ -338,7 +338,7 @@ namespace Belsavel.Game
                         var message = new AppTileMessage();
                         message.primary.SetProperty(TilePrimaryPropertyType.Colored, colorProperty);
 
-                        puzzleBoard.AddTileAtSlot((ITileSlot)currentSlot, message);
+                        puzzleBoard.AddTileAtSlot(currentSlot, message);
                         _tilesToRemove.Add(currentSlot, tile);
                     }
 

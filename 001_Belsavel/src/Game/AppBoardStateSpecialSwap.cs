@@ -28,11 +28,11 @@ namespace Belsavel.Game
             }
 
             var matchedTiles = AppBoardControllerObject.levelState.specialSwap.Apply(AppBoardControllerObject);
-            matchedTiles.TileSlots.Add((ITileSlot)slot1);
-            matchedTiles.TileSlots.Add((ITileSlot)slot2);
+            matchedTiles.TileSlots.Add(slot1);
+            matchedTiles.TileSlots.Add(slot2);
 
-            matchedTiles.slot1ToSwap = slot1 as TileSlot;
-            matchedTiles.slot2ToSwap = slot2 as TileSlot;
+            matchedTiles.slot1ToSwap = slot1;
+            matchedTiles.slot2ToSwap = slot2;
             matchedTiles.isSpecialSwap = true;
 
             var puzzleBoard = boardController.BoardAsType<AppPuzzleBoard>();

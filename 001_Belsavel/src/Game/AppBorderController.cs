@@ -142,7 +142,7 @@ namespace Belsavel.Game
 			Transform borderTileTransform = null;
 
 			if (cachedObject == null) {
-				borderTileTransform = Instantiate (BorderTilePrefab, Vector3.zero, Quaternion.identity) as Transform;
+				borderTileTransform = Instantiate (BorderTilePrefab, Vector3.zero, Quaternion.identity);
 				borderTileTransform.SetParent (BorderTileParent,	false);
 			} else {
 				borderTileTransform = cachedObject.transform;

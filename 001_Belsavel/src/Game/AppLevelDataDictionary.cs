@@ -16,12 +16,12 @@ namespace Belsavel.Game
 			get 
 			{
 				object result;
-				((ProtobufDictionary<int, object>)Data.LevelDataDictionary).data.TryGetValue(levelId, out result);
+				Data.LevelDataDictionary.data.TryGetValue(levelId, out result);
 				return (AppLevelDataMessage)result;
 			}
 			set 
 			{
-				((ProtobufDictionary<int, object>)Data.LevelDataDictionary).data.Update(levelId, value);
+				Data.LevelDataDictionary.data.Update(levelId, value);
 			}
 		}
 	}

@@ -527,7 +527,7 @@ namespace Belsavel.Game {
 			// For each tile being matched, store its neighbors that weren't matched separately
 			// so that they can be popped after the match animation is complete.
 			foreach (TileSlot slot in match.TileSlots) {
-				TileSlot matchedSlot = (TileSlot)slot;
+				TileSlot matchedSlot = slot;
 				for (int i = 0; i < matchedSlot.Neighbors.Count; i++) {
 					TileSlot neighbor = (TileSlot)matchedSlot.Neighbors[i];
 

@@ -45,7 +45,7 @@ namespace Belsavel.Game
             GameObject tileSlotObject = ObjectPool.Instance.InstantiateOnObject(SlotParent.gameObject, PREFAB_NAME);
             if (tileSlotObject == null)
             {
-                tileSlotObject = UnityEngine.Object.Instantiate(TileSlotPrefab, worldPosition, Quaternion.identity) as GameObject;
+                tileSlotObject = UnityEngine.Object.Instantiate(TileSlotPrefab, worldPosition, Quaternion.identity);
                 tileSlotObject.transform.SetParent(SlotParent);
             } else 
             {

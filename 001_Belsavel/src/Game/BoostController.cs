@@ -98,7 +98,7 @@ namespace Belsavel.Game {
                 return 0;
             }
             // The total is free plus owned, e.g. 2 free and 3 owned gives 5.
-            int freeItemAmount = _freeItems.GetValueOrDefault((BonusType)boost.Item.bonusType);
+            int freeItemAmount = _freeItems.GetValueOrDefault(boost.Item.bonusType);
             return freeItemAmount + GameContextModel<IPuzzleUserInfoMessage, PuzzleUserInfo>.Instance.QuantityForItem((int)boost.Item.bonusType);
         }
 
@@ -209,8 +209,8 @@ namespace Belsavel.Game {
             if (quantity > 0) {
                 if (free) {
                     // Adds to the free tally, e.g. 1 existing plus 2 gives 3.
-                    int freeItems = _freeItems.GetValueOrDefault((BonusType)boost.Item.bonusType);
-                    _freeItems.Update((BonusType)boost.Item.bonusType, freeItems + quantity);
+                    int freeItems = _freeItems.GetValueOrDefault(boost.Item.bonusType);
+                    _freeItems.Update(boost.Item.bonusType, freeItems + quantity);
                 }
                 else {
                     GameContextModel<IPuzzleUserInfoMessage, PuzzleUserInfo>.Instance.AddItem((int)boost.Item.bonusType, quantity);
@@ -279,12 +279,12 @@ namespace Belsavel.Game {
             // takes an owned copy.
             if (HasFreeItem(boost.Item.bonusType) == true) {
                 // Math.Max keeps the computed count from going below zero.
-                int itemCount = Math.Max((int)(0), _freeItems.GetValueOrDefault((BonusType)boost.Item.bonusType) - 1); 
+                int itemCount = Math.Max(0, _freeItems.GetValueOrDefault(boost.Item.bonusType) - 1); 
                 if (itemCount > 0) {
-                    _freeItems.Update((BonusType)boost.Item.bonusType, itemCount);
+                    _freeItems.Update(boost.Item.bonusType, itemCount);
                 }
                 else {
-                    _freeItems.Remove((BonusType)boost.Item.bonusType);
+                    _freeItems.Remove(boost.Item.bonusType);
                 }
             }
             else {

@@ -22,8 +22,8 @@ namespace Belsavel.Game
 
 				// cascade
 				int nextSectionIndex = (i+1) % sections.Count;
-				ConveyorBeltSection nextSection = sections[nextSectionIndex] as ConveyorBeltSection;
-				TileSlot nextSlot = board.SlotAtPosition<TileSlot>(nextSection.message.x,nextSection.message.y) as TileSlot;
+				ConveyorBeltSection nextSection = sections[nextSectionIndex];
+				TileSlot nextSlot = board.SlotAtPosition<TileSlot>(nextSection.message.x,nextSection.message.y);
 				if(!slot.HasTile())
 				{
 					tilesToEndUpWithDic.Add(nextSlot,null);
@@ -93,7 +93,7 @@ namespace Belsavel.Game
 
 		public bool CanAddSlot (TileSlot slot) {
 			if (sections.Count > 0) {
-				ConveyorBeltSection lastSection = sections.GetLast () as ConveyorBeltSection;
+				ConveyorBeltSection lastSection = sections.GetLast ();
 				if (!TileSlot.AreAdjacent(slot.X, slot.Y, lastSection.message.x, lastSection.message.y)) {
 					return false;
 				}
@@ -133,11 +133,11 @@ namespace Belsavel.Game
 			ConveyorBeltSection secondToLastSection = null;
 			ConveyorBeltSection firstSection = null;
 			if (newEndIndex >= 1) {
-				secondToLastSection = sections[newEndIndex - 1] as ConveyorBeltSection;
+				secondToLastSection = sections[newEndIndex - 1];
 			}
 			if (newEndIndex >= 2 && TileSlot.AreAdjacent(sections[newEndIndex].message.x, sections[newEndIndex].message.y,
 			                                             sections[0].message.x, sections[0].message.y)) {
-				firstSection = sections[0] as ConveyorBeltSection;
+				firstSection = sections[0];
 			}
 			sections[newEndIndex].UpdateWithAdjacentSections (secondToLastSection, firstSection);
 

@@ -161,11 +161,11 @@ namespace Belsavel.Game
             string prefabName = null;
             if (message.color != 0)
             {            
-                prefabName = tilePrefabs.vortexColoredTiles.data.GetValueOrDefault((int)message.color);
+                prefabName = tilePrefabs.vortexColoredTiles.data.GetValueOrDefault(message.color);
             }
             else
             {
-                prefabName = tilePrefabs.vortexTileSlotPropertyTiles.data.GetValueOrDefault((int)message.tileSlotPropertyType);
+                prefabName = tilePrefabs.vortexTileSlotPropertyTiles.data.GetValueOrDefault(message.tileSlotPropertyType);
             }
 
             // The previous property's object is destroyed only once the new prefab has loaded, so

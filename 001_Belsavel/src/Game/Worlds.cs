@@ -168,7 +168,7 @@ namespace Belsavel.Game
 			int starCount = 0;
 			for (int i = 0; i < levelIds.Length; i++)
 			{
-				starCount += (int)PuzzleLevelProgressDictionary.Instance.StarsForLevel(levelIds[i]);
+				starCount += PuzzleLevelProgressDictionary.Instance.StarsForLevel(levelIds[i]);
 			}
 
 			return starCount;

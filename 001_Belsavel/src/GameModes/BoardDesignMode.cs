@@ -19,12 +19,12 @@ namespace Belsavel.GameModes
 
         public static void AddListener(IGameModeListener<BoardDesignMode> listener)
         {
-            _listeners.Add((IGameModeListener)listener);
+            _listeners.Add(listener);
         }
 
         public static void RemoveListener(IGameModeListener<BoardDesignMode> listener)
         {
-            _listeners.Remove((IGameModeListener)listener);
+            _listeners.Remove(listener);
         }
 
         public override void WillEnterGameMode(){

@@ -14,12 +14,12 @@ namespace Belsavel.GameModes
 
         public static void AddListener(IGameModeListener<EditableItemEditMode> listener)
         {
-            _listeners.Add((IGameModeListener)listener);
+            _listeners.Add(listener);
         }
 
         public static void RemoveListener(IGameModeListener<EditableItemEditMode> listener)
         {
-            _listeners.Remove((IGameModeListener)listener);
+            _listeners.Remove(listener);
         }
 
         public override void WillEnterGameMode()

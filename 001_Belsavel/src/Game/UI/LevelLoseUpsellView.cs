@@ -181,7 +181,7 @@ namespace Belsavel.Game.UI
 			var itemIds = new Dictionary<int,int>();
 			for (var i = 0; i < endGameBundleItemIds.Length; i++)
 			{
-				AppItemMessage item = (AppItemMessage)GameContextModel<ItemDictionaryMessage,AppItemList>.Instance.LoadById(endGameBundleItemIds[i]);
+				AppItemMessage item = GameContextModel<ItemDictionaryMessage,AppItemList>.Instance.LoadById(endGameBundleItemIds[i]);
 				if (item != null)
 				{
 					if (itemIds.ContainsKey(endGameBundleItemIds[i]))

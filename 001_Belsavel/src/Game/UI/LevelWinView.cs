@@ -102,7 +102,7 @@ namespace Belsavel.Game.UI
 				int index = i;
 				var containerGameObject = new GameObject("BabyContainer");
 				containerGameObject.transform.SetParent(_newBabyContainer.transform, false);
-				var layoutElement = containerGameObject.AddComponent<LayoutElement>() as LayoutElement;
+				var layoutElement = containerGameObject.AddComponent<LayoutElement>();
 
 				layoutElement.minHeight = 150.0f;
 				layoutElement.minWidth = 150.0f;
@@ -115,7 +115,7 @@ namespace Belsavel.Game.UI
 					int babyId = _controller.babiesAcquired[index];
     				MetaBabyMessage metaBaby = GameContextModel<BabiesMessage, Babies>.Instance.BabyForBabyId(babyId);
 
-					LevelWinAnimalCell animalCell = loadedObject.GetComponent<LevelWinAnimalCell>() as LevelWinAnimalCell;
+					LevelWinAnimalCell animalCell = loadedObject.GetComponent<LevelWinAnimalCell>();
 					animalCell.animalImage.AsyncLoadSprite(string.Format("{0}.png", metaBaby.texturePrefix));
 					_newBabyCells.Add(animalCell);
 
