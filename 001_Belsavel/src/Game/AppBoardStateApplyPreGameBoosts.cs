@@ -25,8 +25,8 @@ namespace Belsavel.Game
 			}
 			PrefabLoader.InstantiateOnObject(AppBoardControllerObject.gameObject, "boost_appear", delegate(GameObject loadedObject)
 			{
-				S8Mesh component = loadedObject.GetComponent<S8Mesh>();
-				component.animationDelegate = this;
+				S8Mesh boxMesh = loadedObject.GetComponent<S8Mesh>();
+				boxMesh.animationDelegate = this;
 				if (DeviceUtils.IsGamePortraitOrientation())
 				{
 					loadedObject.transform.position = new Vector3(3f, -6.6f, 0f);
@@ -36,7 +36,7 @@ namespace Belsavel.Game
 					loadedObject.transform.position = new Vector3(5f, -6.6f, 0f);
 				}
 				_boxAnimation = loadedObject;
-				component.StartCoroutine(WaitForBoxAnimation());
+				boxMesh.StartCoroutine(WaitForBoxAnimation());
 			}, string.Empty);
 		}
 

@@ -195,16 +195,16 @@ namespace Belsavel.Game
 			{
 				Butterfly butterfly = butterflies[i];
 				Tile tile = butterfly.CurrentTile();
-				bool flag = false;
+				bool chained = false;
 				if (tile != null)
 				{
 					TileSlot tileSlot = Board.SlotAtPosition<TileSlot>(tile.SlotX, tile.SlotY);
 					if (tileSlot != null)
 					{
-						flag = tileSlot.properties.ContainsKey(TileSlotPropertyType.Chain);
+						chained = tileSlot.properties.ContainsKey(TileSlotPropertyType.Chain);
 					}
 				}
-				if (butterfly.removed || !butterfly.canMove || flag)
+				if (butterfly.removed || !butterfly.canMove || chained)
 				{
 					continue;
 				}
@@ -214,14 +214,14 @@ namespace Belsavel.Game
 				}
 				for (int j = 0; j < list.Count; j++)
 				{
-					TileSlot tileSlot2 = list[j];
-					if (butterfly.TileColor != 0 && tileSlot2.TileObject.TileColor != butterfly.TileColor)
+					TileSlot candidateSlot = list[j];
+					if (butterfly.TileColor != 0 && candidateSlot.TileObject.TileColor != butterfly.TileColor)
 					{
 						continue;
 					}
-					butterfly.FlyToSlot(tileSlot2);
-					TargetedSlots.Add(tileSlot2);
-					list.Remove(tileSlot2);
+					butterfly.FlyToSlot(candidateSlot);
+					TargetedSlots.Add(candidateSlot);
+					list.Remove(candidateSlot);
 					break;
 				}
 			}

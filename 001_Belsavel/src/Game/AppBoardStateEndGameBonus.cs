@@ -125,11 +125,11 @@ namespace Belsavel.Game
 		{
 			MatchedTiles matchedTiles = MatchedTiles.Registry.Fetch();
 			PuzzleBoard puzzleBoard = AppBoardControllerObject.BoardAsType<PuzzleBoard>();
-			for (int num = puzzleBoard.FirstNonInteractableRow; num >= puzzleBoard.topVisibleRow; num--)
+			for (int y = puzzleBoard.FirstNonInteractableRow; y >= puzzleBoard.topVisibleRow; y--)
 			{
-				for (int num2 = puzzleBoard.Width; num2 >= 0; num2--)
+				for (int x = puzzleBoard.Width; x >= 0; x--)
 				{
-					TileSlot tileSlot = puzzleBoard.SlotAtPosition<TileSlot>(num2, num);
+					TileSlot tileSlot = puzzleBoard.SlotAtPosition<TileSlot>(x, y);
 					if (tileSlot != null && tileSlot.TileObject != null && tileSlot.TileObject.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special)
 					{
 						matchedTiles.TileSlots.Add(tileSlot);

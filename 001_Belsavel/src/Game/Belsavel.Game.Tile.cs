@@ -349,8 +349,8 @@ namespace Belsavel.Game
 		public bool ReachedDestinationAtNextFrame()
 		{
 			float deltaTime = Time.deltaTime;
-			float num = this.speed + Tile.GRAVITY * deltaTime;
-			return this.tileBehaviour.Position.y + num * deltaTime <= this.destination.y;
+			float nextSpeed = this.speed + Tile.GRAVITY * deltaTime;
+			return this.tileBehaviour.Position.y + nextSpeed * deltaTime <= this.destination.y;
 		}
 		public void ResetSpeed()
 		{

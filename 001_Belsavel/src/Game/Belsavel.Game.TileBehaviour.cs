@@ -108,9 +108,9 @@ namespace Belsavel.Game
 		}
 		public void ResetActivationBasedOnState()
 		{
-			bool flag = this.tile.TileState != Tile.State.Idle;
-			this.enabled = flag;
-			if (!flag)
+			bool active = this.tile.TileState != Tile.State.Idle;
+			this.enabled = active;
+			if (!active)
 			{
 				this._previousState = Tile.State.Idle;
 			}
@@ -133,16 +133,16 @@ namespace Belsavel.Game
 		}
 		private float PulseAmount(float timeElapsed)
 		{
-			float num = Mathf.Repeat(timeElapsed, 3f) / 3f;
-			if (num < 0.5f)
+			float cycleFraction = Mathf.Repeat(timeElapsed, 3f) / 3f;
+			if (cycleFraction < 0.5f)
 			{
-				float num2 = 0.16666667f;
-				float num3 = Mathf.Repeat(num, num2) / num2;
-				if (num3 <= 0.5f)
+				float pulsePeriod = 0.16666667f;
+				float pulseFraction = Mathf.Repeat(cycleFraction, pulsePeriod) / pulsePeriod;
+				if (pulseFraction <= 0.5f)
 				{
-					return num3 / 0.5f;
+					return pulseFraction / 0.5f;
 				}
-				return (1f - num3) / 0.5f;
+				return (1f - pulseFraction) / 0.5f;
 			}
 			else
 			{
@@ -156,9 +156,9 @@ namespace Belsavel.Game
 			{
 				this._pulseStartTime = Time.time;
 			}
-			float num = this.PulseAmount(time - this._pulseStartTime);
-			float num2 = 1f + num * 0.25f;
-			this._transform.localScale = new Vector3(num2, num2, 1f);
+			float pulseAmount = this.PulseAmount(time - this._pulseStartTime);
+			float scale = 1f + pulseAmount * 0.25f;
+			this._transform.localScale = new Vector3(scale, scale, 1f);
 		}
 	}
 }

@@ -78,11 +78,11 @@ namespace Belsavel.Game
         {
             if (!hidden)
             {
-                string text = _controller.recipe.IngredientImage();
-                if (!text.Equals(_currentIngredientImageName))
+                string ingredientImage = _controller.recipe.IngredientImage();
+                if (!ingredientImage.Equals(_currentIngredientImageName))
                 {
-                    ingredientSpriteRenderer.AsyncLoadSprite(text);
-                    _currentIngredientImageName = text;
+                    ingredientSpriteRenderer.AsyncLoadSprite(ingredientImage);
+                    _currentIngredientImageName = ingredientImage;
                 }
 
                 if (showAmount)
@@ -113,20 +113,20 @@ namespace Belsavel.Game
 
         public void UpdateAmountText()
         {
-            int num = 0;
+            int ingredientAmount = 0;
             if (_controller.recipe.HasState(Recipe.RecipeState.RecipeStateSleepy))
             {
-                num = _controller.recipe.blockingRecipeAmount;
+                ingredientAmount = _controller.recipe.blockingRecipeAmount;
             }
             else
             {
-                num = _controller.recipe.CurrentRecipeAmount;
+                ingredientAmount = _controller.recipe.CurrentRecipeAmount;
             }
 
-            if (num != _currentlyDisplayedIngredientAmount)
+            if (ingredientAmount != _currentlyDisplayedIngredientAmount)
             {
-                _recipeAmount.text = num.ToString();
-                _currentlyDisplayedIngredientAmount = num;
+                _recipeAmount.text = ingredientAmount.ToString();
+                _currentlyDisplayedIngredientAmount = ingredientAmount;
                 BroadcastMessage("RecipeAmountChanged", SendMessageOptions.DontRequireReceiver);
             }
         }
@@ -186,17 +186,17 @@ namespace Belsavel.Game
             if (_particle != null && particleName.Equals(_currentParticleName))
             {
                 ParticleSystem[] componentsInChildren = _particle.GetComponentsInChildren<ParticleSystem>();
-                bool flag = false;
+                bool particleAlive = false;
                 for (int i = 0; i < componentsInChildren.Length; i++)
                 {
                     if (componentsInChildren[i].IsAlive())
                     {
-                        flag = true;
+                        particleAlive = true;
                         break;
                     }
                 }
 
-                if (flag)
+                if (particleAlive)
                 {
                     return;
                 }

@@ -314,17 +314,17 @@ namespace Belsavel.Game
 
             public bool FulfillsRecipe(Recipe.RecipeType recipeType)
             {
-                int num = (int) recipeType;
+                int recipeValue = (int) recipeType;
                 int color = this.message.color;
                 if (recipeType == Recipe.RecipeType.RecipeTypeMorphAny)
                 {
                     return true;
                 }
-                if ((num - 0x2f) == color)
+                if ((recipeValue - 0x2f) == color)
                 {
                     return true;
                 }
-                if (num == color)
+                if (recipeValue == color)
                 {
                     return true;
                 }

@@ -138,34 +138,34 @@ namespace Belsavel.Game
         private string FileName(Tile.Color tileColor, SpecialTileType specialTileType)
         {
             TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
-            string str = null;
+            string prefabName = null;
             switch (specialTileType)
             {
                 case SpecialTileType.ColumnBlaster:
                 case SpecialTileType.RowBlaster:
                 case SpecialTileType.CrossBlaster:
-                    str = tilePrefabs.blasterTilePrefabName;
+                    prefabName = tilePrefabs.blasterTilePrefabName;
                     break;
 
                 case SpecialTileType.TypeDestroyer:
-                    str = tilePrefabs.typeDestroyerTile;
+                    prefabName = tilePrefabs.typeDestroyerTile;
                     break;
 
                 case SpecialTileType.Bomb:
-                    str = tilePrefabs.bombTilePrefabName;
+                    prefabName = tilePrefabs.bombTilePrefabName;
                     break;
             }
-            return str;
+            return prefabName;
         }
 
         public void SetupSpecialType(GameObject targetObj, SpecialTileType specialTileType)
         {
             if ((specialTileType != SpecialTileType.TypeDestroyer) && (specialTileType != SpecialTileType.Bomb))
             {
-                TileBlasterLineHelper component = targetObj.GetComponent<TileBlasterLineHelper>();
-                if (component)
+                TileBlasterLineHelper lineHelper = targetObj.GetComponent<TileBlasterLineHelper>();
+                if (lineHelper)
                 {
-                    component.SetupForSpecialType(specialTileType);
+                    lineHelper.SetupForSpecialType(specialTileType);
                 }
             }
         }
@@ -175,10 +175,10 @@ namespace Belsavel.Game
             if (specialTileType != SpecialTileType.TypeDestroyer)
             {
                 string fileName = this.MatFileName(tileColor, specialTileType);
-                TileRenderHandle component = targetObj.GetComponent<TileRenderHandle>();
-                if (component != null)
+                TileRenderHandle renderHandle = targetObj.GetComponent<TileRenderHandle>();
+                if (renderHandle != null)
                 {
-                    component.SetMaterial(fileName);
+                    renderHandle.SetMaterial(fileName);
                 }
             }
         }
@@ -186,20 +186,20 @@ namespace Belsavel.Game
         private string MatFileName(Tile.Color tileColor, SpecialTileType specialTileType)
         {
             TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
-            string str = null;
+            string materialName = null;
             switch (specialTileType)
             {
                 case SpecialTileType.ColumnBlaster:
                 case SpecialTileType.RowBlaster:
                 case SpecialTileType.CrossBlaster:
-                    tilePrefabs.blasterTileMaterial.data.TryGetValue((int) tileColor, out str);
+                    tilePrefabs.blasterTileMaterial.data.TryGetValue((int) tileColor, out materialName);
                     break;
 
                 case SpecialTileType.Bomb:
-                    tilePrefabs.bombTileMaterial.data.TryGetValue((int) tileColor, out str);
+                    tilePrefabs.bombTileMaterial.data.TryGetValue((int) tileColor, out materialName);
                     break;
             }
-            return str;
+            return materialName;
         }
 
         public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false)
@@ -357,10 +357,10 @@ namespace Belsavel.Game
 
             public bool FulfillsRecipe(Recipe.RecipeType recipeType)
             {
-                int num = (int) recipeType;
+                int recipeValue = (int) recipeType;
                 if (this.specialTile.Type != SpecialTileType.TypeDestroyer)
                 {
-                    if ((num == this.message.tileColor) && (num <= 6))
+                    if ((recipeValue == this.message.tileColor) && (recipeValue <= 6))
                     {
                         return true;
                     }
@@ -372,16 +372,16 @@ namespace Belsavel.Game
                 switch (this.specialTile.Type)
                 {
                     case SpecialTileType.ColumnBlaster:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTileMin) || ((num - 7) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTileMin) || ((recipeValue - 7) == ((int) this.TileColor())));
 
                     case SpecialTileType.RowBlaster:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny) || ((num - 14) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny) || ((recipeValue - 14) == ((int) this.TileColor())));
 
                     case SpecialTileType.Bomb:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny) || ((num - 0x15) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny) || ((recipeValue - 0x15) == ((int) this.TileColor())));
 
                     case SpecialTileType.CrossBlaster:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny) || ((num - 0x1c) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny) || ((recipeValue - 0x1c) == ((int) this.TileColor())));
 
                     case SpecialTileType.TypeDestroyer:
                         return (recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5Row);
@@ -429,8 +429,8 @@ namespace Belsavel.Game
                     {
                         return null;
                     }
-                    Recipe.RecipeType type2 = (Recipe.RecipeType) (((int) type) + ((int) color));
-                    return Recipe.IngredientImage(Recipe.RecipeState.RecipeStateNone, type2);
+                    Recipe.RecipeType coloredType = (Recipe.RecipeType) (((int) type) + ((int) color));
+                    return Recipe.IngredientImage(Recipe.RecipeState.RecipeStateNone, coloredType);
                 }
             }
         }

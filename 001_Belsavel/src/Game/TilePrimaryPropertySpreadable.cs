@@ -115,10 +115,10 @@ namespace Belsavel.Game
                 {
                     this._animator.SetTrigger("popcorn_start");
                 }
-                int num = UnityEngine.Random.Range(0, this.kSpreadableAnimationTypes);
-                this.currentSpreadableType = num;
+                int spreadableType = UnityEngine.Random.Range(0, this.kSpreadableAnimationTypes);
+                this.currentSpreadableType = spreadableType;
                 this._removalParticles = null;
-                this._animator.SetTrigger(this._spawnState[num]);
+                this._animator.SetTrigger(this._spawnState[spreadableType]);
             }
         }
 

@@ -92,10 +92,10 @@ namespace Belsavel.GameEditor
                     _dontFill = false;
                     _dontSpread = false;
                 }
-                TypeToPrefabDictionary.TryGetValue(_slotType, out var value2);
-                if (!(value2 == null))
+                TypeToPrefabDictionary.TryGetValue(_slotType, out var prefab);
+                if (!(prefab == null))
                 {
-                    Transform transform = Object.Instantiate(value2);
+                    Transform transform = Object.Instantiate(prefab);
                     switch (_slotType)
                     {
                         case Type.Blocked:
@@ -150,10 +150,10 @@ namespace Belsavel.GameEditor
                     return;
                 }
 
-                Transform transform2 = base.transform.Find(_dontFillName);
-                if (transform2 != null)
+                Transform dontFillChild = base.transform.Find(_dontFillName);
+                if (dontFillChild != null)
                 {
-                    Object.Destroy(transform2.gameObject);
+                    Object.Destroy(dontFillChild.gameObject);
                 }
             }
         }
@@ -191,10 +191,10 @@ namespace Belsavel.GameEditor
                     return;
                 }
 
-                Transform transform2 = base.transform.Find(_dontSpreadName);
-                if (transform2 != null)
+                Transform dontSpreadChild = base.transform.Find(_dontSpreadName);
+                if (dontSpreadChild != null)
                 {
-                    Object.Destroy(transform2.gameObject);
+                    Object.Destroy(dontSpreadChild.gameObject);
                 }
             }
         }
@@ -203,9 +203,9 @@ namespace Belsavel.GameEditor
         {
             DestroyProperties(board);
             int childCount = base.transform.childCount;
-            for (int num = childCount - 1; num >= 0; num--)
+            for (int i = childCount - 1; i >= 0; i--)
             {
-                Object.Destroy(base.transform.GetChild(num).gameObject);
+                Object.Destroy(base.transform.GetChild(i).gameObject);
             }
 
             SlotType = Type.Normal;
@@ -228,10 +228,10 @@ namespace Belsavel.GameEditor
 
         public void DestroySlotChildren()
         {
-            string[] array = new string[6] { _blockedName, _holeName, _spawnName, _gopherName, _dontFillName, _dontSpreadName };
-            for (int i = 0; i < array.Length; i++)
+            string[] childNames = new string[6] { _blockedName, _holeName, _spawnName, _gopherName, _dontFillName, _dontSpreadName };
+            for (int i = 0; i < childNames.Length; i++)
             {
-                Transform transform = base.transform.Find(array[i]);
+                Transform transform = base.transform.Find(childNames[i]);
                 if (transform != null)
                 {
                     Object.Destroy(transform.gameObject);

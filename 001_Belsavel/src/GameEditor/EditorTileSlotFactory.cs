@@ -28,13 +28,13 @@ namespace Belsavel.GameEditor
             gameObject.AddComponent<BoxCollider>();
             gameObject.AddComponent<EditorTileSlot>();
             gameObject.transform.position = worldPosition;
-            BoxCollider component = gameObject.GetComponent<BoxCollider>();
-            component.isTrigger = true;
-            TileSlot component2 = gameObject.GetComponent<TileSlot>();
-            component2.X = x;
-            component2.Y = y;
+            BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>();
+            boxCollider.isTrigger = true;
+            TileSlot tileSlot = gameObject.GetComponent<TileSlot>();
+            tileSlot.X = x;
+            tileSlot.Y = y;
             gameObject.transform.SetParent(SlotParent);
-            return component2;
+            return tileSlot;
         }
 
         public void SetActive(bool value)
@@ -54,8 +54,8 @@ namespace Belsavel.GameEditor
 
             foreach (Transform item in _slotParent)
             {
-                TileSlot component = item.gameObject.GetComponent<TileSlot>();
-                component.Reset();
+                TileSlot tileSlot = item.gameObject.GetComponent<TileSlot>();
+                tileSlot.Reset();
                 Object.Destroy(item.gameObject);
             }
         }
