@@ -57,9 +57,9 @@ public class AppBoardInitializer : IBoardInitializer
 						continue;
 					}
 
-					if (tileMessage.primary.type == 2 && tileMessage.primary.special.tileColor == 0) {
+					if (tileMessage.primary.type == (int)TilePrimaryPropertyType.Special && tileMessage.primary.special.tileColor == 0) {
 						var matchTile = ((ColorPicker)(object)board.TilePicker).NextFillingAppTileMessage<AppTileMessage>(board);
-						while (matchTile.primary.type != 1) {
+						while (matchTile.primary.type != (int)TilePrimaryPropertyType.Colored) {
 							matchTile = ((ColorPicker)(object)board.TilePicker).NextFillingAppTileMessage<AppTileMessage>(board);
 						}
 						tileMessage.primary.special.tileColor = matchTile.primary.colored.color;

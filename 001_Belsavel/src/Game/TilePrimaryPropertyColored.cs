@@ -253,7 +253,7 @@ namespace Belsavel.Game
 				{
 					return true;
 				}
-				if ((int)recipeType == message.color && (int)recipeType <= 6)
+				if ((int)recipeType == message.color && recipeType <= Recipe.RecipeType.RecipeTypeNormalTileMax)
 				{
 					return true;
 				}
@@ -264,7 +264,7 @@ namespace Belsavel.Game
 			{
 				get
 				{
-					if (message.color == 0 || message.color == 7)
+					if (message.color == 0 || message.color == (int)Tile.Color.Any)
 					{
 						return null;
 					}

@@ -85,7 +85,7 @@ namespace Belsavel.Game
             this.gameObject = GameObjectUtil.GetGameObjectWithName("Tile Primary Property Morph");
             parent.tileBehaviour.AddChild(this.gameObject.transform, false);
             parent.AddDisplacement();
-            this._fileName = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[14];
+            this._fileName = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[(int) TilePrimaryPropertyType.Morph];
             PrefabLoader.InstantiateOnObject(this.gameObject, this._fileName, delegate (GameObject loadedObject) {
                 this._tileGameObject = loadedObject;
                 if (previousPrimaryProperty != null)
@@ -102,7 +102,7 @@ namespace Belsavel.Game
 
         private string FileNameForDescriptor(Tile.Color type)
         {
-            return GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[14];
+            return GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs.propertyTiles.data[(int) TilePrimaryPropertyType.Morph];
         }
 
         public void DestroyGameObject(bool shouldScore = false, bool isRecipe = false, bool isBlastRemoval = false)
@@ -320,7 +320,7 @@ namespace Belsavel.Game
                 {
                     return true;
                 }
-                if ((recipeValue - 0x2f) == color)
+                if ((recipeValue - (int) Recipe.RecipeType.RecipeTypeMorphAny) == color)
                 {
                     return true;
                 }
@@ -328,7 +328,7 @@ namespace Belsavel.Game
                 {
                     return true;
                 }
-                if ((recipeType == Recipe.RecipeType.RecipeTypeColoredAny) && ((color != 0) && (color != 7)))
+                if ((recipeType == Recipe.RecipeType.RecipeTypeColoredAny) && ((color != 0) && (color != (int) Tile.Color.Any)))
                 {
                     return true;
                 }
@@ -339,11 +339,11 @@ namespace Belsavel.Game
             {
                 get
                 {
-                    if ((this.message.color == 0) || (this.message.color == 7))
+                    if ((this.message.color == 0) || (this.message.color == (int) Tile.Color.Any))
                     {
                         return "morph_clear_ui.png";
                     }
-                    Recipe.RecipeType type = (Recipe.RecipeType) (0x2f + this.message.color);
+                    Recipe.RecipeType type = (Recipe.RecipeType) ((int) Recipe.RecipeType.RecipeTypeMorphAny + this.message.color);
                     return Recipe.IngredientImage(Recipe.RecipeState.RecipeStateNone, type);
                 }
             }

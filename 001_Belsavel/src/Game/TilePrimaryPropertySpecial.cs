@@ -250,7 +250,7 @@ namespace Belsavel.Game
 
         public bool CanMatchWith(Tile t)
         {
-            if (this.message.specialType == 5)
+            if (this.message.specialType == (int) SpecialTileType.TypeDestroyer)
             {
                 return false;
             }
@@ -321,12 +321,12 @@ namespace Belsavel.Game
 
         public List<Tile.TileType> TypesForQuestCounts()
         {
-            return new List<Tile.TileType> { (Tile.TileType) this.TileColor(), (Tile.TileType) (this.message.specialType + 0x3e8) };
+            return new List<Tile.TileType> { (Tile.TileType) this.TileColor(), (Tile.TileType) (this.message.specialType + (int) Tile.TileType.TileTypeQuestMin) };
         }
 
         public Tile.Color TileColor()
         {
-            if (this.message.specialType == 5)
+            if (this.message.specialType == (int) SpecialTileType.TypeDestroyer)
             {
                 return Tile.Color.None;
             }
@@ -360,11 +360,11 @@ namespace Belsavel.Game
                 int recipeValue = (int) recipeType;
                 if (this.specialTile.Type != SpecialTileType.TypeDestroyer)
                 {
-                    if ((recipeValue == this.message.tileColor) && (recipeValue <= 6))
+                    if ((recipeValue == this.message.tileColor) && (recipeValue <= (int) Recipe.RecipeType.RecipeTypeNormalTileMax))
                     {
                         return true;
                     }
-                    if ((this.message.tileColor != 0) && ((this.message.tileColor != 7) && (recipeType == Recipe.RecipeType.RecipeTypeColoredAny)))
+                    if ((this.message.tileColor != 0) && ((this.message.tileColor != (int) Tile.Color.Any) && (recipeType == Recipe.RecipeType.RecipeTypeColoredAny)))
                     {
                         return true;
                     }
@@ -372,16 +372,16 @@ namespace Belsavel.Game
                 switch (this.specialTile.Type)
                 {
                     case SpecialTileType.ColumnBlaster:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTileMin) || ((recipeValue - 7) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTileMin) || ((recipeValue - (int) Recipe.RecipeType.RecipeTypeSpecialTileMin) == ((int) this.TileColor())));
 
                     case SpecialTileType.RowBlaster:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny) || ((recipeValue - 14) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny) || ((recipeValue - (int) Recipe.RecipeType.RecipeTypeSpecialTile4ColumnAny) == ((int) this.TileColor())));
 
                     case SpecialTileType.Bomb:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny) || ((recipeValue - 0x15) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny) || ((recipeValue - (int) Recipe.RecipeType.RecipeTypeSpecialTile4SquareAny) == ((int) this.TileColor())));
 
                     case SpecialTileType.CrossBlaster:
-                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny) || ((recipeValue - 0x1c) == ((int) this.TileColor())));
+                        return ((recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny) || ((recipeValue - (int) Recipe.RecipeType.RecipeTypeSpecialTile5CrossAny) == ((int) this.TileColor())));
 
                     case SpecialTileType.TypeDestroyer:
                         return (recipeType == Recipe.RecipeType.RecipeTypeSpecialTile5Row);
@@ -391,7 +391,7 @@ namespace Belsavel.Game
 
             private Tile.Color TileColor()
             {
-                if (this.message.specialType == 5)
+                if (this.message.specialType == (int) SpecialTileType.TypeDestroyer)
                 {
                     return Tile.Color.None;
                 }

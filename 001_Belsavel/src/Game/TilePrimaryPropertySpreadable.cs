@@ -91,7 +91,7 @@ namespace Belsavel.Game
             this.gameObject = GameObjectUtil.GetGameObject();
             parent.tileBehaviour.AddChild(this.gameObject.transform, false);
             TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
-            this._prefabName = tilePrefabs.propertyTiles.data[13];
+            this._prefabName = tilePrefabs.propertyTiles.data[(int) TilePrimaryPropertyType.Spreadable];
             PrefabLoader.InstantiateOnObject(this.gameObject, this._prefabName, delegate (GameObject loadedObject) {
                 this._tileGameObject = loadedObject;
                 if (previousPrimaryProperty != null)

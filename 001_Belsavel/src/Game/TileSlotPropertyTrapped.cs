@@ -69,7 +69,7 @@ namespace Belsavel.Game
 			bool shouldUpdateMaterial = true;
 			bool shouldPlayParticle = true;
 
-			if(match.activatingSpecial != null && (int)match.activatingSpecial.bonusType == 200) {
+			if(match.activatingSpecial != null && match.activatingSpecial.bonusType == BonusType.BonusTypeTileRemover) {
 				message.count = 1;
 
 				shouldPlayParticle = false;
@@ -124,7 +124,7 @@ namespace Belsavel.Game
 		}
 
 		public override bool TileCanBeUpdatedWithMatch(TileSlot slot, MatchedTiles match) {
-			return match.activatingSpecial != null && (int)match.activatingSpecial.bonusType == 200;
+			return match.activatingSpecial != null && match.activatingSpecial.bonusType == BonusType.BonusTypeTileRemover;
 		}
 
 		public override bool TileCanFall(Tile tile) {
