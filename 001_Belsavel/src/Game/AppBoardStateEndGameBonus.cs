@@ -111,7 +111,7 @@ namespace Belsavel.Game
 				for (int i = 0; i < Mathf.Min(list.Count, AppBoardControllerObject.MovesLeft()); i++)
 				{
 					SpecialTileType endGameSpecialType = SpecialTileType.Bomb;
-					string clip = "sfx_win_sequence_" + Mathf.Min(i + 1, 8) + ".wav";
+					string clip = "sfx_win_sequence_" + Mathf.Min(i + 1, kNumEndGameSFX) + ".wav";
 					BoardAnimationEndGameBonus boardAnimationEndGameBonus = BoardAnimationEndGameBonus.MakeObject(list[i], endGameSpecialType, i * _bonusCreationInterval, AppBoardControllerObject, clip);
 					AppBoardControllerObject.levelState.boardAnimations.Add(boardAnimationEndGameBonus);
 					_waitingForAnimations = true;
