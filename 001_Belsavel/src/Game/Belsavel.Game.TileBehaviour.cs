@@ -133,14 +133,14 @@ namespace Belsavel.Game
 		}
 		private float PulseAmount(float timeElapsed)
 		{
-			float cycleFraction = Mathf.Repeat(timeElapsed, 3f) / 3f;
-			if (cycleFraction < 0.5f)
+			float cycleFraction = Mathf.Repeat(timeElapsed, TILE_SUGGESTION_ANIMATION_DURATION) / TILE_SUGGESTION_ANIMATION_DURATION;
+			if (cycleFraction < TILE_SUGGESTION_PULSE_RATIO)
 			{
 				float pulsePeriod = 0.16666667f;
 				float pulseFraction = Mathf.Repeat(cycleFraction, pulsePeriod) / pulsePeriod;
-				if (pulseFraction <= 0.5f)
+				if (pulseFraction <= TILE_SUGGESTION_PULSE_INCREASE_RATIO)
 				{
-					return pulseFraction / 0.5f;
+					return pulseFraction / TILE_SUGGESTION_PULSE_INCREASE_RATIO;
 				}
 				return (1f - pulseFraction) / 0.5f;
 			}
