@@ -181,13 +181,13 @@ namespace Belsavel.Game
 				{
 					return;
 				}
-				ITilePrimaryProperty primaryProperty = this._primaryProperty;
+				ITilePrimaryProperty previousPrimaryProperty = this._primaryProperty;
 				this._primaryProperty = value;
 				if (this.tileBehaviour == null)
 				{
 					return;
 				}
-				this._primaryProperty.SetupGameObject(this, primaryProperty);
+				this._primaryProperty.SetupGameObject(this, previousPrimaryProperty);
 			}
 		}
 		public Tile.State TileState
@@ -202,7 +202,7 @@ namespace Belsavel.Game
 				{
 					return;
 				}
-				State state = this._state;
+				State previousState = this._state;
 				this._state = value;
 				if (this.tileBehaviour != null)
 				{
@@ -211,7 +211,7 @@ namespace Belsavel.Game
 				switch (this._state)
 				{
 				case State.Idle:
-					if (state == State.Falling)
+					if (previousState == State.Falling)
 					{
 						this.PrimaryProperty.EndFall();
 					}
@@ -535,10 +535,10 @@ namespace Belsavel.Game
 				while (enumerator.MoveNext())
 				{
 					ITileSecondaryProperty current = enumerator.Current;
-					MatchedTiles matchedTiles2 = this.UpdatePropertyWithMatch<TileSecondaryPropertyType>(current, matches);
-					if (matchedTiles2 != null && (matchedTiles == null || matchedTiles.RemovalDelay > matchedTiles2.RemovalDelay))
+					MatchedTiles propertyMatch = this.UpdatePropertyWithMatch<TileSecondaryPropertyType>(current, matches);
+					if (propertyMatch != null && (matchedTiles == null || matchedTiles.RemovalDelay > propertyMatch.RemovalDelay))
 					{
-						matchedTiles = matchedTiles2;
+						matchedTiles = propertyMatch;
 					}
 				}
 			}
