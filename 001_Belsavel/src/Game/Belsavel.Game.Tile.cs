@@ -137,23 +137,19 @@ namespace Belsavel.Game
 			{
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Colored)
 				{
-					TilePrimaryPropertyColored tilePrimaryPropertyColored = this.PrimaryPropertyForType<TilePrimaryPropertyColored>();
-					return (Tile.Color)tilePrimaryPropertyColored.message.color;
+					return (Tile.Color)this.PrimaryPropertyForType<TilePrimaryPropertyColored>().message.color;
 				}
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
 				{
-					TilePrimaryPropertyMorph tilePrimaryPropertyMorph = this.PrimaryPropertyForType<TilePrimaryPropertyMorph>();
-					return (Tile.Color)tilePrimaryPropertyMorph.message.color;
+					return (Tile.Color)this.PrimaryPropertyForType<TilePrimaryPropertyMorph>().message.color;
 				}
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Breakable)
 				{
-					TilePrimaryPropertyBreakable tilePrimaryPropertyBreakable = this.PrimaryPropertyForType<TilePrimaryPropertyBreakable>();
-					return (Tile.Color)tilePrimaryPropertyBreakable.message.color;
+					return (Tile.Color)this.PrimaryPropertyForType<TilePrimaryPropertyBreakable>().message.color;
 				}
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special)
 				{
-					TilePrimaryPropertySpecial tilePrimaryPropertySpecial = this.PrimaryPropertyForType<TilePrimaryPropertySpecial>();
-					return tilePrimaryPropertySpecial.TileColor();
+					return this.PrimaryPropertyForType<TilePrimaryPropertySpecial>().TileColor();
 				}
 				return Tile.Color.None;
 			}
@@ -502,8 +498,7 @@ namespace Belsavel.Game
 		}
 		public List<Tile.TileType> TypesForQuestCounts()
 		{
-			List<Tile.TileType> list = this.PrimaryProperty.TypesForQuestCounts();
-			return list;
+			return this.PrimaryProperty.TypesForQuestCounts();
 		}
 		public void AddDisplacement()
 		{
