@@ -91,7 +91,7 @@ namespace Belsavel.Game
             this.gameObject = GameObjectUtil.GetGameObject();
             parent.tileBehaviour.AddChild(this.gameObject.transform, false);
             TileToPrefabMapMessage tilePrefabs = GameContextModel<AppConstantsMessage, AppConstants>.Instance.TilePrefabs;
-            this._prefabName = tilePrefabs.propertyTiles.data[13];
+            this._prefabName = tilePrefabs.propertyTiles.data[(int) TilePrimaryPropertyType.Spreadable];
             PrefabLoader.InstantiateOnObject(this.gameObject, this._prefabName, delegate (GameObject loadedObject) {
                 this._tileGameObject = loadedObject;
                 if (previousPrimaryProperty != null)
@@ -115,10 +115,10 @@ namespace Belsavel.Game
                 {
                     this._animator.SetTrigger("popcorn_start");
                 }
-                int num = UnityEngine.Random.Range(0, this.kSpreadableAnimationTypes);
-                this.currentSpreadableType = num;
+                int spreadableType = UnityEngine.Random.Range(0, this.kSpreadableAnimationTypes);
+                this.currentSpreadableType = spreadableType;
                 this._removalParticles = null;
-                this._animator.SetTrigger(this._spawnState[num]);
+                this._animator.SetTrigger(this._spawnState[spreadableType]);
             }
         }
 

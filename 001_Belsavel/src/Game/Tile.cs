@@ -137,23 +137,19 @@ namespace Belsavel.Game
 			{
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Colored)
 				{
-					TilePrimaryPropertyColored tilePrimaryPropertyColored = this.PrimaryPropertyForType<TilePrimaryPropertyColored>();
-					return (Tile.Color)tilePrimaryPropertyColored.message.color;
+					return (Tile.Color)this.PrimaryPropertyForType<TilePrimaryPropertyColored>().message.color;
 				}
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Morph)
 				{
-					TilePrimaryPropertyMorph tilePrimaryPropertyMorph = this.PrimaryPropertyForType<TilePrimaryPropertyMorph>();
-					return (Tile.Color)tilePrimaryPropertyMorph.message.color;
+					return (Tile.Color)this.PrimaryPropertyForType<TilePrimaryPropertyMorph>().message.color;
 				}
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Breakable)
 				{
-					TilePrimaryPropertyBreakable tilePrimaryPropertyBreakable = this.PrimaryPropertyForType<TilePrimaryPropertyBreakable>();
-					return (Tile.Color)tilePrimaryPropertyBreakable.message.color;
+					return (Tile.Color)this.PrimaryPropertyForType<TilePrimaryPropertyBreakable>().message.color;
 				}
 				if (this.PrimaryProperty.PropertyType() == TilePrimaryPropertyType.Special)
 				{
-					TilePrimaryPropertySpecial tilePrimaryPropertySpecial = this.PrimaryPropertyForType<TilePrimaryPropertySpecial>();
-					return tilePrimaryPropertySpecial.TileColor();
+					return this.PrimaryPropertyForType<TilePrimaryPropertySpecial>().TileColor();
 				}
 				return Tile.Color.None;
 			}
@@ -181,13 +177,13 @@ namespace Belsavel.Game
 				{
 					return;
 				}
-				ITilePrimaryProperty primaryProperty = this._primaryProperty;
+				ITilePrimaryProperty previousPrimaryProperty = this._primaryProperty;
 				this._primaryProperty = value;
 				if (this.tileBehaviour == null)
 				{
 					return;
 				}
-				this._primaryProperty.SetupGameObject(this, primaryProperty);
+				this._primaryProperty.SetupGameObject(this, previousPrimaryProperty);
 			}
 		}
 		public Tile.State TileState
@@ -202,7 +198,7 @@ namespace Belsavel.Game
 				{
 					return;
 				}
-				State state = this._state;
+				State previousState = this._state;
 				this._state = value;
 				if (this.tileBehaviour != null)
 				{
@@ -211,7 +207,7 @@ namespace Belsavel.Game
 				switch (this._state)
 				{
 				case State.Idle:
-					if (state == State.Falling)
+					if (previousState == State.Falling)
 					{
 						this.PrimaryProperty.EndFall();
 					}
@@ -349,8 +345,8 @@ namespace Belsavel.Game
 		public bool ReachedDestinationAtNextFrame()
 		{
 			float deltaTime = Time.deltaTime;
-			float num = this.speed + Tile.GRAVITY * deltaTime;
-			return this.tileBehaviour.Position.y + num * deltaTime <= this.destination.y;
+			float nextSpeed = this.speed + Tile.GRAVITY * deltaTime;
+			return this.tileBehaviour.Position.y + nextSpeed * deltaTime <= this.destination.y;
 		}
 		public void ResetSpeed()
 		{
@@ -502,8 +498,7 @@ namespace Belsavel.Game
 		}
 		public List<Tile.TileType> TypesForQuestCounts()
 		{
-			List<Tile.TileType> list = this.PrimaryProperty.TypesForQuestCounts();
-			return list;
+			return this.PrimaryProperty.TypesForQuestCounts();
 		}
 		public void AddDisplacement()
 		{
@@ -535,10 +530,10 @@ namespace Belsavel.Game
 				while (enumerator.MoveNext())
 				{
 					ITileSecondaryProperty current = enumerator.Current;
-					MatchedTiles matchedTiles2 = this.UpdatePropertyWithMatch<TileSecondaryPropertyType>(current, matches);
-					if (matchedTiles2 != null && (matchedTiles == null || matchedTiles.RemovalDelay > matchedTiles2.RemovalDelay))
+					MatchedTiles propertyMatch = this.UpdatePropertyWithMatch<TileSecondaryPropertyType>(current, matches);
+					if (propertyMatch != null && (matchedTiles == null || matchedTiles.RemovalDelay > propertyMatch.RemovalDelay))
 					{
-						matchedTiles = matchedTiles2;
+						matchedTiles = propertyMatch;
 					}
 				}
 			}
