@@ -326,7 +326,7 @@ namespace Belsavel.Core.ChangeEvents
 		{
 			PendingChangeEvents = new ChangeEventQueue(ChangeEvents.BaseChangeEventVersion);
 			
-			// SERVER-2184: We have to backtrack the GameContextVersion in the case that a 
+			// We have to backtrack the GameContextVersion in the case that a 
 			// request has been rolled back
 			gameContext.UpdateChangeEventVersion(ChangeEvents.BaseChangeEventVersion - 1);
 		}
