@@ -26,7 +26,7 @@ namespace Belsavel.Core
                 return;
             }
             
-            _dialogObject = Instantiate(dialogPrefab) as GameObject;
+            _dialogObject = Instantiate(dialogPrefab);
 
             _dialogObject.transform.SetParent(canvas.transform, false);
 

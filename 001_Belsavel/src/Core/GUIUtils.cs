@@ -11,8 +11,8 @@ namespace Belsavel.Core
 
 		public static void ScaleGUIMatrixWithReferenceResolution(Vector2 referenceResolution)
 		{
-			float hmultiplier = (float)Screen.width / referenceResolution.x;
-			float vmultiplier = (float)Screen.height / referenceResolution.y;
+			float hmultiplier = Screen.width / referenceResolution.x;
+			float vmultiplier = Screen.height / referenceResolution.y;
 			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, 
 				new Vector3(hmultiplier, vmultiplier, 1));
 		}

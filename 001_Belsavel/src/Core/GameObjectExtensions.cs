@@ -360,7 +360,7 @@ namespace Belsavel.Core
         /// </summary>
         public static void DestroyAllMonobehaviours(this GameObject gameObject)
         {
-            Component[] components = (Component[])gameObject.GetComponents(typeof(MonoBehaviour));
+            Component[] components = gameObject.GetComponents(typeof(MonoBehaviour));
             for (int i = 0; i < components.Length; i++)
             {
                 GameObject.Destroy((MonoBehaviour)components[i]);

@@ -165,7 +165,7 @@ namespace Belsavel.Core
 
             if(_spinner == null)
             {
-                _spinner = GameObject.Instantiate(prefab) as GameObject;
+                _spinner = GameObject.Instantiate(prefab);
                 _spinner.name = _spinnerName;
                 _spinner.transform.SetParent(gameObject.transform, false);
             }

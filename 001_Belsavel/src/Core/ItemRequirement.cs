@@ -69,7 +69,7 @@ namespace Belsavel.Core
         {
             get
             {
-                return ((IItemMessage)CellBoardItemList.Instance[_itemId]).BaseItem.name;
+                return CellBoardItemList.Instance[_itemId].BaseItem.name;
             }
         }
     }

@@ -12,7 +12,7 @@ namespace Belsavel.Core
 
         void Awake()
         {
-            _animator = gameObject.AddComponent<Animator>() as Animator;
+            _animator = gameObject.AddComponent<Animator>();
         }
 
         void OnDestroy()
@@ -39,7 +39,7 @@ namespace Belsavel.Core
                 return;
             }
 
-            _animator.runtimeAnimatorController = Instantiate(controller) as RuntimeAnimatorController;
+            _animator.runtimeAnimatorController = Instantiate(controller);
 
             OneShotAnimationStateMachineBehaviour[] behaviours = _animator.GetBehaviours<OneShotAnimationStateMachineBehaviour>();
             if (behaviours.Length != 1)

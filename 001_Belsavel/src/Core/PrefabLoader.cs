@@ -224,7 +224,7 @@ namespace Belsavel.Core
 				GameObject requestObject = request.Asset<GameObject>();
 				if (requestObject != null)
 				{
-					obj = (GameObject) GameObject.Instantiate( requestObject );
+					obj = GameObject.Instantiate( requestObject );
 				}
 			}	
 			
@@ -254,7 +254,7 @@ namespace Belsavel.Core
 		{
 			if ( fallbackPrefab != null )
 			{
-				return GameObject.Instantiate( fallbackPrefab ) as GameObject;
+				return GameObject.Instantiate( fallbackPrefab );
 			}
 
 			var obj = GameObject.CreatePrimitive(PrimitiveType.Cube);

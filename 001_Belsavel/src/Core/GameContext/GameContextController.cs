@@ -172,7 +172,7 @@ namespace Belsavel.Core.GameContext
                             SelfDescribingProtobufMessage sdPatch = ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(patchedModelValues[i]);
                             if (sdPatch != null)
                             {
-                                ((ProtobufMessage) c.ModelMessage).TryPatch((ProtobufMessage) sdPatch.GetContainedMessage());
+                                ((ProtobufMessage) c.ModelMessage).TryPatch(sdPatch.GetContainedMessage());
                             }
                         }
                     }
@@ -219,7 +219,7 @@ namespace Belsavel.Core.GameContext
                     SelfDescribingProtobufMessage sdMessage = ProtobufMessage.Deserialize<SelfDescribingProtobufMessage>(modelValues[i]);
                     if (sdMessage != null)
                     {
-                        ProtobufMessage message = sdMessage.GetContainedMessage() as ProtobufMessage;
+                        ProtobufMessage message = sdMessage.GetContainedMessage();
                         if (message != null)
                         {
                             newModels[modelKeys[i]] = message;

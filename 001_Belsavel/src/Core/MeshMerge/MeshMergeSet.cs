@@ -32,7 +32,7 @@ namespace Belsavel.Core.MeshMerge
 
         public bool CanAddMeshFilter(MeshFilter meshFilter)
         {
-            return (!_meshFiltersStagedForMerge.Contains(meshFilter) && meshFilter.sharedMesh != null && ((long)TotalVertexCount + meshFilter.sharedMesh.vertexCount) < (long)MAX_VERTS_PER_MERGE_SET);
+            return (!_meshFiltersStagedForMerge.Contains(meshFilter) && meshFilter.sharedMesh != null && ((long)TotalVertexCount + meshFilter.sharedMesh.vertexCount) < MAX_VERTS_PER_MERGE_SET);
         }
     
         public void AddMeshFilter(MeshFilter meshFilter, out int vertexOffset, out int vertexCount)

@@ -27,7 +27,7 @@ namespace Belsavel.Core.SocialSignOn {
 		public static Dictionary<string, string> GetSocialIdsWithSocialAccountFromSocialSignInResponse(this ResponseMessage responseMessage) {
 			Dictionary<string, string> socialIdsWithSocialAccount = new Dictionary<string, string>();
 			if(responseMessage.callResult.returnMessage != null) {
-				ISerializableByteArray socialSignInResponse = (ISerializableByteArray) responseMessage.callResult.returnMessage.GetContainedMessage();
+				ISerializableByteArray socialSignInResponse = responseMessage.callResult.returnMessage.GetContainedMessage();
 
 				if(socialSignInResponse != null) {
 					StringToStringDictionaryMessage ssIdsWithSSAccount = null;

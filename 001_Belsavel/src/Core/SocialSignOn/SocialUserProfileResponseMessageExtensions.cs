@@ -7,7 +7,7 @@ namespace Belsavel.Core.SocialSignOn {
 		public static ProtobufMessage GetSocialUserProfileProtobufMessage(this SocialUserProfileResponseMessage responseMessage) {
 			ProtobufMessage socialUserProfile = null;
 			if(responseMessage.socialUserProfile != null) {
-				socialUserProfile = responseMessage.socialUserProfile.GetContainedMessage() as ProtobufMessage;
+				socialUserProfile = responseMessage.socialUserProfile.GetContainedMessage();
 			}
 			return socialUserProfile;
 		}
