@@ -28,42 +28,42 @@ public static class CellBoardItemMessageExtensions
 
 	public static bool IsLoot(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_LOOT);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_LOOT);
 	}
 
 	public static void SetIsLoot(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_LOOT, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_LOOT, value);
 	}
 
 	public static bool IsStorable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_STORABLE);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_STORABLE);
 	}
 
 	public static void SetIsStorable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_STORABLE, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_STORABLE, value);
 	}
 
 	public static bool IsNonSellable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONSELLABLE);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_NONSELLABLE);
 	}
 
 	public static void SetIsNonSellable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONSELLABLE, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_NONSELLABLE, value);
 	}
 
 	public static bool IsNonMovable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONMOVABLE);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_NONMOVABLE);
 	}
 
 	public static void SetIsNonMovable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONMOVABLE, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_NONMOVABLE, value);
 	}
 
 	public static bool IsOnSale(this CellBoardItemMessage item)
@@ -107,7 +107,7 @@ public static class CellBoardItemMessageExtensions
 	}
 
 	public static int getTileCount(this CellBoardItemMessage item) {
-		return (int)Math.Ceiling((float)((float)(((float)item.width / 120f)) * ((float)item.height / 120f)));
+		return (int)Math.Ceiling((item.width / 120f) * (item.height / 120f));
 	}
 
 	public static CurrencyType GetLegacyCurrencyType(this CellBoardItemMessage message)
