@@ -146,13 +146,13 @@ namespace Belsavel.Tutorials
 
 			if (!foundStep)
 			{
-				TutorialSkipped((ITutorial)this);
+				TutorialSkipped(this);
 				return false;
 			}
 			
 			if (checkpointIndex == -1)
 			{
-				TutorialSkipped((ITutorial)this);
+				TutorialSkipped(this);
 				return false;
 			}
 			
@@ -169,7 +169,7 @@ namespace Belsavel.Tutorials
 			CurrentStep.OnStepExit();
 			HandleTutorialEnded();
 			
-			TutorialSkipped((ITutorial)this);
+			TutorialSkipped(this);
 		}
 
 		/// <summary>
@@ -183,12 +183,12 @@ namespace Belsavel.Tutorials
 			if (_currentStepIndex >= _steps.Count)
 			{
 				HandleTutorialEnded();
-				TutorialComplete((ITutorial)this);
+				TutorialComplete(this);
 			}
 			else
 			{
 				PlayStepAfterDelay();
-				TutorialAdvancedToStep((ITutorial)this, CurrentStep);
+				TutorialAdvancedToStep(this, CurrentStep);
 			}
 		}
 
