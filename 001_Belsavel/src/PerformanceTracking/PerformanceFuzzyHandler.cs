@@ -160,7 +160,7 @@ namespace Belsavel.PerformanceTracking
         /// </summary>
         private int GetThreshold(PerformanceTier tier)
         {
-            return (int) ((int) tier * ((float)_targetFrameRate / kBaseFps));
+            return (int) ((int) tier * (_targetFrameRate / kBaseFps));
         }
         #endregion // Private helpers
 
