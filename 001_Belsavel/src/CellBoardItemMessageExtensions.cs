@@ -107,7 +107,7 @@ public static class CellBoardItemMessageExtensions
 	}
 
 	public static int getTileCount(this CellBoardItemMessage item) {
-		return (int)Math.Ceiling((item.width / 120f) * (item.height / 120f));
+		return (int)Math.Ceiling((item.width / CellBoardExtensions.kServerUnitsPerTile) * (item.height / CellBoardExtensions.kServerUnitsPerTile));
 	}
 
 	public static CurrencyType GetLegacyCurrencyType(this CellBoardItemMessage message)
