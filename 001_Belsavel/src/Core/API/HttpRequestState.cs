@@ -51,13 +51,13 @@ namespace Belsavel.Core.API {
 			StreamTimeout = streamTimeout * 1000;
 			RequestData = data;
 			ResponseBuffer = new byte[BUFFER_SIZE];
-			ExceptionStatus = (WebExceptionStatus) 0;
+			ExceptionStatus = WebExceptionStatus.Success;
 			StatusCode = HttpStatusCode.OK;
 			this.ByteStream = new MemoryStream();
 		}
 
 		public bool HasError () {
-			return (ExceptionStatus != 0);
+			return (ExceptionStatus != WebExceptionStatus.Success);
 		}
 
 		public void HandleWebException(WebException webException) {

@@ -31,7 +31,7 @@ namespace Belsavel.Core.API {
 							_requestState.ByteStream.Write(_requestState.ResponseBuffer, 0, totalRead);
 						} while (totalRead > 0);
 					}
-					_requestState.ExceptionStatus = (WebExceptionStatus) 0;
+					_requestState.ExceptionStatus = WebExceptionStatus.Success;
 					_requestState.StatusCode = response.StatusCode;
 				}
 			} catch (WebException webException) {
