@@ -17,8 +17,7 @@ public static class CellBoardItemMessageExtensions
 
 	public static int GetIncome(this CellBoardItemMessage item)
 	{
-		int result = Belsavel.Items.CellBoardItemHooks.incomeHooks.Apply(item, item.income);
-		return result;
+		return Belsavel.Items.CellBoardItemHooks.incomeHooks.Apply(item, item.income);
 	}
 
 	public static bool IsUnlocked(this CellBoardItemMessage message)
@@ -135,7 +134,6 @@ public static class CellBoardItemMessageExtensions
 			cost = message.cost;
 		}
 
-		int result = Belsavel.Items.CellBoardItemHooks.legacyCurrencyCostHook.GetValue(message, cost);
-		return result;
+		return Belsavel.Items.CellBoardItemHooks.legacyCurrencyCostHook.GetValue(message, cost);
 	}
 }
