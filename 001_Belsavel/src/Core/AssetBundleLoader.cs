@@ -175,8 +175,7 @@ namespace Belsavel.Core
 
 			public void Load( string assetName )
 			{
-				var asyncRequest = _bundle.LoadAssetAsync( assetName );
-				AsyncRequest = asyncRequest;
+				AsyncRequest = _bundle.LoadAssetAsync( assetName );
 			}
 
 			public void Cleanup()

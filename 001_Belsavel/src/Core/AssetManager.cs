@@ -240,8 +240,7 @@ namespace Belsavel.Core
 			// Location Manifest
 			// This is what we will always look at to figure out what is what
 			_manifest = AssetManifestFactory.MakeAssetManifest(dependencyManifest);
-			Dictionary<string,AssetMetaInfoMessage> manifest2 = new Dictionary<string, AssetMetaInfoMessage>();
-			_manifest.UpdateLocationManifest ( serverManifest, clientManifest, manifest2);
+			_manifest.UpdateLocationManifest ( serverManifest, clientManifest, new Dictionary<string, AssetMetaInfoMessage>());
 			InvokeRepeating ("GarbageCollectLoadedAsset", assetGCInterval, assetGCInterval);
 		}
 

@@ -25,9 +25,7 @@ namespace Belsavel.Core
         public System.Action<T> destroyAction = (a) => { };
 
         public ObjectRegistry<T>.CreationDelegate createAction = () => {
-            T obj = new T();
-            
-            return obj;
+            return new T();
         };
 
         public void Reset()

@@ -326,8 +326,7 @@ namespace Belsavel.Core
                 }
             }
 
-            var batchRequest = new BatchAsyncRequest(requests);
-            return batchRequest;
+            return new BatchAsyncRequest(requests);
         }
 
         private void OnServerManifestLoaded()

@@ -129,8 +129,7 @@ namespace Belsavel.Core
 
 			public void Load( string assetName )
 			{
-				var asyncRequest = Resources.LoadAsync( assetName );
-				AsyncRequest = asyncRequest;
+				AsyncRequest = Resources.LoadAsync( assetName );
 			}
 
 			public void Cleanup()

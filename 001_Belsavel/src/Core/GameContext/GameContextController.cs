@@ -112,8 +112,7 @@ namespace Belsavel.Core.GameContext
                 }
             }
 
-            GameContextMessage gameContext = _gameContext;
-            if (gameContext == null)
+            if (_gameContext == null)
             {
                 return;
             }
