@@ -296,8 +296,7 @@ namespace Belsavel.UI {
 			// name unchanged.
 			int startPos = indexedName.LastIndexOf("_"+index.ToString());
 			if (startPos>0 && startPos < indexedName.Length) {
-				string substring = indexedName.Substring(0, startPos);
-				return substring;
+				return indexedName.Substring(0, startPos);
 			}
 			return indexedName;
 		}

@@ -115,8 +115,7 @@ namespace Belsavel.UI
 				Transform element = ElementsContainer.GetChild( index );
 				if( element != null )
 				{
-					ISelectableElement selectableElement = element.GetComponent<ISelectableElement>();
-					return selectableElement;
+					return element.GetComponent<ISelectableElement>();
 				}
 			}
 			return null;

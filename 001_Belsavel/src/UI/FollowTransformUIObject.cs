@@ -164,11 +164,10 @@ namespace Belsavel.UI
 
         bool IsOutsideSafeScreenBounds(Vector2 screenPoint)
         {
-            bool isOutside = screenPoint.x < -_screenWidth
+            return screenPoint.x < -_screenWidth
                 || screenPoint.x > _screenWidth * 2
                     || screenPoint.y < -_screenHeight
                     || screenPoint.y > _screenHeight * 2;
-            return isOutside;
         }
     }
 }
