@@ -81,8 +81,7 @@ namespace Belsavel.DisplayNotice
 
         public DailyBonusDayCellViewController MakePoolableViewController(int index)
         {
-            DailyBonusDayCellViewController dayController = new DailyBonusDayCellViewController(_view.DaysContainer, "DailyBonusDayCell",_notice.dailyBonusCount, index + 1);
-            return dayController;
+            return new DailyBonusDayCellViewController(_view.DaysContainer, "DailyBonusDayCell",_notice.dailyBonusCount, index + 1);
         }
 
         public void ConfigurePoolableViewController(DailyBonusDayCellViewController viewController, int index)
