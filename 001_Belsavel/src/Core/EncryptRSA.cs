@@ -52,12 +52,12 @@ namespace Belsavel.Core {
 				byte[] bytesToEncrypt = Encoding.UTF8.GetBytes(
 					plainText.Substring(chunkStart, chunkLength));
 
-				byte[] enc1 = publicKey.Encrypt(bytesToEncrypt,false);
-				if(enc1 == null)
+				byte[] encryptedChunk = publicKey.Encrypt(bytesToEncrypt,false);
+				if(encryptedChunk == null)
 					return null;
 				if (pos + blockSize > encrypted.Length)
 					Array.Resize(ref encrypted, pos + blockSize);
-				Array.Copy(enc1, 0, encrypted, pos, blockSize);
+				Array.Copy(encryptedChunk, 0, encrypted, pos, blockSize);
 				pos += blockSize;
 				chunkStart += chunkLength;
 			}

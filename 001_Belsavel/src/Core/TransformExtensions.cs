@@ -56,8 +56,8 @@ namespace Belsavel.Core
 
         public static Transform FindRecursively(this Transform self, string name, bool onlyActive = false)
         {
-            int num = self.childCount;
-            for (int index = 0; index < num; ++index)
+            int childCount = self.childCount;
+            for (int index = 0; index < childCount; ++index)
             {
                 Transform child = self.GetChild(index);
                 if (child.name == name)

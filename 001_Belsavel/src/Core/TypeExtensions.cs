@@ -13,12 +13,12 @@ namespace Belsavel.Core
         public static T GetAttribute<T>(this Type myType)
         {
             MemberInfo info = myType;
-            object[] obj = info.GetCustomAttributes(typeof(T), true);
-            if (obj.IsEmpty())
+            object[] attributes = info.GetCustomAttributes(typeof(T), true);
+            if (attributes.IsEmpty())
             {
                 return default(T);
             }
-            return (T) obj.GetFirst();
+            return (T) attributes.GetFirst();
         }
     }
 }
