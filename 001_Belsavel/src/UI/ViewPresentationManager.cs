@@ -33,17 +33,17 @@ namespace Belsavel.UI
             {
                 case ViewPresentation.Immediate:
                     {
-                        int tmp = _stack.IndexOf(action);
-                        if (tmp != -1)
-                            return _stack[tmp];
+                        int index = _stack.IndexOf(action);
+                        if (index != -1)
+                            return _stack[index];
                         break;
                     }
 
                 case ViewPresentation.Background:
                     {
-                        int tmp = _queue.IndexOf(action);
-                        if (tmp != -1)
-                            return _queue[tmp];
+                        int index = _queue.IndexOf(action);
+                        if (index != -1)
+                            return _queue[index];
                         break;
                     }
             }
