@@ -13,7 +13,7 @@ namespace Belsavel.Core.ChangeEvents
 			{
 				for (int i = 0; i < list.changeEvents.Length; i++)
 				{
-					IChangeEvent changeEvent = (IChangeEvent)(object)list.changeEvents[i].GetContainedMessage();
+					IChangeEvent changeEvent = (IChangeEvent)list.changeEvents[i].GetContainedMessage();
 					if (changeEvent != null)
 					{
 						ret.Add(changeEvent);
