@@ -17,8 +17,7 @@ public static class CellBoardItemMessageExtensions
 
 	public static int GetIncome(this CellBoardItemMessage item)
 	{
-		int result = Belsavel.Items.CellBoardItemHooks.incomeHooks.Apply(item, item.income);
-		return result;
+		return Belsavel.Items.CellBoardItemHooks.incomeHooks.Apply(item, item.income);
 	}
 
 	public static bool IsUnlocked(this CellBoardItemMessage message)
@@ -28,42 +27,42 @@ public static class CellBoardItemMessageExtensions
 
 	public static bool IsLoot(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_LOOT);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_LOOT);
 	}
 
 	public static void SetIsLoot(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_LOOT, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_LOOT, value);
 	}
 
 	public static bool IsStorable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_STORABLE);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_STORABLE);
 	}
 
 	public static void SetIsStorable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_STORABLE, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_STORABLE, value);
 	}
 
 	public static bool IsNonSellable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONSELLABLE);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_NONSELLABLE);
 	}
 
 	public static void SetIsNonSellable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONSELLABLE, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_NONSELLABLE, value);
 	}
 
 	public static bool IsNonMovable(this CellBoardItemMessage item)
 	{
-		return BitManipulationUtils.GetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONMOVABLE);
+		return BitManipulationUtils.GetBitValueForFlag(item.flags, ItemFlags.FLAG_NONMOVABLE);
 	}
 
 	public static void SetIsNonMovable(this CellBoardItemMessage item, bool value)
 	{
-		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, (uint)ItemFlags.FLAG_NONMOVABLE, value);
+		item.flags = BitManipulationUtils.SetBitValueForFlag(item.flags, ItemFlags.FLAG_NONMOVABLE, value);
 	}
 
 	public static bool IsOnSale(this CellBoardItemMessage item)
@@ -107,7 +106,7 @@ public static class CellBoardItemMessageExtensions
 	}
 
 	public static int getTileCount(this CellBoardItemMessage item) {
-		return (int)Math.Ceiling((float)((float)(((float)item.width / 120f)) * ((float)item.height / 120f)));
+		return (int)Math.Ceiling((item.width / CellBoardExtensions.kServerUnitsPerTile) * (item.height / CellBoardExtensions.kServerUnitsPerTile));
 	}
 
 	public static CurrencyType GetLegacyCurrencyType(this CellBoardItemMessage message)
@@ -135,7 +134,6 @@ public static class CellBoardItemMessageExtensions
 			cost = message.cost;
 		}
 
-		int result = Belsavel.Items.CellBoardItemHooks.legacyCurrencyCostHook.GetValue(message, cost);
-		return result;
+		return Belsavel.Items.CellBoardItemHooks.legacyCurrencyCostHook.GetValue(message, cost);
 	}
 }
