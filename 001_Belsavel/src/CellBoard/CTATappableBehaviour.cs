@@ -16,6 +16,10 @@ namespace Belsavel.CellBoard
             _tapDelegate = tapDelegate;
             _tapListener = null;
             ShowCTAForState(stateName);            
+            if (_ctaObject != null)
+            {
+                SetUpCTAGameObject(_ctaObject);
+            }
         }
 
         public void ShowTappableCTAForState(string stateName, GameObject tapListener)
@@ -23,6 +27,10 @@ namespace Belsavel.CellBoard
             _tapListener = tapListener;
             _tapDelegate = null;
             ShowCTAForState(stateName);
+            if (_ctaObject != null)
+            {
+                SetUpCTAGameObject(_ctaObject);
+            }
         }
 
         protected override void SetUpCTAGameObject(GameObject ctaObject)

@@ -213,6 +213,10 @@ namespace Belsavel.Core
             }
             set
             {
+                if (Data.UserInfo.settings.notificationSettings == null)
+                {
+                    Data.UserInfo.settings.notificationSettings = new NotificationSettingsMessage();
+                }
                 Data.UserInfo.settings.notificationSettings.isAllLocalNotificationEnabled = value;
                 
                 // send a message to the server to update the user's settings.

@@ -63,7 +63,7 @@ namespace Belsavel.Game
                         foreach (var pairInner in groupedTileMessages)
                         {
                             matchingMessage = pairInner.Key;
-                            if (matchingMessage.primary.type == copyMessage.primary.type)
+                            if (matchingMessage.primary.type == copyMessage.primary.type && matchingMessage.primary.colored.color == copyMessage.primary.colored.color)
                             {
                                 attributesForSimilarTiles = pairInner.Value;
                                 foundMatch = true;

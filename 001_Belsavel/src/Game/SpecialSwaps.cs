@@ -79,7 +79,7 @@ public class SpecialSwapBombPlusRowBlaster : ISpecialSwap
 
         for (int rowOffset = -1; rowOffset <= 1; ++rowOffset)
         {
-            if (board.RowIsInteractable(originSlot.Y + rowOffset))
+            if (!board.RowIsInteractable(originSlot.Y + rowOffset))
                 continue;
 
             matchedTiles.activatingSpecial.affectedRows.Add(originSlot.Y + rowOffset);

@@ -94,6 +94,7 @@ namespace Belsavel.Game
               continue;
             }
             matchedTiles.TileSlots.Add(neighbor);
+            matchedTiles.affectedProperties.Update(neighbor, affectedProperties);
 
             AppPuzzleBoard appBoard = boardController.Board as AppPuzzleBoard;
             appBoard.DisplaceTiles(new UnityEngine.Vector2(neighbor.X, neighbor.Y), GameContextModel<AppConstantsMessage, AppConstants>.Instance.BombDeformRadius, GameContextModel<AppConstantsMessage, AppConstants>.Instance.BombDeformMagnitude);

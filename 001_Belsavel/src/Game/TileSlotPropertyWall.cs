@@ -104,10 +104,10 @@ namespace Belsavel.Game
 						continue;
 					}
 
-					if(message.GetPropertyType() == TileSlotPropertyType.WallRight && matchSlot.X == slot.X + 1) {
+					if(message.GetPropertyType() == TileSlotPropertyType.WallRight && matchSlot.X == slot.X + 1 && matchSlot.Y == slot.Y) {
 						containsAdjacentMatch = true;
 						break;
-					} else if(message.GetPropertyType() == TileSlotPropertyType.WallTop && matchSlot.Y == slot.Y - 1) {
+					} else if(message.GetPropertyType() == TileSlotPropertyType.WallTop && matchSlot.Y == slot.Y - 1 && matchSlot.X == slot.X) {
 						containsAdjacentMatch = true;
 						break;
 					}

@@ -1,4 +1,4 @@
-// G17 (settings and their help), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
+// G17 (settings and their help, also for a player without notification settings), G18 (cross-promotion); G19 (no sharing offered) is checked on the narrative after a win (MapTests).
 using System;
 using Belsavel.Ads;
 using Belsavel.Audio;
@@ -67,6 +67,23 @@ namespace Belsavel.Tests.Meta
             Tap(Shown("FullScreenAdDialog"), "_goToAdButton");
 
             Assert.Equal("market://details?id=com.example.puzzlefriends", Assert.Single(Application.OpenedUrls));
+        }
+    }
+
+    public class NoNotificationSettingsTests : MetaWorld
+    {
+        // The server sends the player's settings without notification settings: they show as off.
+        public NoNotificationSettingsTests() : base(true, data => ((AppUserInfoMessage)data.NewUser["UserInfo"]).userInfo.settings.notificationSettings = null)
+        {
+        }
+
+        [Fact]
+        public void G17_TheNotificationsToggleTurnsThemOnAndTheServerGetsIt()
+        {
+            Tap(Canvas.GetChildInstance("WorldMapRootView"), "Button");
+            Tap(Shown("SettingsDialog"), "_notificationsToggle");
+
+            Assert.True(Assert.Single(Queued<NotificationSettingsChangeEventMessage>()).notificationSettings.isAllLocalNotificationEnabled);
         }
     }
 }
