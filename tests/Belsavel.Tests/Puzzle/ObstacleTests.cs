@@ -1,6 +1,6 @@
 // P6: what the board does each turn: a spreadable spreads to a neighbour when no spreadable was removed, and
 // a butterfly flies to another tile of its colour; then the rules they rest on: a butterfly whose tile is matched
-// flies to the moves and adds moves, and an obstacle can't be swapped.
+// flies to the moves and adds moves, a wall is hit only by a match beside it, and an obstacle can't be swapped.
 using System.Linq;
 using Belsavel.Game;
 using Belsavel.Tests.Start;
@@ -77,6 +77,26 @@ namespace Belsavel.Tests.Puzzle
 
             Assert.Empty(scene.board.Butterflies);
             Assert.Equal(moves - 1 + AppConstants.Instance.Data.butterflyMoveRestoreCount, scene.game.MovesLeft());
+        }
+
+        // An L of ones, (2,4) (2,5) (2,6) (3,6) (4,6), made by swapping the one at (1,6) right; (2,4) has a wall on its
+        // right whose other side, (3,4), is not in the match.
+        [Fact]
+        public void AWallIsNotHitByAMatchThatReachesItsNextColumnInAnotherRow()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                PuzzleScene.WithTiles((x, y) => (x == 2 && (y == 4 || y == 5)) || (y == 6 && (x == 1 || x == 3 || x == 4))
+                    ? PuzzleScene.ColoredTile(1) : PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y) == 1 ? 2 : PuzzleScene.PatternColor(x, y)))(level);
+                level.slots.First(s => s.tileSlot.x == 2 && s.tileSlot.y == 4).properties.Add(TileSlotPropertyType.WallRight,
+                    new TileSlotPropertyWallMessage() { type = (int)TileSlotPropertyType.WallRight, count = 1 });
+            });
+            TileSlotPropertyWall wall = scene.board.SlotAtPosition<TileSlot>(2, 4).Property<TileSlotPropertyWall>(TileSlotPropertyType.WallRight);
+
+            PuzzleScene.Swap(scene, scene.board.SlotAtPosition<TileSlot>(1, 6), scene.board.SlotAtPosition<TileSlot>(2, 6));
+
+            Assert.Equal(1, scene.game.PuzzleGame.movesMade);
+            Assert.Equal(1, wall.message.count);
         }
 
         [Fact]

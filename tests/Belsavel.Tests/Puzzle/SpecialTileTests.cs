@@ -1,4 +1,5 @@
-// P3: four and five in a row make specials; a special matched goes off; two specials swapped go off together.
+// P3: four and five in a row make specials; a special matched goes off; two specials swapped go off together (a bomb
+// and a row blaster over three rows, walls there too).
 using System.Collections.Generic;
 using Belsavel.Game;
 using Belsavel.Tests.Start;
@@ -89,6 +90,25 @@ namespace Belsavel.Tests.Puzzle
             HashSet<Tile> now = PuzzleScene.Tiles(scene.board);
             Assert.DoesNotContain(cross, now.Contains);
             Assert.Equal(1, scene.game.PuzzleGame.movesMade);
+        }
+
+        [Fact]
+        public void BombSwappedWithARowBlasterBreaksAWallInItsRows()
+        {
+            PuzzleScene.Scene scene = PuzzleScene.FromStart(_run, level =>
+            {
+                PuzzleScene.WithTiles((x, y) =>
+                    x == 3 && y == 4 ? PuzzleScene.SpecialTile(1, SpecialTileType.Bomb)
+                    : x == 4 && y == 4 ? PuzzleScene.SpecialTile(2, SpecialTileType.RowBlaster)
+                    : PuzzleScene.ColoredTile(PuzzleScene.PatternColor(x, y)))(level);
+                level.slots.Find(s => s.tileSlot.x == 7 && s.tileSlot.y == 5).properties.Add(TileSlotPropertyType.WallRight,
+                    new TileSlotPropertyWallMessage() { type = (int)TileSlotPropertyType.WallRight, count = 1 });
+            });
+            TileSlotPropertyWall wall = scene.board.SlotAtPosition<TileSlot>(7, 5).Property<TileSlotPropertyWall>(TileSlotPropertyType.WallRight);
+
+            PuzzleScene.Swap(scene, scene.board.SlotAtPosition<TileSlot>(3, 4), scene.board.SlotAtPosition<TileSlot>(4, 4));
+
+            Assert.Equal(0, wall.message.count);
         }
 
         [Fact]
